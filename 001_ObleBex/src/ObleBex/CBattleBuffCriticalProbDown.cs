@@ -1,0 +1,60 @@
+using System;
+
+
+namespace ObleBex
+{
+	// 치명타 확률 하락
+    public class CBattleBuffCriticalProbDown : CBattleBuffBase, IBattleBuff
+    {
+        protected int MemValue;
+
+		/// <summary>
+		/// The amount comes from MemObjectA's level and is applied to MemObjectB's MemCriticalProb.
+		/// </summary>
+		public CBattleBuffCriticalProbDown(UInt16 buffIndex_, CZoneBattle objA_, CZoneBattle objB_, CBuffData buffdata_) : base(buffIndex_, objA_, objB_, buffdata_)
+        {
+            MemValue = (int)buffdata_.GetValue(MemObjectA.MemObjectData.MemLevel);
+
+            if (buffdata_ == null)
+                return;
+
+            CBuffBaseData NewBaseData_ = COtherXMLParser.GetInstance.GetBuffBaseData(buffdata_.BASEBUFFCODE);
+            if (NewBaseData_ == null)
+                return;
+
+            MemObjectB.StartBuff(buffdata_.BASEBUFFCODE, NewBaseData_.MemBuffBaseName);
+
+            // MemCompare 0 changes PlusData, and any other value changes PercentData. MemValue is
+            // subtracted here and Release adds it back to the same field, so the signs must stay
+            // opposite.
+            if (MemCompare == 0)
+            {
+                MemObjectB.MemCriticalProb.PlusData -= MemValue;
+            }
+            else
+            {
+                MemObjectB.MemCriticalProb.PercentData -= MemValue;
+            }
+        }
+
+        public override bool Update()
+        {
+            return base.Update();
+        }
+
+        public override void Release()
+        {
+
+            if (MemCompare == 0)
+            {
+                MemObjectB.MemCriticalProb.PlusData += MemValue;
+            }
+            else
+            {
+                MemObjectB.MemCriticalProb.PercentData += MemValue;
+            }
+            MemObjectB.EndBuff(MemBuffBaseCode);
+            base.Release();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace ObleBex
+{
+    public class CConSumeFourData
+    {
+        public CBaseItem MemBaseItem;
+        public int MemItemIndex;
+        public int MemItemCount;
+
+        /// <summary>
+        /// Starts with a fresh CBaseItem instead of null, with index and count at zero.
+        /// </summary>
+        public CConSumeFourData()
+        {
+            MemBaseItem = new CBaseItem();
+            MemItemIndex = 0;
+            MemItemCount = 0;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace ObleBex
+{
+    public class CConSumeTwoData
+    {
+        public CBaseItem MemBaseItem;
+        public int MemItemIndex;
+        public int MemItemCount;
+
+        /// <summary>
+        /// Starts with a fresh CBaseItem instead of null, with index and count at zero.
+        /// </summary>
+        public CConSumeTwoData()
+        {
+            MemBaseItem = new CBaseItem();
+            MemItemIndex = 0;
+            MemItemCount = 0;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+namespace ObleBex
+{
+	/// <summary>
+	/// After the delay this only calls CreateSkip and restarts the timer; MemAction is never
+	/// changed here.
+	/// </summary>
+	public class CQuestActTrigger : IActionTrigger
+	{
+        public CQuestActTrigger() { }
+
+        public override void WaitUpdate()
+        {
+            base.WaitUpdate();
+            if (this.MemData.DelayTime < this.MemNowTime)
+            {
+                CreateSkip();
+                this.MemNowTime = 0f;
+            }
+        }
+
+        public override void ActionUpdate()
+        {
+        }
+
+        public override void EndUpdate()
+        {
+            base.EndUpdate();
+        }
+	}
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Numbered 1 to 5; inserting a member renumbers every later one.
+/// </summary>
+public enum eSERVER_INSTANCE_TYPE
+{
+	SERVER_INSTANCE_BALANCE_FROM_GAMESERVER = 1,
+	SERVER_INSTANCE_BALANCE_FROM_CLIENT,
+	SERVER_INSTANCE_GAME_FROM_BALANCE,
+	SERVER_INSTANCE_GAME_FROM_CLIENT,
+	SERVER_INSTANCE_BILLING
+}

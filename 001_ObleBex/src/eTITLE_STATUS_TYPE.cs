@@ -1,0 +1,11 @@
+public enum eTITLE_STATUS_TYPE
+{
+	TITLE_NONE,
+	TITLE_SUCCESS,
+	TITLE_COMPENSATE,
+	/// <summary>
+	/// Jumps to 50, so TITLE_NOT_START_SUCCESS is 51, not 4.
+	/// </summary>
+	TITLE_NOT_START = 50,
+	TITLE_NOT_START_SUCCESS
+}
