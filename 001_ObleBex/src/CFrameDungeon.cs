@@ -9,7 +9,6 @@ using System.Xml.Serialization;
 
 using ObleBex;
 
-using PostSystem;
 
 using AsyncSocketSampleApp;
 

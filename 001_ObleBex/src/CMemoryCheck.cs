@@ -1,5 +1,4 @@
 using AsyncSocketSampleApp;
-using MiniJSON;
 using UnityEngine;
 using ObleBex;
 

@@ -16,6 +16,20 @@ public class COtherGameTextXml
 {
     private static COtherGameTextXml Instance;
 
+    public enum eChargeType
+    {
+        CUSTOMER_SERVICE,
+        CUSTOMER_SERVICE_EMPTY,
+        CUSTOMER_SERVICE_INQUIRY,
+        CUSTOMER_SERVICE_INQUIRY_LIST,
+        CUSTOMER_SERVICE_INQUIRY_SEND,
+        CUSTOMER_SERVICE_LINE_ID,
+        CUSTOMER_SERVICE_OK_BTN,
+        CUSTOMER_SERVICE_REPLY_INQUIRY,
+        CUSTOMER_SERVICE_TEXT_00,
+        CUSTOMER_SERVICE_TEXT_01,
+    }
+
     public COtherGameTextXml()
     {
         MemTextDataList = new Dictionary<string, CTextListData>();

@@ -2,7 +2,6 @@ using LitJson;
 using ScrollList;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngineInternal;
 namespace ObleBex
 {
 	/// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
+using ServerNet.Protocol.Tcp;
 
 namespace ObleBex
 {

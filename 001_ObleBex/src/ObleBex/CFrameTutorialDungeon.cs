@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using ObleBex.GlobalVariables;
 namespace ObleBex
 {
 	public class CFrameTutorialDungeon : CFrameDungeon

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using AsyncSocketSampleApp;
 using ServerNet.Protocol.Tcp;
-using package;
-using package.stSceneObjectInfo;
 
 namespace ObleBex
 {

@@ -1,10 +1,7 @@
 using UnityEngine;
-using lantafen;
 
 using AsyncSocketSampleApp;
 
-using WhiteCat;
-using lgCommon;
 using System.Text;
 
 namespace ObleBex

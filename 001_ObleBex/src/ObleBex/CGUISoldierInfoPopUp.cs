@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Common.XML;
 
 namespace ObleBex
 {

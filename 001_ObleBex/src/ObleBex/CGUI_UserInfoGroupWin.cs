@@ -1,6 +1,5 @@
 using UnityEngine;
 using ObleBex;
-using ETCData;
 using System.Collections.Generic;
 using System;
 

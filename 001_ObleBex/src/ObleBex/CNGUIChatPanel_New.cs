@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using ScrollList;
 using AsyncSocketSampleApp;
-using ChatFilter;
 
 namespace ObleBex
 {

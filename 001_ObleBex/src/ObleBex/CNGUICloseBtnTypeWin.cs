@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using BehaviorDesigner.Runtime.Tactical;
 using AsyncSocketSampleApp;
-using packet;
-using gamecore;
 
 namespace ObleBex
 {

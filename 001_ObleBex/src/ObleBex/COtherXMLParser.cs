@@ -6,7 +6,7 @@ using CLCryptography;
 using System.IO;
 using System.Text;
 using UnityEngine;
-using STATE_EVENT_CASHSHOP_AD;
+using ServerNet.Protocol.Tcp;
 
 namespace ObleBex
 {

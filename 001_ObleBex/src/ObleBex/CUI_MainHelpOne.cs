@@ -1,7 +1,6 @@
 namespace ObleBex {
     using System.Collections.Generic;
     using UnityEngine;
-    using ObleBexINF;
 
     public class CUI_MainHelpOne : INGUIWin {
         private List<GameObject> MemEZGUI = new List<GameObject>();

@@ -2,7 +2,6 @@ namespace ObleBex {
     using System;
     using System.Collections.Generic;
     using UnityEngine;
-    using ObleBexINF;
 
     /// <summary>
     /// Item details popup. Call SetState before Open, because Open reads the state to pick the

@@ -1,4 +1,3 @@
-using WaterNet.WaterNetwork;
 using UnityEngine;
 
 

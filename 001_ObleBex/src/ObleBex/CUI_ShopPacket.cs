@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ServerNet.Protocol.Tcp;
 using System;
 using System.Text.RegularExpressions;
-using ServerAction;
 using ServerModule;
 using AsyncSocketSampleApp;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ETCData;
 using ObleBex;
 namespace ScrollList
 {

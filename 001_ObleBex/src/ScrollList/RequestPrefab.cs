@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ObleBex;
-using ObleBex.UI;
 
 namespace ScrollList
 {

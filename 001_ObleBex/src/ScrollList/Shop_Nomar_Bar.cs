@@ -1,6 +1,5 @@
 using UnityEngine;
 using ObleBex;
-using ObleBex.UI;
 
 namespace ScrollList
 {

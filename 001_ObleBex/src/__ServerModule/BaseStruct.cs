@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-namespace __ServerModule
+namespace ServerModule
 {
     public class _stCharData
     {

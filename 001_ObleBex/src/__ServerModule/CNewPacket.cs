@@ -1,12 +1,11 @@
 using LitJson;
-using Lua.Packets;
 using ProtoBuf.Meta;
 using UnityEngine;
 using System;
 using ProtoBuf;
 using System.Text;
 
-namespace __ServerModule
+namespace ServerModule
 {
     public class NetBase
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 // 현재 외부에 제공되는 기초적인 Data는 BaseStruct.cs에서 참조
 
-namespace __ServerModule
+namespace ServerModule
 {
 	public class ClassQueue<TYPE> where TYPE : new()
 	{

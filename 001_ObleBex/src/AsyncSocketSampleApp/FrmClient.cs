@@ -1,0 +1,6 @@
+namespace AsyncSocketSampleApp
+{
+	public class FrmClient
+	{
+	}
+}

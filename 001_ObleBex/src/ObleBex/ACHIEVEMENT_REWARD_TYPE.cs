@@ -1,0 +1,10 @@
+namespace ObleBex
+{
+	public enum ACHIEVEMENT_REWARD_TYPE
+	{
+		CASH,
+		HONOR,
+		MONEY,
+		TITLE,
+	}
+}

@@ -1,0 +1,7 @@
+namespace ObleBex
+{
+	public enum ACHIEVEMENT_STATUS
+	{
+		COMPLETED,
+	}
+}

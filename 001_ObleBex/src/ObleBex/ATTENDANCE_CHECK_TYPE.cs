@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public enum ATTENDANCE_CHECK_TYPE
+	{
+		COMEBACK,
+		EVENT,
+		NEWBIE,
+	}
+}

@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public class CClearItemData
+	{
+		public class CSweepClearData
+		{
+		}
+	}
+}

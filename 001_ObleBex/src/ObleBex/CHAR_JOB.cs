@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public enum CHAR_JOB
+	{
+		ASSASSIN,
+		SHUMAN,
+		WARRIOR,
+	}
+}

@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public class CItemBuff
+	{
+		public enum eItemBuffType
+		{
+		}
+	}
+}

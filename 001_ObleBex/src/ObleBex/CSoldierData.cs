@@ -1,0 +1,12 @@
+namespace ObleBex
+{
+	public class CSoldierData
+	{
+		public enum eModelRotStart
+		{
+			EndPonit,
+			OnePonit,
+			TwoPonit,
+		}
+	}
+}

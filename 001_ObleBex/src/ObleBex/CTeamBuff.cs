@@ -1,0 +1,13 @@
+namespace ObleBex
+{
+	public class CTeamBuff
+	{
+		public enum eTeamBuffType
+		{
+			ATTRIBUTE,
+			JOB,
+			MERCENARY,
+			NONE,
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace ObleBex
+{
+	public class CTitleInfoData
+	{
+	}
+}

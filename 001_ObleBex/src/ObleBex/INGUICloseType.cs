@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public class INGUICloseType
+	{
+		public class SubWindowInit
+		{
+		}
+	}
+}

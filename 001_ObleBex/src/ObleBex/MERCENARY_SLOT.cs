@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public enum MERCENARY_SLOT
+	{
+		SLOT1,
+		SLOT2,
+		SLOT3,
+	}
+}

@@ -1,0 +1,7 @@
+namespace ObleBex
+{
+	public enum QUEST_SIGN
+	{
+		SUCCESS,
+	}
+}

@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public class QuestState
+	{
+		public class QStateType
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace ObleBex
+{
+	public enum RECOMMENDER_REWARD_TYPE
+	{
+		FRIEND_MOVE_OK,
+		FRIEND_REWARD_ALL_TAKE,
+		OK_RECOMMENDER,
+		REQUEST_MOVE_OK,
+		REQUEST_OK,
+	}
+}

@@ -1,0 +1,7 @@
+namespace ObleBex
+{
+	public enum REWARD_STATE
+	{
+		COMPLETED,
+	}
+}

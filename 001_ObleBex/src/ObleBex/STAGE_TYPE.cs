@@ -1,0 +1,10 @@
+namespace ObleBex
+{
+	public enum STAGE_TYPE
+	{
+		EASY,
+		HARD,
+		HELL,
+		NORMAL,
+	}
+}

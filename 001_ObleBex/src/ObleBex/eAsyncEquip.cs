@@ -1,0 +1,8 @@
+namespace ObleBex
+{
+	public enum eAsyncEquip
+	{
+		CHARACTER,
+		SOLDIER,
+	}
+}

@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public enum eBattleTeam
+	{
+		ENEMY,
+		MY,
+		PLAYER,
+	}
+}

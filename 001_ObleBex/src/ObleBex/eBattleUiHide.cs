@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public enum eBattleUiHide
+	{
+		END,
+		SHOW,
+		START,
+	}
+}

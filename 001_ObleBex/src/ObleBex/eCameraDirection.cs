@@ -1,0 +1,15 @@
+namespace ObleBex
+{
+	public enum eCameraDirection
+	{
+		BOSSDIE,
+		BOSSZOOMOUT,
+		FADEINOUT,
+		NORMAL,
+		PLAYANIMATION,
+		SHAKE,
+		ZOOMEIN,
+		ZOOMIN_SHAKE,
+		ZOOMOUT,
+	}
+}

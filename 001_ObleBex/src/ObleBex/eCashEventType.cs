@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public enum eCashEventType
+	{
+		CASHSHOP_CASHEVENT,
+		CASHSHOP_CASHEVENTTWO,
+		NONE,
+	}
+}

@@ -1,0 +1,7 @@
+namespace ObleBex
+{
+	public enum eCharacterRank
+	{
+		RANK_MYTH,
+	}
+}

@@ -1,0 +1,12 @@
+namespace ObleBex
+{
+	public enum eChatTap
+	{
+		All,
+		EndSize,
+		Group,
+		Guild,
+		System,
+		Wisper,
+	}
+}

@@ -1,0 +1,8 @@
+namespace ObleBex
+{
+	public enum eClearType
+	{
+		RankBattle_ReChallenge,
+		RankBattle_Soldier,
+	}
+}

@@ -1,0 +1,11 @@
+namespace ObleBex
+{
+	public enum eCurrentChat
+	{
+		All,
+		Guild,
+		MyWisper,
+		System,
+		Wisper,
+	}
+}

@@ -1,0 +1,10 @@
+namespace ObleBex
+{
+	public enum eDungeonEnterState
+	{
+		Ghost,
+		Normal,
+		RankBattle,
+		WorldBoss,
+	}
+}

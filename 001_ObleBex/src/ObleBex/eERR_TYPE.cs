@@ -1,0 +1,7 @@
+namespace ObleBex
+{
+	public enum eERR_TYPE
+	{
+		ERROR_CODE_NONE,
+	}
+}

@@ -1,0 +1,10 @@
+namespace ObleBex
+{
+	public enum eFriendboxTapstate
+	{
+		Asklist,
+		Findlist,
+		Mylist,
+		Recommend,
+	}
+}

@@ -1,0 +1,8 @@
+namespace ObleBex
+{
+	public enum eGameItemCategorize
+	{
+		MERCENARY_COS,
+		ONLY_ITEM,
+	}
+}

@@ -1,0 +1,17 @@
+namespace ObleBex
+{
+	public enum eInventoryState
+	{
+		Default,
+		GoldKey,
+		HiddenRequest,
+		Injection,
+		Limit,
+		LuckyStone,
+		Mithril,
+		Mix,
+		SoulStone,
+		SweepTicket,
+		Upgrade,
+	}
+}

@@ -1,0 +1,10 @@
+namespace ObleBex
+{
+	public enum eItemGrade
+	{
+		LEGEND,
+		MAGIC,
+		NORMAL,
+		RARE,
+	}
+}

@@ -1,0 +1,8 @@
+namespace ObleBex
+{
+	public enum eItemPopupState
+	{
+		Mail,
+		None,
+	}
+}

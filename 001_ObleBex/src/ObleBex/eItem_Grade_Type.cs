@@ -1,0 +1,10 @@
+namespace ObleBex
+{
+	public enum eItem_Grade_Type
+	{
+		Epic,
+		Magic,
+		Normal,
+		Rare,
+	}
+}

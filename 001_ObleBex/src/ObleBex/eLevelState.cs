@@ -1,0 +1,10 @@
+namespace ObleBex
+{
+	public enum eLevelState
+	{
+		Easy,
+		Hard,
+		Hell,
+		Normal,
+	}
+}

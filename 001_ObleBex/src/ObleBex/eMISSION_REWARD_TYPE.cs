@@ -1,0 +1,13 @@
+namespace ObleBex
+{
+	public enum eMISSION_REWARD_TYPE
+	{
+		ACCESS,
+		AccrueCash,
+		DUNGEON,
+		LEVEL,
+		MAX,
+		NONE,
+		UsedCash,
+	}
+}

@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public enum eMercenartRank
+	{
+		NONE,
+		ONE,
+		SIX,
+	}
+}

@@ -1,0 +1,8 @@
+namespace ObleBex
+{
+	public enum eOwnType
+	{
+		ITEM_PACKET,
+		SOLDIER,
+	}
+}

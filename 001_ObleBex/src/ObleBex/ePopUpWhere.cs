@@ -1,0 +1,18 @@
+namespace ObleBex
+{
+	public enum ePopUpWhere
+	{
+		BUYCOMPLETE,
+		CASHMOVE,
+		DELETEFRIEND,
+		GACHAMONVE,
+		GOLDMOVE,
+		HONORLACK,
+		HONORLMOVE,
+		INVENEXCEED,
+		MOVE_TOWN,
+		NONE,
+		SATIATION,
+		SHOPBUY,
+	}
+}

@@ -1,0 +1,16 @@
+namespace ObleBex
+{
+	public enum ePopupType
+	{
+		BIG,
+		BIGONLYOK,
+		BUYCOMPLETE,
+		ONLYOK,
+		SIXREWARD,
+		SMALL,
+		SMALL_3Btn,
+		TWOREWARD,
+		Texture,
+		TextureSolidor,
+	}
+}

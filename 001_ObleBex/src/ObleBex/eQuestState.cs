@@ -1,0 +1,7 @@
+namespace ObleBex
+{
+	public enum eQuestState
+	{
+		eOngoing,
+	}
+}

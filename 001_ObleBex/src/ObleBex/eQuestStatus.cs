@@ -1,0 +1,10 @@
+namespace ObleBex
+{
+	public enum eQuestStatus
+	{
+		COMPLETED,
+		QUESTON,
+		READY,
+		REPORT,
+	}
+}

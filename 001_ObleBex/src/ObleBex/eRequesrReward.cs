@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public enum eRequesrReward
+	{
+		ENCHANT,
+		HELL,
+		MONEY,
+	}
+}

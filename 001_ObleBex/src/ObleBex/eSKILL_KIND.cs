@@ -1,0 +1,10 @@
+namespace ObleBex
+{
+	public enum eSKILL_KIND
+	{
+		BUF,
+		CLEAN_DEBUF,
+		DAMAGE,
+		HEAL,
+	}
+}

@@ -1,0 +1,12 @@
+namespace ObleBex
+{
+	public enum eShopTabState
+	{
+		CASHCHARGE,
+		ETC,
+		GOLD,
+		MERCENARY_EQUIPMENT,
+		NONE,
+		TICKET,
+	}
+}

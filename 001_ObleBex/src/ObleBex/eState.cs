@@ -1,0 +1,8 @@
+namespace ObleBex
+{
+	public enum eState
+	{
+		None,
+		StraightMove_End,
+	}
+}

@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public enum eStoreState
+	{
+		GOOGLE,
+		NAVER,
+		TSTORE,
+	}
+}

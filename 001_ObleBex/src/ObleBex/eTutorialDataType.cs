@@ -1,0 +1,13 @@
+namespace ObleBex
+{
+	public enum eTutorialDataType
+	{
+		BattleAuto,
+		BattleMonster,
+		BattleSkill,
+		BattleSpecial,
+		Finger,
+		None,
+		Text,
+	}
+}

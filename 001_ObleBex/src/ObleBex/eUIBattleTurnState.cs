@@ -1,0 +1,10 @@
+namespace ObleBex
+{
+	public enum eUIBattleTurnState
+	{
+		Dead,
+		None,
+		TurnEnding,
+		TurnStart,
+	}
+}

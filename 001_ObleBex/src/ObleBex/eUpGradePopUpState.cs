@@ -1,0 +1,10 @@
+namespace ObleBex
+{
+	public enum eUpGradePopUpState
+	{
+		SoldierGacha,
+		SoulBuildup,
+		SoulMix,
+		SoulUpGrade,
+	}
+}

@@ -1,0 +1,9 @@
+namespace ObleBex
+{
+	public enum eWorldType
+	{
+		DUNGEON,
+		LIST,
+		TOWN,
+	}
+}

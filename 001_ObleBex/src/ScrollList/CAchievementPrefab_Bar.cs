@@ -1,0 +1,6 @@
+namespace ScrollList
+{
+	public class CAchievementPrefab_Bar
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace ScrollList
+{
+	public class CHighRankBattle_Bar
+	{
+	}
+}

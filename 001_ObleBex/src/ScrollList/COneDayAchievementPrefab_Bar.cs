@@ -1,0 +1,6 @@
+namespace ScrollList
+{
+	public class COneDayAchievementPrefab_Bar
+	{
+	}
+}

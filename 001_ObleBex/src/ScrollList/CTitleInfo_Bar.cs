@@ -1,0 +1,6 @@
+namespace ScrollList
+{
+	public class CTitleInfo_Bar
+	{
+	}
+}

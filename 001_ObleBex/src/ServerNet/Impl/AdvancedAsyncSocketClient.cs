@@ -1,0 +1,6 @@
+namespace ServerNet.Impl
+{
+	public class AdvancedAsyncSocketClient
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace ServerNet.Protocol.Tcp
+{
+	public struct _stCardCollection
+	{
+	}
+}

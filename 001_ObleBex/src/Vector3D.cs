@@ -1,0 +1,3 @@
+public struct Vector3D
+{
+}

@@ -1,0 +1,5 @@
+public enum X2G_AC_MAINTENANCE_NTF
+{
+	minute,
+	type,
+}

@@ -1,0 +1,4 @@
+public enum X2G_DEL_CHAR_ACK
+{
+	result,
+}

@@ -1,0 +1,4 @@
+public enum X2G_IT_INSERT_ITEM_NTF
+{
+	insertList,
+}

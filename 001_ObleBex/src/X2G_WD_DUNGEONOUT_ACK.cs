@@ -1,0 +1,4 @@
+public enum X2G_WD_DUNGEONOUT_ACK
+{
+	result,
+}

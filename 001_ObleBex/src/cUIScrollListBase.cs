@@ -1,0 +1,5 @@
+public class cUIScrollListBase
+{
+	public virtual void Update() { }
+
+}

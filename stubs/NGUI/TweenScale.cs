@@ -1,0 +1,5 @@
+// Stand-in for the UI toolkit's TweenScale (headless; see README).
+using UnityEngine;
+
+public class TweenScale : UITweener
+{}

@@ -1,0 +1,5 @@
+// Stand-in for the UI toolkit's UICamera (headless; see README).
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{}

@@ -1,0 +1,5 @@
+// Stand-in for the UI toolkit's UIImagesIcon (headless; see README).
+using UnityEngine;
+
+public class UIImagesIcon : MonoBehaviour
+{}

@@ -1,0 +1,5 @@
+// Stand-in for the UI toolkit's UIInput (headless; see README).
+using UnityEngine;
+
+public class UIInput : MonoBehaviour
+{}

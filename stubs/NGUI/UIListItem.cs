@@ -1,0 +1,5 @@
+// Stand-in for the UI toolkit's UIListItem (headless; see README).
+using UnityEngine;
+
+public class UIListItem : MonoBehaviour
+{}

@@ -1,0 +1,5 @@
+// Stand-in for the UI toolkit's UIPanel (headless; see README).
+using UnityEngine;
+
+public class UIPanel : MonoBehaviour
+{}

@@ -1,0 +1,5 @@
+// Stand-in for the UI toolkit's UISlider (headless; see README).
+using UnityEngine;
+
+public class UISlider : MonoBehaviour
+{}

@@ -1,0 +1,5 @@
+// Stand-in for the UI toolkit's UIToggle (headless; see README).
+using UnityEngine;
+
+public class UIToggle : MonoBehaviour
+{}

@@ -1,0 +1,9 @@
+// Stand-in for the game engine's AnimationCullingType (headless; see README).
+namespace UnityEngine
+{
+	public enum AnimationCullingType
+	{
+		AlwaysAnimate,
+		BasedOnRenderers,
+	}
+}

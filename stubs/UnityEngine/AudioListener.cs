@@ -1,0 +1,7 @@
+// Stand-in for the game engine's AudioListener (headless; see README).
+namespace UnityEngine
+{
+	public class AudioListener : Behaviour
+	{
+	}
+}

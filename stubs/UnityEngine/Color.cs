@@ -1,0 +1,7 @@
+// Stand-in for the game engine's Color (headless; see README).
+namespace UnityEngine
+{
+	public struct Color
+	{
+	}
+}

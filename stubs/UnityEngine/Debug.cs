@@ -1,0 +1,7 @@
+// Stand-in for the game engine's Debug (headless; see README).
+namespace UnityEngine
+{
+	public static class Debug
+	{
+	}
+}

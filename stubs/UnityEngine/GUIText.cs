@@ -1,0 +1,7 @@
+// Stand-in for the game engine's GUIText (headless; see README).
+namespace UnityEngine
+{
+	public class GUIText : Behaviour
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for the game engine's GameObject (headless; see README).
+namespace UnityEngine
+{
+	public class GameObject : Object
+	{
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for the game engine's IMECompositionMode (headless; see README).
+namespace UnityEngine
+{
+	public enum IMECompositionMode
+	{
+		On,
+	}
+}

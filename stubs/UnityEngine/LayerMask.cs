@@ -1,0 +1,7 @@
+// Stand-in for the game engine's LayerMask (headless; see README).
+namespace UnityEngine
+{
+	public struct LayerMask
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for the game engine's Material (headless; see README).
+namespace UnityEngine
+{
+	public class Material : Object
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for the game engine's NavMeshAgent (headless; see README).
+namespace UnityEngine
+{
+	public class NavMeshAgent : Behaviour
+	{
+	}
+}

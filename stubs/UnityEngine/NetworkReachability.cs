@@ -1,0 +1,9 @@
+// Stand-in for the game engine's NetworkReachability (headless; see README).
+namespace UnityEngine
+{
+	public enum NetworkReachability
+	{
+		NotReachable,
+		ReachableViaLocalAreaNetwork,
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for the game engine's PlayMode (headless; see README).
+namespace UnityEngine
+{
+	public enum PlayMode
+	{
+		StopAll,
+		StopSameLayer,
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for the game engine's QueueMode (headless; see README).
+namespace UnityEngine
+{
+	public enum QueueMode
+	{
+		PlayNow,
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for the game engine's TextMesh (headless; see README).
+namespace UnityEngine
+{
+	public class TextMesh : Component
+	{
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the game engine's TouchPhase (headless; see README).
+namespace UnityEngine
+{
+	public enum TouchPhase
+	{
+		Began,
+		Ended,
+		Moved,
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for the game engine's Transform (headless; see README).
+namespace UnityEngine
+{
+	public class Transform : Component
+	{
+	}
+}

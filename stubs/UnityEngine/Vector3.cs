@@ -1,0 +1,7 @@
+// Stand-in for the game engine's Vector3 (headless; see README).
+namespace UnityEngine
+{
+	public struct Vector3
+	{
+	}
+}
