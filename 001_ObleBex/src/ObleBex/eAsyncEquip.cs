@@ -1,8 +1,9 @@
 namespace ObleBex
 {
+	// Sent as the owner type of an equip request; a soldier is 2 (see CUI_Inven_Center).
 	public enum eAsyncEquip
 	{
-		CHARACTER,
-		SOLDIER,
+		CHARACTER = 1,
+		SOLDIER = 2,
 	}
 }

@@ -2,8 +2,8 @@ namespace ObleBex
 {
 	public enum eCashEventType
 	{
+		NONE,
 		CASHSHOP_CASHEVENT,
 		CASHSHOP_CASHEVENTTWO,
-		NONE,
 	}
 }

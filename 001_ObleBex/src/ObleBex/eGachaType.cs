@@ -1,14 +1,18 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// SUM* are the buy types CGachaData keeps (1 cash, 2 custom, 3 gold); MARK* are the mark icon
+	/// numbers shown for them, below MAX. NONE is no mark.
+	/// </summary>
 	public enum eGachaType
 	{
-		MARKCUSTOM,
-		MARKGEM,
-		MARKGOLD,
-		MAX,
-		NONE,
-		SUMCUSTOM,
-		SUMGEM,
-		SUMGOLD,
+		MARKGOLD = 0,
+		MARKCUSTOM = 1,
+		MARKGEM = 2,
+		MAX = 3,
+		NONE = 4,
+		SUMGEM = 1,
+		SUMCUSTOM = 2,
+		SUMGOLD = 3,
 	}
 }

@@ -1,10 +1,11 @@
 namespace ObleBex
 {
+	// Values of COwnItem.MemGrade.
 	public enum eItemGrade
 	{
-		LEGEND,
-		MAGIC,
-		NORMAL,
-		RARE,
+		NORMAL = 0,
+		MAGIC = 1,
+		RARE = 2,
+		LEGEND = 3,
 	}
 }

@@ -2,7 +2,7 @@ namespace ObleBex
 {
 	public enum eItemPopupState
 	{
-		Mail,
 		None,
+		Mail,
 	}
 }

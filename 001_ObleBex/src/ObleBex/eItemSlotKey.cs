@@ -1,15 +1,16 @@
 namespace ObleBex
 {
+	// Option slot codes as the option popup prints them.
 	public enum eItemSlotKey
 	{
-		SLOT_ATK,
-		SLOT_CON,
-		SLOT_DEF,
-		SLOT_HP,
-		SLOT_INT,
-		SLOT_MP,
-		SLOT_NONE,
-		SLOT_ST,
+		SLOT_NONE = 0,
 		SLOT_STR,
+		SLOT_CON,
+		SLOT_INT,
+		SLOT_HP,
+		SLOT_MP,
+		SLOT_ST,
+		SLOT_ATK,
+		SLOT_DEF,
 	}
 }

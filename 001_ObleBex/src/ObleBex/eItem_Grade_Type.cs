@@ -1,10 +1,11 @@
 namespace ObleBex
 {
+	// Values of COwnItem.MemGrade.
 	public enum eItem_Grade_Type
 	{
-		Epic,
-		Magic,
-		Normal,
-		Rare,
+		Normal = 0,
+		Magic = 1,
+		Rare = 2,
+		Epic = 3,
 	}
 }

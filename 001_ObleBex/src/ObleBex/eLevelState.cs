@@ -3,8 +3,8 @@ namespace ObleBex
 	public enum eLevelState
 	{
 		Easy,
+		Normal,
 		Hard,
 		Hell,
-		Normal,
 	}
 }

@@ -2,12 +2,12 @@ namespace ObleBex
 {
 	public enum eMISSION_REWARD_TYPE
 	{
-		ACCESS,
-		AccrueCash,
-		DUNGEON,
-		LEVEL,
-		MAX,
 		NONE,
+		ACCESS,
+		LEVEL,
+		DUNGEON,
+		AccrueCash,
 		UsedCash,
+		MAX,
 	}
 }

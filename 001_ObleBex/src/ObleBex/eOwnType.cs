@@ -1,8 +1,9 @@
 namespace ObleBex
 {
+	// Type of the sale popups: 0 soldiers, 1 items.
 	public enum eOwnType
 	{
-		ITEM_PACKET,
-		SOLDIER,
+		SOLDIER = 0,
+		ITEM_PACKET = 1,
 	}
 }

@@ -3,7 +3,7 @@ namespace ObleBex
 	public enum eStoreState
 	{
 		GOOGLE,
-		NAVER,
 		TSTORE,
+		NAVER,
 	}
 }

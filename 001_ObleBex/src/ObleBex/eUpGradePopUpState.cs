@@ -2,9 +2,9 @@ namespace ObleBex
 {
 	public enum eUpGradePopUpState
 	{
-		SoldierGacha,
 		SoulBuildup,
 		SoulMix,
 		SoulUpGrade,
+		SoldierGacha,
 	}
 }
