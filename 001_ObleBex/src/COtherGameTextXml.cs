@@ -16,9 +16,12 @@ public class COtherGameTextXml
 {
     private static COtherGameTextXml Instance;
 
+    /// <summary>
+    /// Positions in the game text table of the customer service texts.
+    /// </summary>
     public enum eChargeType
     {
-        CUSTOMER_SERVICE,
+        CUSTOMER_SERVICE = 2500,
         CUSTOMER_SERVICE_EMPTY,
         CUSTOMER_SERVICE_INQUIRY,
         CUSTOMER_SERVICE_INQUIRY_LIST,
@@ -28,6 +31,18 @@ public class COtherGameTextXml
         CUSTOMER_SERVICE_REPLY_INQUIRY,
         CUSTOMER_SERVICE_TEXT_00,
         CUSTOMER_SERVICE_TEXT_01,
+    }
+
+    /// <summary>
+    /// Positions in the game text table where a run of texts starts; callers add an offset.
+    /// </summary>
+    public enum eOtherStringType
+    {
+        MyParticipate = 2700,
+        MyButt = 2720,
+        SolLevelGrade = 2730,
+        Five_Soldier = 2740,
+        Five_soldier2,
     }
 
     public COtherGameTextXml()
@@ -611,6 +626,13 @@ public class COtherGameTextXml
         if( MemTextDataList[MemCurrentLanguage].MemGameTextDataList.Count <= number_) 
             return string.Empty;
         return MemTextDataList[MemCurrentLanguage].MemGameTextDataList[number_].korean;
+    }
+    /// <summary>
+    /// Text at the position an enum value names (eChargeType, GameText, e_DungeonCommon ...).
+    /// </summary>
+    public string GetGameTextData(Enum number_)
+    {
+        return GetGameTextData(Convert.ToInt32(number_));
     }
 
     /// <summary>

@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CArmorItem
-	{
-	}
+    /// <summary>
+    /// 갑옷
+    /// </summary>
+    public class CArmorItem : CEquipItem
+    {
+        public CArmorItem()
+        {
+            MemEquipType = eEquipType.ARMOR;
+        }
+    }
 }

@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CBootsItem
-	{
-	}
+    /// <summary>
+    /// 신발
+    /// </summary>
+    public class CBootsItem : CEquipItem
+    {
+        public CBootsItem()
+        {
+            MemEquipType = eEquipType.BOOTS;
+        }
+    }
 }

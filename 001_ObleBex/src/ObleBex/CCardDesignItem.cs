@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CCardDesignItem
-	{
-	}
+    /// <summary>
+    /// 문양
+    /// </summary>
+    public class CCardDesignItem : CEtcItem
+    {
+        public CCardDesignItem()
+        {
+            MemEtcType = eEtcType.CARDDESIGN;
+        }
+    }
 }

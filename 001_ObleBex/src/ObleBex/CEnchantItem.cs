@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CEnchantItem
-	{
-	}
+    /// <summary>
+    /// 강화 아이템
+    /// </summary>
+    public class CEnchantItem : CEtcItem
+    {
+        public CEnchantItem()
+        {
+            MemEtcType = eEtcType.ENCHANT;
+        }
+    }
 }

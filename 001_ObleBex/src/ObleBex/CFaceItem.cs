@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CFaceItem
-	{
-	}
+    /// <summary>
+    /// 얼굴
+    /// </summary>
+    public class CFaceItem : CEquipItem
+    {
+        public CFaceItem()
+        {
+            MemEquipType = eEquipType.FACE;
+        }
+    }
 }

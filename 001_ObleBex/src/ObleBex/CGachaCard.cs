@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CGachaCard
-	{
-	}
+    /// <summary>
+    /// 용병 뽑기
+    /// </summary>
+    public class CGachaCard : CEtcItem
+    {
+        public CGachaCard()
+        {
+            MemEtcType = eEtcType.GACHACARD;
+        }
+    }
 }

@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CGachaItem
-	{
-	}
+    /// <summary>
+    /// 아이템 뽑기
+    /// </summary>
+    public class CGachaItem : CEtcItem
+    {
+        public CGachaItem()
+        {
+            MemEtcType = eEtcType.GACHAITEM;
+        }
+    }
 }

@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CHairItem
-	{
-	}
+    /// <summary>
+    /// 머리
+    /// </summary>
+    public class CHairItem : CEquipItem
+    {
+        public CHairItem()
+        {
+            MemEquipType = eEquipType.HAIR;
+        }
+    }
 }

@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CHelmetItem
-	{
-	}
+    /// <summary>
+    /// 투구
+    /// </summary>
+    public class CHelmetItem : CEquipItem
+    {
+        public CHelmetItem()
+        {
+            MemEquipType = eEquipType.HELMET;
+        }
+    }
 }

@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CIngredientItem
-	{
-	}
+    /// <summary>
+    /// 재료
+    /// </summary>
+    public class CIngredientItem : CEtcItem
+    {
+        public CIngredientItem()
+        {
+            MemEtcType = eEtcType.INGREDIENT;
+        }
+    }
 }

@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CInsertConsumeItem
-	{
-	}
+    /// <summary>
+    /// 장착하는 소비 아이템
+    /// </summary>
+    public class CInsertConsumeItem : CConsumeItem
+    {
+        public CInsertConsumeItem()
+        {
+            MemConsumeType = eConsumeType.INSERT_CONSUME;
+        }
+    }
 }

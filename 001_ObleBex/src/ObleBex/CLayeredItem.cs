@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CLayeredItem
-	{
-	}
+    /// <summary>
+    /// 겹쳐 입는 옷
+    /// </summary>
+    public class CLayeredItem : CEquipItem
+    {
+        public CLayeredItem()
+        {
+            MemEquipType = eEquipType.LAYERED;
+        }
+    }
 }

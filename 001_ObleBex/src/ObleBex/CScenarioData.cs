@@ -1,14 +1,57 @@
 namespace ObleBex
 {
-	public class CScenarioData
-	{
-		public enum eScenarioSpot
-		{
-			DGCLEAR,
-			DGSTART,
-		}
-		public enum eTalkDirection
-		{
-		}
-	}
+    /// <summary>
+    /// 시나리오 대사 한 줄
+    /// </summary>
+    public class CScenarioData
+    {
+        /// <summary>
+        /// 던전 시작 / 클리어 때
+        /// </summary>
+        public enum eScenarioSpot
+        {
+            DGSTART,
+            DGCLEAR,
+        }
+
+        public enum eTalkDirection
+        {
+            LEFT,
+            RIGHT,
+        }
+
+        public CScenarioData()
+        {
+            MemTalkText = string.Empty;
+            MemName = string.Empty;
+        }
+
+        public int MemQuestNum;
+        public int MemDungeonNum;
+        public eScenarioSpot MemScenarioSpot;
+
+        /// <summary>
+        /// 대사 순서
+        /// </summary>
+        public int MemTalkNum;
+
+        /// <summary>
+        /// 말하는 캐릭터 이미지 번호
+        /// </summary>
+        public int MemTalkTargetImage;
+
+        public eTalkDirection MemTalkDirection;
+
+        /// <summary>
+        /// 대사 (번역 텍스트)
+        /// </summary>
+        public string MemTalkText;
+
+        public int MemDirectCamera;
+
+        /// <summary>
+        /// 말하는 NPC 이름 (번역 텍스트)
+        /// </summary>
+        public string MemName;
+    }
 }

@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class CWeaponItem
-	{
-	}
+    /// <summary>
+    /// 무기
+    /// </summary>
+    public class CWeaponItem : CEquipItem
+    {
+        public CWeaponItem()
+        {
+            MemEquipType = eEquipType.WEAPON;
+        }
+    }
 }

@@ -1,6 +1,13 @@
 namespace ObleBex
 {
-	public class RevivalItem
-	{
-	}
+    /// <summary>
+    /// 부활 아이템
+    /// </summary>
+    public class RevivalItem : CEtcItem
+    {
+        public RevivalItem()
+        {
+            MemEtcType = eEtcType.REVIVAL;
+        }
+    }
 }
