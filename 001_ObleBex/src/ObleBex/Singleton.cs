@@ -1,6 +1,22 @@
 namespace ObleBex
 {
-	public class Singleton
+	/// <summary>
+	/// One shared instance of T, made on first use.
+	/// </summary>
+	public class Singleton<T> where T : new()
 	{
+		private static T Instance;
+
+		public static T INSTANCE
+		{
+			get
+			{
+				if (null == Instance)
+				{
+					Instance = new T();
+				}
+				return Instance;
+			}
+		}
 	}
 }
