@@ -1,7 +1,11 @@
+/// <summary>
+/// A boss room's state. The first three are the server's isdead byte cast as it comes; REWARD is
+/// set on the client only, for rooms received as boss drop info.
+/// </summary>
 public enum BOSSROONCDITN_TYPE
 {
-	BOSSROONCDITN_DEAD,
-	BOSSROONCDITN_LIVE,
-	BOSSROONCDITN_RELEASE,
-	BOSSROONCDITN_REWARD,
+	BOSSROONCDITN_LIVE = 0,
+	BOSSROONCDITN_DEAD = 1,
+	BOSSROONCDITN_RELEASE = 2,
+	BOSSROONCDITN_REWARD = 3,
 }

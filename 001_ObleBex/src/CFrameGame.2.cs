@@ -1970,7 +1970,7 @@ public partial class CFrameGame : CFrameBase
 
                     for (int i = 0; i < rev.cardcollection.Count; i++)
                     {
-                        _stCardCollection carcollectiondata = rev.cardcollection[i];
+                        ServerNet.Protocol.Tcp._stCardCollection carcollectiondata = rev.cardcollection[i];
                         CMercenaryCollectionDataManager.GetInstance.AddCard(carcollectiondata.code_);
                     }
                     CNGUIMngr.GetInstance.CloseSmallLoad();
@@ -2424,7 +2424,7 @@ public partial class CFrameGame : CFrameBase
                     CAchievementManager.GetInstance.SetEftCount(0);
                     CAchievementManager.GetInstance.SetUpDateStart(true);
                     CAchievementManager.GetInstance.SetUpDateState(true);
-                    foreach (ServerNet.Protocol.Tcp._stAchievement  stAchievement in rev.vecAchievement)
+                    foreach (_stAchievement stAchievement in rev.vecAchievement)
                     {
                         if(stAchievement.status == (int)ACHIEVEMENT_STATUS.COMPLETED)
                         {
@@ -2488,7 +2488,7 @@ public partial class CFrameGame : CFrameBase
                     string strAchievement = string.Empty;
                     // index and value come from the last achievement in the reply, and value is
                     // the amount shown in the popup.
-                    foreach (ServerNet.Protocol.Tcp._stAchievement stAchievement in rev.vecAchievement)
+                    foreach (_stAchievement stAchievement in rev.vecAchievement)
                     {
                         CAchievementManager.GetInstance.SelectAchievementList(stAchievement);
                         index = (uint)stAchievement.achievementcode;

@@ -1,5 +1,25 @@
-public enum X2G_REQUEST_COMPLETE_COUNT_ACK
+using ServerNet.Protocol.Tcp;
+using ProtoBuf;
+
+/// <summary>
+/// 완료된 요청 갯수 응답
+/// </summary>
+#region X2G_REQUEST_COMPLETE_COUNT_ACK
+[ProtoContract]
+public struct X2G_REQUEST_COMPLETE_COUNT_ACK : IProtocol
 {
-	Result,
-	completeCount,
+	#region Field
+	[ProtoMember(1)]
+	public RESULT_T Result;
+	[ProtoMember(2)]
+	public int completeCount;
+	[ProtoMember(3)]
+	public byte check;
+	#endregion //Field
+
+	public void Initialize()
+	{
+		this.check = (byte)1;
+	}
 }
+#endregion

@@ -1,6 +1,10 @@
 namespace ObleBex
 {
-	public class LAYER
+	/// <summary>
+	/// Engine layer numbers for GameObject.layer.
+	/// </summary>
+	public enum LAYER
 	{
+		DEFUALT = 0,
 	}
 }

@@ -1,7 +1,10 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// The value_ of a window's ObjOnOff: 0 shows it.
+	/// </summary>
 	public enum ON_OFF
 	{
-		ON,
+		ON = 0,
 	}
 }

@@ -2,9 +2,9 @@ namespace ObleBex
 {
 	public enum STAGE_TYPE
 	{
-		EASY,
-		HARD,
-		HELL,
-		NORMAL,
+		EASY = 0,
+		NORMAL = 1,
+		HARD = 2,
+		HELL = 3,
 	}
 }

@@ -1,12 +1,15 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// Events that CFrameManager.SendMessageEvent hands to the current frame's ReciveEvent.
+	/// </summary>
 	public enum eEventFRAME
 	{
-		APPLICATION_PAUSE_OFF,
-		APPLICATION_PAUSE_ON,
-		LOGIN_FAIL,
 		LOGIN_OK,
-		PAY_FAIL,
+		LOGIN_FAIL,
 		PAY_OK,
+		PAY_FAIL,
+		APPLICATION_PAUSE_ON,
+		APPLICATION_PAUSE_OFF,
 	}
 }

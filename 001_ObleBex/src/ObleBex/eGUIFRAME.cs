@@ -1,7 +1,10 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// The layer number that CNGUIMngr.SetUIClass takes for a window.
+	/// </summary>
 	public enum eGUIFRAME
 	{
-		GUIFRAME_DOUBLE,
+		GUIFRAME_DOUBLE = 2,
 	}
 }

@@ -1,7 +1,26 @@
+using ServerNet.Protocol;
+using ProtoBuf;
+
 namespace ServerNet.Protocol.Tcp
 {
-	public enum X2G_AC_LANGUAGE_CHANGE_ACK
+/// <summary>
+/// 언어 변경 응답
+/// </summary>
+#region X2G_AC_LANGUAGE_CHANGE_ACK
+	[ProtoContract]
+	public struct X2G_AC_LANGUAGE_CHANGE_ACK : IProtocol
 	{
-		result,
+		#region Field
+		[ProtoMember(1)]
+		public RESULT_T result;
+		[ProtoMember(2)]
+		public byte check;
+		#endregion //Field
+
+		public void Initialize()
+		{
+			this.check = (byte)1;
+		}
 	}
+#endregion
 }

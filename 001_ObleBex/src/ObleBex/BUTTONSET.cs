@@ -1,6 +1,0 @@
-namespace ObleBex
-{
-	public class BUTTONSET
-	{
-	}
-}

@@ -1,6 +1,0 @@
-namespace ServerNet.Protocol.Tcp
-{
-	public struct _stAchievement
-	{
-	}
-}
