@@ -400,5 +400,8 @@ public class AnimationSupport : MonoBehaviour
         Wait01 = 24,
         Wait02 = 25,
         Walk = 26,
+        BATTLEEND = 27,
+        RUN = Run,
+        DIE = Die,
     }
 }

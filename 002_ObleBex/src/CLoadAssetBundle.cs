@@ -50,7 +50,7 @@ public class CLoadAssetBundle
     /// <summary>
     /// 다운로드 파일을 로드함.
     /// </summary>
-    public LOAD_RETURN_TYPE Load( string name_, string path_, bool autoDel_, bool modeALL_ )
+    public LOAD_RETURN_TYPE Load( string name_, string path_, bool autoDel_, bool modeALL_ = false )
     {
         // A client version below 1.0, for example 0.0, means the file is not ready. Loading is
         // returned and nothing is queued.
@@ -676,5 +676,15 @@ public class CLoadAssetBundle
         Loading,
         Success,
 		Exist_Data,
+        // The names other callers use for the same results.
+        ERR = ERROR,
+        LOAD_ERROR = ERROR,
+        FAIL = Loading,
+        NEW_LOADING = Success,
+        LOAD_START = Success,
+        NODONE = Success,
+        OTHER_LOADING = Exist_Data,
+        LOAD_INGROUP = Exist_Data,
+        DOEND = Exist_Data,
     }
 }

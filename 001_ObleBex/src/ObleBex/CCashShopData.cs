@@ -24,7 +24,8 @@ namespace ObleBex
             CASHSHOP_FOOD,                                  // 캐쉬샵 재료
             CASHSHOP_DUNGEONKEY,                            // 캐쉬샵 던전키
             CASHSHOP_CASHEVENT,                             // 캐쉬샵 캐쉬이벤트 상점
-            CASHSHOP_CASHEVENTTWO                           // 캐쉬샵 캐쉬이벤트2 상점
+            CASHSHOP_CASHEVENTTWO,                          // 캐쉬샵 캐쉬이벤트2 상점
+            CASHSHOP_NORMAL = CASHSHOP_ITEM                 // 일반 상점 아이템 구매
         }
 
         /// <summary>

@@ -1,9 +1,9 @@
 namespace ObleBex
 {
 	/// <summary>
-	/// Game text numbers for COtherGameTextXml.GetGameTextData. OK, CANCEL, QUIT_GAME and
-	/// CAN_NOT_CONNECT are the numbers the other popups use for the same words; the rest follow
-	/// the last text number that the code names (2185).
+	/// Positions in the game text table for COtherGameTextXml.GetGameTextData. OK, CANCEL,
+	/// QUIT_GAME and CAN_NOT_CONNECT are the positions the other popups use for the same words;
+	/// the rest have a block of their own from 2600.
 	/// </summary>
 	public enum TEXT
 	{
@@ -11,14 +11,14 @@ namespace ObleBex
 		OK = 1533,
 		CANCEL = 1549,
 		QUIT_GAME = 1630,
-		RESTART_GAME = 2186,
-		MOVE_HOME = 2187,
-		NOT_FIND_NEXT_MAP = 2188,
-		GO_TOWN_FAILED = 2189,
-		ADMIN_MESSAGE = 2190,
-		WARNING = 2191,
-		STR_EVENT_START = 2192,
-		STR_INDET_EMERGENCY_CHECK_TITLE = 2193,
-		STR_INDET_EMERGENCY_GAME_EXIT = 2194,
+		RESTART_GAME = 2600,
+		MOVE_HOME = 2601,
+		NOT_FIND_NEXT_MAP = 2602,
+		GO_TOWN_FAILED = 2603,
+		ADMIN_MESSAGE = 2604,
+		WARNING = 2605,
+		STR_EVENT_START = 2606,
+		STR_INDET_EMERGENCY_CHECK_TITLE = 2607,
+		STR_INDET_EMERGENCY_GAME_EXIT = 2608,
 	}
 }
