@@ -160,9 +160,9 @@ public class CFrameDungeon : CFrameGame
         {
             // These three object packets are consumed here and never reach the base frame's
             // handler.
-            case ServerModule.PACKET.X2G_WD_ENTER_OBJECT_NTF:
-            case ServerModule.PACKET.X2G_WD_ALL_OBJECT_NTF:
-            case ServerModule.PACKET.X2G_WD_LEAVE_OBJECT_NTF:
+            case PACKET.X2G_WD_ENTER_OBJECT_NTF:
+            case PACKET.X2G_WD_ALL_OBJECT_NTF:
+            case PACKET.X2G_WD_LEAVE_OBJECT_NTF:
                 return true;
         }
 

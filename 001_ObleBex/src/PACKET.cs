@@ -8,6 +8,7 @@
 /// </summary>
 public enum PACKET
 {
+	NONE = 0,
 	/// <summary>
 	/// A reply is not always its request plus one, and related codes are not always adjacent. Pair
 	/// them by name, not by arithmetic.

@@ -110,7 +110,7 @@ namespace ObleBex
 		}
 
 		// Chatting Render Call
-		public void RenderChatting(int type_)
+		public void RenderChatting(int type_ = 0)
 		{
 			// Returns without doing anything until ChattingWin is registered and reports MemInit.
 			if(CNGUIMngr.GetInstance.MemGUIList.ContainsKey("ChattingWin") == false)

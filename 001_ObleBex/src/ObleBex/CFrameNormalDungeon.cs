@@ -451,9 +451,9 @@ namespace ObleBex
 					
 					MemBattleManager.SetTeamUI(eBattleTeam.MY, 
 					                           i,
-					                           Mercenaries[i-1].mercenaryBase_.MemTextureNumber, 
+					                           (int)Mercenaries[i-1].mercenaryBase_.MemTextureNumber, 
 					                           summoner.MemID, 
-					                           (ushort)(Mercenaries[i-1].level), 
+					                           (byte)(Mercenaries[i-1].level), 
 					                           Mercenaries[i-1].mercenaryBase_.MemRank, 
 					                           (byte)Mercenaries[i-1].enchant_,
 					                           Mercenaries[i-1].mercenaryBase_.MemGeneralAttack,
@@ -479,7 +479,7 @@ namespace ObleBex
 						MemBattleManager.SetTeamSkillUI(eBattleTeam.MY, 
 						                                Mercenary.MemBattleOrder,
 						                                j,
-						                                (int)(summoner.MemID),
+						                                (ulong)(summoner.MemID),
 						                                (ushort)(Mercenaries[i-1].mercenaryBase_.MemSkillList[j]),
 						                                skilldata.MemIncreaseactTime,
 						                                skilldata.MemImageNum);

@@ -536,7 +536,7 @@ namespace ObleBex
                 MercenaryObject.MemCurrentPosition = PlayerPositionList[i].MemStartPosition;
                 MercenaryObject.MemForward = PlayerPositionList[i].MemStartForward;
 
-                MercenaryObject.SetAbilityData(Mercenary[i - 1].mercenaryBase_, Mercenary[i - 1].level, (ushort)Mercenary[i - 1].enchant_);
+                MercenaryObject.SetAbilityData(Mercenary[i - 1].mercenaryBase_, Mercenary[i - 1].level, (byte)Mercenary[i - 1].enchant_);
 
                 //Size 세팅
                 CEffectSizeData Data2 = COtherXMLParser.GetInstance.GetEffectSizeData(Mercenary[i - 1].mercenaryBase_.MemScaleType);
@@ -573,7 +573,7 @@ namespace ObleBex
 
                 AllObjectManager.GetInstance.UpdateObject(MercenaryObject);
 
-                MemBattleRankManager.SetTeamUI(eBattleTeam.MY, i, Mercenary[i - 1].mercenaryBase_.MemTextureNumber, MercenaryObject.MemObjectData.MemID, Mercenary[i - 1].level, (eMercenartRank)Mercenary[i - 1].mercenaryBase_.MemRank, Mercenary[i - 1].enchant_, Mercenary[i - 1].mercenaryBase_.MemGeneralAttack, Mercenary[i - 1].mercenaryBase_.MemIncreaseAct);
+                MemBattleRankManager.SetTeamUI(eBattleTeam.MY, i, (int)Mercenary[i - 1].mercenaryBase_.MemTextureNumber, MercenaryObject.MemObjectData.MemID, Mercenary[i - 1].level, (eMercenartRank)Mercenary[i - 1].mercenaryBase_.MemRank, Mercenary[i - 1].enchant_, Mercenary[i - 1].mercenaryBase_.MemGeneralAttack, Mercenary[i - 1].mercenaryBase_.MemIncreaseAct);
 
                 MercenaryObject.MemAttribute = Mercenary[i - 1].mercenaryBase_.MemAttribute;
                 MercenaryObject.MemAttributeValue = Mercenary[i - 1].mercenaryBase_.MemAttributeValue;

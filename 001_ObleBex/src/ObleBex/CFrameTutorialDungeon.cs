@@ -452,7 +452,7 @@ namespace ObleBex
 					}
 					for (ushort passiveSlot = 0; passiveSlot < 2; passiveSlot += 1)
 					{
-						CPassiveSkill passiveSkill = COtherXMLParser.GetInstance.GetPassiveSkill((int)partyCharData.MemPassiveList[(int)passiveSlot]);
+						CPassiveSkill passiveSkill = COtherXMLParser.GetInstance.GetPassiveSkill((uint)partyCharData.MemPassiveList[(int)passiveSlot]);
 						if (passiveSkill != null)
 						{
 							partyChar.MemMyPassiveSkillList.Add(passiveSkill);

@@ -19,7 +19,7 @@ namespace ObleBex
 
 		public void AddItem(CBaseItem baseItem_, byte slotNum_, uint itemIndex_, byte count_, uint enchantslot_,
 byte itemslot1_, byte itemslot2_, byte itemslot3_, byte itemslot4_, byte itemslot5_, uint itemslotvlue1_, uint itemslotvlue2_,
-uint itemslotvlue3_, uint itemslotvlue4_, uint itemslotvlue5_, byte durability_, byte grade_ ,uint pk_,bool new_)
+uint itemslotvlue3_, uint itemslotvlue4_, uint itemslotvlue5_, byte durability_, byte grade_ ,uint pk_,bool new_ = true)
 		{
 			COwnItem item = new COwnItem(baseItem_, slotNum_, itemIndex_, count_, enchantslot_,
 				itemslot1_, itemslot2_, itemslot3_, itemslot4_, itemslot5_, itemslotvlue1_, itemslotvlue2_,

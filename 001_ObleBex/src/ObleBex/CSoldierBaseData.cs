@@ -34,6 +34,16 @@ namespace ObleBex
 
    public class SoldierBaseData
    {
+      /// <summary>
+      /// Party slot numbers that CSoldierDataBase.slot_ holds; 0 is not in the party.
+      /// </summary>
+      public class eMercenaryPos
+      {
+         public const ushort Slot1 = 1;
+         public const ushort Slot2 = 2;
+         public const ushort Slot3 = 3;
+      }
+
       private static SoldierBaseData Instance;
 
       public Dictionary<uint, CSoldierDataBase> MemMercenaryData = new Dictionary<uint, CSoldierDataBase>();

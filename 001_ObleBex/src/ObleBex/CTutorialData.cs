@@ -93,7 +93,7 @@ namespace ObleBex
             MemTargetVec = ParentVector(target_);
             MemActiveTarget = true;
         }
-        public void SetFinger(Vector3 vec_, Vector3 rote_, bool back_)
+        public void SetFinger(Vector3 vec_, Vector3 rote_, bool back_ = false)
         {
             MemFingerVec = vec_;
             MemFingerRote = rote_;

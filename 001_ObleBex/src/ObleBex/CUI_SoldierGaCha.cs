@@ -319,7 +319,7 @@ namespace ObleBex
 		// ������ 
 		public override void Close()
 		{
-			Destroy(MemBeforeLoadModel);
+			Object.Destroy(MemBeforeLoadModel);
 			MemBeforeLoadModel = null;
 
 			(CNGUIMngr.GetInstance.MemGUIList["SoldierEftPopUpWin"] as CUI_SoldierUpGradePopUp).EscClose();
@@ -353,9 +353,9 @@ namespace ObleBex
 			{
 				MemIsLoad = false;
 				
-				Destroy(MemEffect);
+				Object.Destroy(MemEffect);
 				MemEffect = null;
-				Destroy(MemEffect2);
+				Object.Destroy(MemEffect2);
 				MemEffect2 = null;
 				MemFlashEffect = null;
 				MemLoadModelFlag = false;

@@ -8,6 +8,23 @@ namespace ObleBex
 /// </summary>
 public class CUI_SoldierInventory : INGUIWin
 {
+	/// <summary>
+	/// OnOffCenterBtn states, the same numbers as BUTTONSET.OFF_INFO and SOLDIER_INFO.
+	/// </summary>
+	public enum SoldierCenterState
+	{
+		LIST_CENTER = 0,
+		SOLDIER_LIST_CENTER = 2,
+	}
+
+	/// <summary>
+	/// CGUIInventoryMngr.CenterBtnEffect codes: 1 breakthrough, 2 promote, 3 injection, 4 enchant,
+	/// 5 team buff, 6 all.
+	/// </summary>
+	public enum CenterBtnMode
+	{
+		INJECTION = 3,
+	}
 	
 	#region 멤버 변수
 

@@ -58,7 +58,8 @@ public enum WorkState
     Hit,
     Hit_Range,
     Hit_Special,
-    End
+    End,
+    Off = None
 }
 
 enum ACTION_TYPE
@@ -103,6 +104,7 @@ public enum NickType
 	NPC,
 	MONSTER,
 	PARTY,
+	NIK_BOSS,
 };
 
 
