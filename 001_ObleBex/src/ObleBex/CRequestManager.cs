@@ -1,6 +1,259 @@
+using System.Collections.Generic;
+using ServerModule;
+using ServerNet.Protocol.Tcp;
+
 namespace ObleBex
 {
+	/// <summary>
+	/// Friend requests (supply requests between friends): the player's own request state, the
+	/// friends' requests and the hidden ones, kept from the messenger's refresh replies, with the
+	/// day counts the request window shows.
+	///
+	/// The refresh replies are read in CNewMassage order (see CMessengerManager): a ushort RESULT_T,
+	///   MS2_RE_USER_REQUEST_REFRESH_ACK  then _stClientUserRequest in field order (its two lists
+	///                                    as count and entries), the list of _stClientFriendRequest
+	///                                    and the list of _stClientFriendHiddenRequest
+	///   MS2_RE_MIX_REQUEST_REFRESH_ACK   then the list of _stClientFriendMixRequest
+	/// </summary>
 	public class CRequestManager
 	{
+		private static CRequestManager Instance;
+
+		public _stClientUserRequest MemMyRequestInfo;
+		public List<_stClientFriendRequest> MemFriendList = new List<_stClientFriendRequest>();
+		public List<_stClientFriendHiddenRequest> MemHiddenList = new List<_stClientFriendHiddenRequest>();
+		public List<_stClientFriendMixRequest> MemRequestList = new List<_stClientFriendMixRequest>();
+
+		// Requests left today, normal and hidden, and the rewards taken against the level's maximum.
+		public int MemNormalCount;
+		public int MemHiddenCount;
+		public int MemMultiCount;
+		public int MemMultiMaxCount;
+
+		// The reward being claimed, kept until its reply arrives.
+		public uint MemRewardLevel;
+		public _stClientUserRequestReward MemRewardData;
+		public ScrollList.CRequest_RewardPrefab MemRewardPrefab;
+
+		// Set when a window asked for the refresh to open the request window with it.
+		public bool MemUiOpenFlag;
+
+		public static CRequestManager GetInstance
+		{
+			get
+			{
+				if (null == Instance)
+				{
+					Instance = new CRequestManager();
+				}
+				return Instance;
+			}
+		}
+
+		public _stClientUserRequest GetMyRequestInfo()
+		{
+			return MemMyRequestInfo;
+		}
+
+		/// <summary>
+		/// Takes a request reply of the messenger; false for any other packet.
+		/// </summary>
+		public bool NetRecivePacket(CNewMassage message_)
+		{
+			switch (message_.MemPacket)
+			{
+				case PACKET.MS2_RE_USER_REQUEST_REFRESH_ACK:
+					{
+						CNewMassage msg = new CNewMassage(message_);
+						RESULT_T result = (RESULT_T)(ushort)(msg - (ushort)0);
+						if (RESULT_T.SUCCESS != result)
+						{
+							MemUiOpenFlag = false;
+							ShowError(result);
+							return true;
+						}
+
+						MemMyRequestInfo = ReadUserRequest(msg);
+						MemNormalCount = MemMyRequestInfo.reqcount_;
+						MemHiddenCount = MemMyRequestInfo.hiddenreqcount_;
+						MemMultiCount = MemMyRequestInfo.nowcount_;
+
+						MemFriendList.Clear();
+						ushort count = (ushort)(msg - (ushort)0);
+						for (int i = 0; i < count; ++i)
+						{
+							MemFriendList.Add(ReadFriendRequest(msg));
+						}
+
+						MemHiddenList.Clear();
+						count = (ushort)(msg - (ushort)0);
+						for (int i = 0; i < count; ++i)
+						{
+							MemHiddenList.Add(ReadHiddenRequest(msg));
+						}
+						MemHiddenList.Sort(new HiddenRequestSort());
+
+						Render();
+					}
+					return true;
+
+				case PACKET.MS2_RE_MIX_REQUEST_REFRESH_ACK:
+					{
+						CNewMassage msg = new CNewMassage(message_);
+						RESULT_T result = (RESULT_T)(ushort)(msg - (ushort)0);
+						if (RESULT_T.SUCCESS != result)
+						{
+							ShowError(result);
+							return true;
+						}
+
+						MemRequestList.Clear();
+						ushort count = (ushort)(msg - (ushort)0);
+						for (int i = 0; i < count; ++i)
+						{
+							MemRequestList.Add(ReadMixRequest(msg));
+						}
+
+						Render();
+					}
+					return true;
+
+				case PACKET.MS2_RE_NORMAL_REQUEST_CALL_ACK:
+					{
+						MS2_RE_NORMAL_REQUEST_CALL_ACK ack = message_.GetData<MS2_RE_NORMAL_REQUEST_CALL_ACK>();
+						AfterCall(ack.Result, false);
+					}
+					return true;
+
+				case PACKET.MS2_RE_HIDDEN_REQUEST_CALL_ACK:
+					{
+						MS2_RE_HIDDEN_REQUEST_CALL_ACK ack = message_.GetData<MS2_RE_HIDDEN_REQUEST_CALL_ACK>();
+						AfterCall(ack.Result, false);
+					}
+					return true;
+
+				case PACKET.MS2_RE_HIDDEN_REQUEST_INSERT_ACK:
+					{
+						MS2_RE_HIDDEN_REQUEST_INSERT_ACK ack = message_.GetData<MS2_RE_HIDDEN_REQUEST_INSERT_ACK>();
+						AfterCall(ack.Result, true);
+					}
+					return true;
+			}
+
+			return false;
+		}
+
+		// A carried-out or registered request changes the lists: they are asked for again.
+		private void AfterCall(RESULT_T result_, bool mine_)
+		{
+			CNGUIMngr.GetInstance.CloseSmallLoad();
+			if (RESULT_T.SUCCESS != result_)
+			{
+				ShowError(result_);
+				return;
+			}
+
+			if (mine_)
+			{
+				AsyncSocketSampleApp.FrmClient.GetInstance.RequestInfoUpdate();
+			}
+			else
+			{
+				AsyncSocketSampleApp.FrmClient.GetInstance.RequestMixInfoUpdate();
+			}
+		}
+
+		// Opens the request window when one asked for it, else redraws it when it is open.
+		private void Render()
+		{
+			if (MemUiOpenFlag)
+			{
+				MemUiOpenFlag = false;
+				CNGUIMngr.GetInstance.OpenGUI("RequestWin");
+				return;
+			}
+
+			CGUIRequest win = CNGUIMngr.GetInstance.GetClassAtOpen<CGUIRequest>("RequestWin");
+			if (null != win)
+			{
+				win.ChildWindowSetting();
+			}
+		}
+
+		private static _stClientUserRequest ReadUserRequest(CNewMassage msg_)
+		{
+			_stClientUserRequest info = new _stClientUserRequest();
+			info.pk_ = (long)(msg_ - (long)0);
+			info.level_ = (byte)(msg_ - (byte)0);
+			info.hiddencode_ = (ushort)(msg_ - (ushort)0);
+			info.nowcount_ = (byte)(msg_ - (byte)0);
+			info.reqcount_ = (byte)(msg_ - (byte)0);
+			info.hiddenreqcount_ = (byte)(msg_ - (byte)0);
+			info.hiddenreq_endtime = (long)(msg_ - (long)0);
+			info.hiddenreq_nowcount = (byte)(msg_ - (byte)0);
+			info.hiddenreq_maxcount = (byte)(msg_ - (byte)0);
+
+			ushort count = (ushort)(msg_ - (ushort)0);
+			for (int i = 0; i < count; ++i)
+			{
+				_stHiddenRequestAcceptUser user = new _stHiddenRequestAcceptUser();
+				user.level_ = (byte)(msg_ - (byte)0);
+				user.nickname_ = (string)(msg_ - string.Empty);
+				info.hidden_request_accept_user.Add(user);
+			}
+
+			count = (ushort)(msg_ - (ushort)0);
+			for (int i = 0; i < count; ++i)
+			{
+				_stClientUserRequestReward reward = new _stClientUserRequestReward();
+				reward.pk_ = (long)(msg_ - (long)0);
+				reward.friendnick_ = (string)(msg_ - string.Empty);
+				info.user_request_reward.Add(reward);
+			}
+			return info;
+		}
+
+		private static _stClientFriendRequest ReadFriendRequest(CNewMassage msg_)
+		{
+			_stClientFriendRequest data = new _stClientFriendRequest();
+			data.friendrequestpk_ = (long)(msg_ - (long)0);
+			data.level_ = (byte)(msg_ - (byte)0);
+			data.friendnick_ = (string)(msg_ - string.Empty);
+			data.accept_ = (byte)(msg_ - (byte)0);
+			data.time_ = (long)(msg_ - (long)0);
+			return data;
+		}
+
+		private static _stClientFriendHiddenRequest ReadHiddenRequest(CNewMassage msg_)
+		{
+			_stClientFriendHiddenRequest data = new _stClientFriendHiddenRequest();
+			data.friendrequestpk_ = (long)(msg_ - (long)0);
+			data.code_ = (ushort)(msg_ - (ushort)0);
+			data.friendnick_ = (string)(msg_ - string.Empty);
+			data.accept_ = (byte)(msg_ - (byte)0);
+			data.time_ = (long)(msg_ - (long)0);
+			data.hiddenreq_nowcount = (byte)(msg_ - (byte)0);
+			data.hiddenreq_maxcount = (byte)(msg_ - (byte)0);
+			return data;
+		}
+
+		private static _stClientFriendMixRequest ReadMixRequest(CNewMassage msg_)
+		{
+			_stClientFriendMixRequest data = new _stClientFriendMixRequest();
+			data.friendrequestpk = (long)(msg_ - (long)0);
+			data.type = (byte)(msg_ - (byte)0);
+			data.value = (ushort)(msg_ - (ushort)0);
+			data.friendnick = (string)(msg_ - string.Empty);
+			data.accept = (byte)(msg_ - (byte)0);
+			data.time = (long)(msg_ - (long)0);
+			data.hiddenreq_nowcount = (byte)(msg_ - (byte)0);
+			data.hiddenreq_maxcount = (byte)(msg_ - (byte)0);
+			return data;
+		}
+
+		private static void ShowError(RESULT_T result_)
+		{
+			CChatManager.GetInstance.AddNotice(COtherXMLParser.GetInstance.GetErrCodeExplain(result_));
+		}
 	}
 }

@@ -1,11 +1,14 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// The chat mode the chat window shows and sends in.
+	/// </summary>
 	public enum eCurrentChat
 	{
-		All,
-		Guild,
-		MyWisper,
-		System,
+		All = 0,
 		Wisper,
+		MyWisper,
+		Guild,
+		System,
 	}
 }

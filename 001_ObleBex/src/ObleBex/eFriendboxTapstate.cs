@@ -1,10 +1,13 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// Tabs of the friend box: friends, search, received requests, referral.
+	/// </summary>
 	public enum eFriendboxTapstate
 	{
-		Asklist,
+		Mylist = 0,
 		Findlist,
-		Mylist,
+		Asklist,
 		Recommend,
 	}
 }

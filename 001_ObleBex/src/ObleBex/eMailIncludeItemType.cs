@@ -1,22 +1,25 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// What a mail carries (_stMailBoxInfo.type).
+	/// </summary>
 	public enum eMailIncludeItemType
 	{
-		CARD,
-		CASH,
-		COMSUMEFOUR,
-		COMSUMEONE,
-		COMSUMETHREE,
-		COMSUMETWO,
-		D_KEY,
-		ITEM,
-		ITEMGATCHA,
-		MAILBOX_INCLUDE_GACHA_HONOR,
-		MONEY,
-		OPERATIONCASH,
-		OPERATIONMONEY,
-		P_KEY,
-		SOLDIERGATCHA,
+		MONEY = 0,
 		SOULJAM,
+		D_KEY,
+		CASH,
+		ITEMGATCHA,
+		SOLDIERGATCHA,
+		CARD,
+		COMSUMEONE,
+		P_KEY,
+		COMSUMETWO,
+		COMSUMETHREE,
+		COMSUMEFOUR,
+		ITEM,
+		OPERATIONMONEY,
+		OPERATIONCASH,
+		MAILBOX_INCLUDE_GACHA_HONOR,
 	}
 }

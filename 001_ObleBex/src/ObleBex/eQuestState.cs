@@ -1,7 +1,10 @@
 namespace ObleBex
 {
-	public enum eQuestState
+	/// <summary>
+	/// Another name the map triggers use for quest states; the states are QuestState.QStateType.
+	/// </summary>
+	public static class eQuestState
 	{
-		eOngoing,
+		public const QuestState.QStateType eOngoing = QuestState.QStateType.Questing;
 	}
 }

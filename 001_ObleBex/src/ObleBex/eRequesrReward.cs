@@ -1,8 +1,11 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// Kinds of request reward that are not items.
+	/// </summary>
 	public enum eRequesrReward
 	{
-		ENCHANT,
+		ENCHANT = 0,
 		HELL,
 		MONEY,
 	}

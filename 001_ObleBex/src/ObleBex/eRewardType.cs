@@ -1,7 +1,10 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// Drop types of a dungeon reward that need their own icon material.
+	/// </summary>
 	public enum eRewardType
 	{
-		CHARACTER,
+		CHARACTER = 2,
 	}
 }
