@@ -703,7 +703,7 @@ namespace ObleBex
 				}
 
 				// Any team value other than MY is treated as ENEMY.
-				eBattleTeam group = ( buff.MemTargetTeam == eBattleTeam.MY ) ? eBattleTeam.MY : eBattleTeam.ENEMY;
+				eBattleTeam group = ( buff.MemTargetTeam == CPassiveSkill.eTargetTeam.MYTEAM ) ? eBattleTeam.MY : eBattleTeam.ENEMY;
 
 				if( group == eBattleTeam.MY )
 				{

@@ -1,6 +1,45 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// The ghost tower screens: Initialize registers the tower's back window
+	/// ("InfinityTower_BackWin"), Open shows it.
+	/// </summary>
 	public class CUITowerOfGhostsMgr
 	{
+		public const string BACK_WIN_NAME = "InfinityTower_BackWin";
+
+		private static CUITowerOfGhostsMgr MemInstance;
+
+		public static CUITowerOfGhostsMgr GetInstance
+		{
+			get
+			{
+				if (null == MemInstance)
+				{
+					MemInstance = new CUITowerOfGhostsMgr();
+				}
+				return MemInstance;
+			}
+		}
+
+		private CUITowerOfGhostsMgr()
+		{
+		}
+
+		public void Initialize()
+		{
+			if (CNGUIMngr.GetInstance.MemGUIList.ContainsKey(BACK_WIN_NAME))
+			{
+				return;
+			}
+
+			CNGUIMngr.GetInstance.SetUIClass(BACK_WIN_NAME, new CUITowerOfGhostsWinBack(), 3, UIAnchor.Side.Center);
+		}
+
+		public void Open()
+		{
+			Initialize();
+			CNGUIMngr.GetInstance.OpenGUI(BACK_WIN_NAME);
+		}
 	}
 }

@@ -1,9 +1,12 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// Special skill state: READY while a special waits for its target, PLAY while it runs.
+	/// </summary>
 	public enum eBATTLE_SPECIAL_STATE
 	{
 		NONE,
-		SPECIAL_PLAY,
 		SPECIAL_READY,
+		SPECIAL_PLAY,
 	}
 }

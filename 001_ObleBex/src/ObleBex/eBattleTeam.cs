@@ -1,5 +1,9 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// Numbered as CPassiveSkill.eTargetTeam (ENEMY, MYTEAM, PLAYER): the battle compares the two
+	/// by their int values.
+	/// </summary>
 	public enum eBattleTeam
 	{
 		ENEMY,

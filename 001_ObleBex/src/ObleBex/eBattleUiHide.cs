@@ -1,9 +1,12 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// Battle UI during a boss direct: START hides it, END and SHOW bring it back.
+	/// </summary>
 	public enum eBattleUiHide
 	{
-		END,
 		SHOW,
 		START,
+		END,
 	}
 }

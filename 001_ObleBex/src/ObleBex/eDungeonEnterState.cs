@@ -2,9 +2,9 @@ namespace ObleBex
 {
 	public enum eDungeonEnterState
 	{
-		Ghost,
 		Normal,
-		RankBattle,
+		Ghost,
 		WorldBoss,
+		RankBattle,
 	}
 }

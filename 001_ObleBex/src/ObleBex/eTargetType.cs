@@ -1,7 +1,11 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// Attack reach of a mercenary, numbered as CSkillData.eTargetType: SHORT 0, LONG 1.
+	/// </summary>
 	public enum eTargetType
 	{
+		SHORT,
 		LONG,
 	}
 }

@@ -2,9 +2,9 @@ namespace ObleBex
 {
 	public enum eUIBattleTurnState
 	{
-		Dead,
 		None,
-		TurnEnding,
 		TurnStart,
+		TurnEnding,
+		Dead,
 	}
 }

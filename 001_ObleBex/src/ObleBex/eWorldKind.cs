@@ -1,5 +1,8 @@
 namespace ObleBex
 {
+	/// <summary>
+	/// What the camera zoom is framing: the battle or a boss direct.
+	/// </summary>
 	public enum eWorldKind
 	{
 		Battle,
