@@ -1103,7 +1103,7 @@ public class CBattleManager {
         // The mercenary reuses the replaced fighter's ID so it fills the same object-list key and
         // UI slot. If the fighter has no object data, the player ID plus the slot is used instead,
         // e.g. 7000 + 2 = 7002.
-        ulong uniqueID = MemChangeCharacter.MemObjectData != null ? MemChangeCharacter.MemObjectData.MemID : CPlayerManager.GetInstance.MyPlayerData.MemID + MemChangeCharacter.MemBattleOrder;
+        uint uniqueID = MemChangeCharacter.MemObjectData != null ? MemChangeCharacter.MemObjectData.MemID : CPlayerManager.GetInstance.MyPlayerData.MemID + MemChangeCharacter.MemBattleOrder;
 		CFriendMercenary friendMercenaryData = SoldierBaseData.GetInstance.GetRentalFriendMercenary();
 
 		MemNewCharacter = new CZoneBattleMercenary();

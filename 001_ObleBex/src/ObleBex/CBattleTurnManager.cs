@@ -493,7 +493,7 @@ namespace ObleBex{
 				return;
 			}
 
-			foreach(var battleobj in AllObjectManager.GetInstance.MemObjectList.Values){
+			foreach(CZoneBattle battleobj in AllObjectManager.GetInstance.MemObjectList.Values){
 				if(battleobj.MemObjectData == null){
 					continue;
 				}
@@ -589,7 +589,7 @@ namespace ObleBex{
 			MemBattleTurnState		= eBATTLE_SPECIAL_STATE.NONE;
 			MemSpecialSkillTarget	= null;
 
-			foreach( var battleobj in AllObjectManager.GetInstance.MemObjectList.Values){
+			foreach( CZoneBattle battleobj in AllObjectManager.GetInstance.MemObjectList.Values){
 				battleobj.StopTargetArrow();
 			}
 		}
@@ -856,7 +856,7 @@ namespace ObleBex{
 		private CZoneBattle CompAggroForDebuffClear(eBattleTeam targetteam_,int attackgruopNum_){
 			CZoneBattle	lowhpbattleobj = null;
 			
-			foreach( var battleObj in AllObjectManager.GetInstance.MemObjectList.Values){
+			foreach( CZoneBattle battleObj in AllObjectManager.GetInstance.MemObjectList.Values){
 				
 				
 				if(targetteam_ != battleObj.MemTeam){
@@ -897,7 +897,7 @@ namespace ObleBex{
 		private CZoneBattle CompAggroForHeal(eBattleTeam targetteam_,int attackgruopNum_){
 			CZoneBattle	lowhpbattleobj = null;
 			
-			foreach( var battleObj in AllObjectManager.GetInstance.MemObjectList.Values){
+			foreach( CZoneBattle battleObj in AllObjectManager.GetInstance.MemObjectList.Values){
 				
 				
 				if(targetteam_ != battleObj.MemTeam){
@@ -950,7 +950,7 @@ namespace ObleBex{
 		public CZoneBattle CompAggro(eBattleTeam targetteam_){
 			int		totalAggro	= 0;
 			ArrayList	tempTargetList = new ArrayList();
-			foreach( var battleObj in AllObjectManager.GetInstance.MemObjectList.Values){
+			foreach( CZoneBattle battleObj in AllObjectManager.GetInstance.MemObjectList.Values){
 				
 				
 				if(targetteam_ != battleObj.MemTeam){

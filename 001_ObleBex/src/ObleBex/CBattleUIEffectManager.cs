@@ -191,7 +191,7 @@ namespace ObleBex{
 				oneTargetList.Clear();
 			}
 			
-			foreach(var sortData in AllObjectManager.GetInstance.MemObjectList.Values){
+			foreach(CZoneBattle sortData in AllObjectManager.GetInstance.MemObjectList.Values){
 				if(sortData.MemObjectData == null){
 					continue;
 				}

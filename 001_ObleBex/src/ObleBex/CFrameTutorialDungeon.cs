@@ -430,7 +430,7 @@ namespace ObleBex
 					partyChar.MemObjectData.MemNickName = partyCharData.MemFileName;
 					partyChar.MemObjectData.MemLevel = 60;
 					partyChar.MemTeam = eBattleTeam.MY;
-					partyChar.MemBattleOrder = (uint)order;
+					partyChar.MemBattleOrder = (ushort)order;
 					partyChar.MemJobCode = partyJobCodes[(int)(order - 1)];
 					partyChar.MemCurrentPosition = autoMoveList[(int)order].MemStartPosition;
 					partyChar.MemForward = autoMoveList[(int)order].MemStartForward;
@@ -452,7 +452,7 @@ namespace ObleBex
 					}
 					for (ushort passiveSlot = 0; passiveSlot < 2; passiveSlot += 1)
 					{
-						CPassiveSkill passiveSkill = COtherXMLParser.GetInstance.GetPassiveSkill((int)partyCharData.MemPassiveList[(int)passiveSlot]);
+						CPassiveSkill passiveSkill = COtherXMLParser.GetInstance.GetPassiveSkill((uint)partyCharData.MemPassiveList[(int)passiveSlot]);
 						if (passiveSkill != null)
 						{
 							partyChar.MemMyPassiveSkillList.Add(passiveSkill);
