@@ -1,7 +1,12 @@
-// Stand-in for the game engine's AnimationClip (headless; see README).
+// Stand-in for the game engine's AnimationClip (headless; see README). No curves; a blank clip lasts 0 s.
 namespace UnityEngine
 {
 	public class AnimationClip : Object
 	{
+		public AnimationClip() { }
+		internal AnimationClip(string name) { this.name = name; }
+
+		public float length { get; set; }
+		public WrapMode wrapMode { get; set; }
 	}
 }

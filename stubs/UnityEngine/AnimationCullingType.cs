@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public enum AnimationCullingType
 	{
-		AlwaysAnimate,
-		BasedOnRenderers,
+		AlwaysAnimate = 0,
+		BasedOnRenderers = 1,
 	}
 }

@@ -1,7 +1,30 @@
-// Stand-in for the game engine's AnimationState (headless; see README).
+// Stand-in for the game engine's AnimationState (headless; see README). Its time runs while it plays.
 namespace UnityEngine
 {
 	public class AnimationState
 	{
+		internal AnimationState(string name, AnimationClip clip)
+		{
+			this.name = name;
+			this.clip = clip;
+			speed = 1f;
+			weight = 1f;
+		}
+
+		public string name { get; set; }
+		public AnimationClip clip { get; private set; }
+		public bool enabled { get; set; }
+		public float time { get; set; }
+		public float speed { get; set; }
+		public float weight { get; set; }
+		public int layer { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public float length { get { return clip != null ? clip.length : 0f; } }
+
+		public float normalizedTime
+		{
+			get { return length > 0f ? time / length : (enabled ? 0f : 1f); }
+			set { time = value * length; }
+		}
 	}
 }

@@ -1,7 +1,11 @@
-// Stand-in for the game engine's Animator (headless; see README).
+// Stand-in for the game engine's Animator (headless; see README). No state machine: it notes the state
+// it was told to play.
 namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
+		internal string m_State;
+
+		public void Play(string stateName) { m_State = stateName; }
 	}
 }

@@ -1,7 +1,11 @@
-// Stand-in for the game engine's AudioClip (headless; see README).
+// Stand-in for the game engine's AudioClip (headless; see README). No samples; a missing sound comes back
+// as a blank clip of length 0.
 namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
+		internal AudioClip(string name) { this.name = name; }
+
+		public float length { get { return 0f; } }
 	}
 }

@@ -3,5 +3,7 @@ namespace UnityEngine
 {
 	public class AudioListener : Behaviour
 	{
+		public static float volume { get; set; } = 1f;
+		public static bool pause { get; set; }
 	}
 }

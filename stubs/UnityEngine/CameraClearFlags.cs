@@ -3,6 +3,9 @@ namespace UnityEngine
 {
 	public enum CameraClearFlags
 	{
-		Depth,
+		Skybox = 1,
+		SolidColor = 2,
+		Depth = 3,
+		Nothing = 4,
 	}
 }

@@ -3,6 +3,7 @@ namespace UnityEngine
 {
 	public enum FontStyle
 	{
-		Bold,
+		Normal = 0,
+		Bold = 1,
 	}
 }

@@ -3,6 +3,8 @@ namespace UnityEngine
 {
 	public enum IMECompositionMode
 	{
-		On,
+		Auto = 0,
+		On = 1,
+		Off = 2,
 	}
 }

@@ -3,11 +3,11 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		A,
-		C,
-		Escape,
-		S,
-		V,
-		X,
+		Escape = 27,
+		A = 97,
+		C = 99,
+		S = 115,
+		V = 118,
+		X = 120,
 	}
 }

@@ -3,5 +3,7 @@ namespace UnityEngine
 {
 	public class LightmapData
 	{
+		public Texture2D lightmapFar { get; set; }
+		public Texture2D lightmapNear { get; set; }
 	}
 }

@@ -1,7 +1,9 @@
-// Stand-in for the game engine's LightmapSettings (headless; see README).
+// Stand-in for the game engine's LightmapSettings (headless; see README). Keeps what is set.
 namespace UnityEngine
 {
 	public static class LightmapSettings
 	{
+		public static LightmapData[] lightmaps { get; set; } = new LightmapData[0];
+		public static LightmapsMode lightmapsMode { get; set; }
 	}
 }

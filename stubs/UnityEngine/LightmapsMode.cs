@@ -3,6 +3,6 @@ namespace UnityEngine
 {
 	public enum LightmapsMode
 	{
-		NonDirectional,
+		NonDirectional = 0,
 	}
 }

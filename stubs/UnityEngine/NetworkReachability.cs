@@ -3,7 +3,8 @@ namespace UnityEngine
 {
 	public enum NetworkReachability
 	{
-		NotReachable,
-		ReachableViaLocalAreaNetwork,
+		NotReachable = 0,
+		ReachableViaCarrierDataNetwork = 1,
+		ReachableViaLocalAreaNetwork = 2,
 	}
 }

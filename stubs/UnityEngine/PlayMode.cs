@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public enum PlayMode
 	{
-		StopAll,
-		StopSameLayer,
+		StopSameLayer = 0,
+		StopAll = 4,
 	}
 }

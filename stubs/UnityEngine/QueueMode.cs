@@ -3,6 +3,7 @@ namespace UnityEngine
 {
 	public enum QueueMode
 	{
-		PlayNow,
+		CompleteOthers = 0,
+		PlayNow = 2,
 	}
 }

@@ -3,9 +3,9 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		Android,
-		IPhonePlayer,
-		WindowsEditor,
-		WindowsPlayer,
+		WindowsPlayer = 2,
+		WindowsEditor = 7,
+		IPhonePlayer = 8,
+		Android = 11,
 	}
 }

@@ -1,7 +1,21 @@
-// Stand-in for the game engine's Social (headless; see README).
+// Stand-in for the game engine's Social (headless; see README). No platform account: the local user is
+// never signed in.
+using UnityEngine.SocialPlatforms;
+
 namespace UnityEngine
 {
 	public static class Social
 	{
+		static readonly ILocalUser s_LocalUser = new LocalUser();
+
+		public static ILocalUser localUser { get { return s_LocalUser; } }
+
+		class LocalUser : ILocalUser
+		{
+			public bool authenticated { get { return false; } }
+			public string id { get { return "0"; } }
+			public string userName { get { return string.Empty; } }
+			public void Authenticate(System.Action<bool> callback) { if (callback != null) callback(false); }
+		}
 	}
 }

@@ -3,14 +3,15 @@ namespace UnityEngine
 {
 	public enum SystemLanguage
 	{
-		Chinese,
-		French,
-		German,
-		Japanese,
-		Korean,
-		Portuguese,
-		Russian,
-		Spanish,
-		Thai,
+		Chinese = 6,
+		English = 10,
+		French = 14,
+		German = 15,
+		Japanese = 22,
+		Korean = 23,
+		Portuguese = 28,
+		Russian = 30,
+		Spanish = 34,
+		Thai = 36,
 	}
 }

@@ -1,7 +1,22 @@
-// Stand-in for the game engine's TextAsset (headless; see README).
+// Stand-in for the game engine's TextAsset (headless; see README). Holds the bytes of a file.
+using System.Text;
+
 namespace UnityEngine
 {
 	public class TextAsset : Object
 	{
+		readonly byte[] m_Bytes;
+
+		internal TextAsset(string name, byte[] bytes)
+		{
+			this.name = name;
+			m_Bytes = bytes ?? new byte[0];
+		}
+
+		public byte[] bytes { get { return m_Bytes; } }
+
+		public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
+
+		public override string ToString() { return text; }
 	}
 }

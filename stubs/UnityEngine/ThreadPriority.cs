@@ -3,6 +3,9 @@ namespace UnityEngine
 {
 	public enum ThreadPriority
 	{
-		High,
+		Low = 0,
+		BelowNormal = 1,
+		Normal = 2,
+		High = 4,
 	}
 }

@@ -1,7 +1,32 @@
-// Stand-in for the game engine's Time (headless; see README).
+// Stand-in for the game engine's Time (headless; see README). EngineLoop.RunFrame advances it by the
+// host's frame time; realtimeSinceStartup is the sum of the host's frame times.
 namespace UnityEngine
 {
 	public static class Time
 	{
+		static float s_TimeScale = 1f;
+
+		public static float time { get; private set; }
+		public static float deltaTime { get; private set; }
+		public static float unscaledTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
+		public static float realtimeSinceStartup { get { return unscaledTime; } }
+		public static int frameCount { get; private set; }
+
+		public static float timeScale
+		{
+			get { return s_TimeScale; }
+			set { s_TimeScale = value < 0f ? 0f : value; }
+		}
+
+		internal static void BeginFrame(float hostDeltaTime)
+		{
+			if (hostDeltaTime < 0f) hostDeltaTime = 0f;
+			frameCount++;
+			unscaledDeltaTime = hostDeltaTime;
+			unscaledTime += hostDeltaTime;
+			deltaTime = hostDeltaTime * s_TimeScale;
+			time += deltaTime;
+		}
 	}
 }

@@ -3,8 +3,10 @@ namespace UnityEngine
 {
 	public enum TouchPhase
 	{
-		Began,
-		Ended,
-		Moved,
+		Began = 0,
+		Moved = 1,
+		Stationary = 2,
+		Ended = 3,
+		Canceled = 4,
 	}
 }

@@ -3,7 +3,11 @@ namespace UnityEngine
 {
 	public enum WrapMode
 	{
-		Loop,
-		Once,
+		Default = 0,
+		Once = 1,
+		Clamp = 1,
+		Loop = 2,
+		PingPong = 4,
+		ClampForever = 8,
 	}
 }

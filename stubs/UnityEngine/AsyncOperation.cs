@@ -1,0 +1,9 @@
+// Stand-in for the game engine's AsyncOperation (headless; see README). The stand-in's operations finish at once.
+namespace UnityEngine
+{
+	public class AsyncOperation : YieldInstruction
+	{
+		public bool isDone { get { return true; } }
+		public float progress { get { return 1f; } }
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the game engine's Shader (headless; see README). Only its name.
+namespace UnityEngine
+{
+	public class Shader : Object
+	{
+		Shader(string name) { this.name = name; }
+
+		public static Shader Find(string name) { return new Shader(name); }
+	}
+}

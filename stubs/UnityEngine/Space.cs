@@ -1,0 +1,9 @@
+// Stand-in for the game engine's Space (headless; see README).
+namespace UnityEngine
+{
+	public enum Space
+	{
+		World = 0,
+		Self = 1,
+	}
+}
