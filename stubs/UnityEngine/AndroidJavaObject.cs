@@ -1,7 +1,7 @@
-// Stand-in for the game engine's AndroidJavaObject (headless; see README). There is no Java side off
-// Android: calls are noted on the console and do nothing.
+// Stand-in for the game engine's AndroidJavaObject (headless; see README).
 namespace UnityEngine
 {
+	// There is no Java side off Android: calls are noted on the console and do nothing.
 	public class AndroidJavaObject
 	{
 		readonly string m_ClassName;

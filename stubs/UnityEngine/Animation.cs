@@ -1,11 +1,12 @@
-// Stand-in for the game engine's Animation (headless; see README). Keeps its clips and states; a clip
-// asked for by name that the (missing) model does not hold is made blank, lasting 0 s. Playing states
-// advance with the frame loop and stop at the end of a clip that does not loop.
+// Stand-in for the game engine's Animation (headless; see README).
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	// Keeps its clips and states; a clip asked for by name that the (missing) model does not hold is made
+	// blank, lasting 0 s. Playing states advance with the frame loop and stop at the end of a clip that
+	// does not loop.
 	public class Animation : Behaviour, IEnumerable
 	{
 		static readonly List<Animation> s_Live = new List<Animation>();
@@ -51,12 +52,6 @@ namespace UnityEngine
 			AnimationState old = Find(newName);
 			if (old != null) m_States.Remove(old);
 			m_States.Add(new AnimationState(newName, clip));
-		}
-
-		public void RemoveClip(string clipName)
-		{
-			AnimationState s = Find(clipName);
-			if (s != null) m_States.Remove(s);
 		}
 
 		public AnimationClip GetClip(string name) { return GetState(name).clip; }

@@ -1,6 +1,7 @@
-// Stand-in for the game engine's AnimationClip (headless; see README). No curves; a blank clip lasts 0 s.
+// Stand-in for the game engine's AnimationClip (headless; see README).
 namespace UnityEngine
 {
+	// No curves; a blank clip lasts 0 s.
 	public class AnimationClip : Object
 	{
 		public AnimationClip() { }

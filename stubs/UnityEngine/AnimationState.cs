@@ -1,6 +1,7 @@
-// Stand-in for the game engine's AnimationState (headless; see README). Its time runs while it plays.
+// Stand-in for the game engine's AnimationState (headless; see README).
 namespace UnityEngine
 {
+	// Its time runs while it plays.
 	public class AnimationState
 	{
 		internal AnimationState(string name, AnimationClip clip)

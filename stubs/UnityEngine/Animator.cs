@@ -1,7 +1,7 @@
-// Stand-in for the game engine's Animator (headless; see README). No state machine: it notes the state
-// it was told to play.
+// Stand-in for the game engine's Animator (headless; see README).
 namespace UnityEngine
 {
+	// No state machine: it notes the state it was told to play.
 	public class Animator : Behaviour
 	{
 		internal string m_State;

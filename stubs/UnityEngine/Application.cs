@@ -1,10 +1,11 @@
-// Stand-in for the game engine's Application (headless; see README). The host sets the folders and the
-// platform before the first frame; the platform defaults to a desktop player.
+// Stand-in for the game engine's Application (headless; see README).
 using System;
 using System.IO;
 
 namespace UnityEngine
 {
+	// The host sets the folders and the platform before the first frame; the platform defaults to a
+	// desktop player.
 	public static class Application
 	{
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -48,22 +49,13 @@ namespace UnityEngine
 
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-		public static bool isPlaying { get { return true; } }
-
 		public static string loadedLevelName { get; private set; } = string.Empty;
-		public static int loadedLevel { get; private set; }
 
 		// Scenes are engine assets that are not here: the level is only noted.
 		public static void LoadLevel(string name)
 		{
 			loadedLevelName = name;
 			Debug.Log("LoadLevel: " + name);
-		}
-
-		public static void LoadLevel(int index)
-		{
-			loadedLevel = index;
-			Debug.Log("LoadLevel: " + index);
 		}
 
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }

@@ -1,7 +1,4 @@
-// Stand-in for the game engine's AssetBundle (headless; see README). The stand-in's bundle file is a
-// ZIP archive whose entries are the assets, named by their file name without extension (data entries
-// come back as TextAsset with their bytes); a file that is not a ZIP is one asset under any name.
-// Art that the bundle does not hold comes back as a blank placeholder.
+// Stand-in for the game engine's AssetBundle (headless; see README).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,6 +7,9 @@ using System.Text;
 
 namespace UnityEngine
 {
+	// The stand-in's bundle file is a ZIP archive whose entries are the assets, named by their file name
+	// without extension (data entries come back as TextAsset with their bytes); a file that is not a ZIP
+	// is one asset under any name. Art that the bundle does not hold comes back as a blank placeholder.
 	public class AssetBundle : Object
 	{
 		readonly Dictionary<string, string> m_EntryNames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -31,8 +31,6 @@ namespace UnityEngine
 
 		public static AssetBundle LoadFromFile(string path) { return CreateFromFile(path); }
 
-		public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return new AssetBundle(string.Empty, binary); }
-
 		public Object mainAsset
 		{
 			get
@@ -49,8 +47,6 @@ namespace UnityEngine
 				return m_MainAsset;
 			}
 		}
-
-		public bool Contains(string name) { return m_Whole != null || m_Entries.ContainsKey(name); }
 
 		public Object Load(string name) { return Load(name, null); }
 
@@ -77,8 +73,6 @@ namespace UnityEngine
 			foreach (string entry in m_EntryNames.Keys) all.Add(Load(entry));
 			return all.ToArray();
 		}
-
-		public Object[] LoadAllAssets() { return LoadAll(); }
 
 		// unloadAllLoadedObjects destroys what was loaded from the bundle.
 		public void Unload(bool unloadAllLoadedObjects)

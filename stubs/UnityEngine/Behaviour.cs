@@ -15,10 +15,5 @@ namespace UnityEngine
 				EngineLoop.OnEnabledChanged(this);
 			}
 		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy; }
-		}
 	}
 }

@@ -1,10 +1,11 @@
-// Stand-in for the game engine's Camera (headless; see README). Nothing is drawn; it keeps its settings
-// and maps between world and screen points with its projection.
+// Stand-in for the game engine's Camera (headless; see README).
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	// Nothing is drawn; it keeps its settings and maps between world and screen points with its
+	// projection.
 	public class Camera : Behaviour
 	{
 		static readonly List<Camera> s_Cameras = new List<Camera>();
@@ -39,8 +40,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static int allCamerasCount { get { return allCameras.Length; } }
-
 		bool IsActive { get { return !m_Destroyed && enabled && !gameObject.m_IsAsset && gameObject.activeInHierarchy; } }
 
 		public float fieldOfView { get; set; } = 60f;
@@ -52,7 +51,6 @@ namespace UnityEngine
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-		public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
 
 		public Rect pixelRect
 		{

@@ -1,7 +1,7 @@
-// Stand-in for the game engine's CharacterController (headless; see README). Moves its object without
-// collisions.
+// Stand-in for the game engine's CharacterController (headless; see README).
 namespace UnityEngine
 {
+	// Moves its object without collisions.
 	public class CharacterController : Collider
 	{
 		public Vector3 center { get; set; }

@@ -1,9 +1,10 @@
-// Stand-in for the game engine's Coroutine (headless; see README). EngineLoop steps it once a frame.
+// Stand-in for the game engine's Coroutine (headless; see README).
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	// EngineLoop steps it once a frame.
 	public class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour m_Owner;

@@ -1,12 +1,12 @@
-// Stand-in for the game engine's Debug (headless; see README). Messages go to the console (errors to
-// standard error) and to Application.logMessageReceived.
+// Stand-in for the game engine's Debug (headless; see README).
 using System;
 
 namespace UnityEngine
 {
+	// Messages go to the console (errors to standard error) and to Application.logMessageReceived.
 	public static class Debug
 	{
-		public static bool isDebugBuild { get; set; }
+		public static bool isDebugBuild { get { return false; } }
 
 		public static void Log(object message) { Write(LogType.Log, message); }
 		public static void Log(object message, Object context) { Write(LogType.Log, message); }

@@ -1,5 +1,4 @@
-// Stand-in for the game engine's player loop (headless; see README). Not an engine type: the host calls
-// EngineLoop.RunFrame once per frame; the rest of the stand-in keeps the scene here.
+// Stand-in for the game engine's player loop (headless; see README).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,6 +6,8 @@ using System.Reflection;
 
 namespace UnityEngine
 {
+	// Not an engine type: the host calls EngineLoop.RunFrame once per frame; the rest of the stand-in
+	// keeps the scene here.
 	public static class EngineLoop
 	{
 		const BindingFlags kMethodFlags = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;

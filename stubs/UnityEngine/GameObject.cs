@@ -20,11 +20,6 @@ namespace UnityEngine
 
 		public GameObject(string name) : this(name, false) { }
 
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
-
 		internal GameObject(string name, bool isAsset)
 		{
 			this.name = name;
@@ -63,8 +58,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isStatic { get; set; }
-
 		public bool activeSelf { get { return m_ActiveSelf; } }
 
 		public bool activeInHierarchy
@@ -75,13 +68,6 @@ namespace UnityEngine
 				Transform p = m_Transform.m_Parent;
 				return p == null || p.m_GameObject.activeInHierarchy;
 			}
-		}
-
-		// Unity 3 name of SetActive for the whole tree.
-		public bool active
-		{
-			get { return activeInHierarchy; }
-			set { SetActive(value); }
 		}
 
 		public void SetActive(bool value)

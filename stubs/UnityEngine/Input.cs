@@ -1,10 +1,10 @@
-// Stand-in for the game engine's Input (headless; see README). The host feeds it (SetKey, PressKey,
-// SetMouseButton, ClickMouseButton, SetMousePosition, SetTouches, TypeText); a change fed between two
-// frames is what the next EngineLoop.RunFrame sees.
+// Stand-in for the game engine's Input (headless; see README).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	// The host feeds it (SetKey, PressKey, SetMouseButton, ClickMouseButton, SetMousePosition, SetTouches,
+	// TypeText); a change fed between two frames is what the next EngineLoop.RunFrame sees.
 	public static class Input
 	{
 		const int kMouseBase = 1000;
@@ -40,8 +40,6 @@ namespace UnityEngine
 		public static string inputString { get { return s_InputString; } }
 
 		public static IMECompositionMode imeCompositionMode { get; set; }
-		public static string compositionString { get { return string.Empty; } }
-		public static bool multiTouchEnabled { get; set; }
 
 		public static int touchCount { get { return s_Touches.Length; } }
 		public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }

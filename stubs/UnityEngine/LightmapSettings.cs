@@ -1,6 +1,7 @@
-// Stand-in for the game engine's LightmapSettings (headless; see README). Keeps what is set.
+// Stand-in for the game engine's LightmapSettings (headless; see README).
 namespace UnityEngine
 {
+	// Keeps what is set.
 	public static class LightmapSettings
 	{
 		public static LightmapData[] lightmaps { get; set; } = new LightmapData[0];

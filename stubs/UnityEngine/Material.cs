@@ -1,8 +1,9 @@
-// Stand-in for the game engine's Material (headless; see README). Keeps what is set on it.
+// Stand-in for the game engine's Material (headless; see README).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	// Keeps what is set on it.
 	public class Material : Object
 	{
 		readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();

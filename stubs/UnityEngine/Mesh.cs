@@ -1,6 +1,7 @@
-// Stand-in for the game engine's Mesh (headless; see README). No geometry.
+// Stand-in for the game engine's Mesh (headless; see README).
 namespace UnityEngine
 {
+	// No geometry.
 	public class Mesh : Object
 	{
 		public Mesh() { }

@@ -1,17 +1,15 @@
 // Stand-in for the game engine's MonoBehaviour (headless; see README).
-// Awake, OnEnable, Start, Update, LateUpdate, OnDisable and OnDestroy are found by name (any visibility)
-// and called by EngineLoop; coroutines and Invoke run from EngineLoop.RunFrame.
 using System.Collections;
 using System.Reflection;
 
 namespace UnityEngine
 {
+	// Awake, OnEnable, Start, Update, LateUpdate, OnDisable and OnDestroy are found by name (any
+	// visibility) and called by EngineLoop; coroutines and Invoke run from EngineLoop.RunFrame.
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool m_Awoken;
 		internal bool m_Started;
-
-		public bool useGUILayout { get; set; }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -32,8 +30,6 @@ namespace UnityEngine
 			IEnumerator routine = (IEnumerator)method.Invoke(this, args);
 			return EngineLoop.StartCoroutine(this, routine, methodName);
 		}
-
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
 		public void StopCoroutine(string methodName) { EngineLoop.StopCoroutines(this, methodName, null, null); }
 		public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, null, routine, null); }

@@ -1,7 +1,7 @@
-// Stand-in for the game engine's NavMeshAgent (headless; see README). No navigation mesh: it keeps its
-// settings.
+// Stand-in for the game engine's NavMeshAgent (headless; see README).
 namespace UnityEngine
 {
+	// No navigation mesh: it keeps its settings.
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed { get; set; } = 3.5f;

@@ -102,7 +102,5 @@ namespace UnityEngine
 		}
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(EngineLoop.LiveObjectsOfType(type)).ToArray(); }
 	}
 }

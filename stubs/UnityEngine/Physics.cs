@@ -1,7 +1,7 @@
-// Stand-in for the game engine's Physics (headless; see README). There is no physics scene: rays hit
-// nothing.
+// Stand-in for the game engine's Physics (headless; see README).
 namespace UnityEngine
 {
+	// There is no physics scene: rays hit nothing.
 	public static class Physics
 	{
 		public static bool Raycast(Ray ray) { return false; }

@@ -1,14 +1,14 @@
-// Stand-in for the game engine's PlayerPrefs (headless; see README). Kept in memory for the run.
+// Stand-in for the game engine's PlayerPrefs (headless; see README).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	// Kept in memory for the run.
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
 
 		public static void SetInt(string key, int value) { s_Values[key] = value; }
-		public static void SetFloat(string key, float value) { s_Values[key] = value; }
 		public static void SetString(string key, string value) { s_Values[key] = value; }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
@@ -16,13 +16,6 @@ namespace UnityEngine
 		{
 			object v;
 			return s_Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-		}
-
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object v;
-			return s_Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
 		}
 
 		public static string GetString(string key) { return GetString(key, string.Empty); }
@@ -33,8 +26,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { s_Values.Remove(key); }
-		public static void DeleteAll() { s_Values.Clear(); }
 
 		// Nothing to write: the values live in memory.
 		public static void Save() { }

@@ -1,6 +1,7 @@
-// Stand-in for the game engine's RenderSettings (headless; see README). Keeps what is set.
+// Stand-in for the game engine's RenderSettings (headless; see README).
 namespace UnityEngine
 {
+	// Keeps what is set.
 	public static class RenderSettings
 	{
 		public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f, 1f);

@@ -1,15 +1,12 @@
-// Stand-in for the game engine's Renderer (headless; see README). Nothing is drawn; it keeps its
-// materials (a blank one when none was set).
+// Stand-in for the game engine's Renderer (headless; see README).
 namespace UnityEngine
 {
+	// Nothing is drawn; it keeps its materials (a blank one when none was set).
 	public class Renderer : Component
 	{
 		Material[] m_Materials;
 
 		public bool enabled { get; set; } = true;
-		public bool castShadows { get; set; } = true;
-		public bool receiveShadows { get; set; } = true;
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 

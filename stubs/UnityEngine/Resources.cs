@@ -1,12 +1,13 @@
-// Stand-in for the game engine's Resources (headless; see README). Reads files under
-// <Application.dataPath>/Resources (the path without extension, as the engine takes it); art that is
-// not there comes back as a blank placeholder: a texture, sound, material, mesh, clip or prefab.
+// Stand-in for the game engine's Resources (headless; see README).
 using System;
 using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
 {
+	// Reads files under <Application.dataPath>/Resources (the path without extension, as the engine takes
+	// it); art that is not there comes back as a blank placeholder: a texture, sound, material, mesh, clip
+	// or prefab.
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();

@@ -1,11 +1,9 @@
-// Stand-in for the game engine's Rigidbody (headless; see README). No physics: it keeps its settings.
+// Stand-in for the game engine's Rigidbody (headless; see README).
 namespace UnityEngine
 {
+	// No physics: it keeps its settings.
 	public class Rigidbody : Component
 	{
 		public bool freezeRotation { get; set; }
-		public bool isKinematic { get; set; }
-		public bool useGravity { get; set; } = true;
-		public Vector3 velocity { get; set; }
 	}
 }

@@ -1,6 +1,7 @@
-// Stand-in for the game engine's Screen (headless; see README). The host may set the size.
+// Stand-in for the game engine's Screen (headless; see README).
 namespace UnityEngine
 {
+	// The host may set the size.
 	public static class Screen
 	{
 		public static int width { get; set; } = 1280;

@@ -1,6 +1,7 @@
-// Stand-in for the game engine's Shader (headless; see README). Only its name.
+// Stand-in for the game engine's Shader (headless; see README).
 namespace UnityEngine
 {
+	// Only its name.
 	public class Shader : Object
 	{
 		Shader(string name) { this.name = name; }

@@ -1,9 +1,9 @@
-// Stand-in for the game engine's Social (headless; see README). No platform account: the local user is
-// never signed in.
+// Stand-in for the game engine's Social (headless; see README).
 using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {
+	// No platform account: the local user is never signed in.
 	public static class Social
 	{
 		static readonly ILocalUser s_LocalUser = new LocalUser();

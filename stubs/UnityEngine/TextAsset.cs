@@ -1,8 +1,9 @@
-// Stand-in for the game engine's TextAsset (headless; see README). Holds the bytes of a file.
+// Stand-in for the game engine's TextAsset (headless; see README).
 using System.Text;
 
 namespace UnityEngine
 {
+	// Holds the bytes of a file.
 	public class TextAsset : Object
 	{
 		readonly byte[] m_Bytes;

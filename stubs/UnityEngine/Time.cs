@@ -1,7 +1,8 @@
-// Stand-in for the game engine's Time (headless; see README). EngineLoop.RunFrame advances it by the
-// host's frame time; realtimeSinceStartup is the sum of the host's frame times.
+// Stand-in for the game engine's Time (headless; see README).
 namespace UnityEngine
 {
+	// EngineLoop.RunFrame advances it by the host's frame time; realtimeSinceStartup is the sum of the
+	// host's frame times.
 	public static class Time
 	{
 		static float s_TimeScale = 1f;

@@ -1,6 +1,7 @@
-// Stand-in for the game engine's Touch (headless; see README). The host fills it for Input.SetTouches.
+// Stand-in for the game engine's Touch (headless; see README).
 namespace UnityEngine
 {
+	// The host fills it for Input.SetTouches.
 	public struct Touch
 	{
 		public int fingerId { get; set; }

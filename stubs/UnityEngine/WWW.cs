@@ -1,11 +1,12 @@
-// Stand-in for the game engine's WWW (headless; see README). Reads local files, given as a path or a
-// file:// URL, at once (isDone is true when the constructor returns); other URLs end with an error.
+// Stand-in for the game engine's WWW (headless; see README).
 using System;
 using System.IO;
 using System.Text;
 
 namespace UnityEngine
 {
+	// Reads local files, given as a path or a file:// URL, at once (isDone is true when the constructor
+	// returns); other URLs end with an error.
 	public class WWW : IDisposable
 	{
 		readonly string m_Url;
