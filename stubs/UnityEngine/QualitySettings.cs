@@ -1,18 +1,10 @@
-// Stand-in for the game engine's QualitySettings (headless; see README).
+// Stand-in for the game engine's QualitySettings (headless; rendering quality has no effect here).
 namespace UnityEngine
 {
 	public static class QualitySettings
 	{
-		private static int MemLevel;
-
 		public static void SetQualityLevel(int index)
 		{
-			MemLevel = index;
-		}
-
-		public static int GetQualityLevel()
-		{
-			return MemLevel;
 		}
 	}
 }
