@@ -14,6 +14,11 @@ namespace UnityEngine
 		readonly string m_Error;
 		AssetBundle m_AssetBundle;
 
+		// A form posts to a web server, which only answers when the URL names a local file.
+		public WWW(string url, WWWForm form) : this(url)
+		{
+		}
+
 		public WWW(string url)
 		{
 			m_Url = url;
