@@ -2,4 +2,34 @@
 using UnityEngine;
 
 public class UIBasicSprite : UIWidget
-{}
+{
+	public enum Type
+	{
+		Simple,
+		Sliced,
+		Tiled,
+		Filled,
+		Advanced,
+	}
+
+	public enum FillDirection
+	{
+		Horizontal,
+		Vertical,
+		Radial90,
+		Radial180,
+		Radial360,
+	}
+
+	float mFillAmount = 1f;
+
+	public Type type { get; set; } = Type.Simple;
+
+	public FillDirection fillDirection { get; set; } = FillDirection.Radial360;
+
+	public float fillAmount
+	{
+		get { return mFillAmount; }
+		set { mFillAmount = NGUITools.Clamp01(value); }
+	}
+}

@@ -1,7 +1,44 @@
-// Stand-in for the UI toolkit's UIEventListener (headless; see README).
+// Stand-in for the UI toolkit's UIEventListener (headless; see README): keeps the delegates that UICamera's events run.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
 {
-	public delegate void VoidDelegate(GameObject go);
+	// This toolkit's click delegate also gets the listener's parameter.
+	public delegate void VoidDelegate(GameObject go, object obj);
+	public delegate void BoolDelegate(GameObject go, bool state);
+	public delegate void VectorDelegate(GameObject go, Vector2 delta);
+
+	public object parameter;
+
+	public VoidDelegate onClick;
+	public BoolDelegate onPress;
+	public VectorDelegate onDrag;
+
+	void OnClick()
+	{
+		if (null != onClick)
+			onClick(gameObject, parameter);
+	}
+
+	void OnPress(bool isPressed_)
+	{
+		if (null != onPress)
+			onPress(gameObject, isPressed_);
+	}
+
+	void OnDrag(Vector2 delta_)
+	{
+		if (null != onDrag)
+			onDrag(gameObject, delta_);
+	}
+
+	public static UIEventListener Get(GameObject go_)
+	{
+		UIEventListener listener = NGUITools.FindOn<UIEventListener>(go_);
+
+		if (null == listener)
+			listener = go_.AddComponent<UIEventListener>();
+
+		return listener;
+	}
 }

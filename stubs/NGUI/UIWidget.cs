@@ -2,4 +2,51 @@
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
-{}
+{
+	public enum Pivot
+	{
+		TopLeft,
+		Top,
+		TopRight,
+		Left,
+		Center,
+		Right,
+		BottomLeft,
+		Bottom,
+		BottomRight,
+	}
+
+	protected Color mColor = Color.white;
+	protected int mWidth = 100;
+	protected int mHeight = 100;
+
+	public Color color
+	{
+		get { return mColor; }
+		set { mColor = value; }
+	}
+
+	public float alpha
+	{
+		get { return mColor.a; }
+		set { mColor.a = value; }
+	}
+
+	public int depth { get; set; }
+
+	public int width
+	{
+		get { return mWidth; }
+		set { mWidth = value < 2 ? 2 : value; }
+	}
+
+	public int height
+	{
+		get { return mHeight; }
+		set { mHeight = value < 2 ? 2 : value; }
+	}
+
+	public Pivot pivot { get; set; } = Pivot.Center;
+
+	public virtual Vector4 border { get; set; }
+}
