@@ -1,10 +1,12 @@
-// Stand-in for the UI toolkit's UICamera (headless; see README). Nothing is raycast: the host and the tests name the
-// object, and Click, Type and Submit send it what a touch on it would.
+// Stand-in for the UI toolkit's UICamera (headless; see README): the host's and the tests' way to touch the UI.
 using UnityEngine;
 
+// Nothing is raycast: the host and the tests name the object, and Click, Type and Submit send it what a touch
+// on it would.
 public class UICamera : MonoBehaviour
 {
-	public LayerMask eventReceiverMask;
+	// Kept for the callers; the touches below are not filtered by layer.
+	public LayerMask eventReceiverMask = -1;
 
 	// What the toolkit does with every event: the object's behaviours get the message.
 	public static void Notify(GameObject go_, string funcName_, object obj_)

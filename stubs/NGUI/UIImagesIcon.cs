@@ -1,7 +1,7 @@
-// Stand-in for the project's UIImagesIcon (neither the toolkit's nor in the sources; written from its callers, see
-// README): a sprite that shows one of several images by number; a click on it switches between 0 and 1.
+// Stand-in for UIImagesIcon, a widget of neither the toolkit nor the sources, written from its callers (see README).
 using UnityEngine;
 
+// A sprite that shows one of several images by number; a click on it switches between 0 and 1.
 public class UIImagesIcon : MonoBehaviour
 {
 	// The number the next click switches from.

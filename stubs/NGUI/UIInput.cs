@@ -1,5 +1,4 @@
-// Stand-in for the UI toolkit's UIInput (headless; see README): a text field that UICamera.Type fills and
-// UICamera.Submit submits.
+// Stand-in for the UI toolkit's UIInput (headless; see README): a text field that UICamera.Type fills.
 using System.Collections.Generic;
 using UnityEngine;
 

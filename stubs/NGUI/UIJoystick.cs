@@ -1,7 +1,7 @@
-// Stand-in for the project's UIJoystick (neither the toolkit's nor in the sources; written from its callers, see
-// README): reports whether it is being held.
+// Stand-in for UIJoystick, a widget of neither the toolkit nor the sources, written from its callers (see README).
 using UnityEngine;
 
+// Reports whether it is being held.
 public class UIJoystick : MonoBehaviour
 {
 	public bool TouchState { get; private set; }

@@ -1,5 +1,4 @@
-// Stand-in for the UI toolkit's UIScrollView (headless; see README). Its contents are not clipped or moved:
-// the scroll position is drawing only.
+// Stand-in for the UI toolkit's UIScrollView (headless; see README): contents are neither clipped nor moved.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -22,6 +21,7 @@ public class UIScrollView : MonoBehaviour
 		}
 	}
 
+	// Where the view is scrolled to is drawing only: these change nothing here.
 	public void ResetPosition()
 	{
 	}
@@ -38,6 +38,7 @@ public class UIScrollView : MonoBehaviour
 	{
 	}
 
+	// A caller names the last argument, so it keeps the toolkit's name.
 	public void SetDragAmount(float x_, float y_, bool updateScrollbars = true)
 	{
 	}

@@ -1,8 +1,8 @@
-// Stand-in for the project's list view UIScrollView2 (neither the toolkit's nor in the sources; written from its
-// callers, see README): one row object per item, made under the view's grid and filled by the Init callback.
+// Stand-in for UIScrollView2, a list view of neither the toolkit nor the sources, written from its callers (see README).
 using System.Collections.Generic;
 using UnityEngine;
 
+// One row object per item, made under the view's grid and filled by the Init callback.
 public class UIScrollView2 : UIScrollView
 {
 	public delegate void OnInitializeItem(UIListItem item_, int index_);

@@ -1,7 +1,7 @@
-// Stand-in for the project's list view UIScrollView3 (neither the toolkit's nor in the sources; written from its
-// callers, see README): the same rows-per-item list as UIScrollView2.
+// Stand-in for UIScrollView3, a list view of neither the toolkit nor the sources, written from its callers (see README).
 using UnityEngine;
 
+// The same rows-per-item list as UIScrollView2.
 public class UIScrollView3 : UIScrollView2
 {
 }

@@ -1,5 +1,4 @@
-// Stand-in for the UI toolkit's UITweener (headless; see README): plays once, from the frame loop on Time.deltaTime,
-// reaches its end value after delay + duration and then runs onFinished.
+// Stand-in for the UI toolkit's UITweener (headless; see README): plays once on Time.deltaTime, then runs onFinished.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
-// Stand-in for the iTween animation library (see README): each tween is an iTween component on the object that moves,
-// turns or scales it evenly on Time.deltaTime, sets the target at the end of its time and then removes itself.
+// Stand-in for the iTween animation library (see README): moves, turns and scales evenly, then removes itself.
 using System;
 using System.Collections;
 using UnityEngine;
