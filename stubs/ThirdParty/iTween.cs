@@ -3,8 +3,13 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-public class iTween : MonoBehaviour
+// Abstract so that the engine stand-in never adds a blank one: GetComponent<iTween>() is null once no tween runs.
+public abstract class iTween : MonoBehaviour
 {
+	sealed class Tween : iTween
+	{
+	}
+
 	enum eKind
 	{
 		MOVE,
@@ -13,6 +18,7 @@ public class iTween : MonoBehaviour
 	}
 
 	eKind MemKind;
+	bool MemStopped;
 	bool MemIsLocal;
 	float MemTime;
 	float MemElapsed;
@@ -69,7 +75,7 @@ public class iTween : MonoBehaviour
 			return;
 
 		foreach (iTween tween in target_.GetComponents<iTween>())
-			Destroy(tween);
+			tween.Dispose();
 	}
 
 	// A new tween replaces one of the same kind already running on the object.
@@ -78,7 +84,7 @@ public class iTween : MonoBehaviour
 		foreach (iTween running in target_.GetComponents<iTween>())
 		{
 			if (running.MemKind == kind_)
-				Destroy(running);
+				running.Dispose();
 		}
 
 		if (time_ <= 0f)
@@ -87,7 +93,7 @@ public class iTween : MonoBehaviour
 			return;
 		}
 
-		iTween tween = target_.AddComponent<iTween>();
+		iTween tween = target_.AddComponent<Tween>();
 		tween.MemKind = kind_;
 		tween.MemIsLocal = isLocal_;
 		tween.MemFrom = from_;
@@ -96,8 +102,18 @@ public class iTween : MonoBehaviour
 		tween.MemElapsed = 0f;
 	}
 
+	// Removed at the end of the frame; it moves nothing more meanwhile.
+	void Dispose()
+	{
+		MemStopped = true;
+		Destroy(this);
+	}
+
 	void Update()
 	{
+		if (MemStopped)
+			return;
+
 		MemElapsed += Time.deltaTime;
 		float t = MemElapsed >= MemTime ? 1f : MemElapsed / MemTime;
 
@@ -106,7 +122,7 @@ public class iTween : MonoBehaviour
 		Apply(transform, MemKind, MemIsLocal, now);
 
 		if (t >= 1f)
-			Destroy(this);
+			Dispose();
 	}
 
 	static void Apply(Transform target_, eKind kind_, bool isLocal_, Vector3 value_)
