@@ -52,7 +52,7 @@ namespace ObleBex
 			this.MemDungeonMonsterPosList = new CDungeonMonsterPosList();
 			// The battle manager reports back through UpdateEvent. Its "BattleEnd" kind drives the
 			// wave loop.
-			this.MemBattleManager = new CTutorialOpeningBattleMgr(new CFucActionList.FUC_ACTION(this.UpdateEvent));
+			this.MemBattleManager = new CTutorialOpeningBattleMgr(new CFrameBase.FucUpdateEvent(this.UpdateEvent));
 			this.MemDungeonStartEffect = new CUIDungeonStartEffect();
 			CPlayerManager.GetInstance.MemIsAuto = true;
 		}
