@@ -37,11 +37,13 @@ namespace ObleBex
 		private static readonly uint[] MemRankBattleItemBuff = { 11, 14, 21 };
 
 		/// <summary>
-		/// Bits of the battle option sent before entering: which item buffs were bought.
+		/// Bits of the battle option sent before entering: which item buffs were bought, and
+		/// whether a random buff is taken along.
 		/// </summary>
 		public const int OPTION_ATK = 0x01;
 		public const int OPTION_DEF = 0x02;
 		public const int OPTION_EXPBOMB = 0x04;
+		public const int OPTION_RANDOM = 0x08;
 
 		private static CBuffManager MemInstance;
 
@@ -185,7 +187,8 @@ namespace ObleBex
 		}
 
 		/// <summary>
-		/// The battle option sent before entering: the bits of the bought item buffs, 0 for none.
+		/// The battle option sent before entering: the bits of the bought item buffs and of the
+		/// random buff held for this kind of dungeon, 0 for none.
 		/// </summary>
 		public int GetClickRandom()
 		{
@@ -201,6 +204,10 @@ namespace ObleBex
 			if (ExpBombBuff)
 			{
 				option |= OPTION_EXPBOMB;
+			}
+			if (RanBuff)
+			{
+				option |= OPTION_RANDOM;
 			}
 			return option;
 		}
