@@ -261,20 +261,29 @@ public class CNGUIMngr
 	/// </summary>
 	public bool SetUIClass(string name_, INGUIWin win_, int layer_ = 1, UIAnchor.Side side_ = UIAnchor.Side.Center)
 	{
+		return RegisterWin(name_, win_, layer_, side_, false);
+	}
+
+	private bool RegisterWin(string name_, INGUIWin win_, int layer_, UIAnchor.Side side_, bool open_)
+	{
 		if (null == win_)
 		{
 			return false;
 		}
 
-		bool reopen = false;
+		bool open = open_;
 		INGUIWin old;
 		if (MemGUIList.TryGetValue(name_, out old) && null != old)
 		{
 			if (old == win_)
 			{
+				if (open_)
+				{
+					OpenGUI(name_);
+				}
 				return win_.IsOpen();
 			}
-			reopen = old.IsOpen();
+			open = open || old.IsOpen();
 			RemoveWin(name_);
 		}
 
@@ -282,7 +291,7 @@ public class CNGUIMngr
 		CWinSetting setting = new CWinSetting();
 		setting.MemLayer = layer_;
 		setting.MemSide = side_;
-		setting.MemOpen = reopen;
+		setting.MemOpen = open;
 		MemWinSetting[name_] = setting;
 
 		if (false == MemOpenUIList.Contains(name_))
@@ -316,8 +325,9 @@ public class CNGUIMngr
 	}
 
 	/// <summary>
-	/// Loads the prefab of a registered window, hides it and runs its Init. False while the
-	/// window or its prefab is not ready.
+	/// Loads the prefab of a registered window, hides it and runs its Init, then shows it when
+	/// an open waits. The window's BeforeLoading gates both the load and every open. False while
+	/// the window or its prefab is not ready.
 	/// </summary>
 	private bool LoadWin(string name_)
 	{
@@ -328,14 +338,7 @@ public class CNGUIMngr
 			return false;
 		}
 
-		CWinSetting setting;
-		if (false == MemWinSetting.TryGetValue(name_, out setting))
-		{
-			setting = new CWinSetting();
-			setting.MemLayer = 1;
-			setting.MemSide = UIAnchor.Side.Center;
-			MemWinSetting[name_] = setting;
-		}
+		CWinSetting setting = GetSetting(name_);
 
 		if (null == win.MemWin)
 		{
@@ -356,18 +359,42 @@ public class CNGUIMngr
 			win.MemWin = obj;
 			win.MemOpen = 0;
 			win.Init();
-		}
-		else
-		{
-			MemOpenUIList.Remove(name_);
+
+			if (setting.MemOpen)
+			{
+				setting.MemOpen = false;
+				win.Open();
+			}
+			return true;
 		}
 
 		if (setting.MemOpen)
 		{
+			if (false == win.BeforeLoading())
+			{
+				return false;
+			}
 			setting.MemOpen = false;
+			MemOpenUIList.Remove(name_);
 			win.Open();
+			return true;
 		}
+
+		MemOpenUIList.Remove(name_);
 		return true;
+	}
+
+	private CWinSetting GetSetting(string name_)
+	{
+		CWinSetting setting;
+		if (false == MemWinSetting.TryGetValue(name_, out setting))
+		{
+			setting = new CWinSetting();
+			setting.MemLayer = 1;
+			setting.MemSide = UIAnchor.Side.Center;
+			MemWinSetting[name_] = setting;
+		}
+		return setting;
 	}
 
 	/// <summary>
@@ -379,16 +406,13 @@ public class CNGUIMngr
 		{
 			return;
 		}
-		if (false == MemOpenUIList.Contains(name_) && null == MemGUIList[name_].MemWin)
-		{
-			MemOpenUIList.Add(name_);
-		}
 		LoadWin(name_);
 	}
 
 	/// <summary>
 	/// Shows the window registered under name_. A window that is not loaded yet (or whose object
-	/// went with an old UI root) is loaded first and shown when ready.
+	/// went with an old UI root), or whose BeforeLoading is not ready, waits in the open-UI list
+	/// and is shown by Update when ready.
 	/// </summary>
 	public void OpenGUI(string name_)
 	{
@@ -399,26 +423,12 @@ public class CNGUIMngr
 			return;
 		}
 
-		if (null == win.MemWin)
+		GetSetting(name_).MemOpen = true;
+		if (false == MemOpenUIList.Contains(name_))
 		{
-			CWinSetting setting;
-			if (false == MemWinSetting.TryGetValue(name_, out setting))
-			{
-				setting = new CWinSetting();
-				setting.MemLayer = 1;
-				setting.MemSide = UIAnchor.Side.Center;
-				MemWinSetting[name_] = setting;
-			}
-			setting.MemOpen = true;
-			if (false == MemOpenUIList.Contains(name_))
-			{
-				MemOpenUIList.Add(name_);
-			}
-			LoadWin(name_);
-			return;
+			MemOpenUIList.Add(name_);
 		}
-
-		win.Open();
+		LoadWin(name_);
 	}
 
 	public void CloseGUI(string name_)
@@ -429,6 +439,7 @@ public class CNGUIMngr
 			return;
 		}
 
+		// An open still waiting is dropped.
 		CWinSetting setting;
 		if (MemWinSetting.TryGetValue(name_, out setting))
 		{
@@ -437,6 +448,7 @@ public class CNGUIMngr
 
 		if (null != win.MemWin)
 		{
+			MemOpenUIList.Remove(name_);
 			win.Close();
 		}
 	}
@@ -599,12 +611,8 @@ public class CNGUIMngr
 	// Registers one window of a screen; open_ shows it once it is loaded.
 	private void AddScreenWin(List<string> screen_, string name_, INGUIWin win_, int layer_, bool open_)
 	{
-		SetUIClass(name_, win_, layer_, UIAnchor.Side.Center);
+		RegisterWin(name_, win_, layer_, UIAnchor.Side.Center, open_);
 		screen_.Add(name_);
-		if (open_)
-		{
-			OpenGUI(name_);
-		}
 	}
 
 	/// <summary>

@@ -1,6 +1,71 @@
+using UnityEngine;
+
 namespace ObleBex
 {
-	public class CAccrueCashEventWin
+	/// <summary>
+	/// Cash event window: the cash bought and spent so far and the count of rewards not yet
+	/// looked at.
+	/// </summary>
+	public class CAccrueCashEventWin : INGUIWin
 	{
+		private UILabel MemAccCash;
+		private UILabel MemUseCash;
+		private GameObject MemNew;
+		private UILabel MemNewCount;
+
+		public CAccrueCashEventWin()
+		{
+		}
+
+		public override bool BeforeLoading()
+		{
+			return true;
+		}
+
+		public override void Init()
+		{
+			Transform win = MemWin.transform;
+			MemAccCash = win.FindChild("AccCash/Value").GetComponent<UILabel>();
+			MemUseCash = win.FindChild("UseCash/Value").GetComponent<UILabel>();
+			MemNew = win.FindChild("New").gameObject;
+			MemNewCount = MemNew.transform.FindChild("Label").GetComponent<UILabel>();
+			UIEventListener.Get(win.FindChild("CloseBtn").gameObject).onClick = CloseDelegate;
+			base.Init();
+		}
+
+		public override void Open()
+		{
+			base.Open();
+			UpdateNewCount();
+			CNGUIMngr.GetInstance.ADDCloseDelegate(MemWin.name, Close);
+		}
+
+		public override void Close()
+		{
+			CNGUIMngr.GetInstance.RemoveSoloCloseDelegate(MemWin.name);
+			base.Close();
+		}
+
+		public override void Update()
+		{
+		}
+
+		/// <summary>
+		/// Shows the totals and the count of new rewards again.
+		/// </summary>
+		public void UpdateNewCount()
+		{
+			MemAccCash.text = ComputeMoney.GetInstance.Getmoney((int)CPlayerManager.GetInstance.MyPlayerData.MemTotalAccCash);
+			MemUseCash.text = ComputeMoney.GetInstance.Getmoney((int)CPlayerManager.GetInstance.MyPlayerData.MemTotalUseCash);
+
+			int count = CPlayerManager.GetInstance.GetTotalSpecialRewardTwoNewCnt;
+			MemNew.SetActive(0 < count);
+			MemNewCount.text = count.ToString();
+		}
+
+		private void CloseDelegate(GameObject obj_, object data_)
+		{
+			Close();
+		}
 	}
 }

@@ -1,6 +1,12 @@
+using UnityEngine;
+
 namespace ObleBex
 {
-	public class CGUILevelUpText
+	/// <summary>
+	/// Announcement shown over the screen (level up, a soldier reaching level 30, a dungeon
+	/// cleared). It closes when touched or after MemShowTime seconds.
+	/// </summary>
+	public class CGUILevelUpText : INGUIWin
 	{
 		public enum eTextDataType
 		{
@@ -10,6 +16,69 @@ namespace ObleBex
 			LEVEL_UP,
 			NONE,
 			SOLDIER_30_LEVEP_UP,
+		}
+
+		private const float MemShowTime = 3.0f;
+
+		private UILabel MemText;
+		private eTextDataType MemType = eTextDataType.NONE;
+		private string MemTextData = string.Empty;
+		private float MemTime = 0.0f;
+
+		public CGUILevelUpText()
+		{
+		}
+
+		public override bool BeforeLoading()
+		{
+			return true;
+		}
+
+		public override void Init()
+		{
+			MemText = MemWin.transform.FindChild("Text").GetComponent<UILabel>();
+			UIEventListener.Get(MemWin).onClick = TouchClose;
+			base.Init();
+		}
+
+		/// <summary>
+		/// What the next Open shows; shown at once when the window is open.
+		/// </summary>
+		public void SetTextData(eTextDataType type_, string text_)
+		{
+			MemType = type_;
+			MemTextData = null == text_ ? string.Empty : text_;
+			if (null != MemText)
+			{
+				MemText.text = MemTextData;
+			}
+		}
+
+		public override void Open()
+		{
+			base.Open();
+			MemTime = 0.0f;
+			MemText.text = MemTextData;
+		}
+
+		public override void Close()
+		{
+			base.Close();
+			MemType = eTextDataType.NONE;
+		}
+
+		public override void Update()
+		{
+			MemTime += Time.deltaTime;
+			if (MemShowTime <= MemTime)
+			{
+				Close();
+			}
+		}
+
+		private void TouchClose(GameObject obj_, object data_)
+		{
+			Close();
 		}
 	}
 }

@@ -1,6 +1,64 @@
+using UnityEngine;
+
 namespace ObleBex
 {
-	public class CUI_CouponPopup
+	/// <summary>
+	/// Coupon window opened from the settings: an input for the coupon number and a line that
+	/// shows why a coupon was refused (MailsendFalse).
+	/// </summary>
+	public class CUI_CouponPopup : INGUIWin
 	{
+		private UIInput MemInput;
+		private UILabel MemResult;
+
+		public CUI_CouponPopup()
+		{
+		}
+
+		public override bool BeforeLoading()
+		{
+			return true;
+		}
+
+		public override void Init()
+		{
+			Transform win = MemWin.transform;
+			MemInput = win.FindChild("Input").GetComponent<UIInput>();
+			MemResult = win.FindChild("Result").GetComponent<UILabel>();
+			UIEventListener.Get(win.FindChild("CloseBtn").gameObject).onClick = CloseDelegate;
+			base.Init();
+		}
+
+		public override void Open()
+		{
+			base.Open();
+			MemInput.value = string.Empty;
+			MemResult.text = string.Empty;
+			CNGUIMngr.GetInstance.ADDCloseDelegate(MemWin.name, Close);
+		}
+
+		public override void Close()
+		{
+			CNGUIMngr.GetInstance.RemoveSoloCloseDelegate(MemWin.name);
+			base.Close();
+		}
+
+		public override void Update()
+		{
+		}
+
+		/// <summary>
+		/// The coupon was refused: shows why and clears the input for another try.
+		/// </summary>
+		public void MailsendFalse(string text_)
+		{
+			MemResult.text = text_;
+			MemInput.value = string.Empty;
+		}
+
+		private void CloseDelegate(GameObject obj_, object data_)
+		{
+			Close();
+		}
 	}
 }

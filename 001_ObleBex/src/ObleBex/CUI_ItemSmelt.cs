@@ -1,6 +1,137 @@
+using AsyncSocketSampleApp;
+using ServerNet.Protocol.Tcp;
+
 namespace ObleBex
 {
+	/// <summary>
+	/// Answers to the item enchant and repair requests of the smelt popup: the item and stones in
+	/// the inventory and the gold are updated, then the popup plays its result.
+	/// </summary>
 	public class CUI_ItemSmelt
 	{
+		private static CUI_ItemSmelt Instance;
+
+		public static CUI_ItemSmelt GetInstance
+		{
+			get
+			{
+				if (null == Instance)
+				{
+					Instance = new CUI_ItemSmelt();
+				}
+				return Instance;
+			}
+		}
+
+		public CUI_ItemSmelt()
+		{
+		}
+
+		private CNGUISmeltPopup GetSmeltPopup()
+		{
+			INGUIWin win;
+			if (CNGUIMngr.GetInstance.MemGUIList.TryGetValue(CPopupManager.INVEN_POPUPS_WIN, out win))
+			{
+				CUI_Inven_Popup popups = win as CUI_Inven_Popup;
+				if (null != popups)
+				{
+					return popups.GetSmeltPopup();
+				}
+			}
+			return null;
+		}
+
+		private void ErrorPopup(RESULT_T result_)
+		{
+			CPopupManager.GetInstance.PopUpOpen(ePopupType.ONLYOK, "Error", COtherXMLParser.GetInstance.GetErrCodeExplain(result_),
+			                                    COtherGameTextXml.GetInstance.GetGameTextData(1630), null);
+			CNGUIMngr.GetInstance.FrontBoxDelete();
+		}
+
+		/// <summary>
+		/// True for the packets handled here.
+		/// </summary>
+		public bool NetRecivePacket(ServerModule.CNewMassage message_)
+		{
+			switch (message_.MemPacket)
+			{
+				case PACKET.X2G_IT_ENCHANT_TRY_ACK:
+					{
+						X2G_IT_ENCHANT_TRY_ACK rev = message_.GetData<X2G_IT_ENCHANT_TRY_ACK>();
+
+						if (FrmClient.GetInstance.PacketCheckOverItmeEnd("X2G_IT_ENCHANT_TRY_ACK")) { FrmClient.GetInstance.OverTimePopUpOpen(); return true; }
+						CNGUIMngr.GetInstance.CloseSmallLoad();
+
+						if (RESULT_T.RESULT_SUCCESS != rev.result)
+						{
+							ErrorPopup(rev.result);
+							return true;
+						}
+
+						CPlayerManager.GetInstance.MyPlayerData.SetMoney(rev.money);
+
+						CInventoryData inven = CInventoryManager.GetInstance.MemInven;
+						COwnItem item = null;
+						for (int i = 0; i < rev.enchantitem.Count; ++i)
+						{
+							_stItemData data = rev.enchantitem[i];
+							inven.ItemEnchantSuccess(data.itemindex_, (uint)data.enchantslot_, (byte)data.durability);
+							item = inven.FindItemByIndexNum(data.itemindex_);
+						}
+						for (int i = 0; i < rev.enchantston.Count; ++i)
+						{
+							inven.ItemEnchantSuccess_Count(rev.enchantston[i].itemindex_, (byte)rev.enchantston[i].itemcount_);
+						}
+
+						CNGUISmeltPopup smelt = GetSmeltPopup();
+						if (null != smelt && null != item)
+						{
+							// check 1: the enchant took, otherwise only durability was lost.
+							if (0 != rev.check)
+							{
+								smelt.PlayEfc(item);
+							}
+							else
+							{
+								smelt.PlayEfc2(item);
+							}
+						}
+					}
+					return true;
+
+				case PACKET.X2G_IT_REPAIR_ACK:
+					{
+						X2G_IT_REPAIR_ACK rev = message_.GetData<X2G_IT_REPAIR_ACK>();
+
+						if (FrmClient.GetInstance.PacketCheckOverItmeEnd("X2G_IT_REPAIR_ACK")) { FrmClient.GetInstance.OverTimePopUpOpen(); return true; }
+						CNGUIMngr.GetInstance.CloseSmallLoad();
+
+						if (RESULT_T.RESULT_SUCCESS != rev.result)
+						{
+							ErrorPopup(rev.result);
+							return true;
+						}
+
+						CPlayerManager.GetInstance.MyPlayerData.SetMoney(rev.money);
+
+						CInventoryData inven = CInventoryManager.GetInstance.MemInven;
+						COwnItem item = null;
+						for (int i = 0; i < rev.repairitem.Count; ++i)
+						{
+							_stItemData data = rev.repairitem[i];
+							inven.ItemEnchantSuccess(data.itemindex_, (uint)data.enchantslot_, (byte)data.durability);
+							item = inven.FindItemByIndexNum(data.itemindex_);
+						}
+
+						CNGUISmeltPopup smelt = GetSmeltPopup();
+						if (null != smelt && null != item)
+						{
+							smelt.RepairItem(item);
+						}
+					}
+					return true;
+			}
+			return false;
+		}
 	}
 }

@@ -1,6 +1,11 @@
 namespace ObleBex
 {
-	public class CenterWin_Effect
+	/// <summary>
+	/// Effect of the inventory's centre button (CGUIInventoryMngr.CenterBtnEffect).
+	/// </summary>
+	public enum CenterWin_Effect
 	{
+		NONE,
+		PLUS,
 	}
 }

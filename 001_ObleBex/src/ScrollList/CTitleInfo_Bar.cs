@@ -1,6 +1,81 @@
+using UnityEngine;
+using ObleBex;
+
 namespace ScrollList
 {
-	public class CTitleInfo_Bar
+	/// <summary>
+	/// Row of the title list: name, progress toward the title and a check mark. Only a title that
+	/// is reached or worn can be checked; the title window takes the checked row as its choice.
+	/// </summary>
+	public class CTitleInfo_Bar : cUIScrollListBase
 	{
+		public ulong MemPK;
+		public uint MemCode;
+		public string NameText = string.Empty;
+		public string AbilityText = string.Empty;
+
+		private GameObject MemRoot;
+		private UILabel MemName;
+		private UILabel MemProgress;
+		private GameObject MemCheck;
+		private stTitleConditionInfo.eSTATE MemState;
+
+		private void FindObject()
+		{
+			MemRoot = gameObject;
+			Transform root = transform;
+			MemName = root.FindChild("Name").GetComponent<UILabel>();
+			MemProgress = root.FindChild("Progress").GetComponent<UILabel>();
+			MemCheck = root.FindChild("Check").gameObject;
+		}
+
+		/// <summary>
+		/// equip_ checks the row of the title chosen now. click_ gets this row as its data.
+		/// </summary>
+		public void SetData(stTitleConditionInfo info_, UIEventListener.VoidDelegate click_, bool equip_)
+		{
+			if (null == MemRoot)
+			{
+				FindObject();
+			}
+
+			MemPK = info_.MemPk;
+			MemCode = info_.MemCode;
+			MemState = info_.MemState;
+			NameText = null == info_.DataInfo ? string.Empty : info_.DataInfo.MemName;
+			AbilityText = null == info_.DataInfo ? string.Empty : info_.DataInfo.MemAbilityText;
+
+			MemName.text = NameText;
+			uint goal = null == info_.DataInfo ? 0 : info_.DataInfo.MemConditionValue;
+			MemProgress.text = info_.MemValue.ToString() + " / " + goal.ToString();
+
+			MemCheck.SetActive(equip_ && CanCheck());
+
+			UIEventListener.Get(gameObject).parameter = this;
+			UIEventListener.Get(gameObject).onClick = click_;
+		}
+
+		private bool CanCheck()
+		{
+			return stTitleConditionInfo.eSTATE.COMPLETE == MemState || stTitleConditionInfo.eSTATE.EQUIP == MemState;
+		}
+
+		/// <summary>
+		/// Turns the check mark over.
+		/// </summary>
+		public void SetCheckText()
+		{
+			if (false == CanCheck())
+			{
+				MemCheck.SetActive(false);
+				return;
+			}
+			MemCheck.SetActive(false == MemCheck.activeSelf);
+		}
+
+		public bool IsCheckMark()
+		{
+			return null != MemCheck && MemCheck.activeSelf;
+		}
 	}
 }
