@@ -782,18 +782,31 @@ public class CNGUIMngr
 			winlose_ = new CUI_ShowWinLose();
 		}
 
+		// The same battle window keeps its panels; another one takes them down with it.
+		bool keepPanel = true;
 		for (int i = 0; i < MemBattleGUI.Count; ++i)
 		{
 			INGUIWin old;
-			if (MemGUIList.TryGetValue(MemBattleGUI[i], out old) && old == battleui_)
+			if (MemGUIList.TryGetValue(MemBattleGUI[i], out old) && old is CUIBattle && old != battleui_)
 			{
-				// The panels are handed over again below; only the names are dropped.
-				MemGUIList.Remove(MemBattleGUI[i]);
-				MemWinSetting.Remove(MemBattleGUI[i]);
-				MemOpenOrder.Remove(MemBattleGUI[i]);
+				keepPanel = false;
+			}
+		}
+		if (keepPanel)
+		{
+			for (int i = 0; i < BATTLE_PANEL_NAME.Length; ++i)
+			{
+				MemGUIList.Remove(BATTLE_PANEL_NAME[i]);
+				MemWinSetting.Remove(BATTLE_PANEL_NAME[i]);
+				MemOpenOrder.Remove(BATTLE_PANEL_NAME[i]);
+				MemBattleGUI.Remove(BATTLE_PANEL_NAME[i]);
 			}
 		}
 		DestroyScreen(MemBattleGUI);
+		if (false == keepPanel)
+		{
+			DestroyBattlePanel();
+		}
 
 		CreateBattlePrefab();
 		for (int i = 0; i < BATTLE_PANEL_NAME.Length; ++i)

@@ -58,7 +58,7 @@ namespace ObleBex
 			MemAccCash.text = ComputeMoney.GetInstance.Getmoney((int)CPlayerManager.GetInstance.MyPlayerData.MemTotalAccCash);
 			MemUseCash.text = ComputeMoney.GetInstance.Getmoney((int)CPlayerManager.GetInstance.MyPlayerData.MemTotalUseCash);
 
-			int count = CPlayerManager.GetInstance.GetTotalSpecialRewardTwoNewCnt;
+			var count = CPlayerManager.GetInstance.GetTotalSpecialRewardTwoNewCnt;
 			MemNew.SetActive(0 < count);
 			MemNewCount.text = count.ToString();
 		}
