@@ -186,9 +186,9 @@ public class CNGUIMngr
 	}
 
 	/// <summary>
-	/// The prefab named name_: from the UI asset bundle when the patch delivered one, else from
-	/// the prefabs built into the client. Null while the bundle is still loading, so callers ask
-	/// again on a later frame.
+	/// The prefab named name_: from its UI asset bundle when the patch delivered one, else the
+	/// prefab built into the client. Null while the bundle is still loading, so callers ask again
+	/// on a later frame.
 	/// </summary>
 	public Object LoadPrefab(string name_)
 	{
@@ -200,20 +200,31 @@ public class CNGUIMngr
 		prefab = null;
 
 		string bundle = name_.ToLower();
-		if (1.0f <= CFileVerManager.GetInstance.LoadClientFileVer(UI_BUNDLE_PATH, bundle))
+		CLoadAssetBundle.LOAD_RETURN_TYPE ret = CLoadAssetBundle.GetInstance.Load(bundle, UI_BUNDLE_PATH, false, false);
+		if (CLoadAssetBundle.LOAD_RETURN_TYPE.Loading == ret)
 		{
-			CLoadAssetBundle.LOAD_RETURN_TYPE ret = CLoadAssetBundle.GetInstance.Load(bundle, UI_BUNDLE_PATH, false, false);
-			if (CLoadAssetBundle.LOAD_RETURN_TYPE.Success != ret && CLoadAssetBundle.LOAD_RETURN_TYPE.Exist_Data != ret)
-			{
-				return null;
-			}
-			if (1.0f > CLoadAssetBundle.GetInstance.Progress(bundle))
-			{
-				return null;
-			}
-			CLoadAssetBundle.GetInstance.LoadAsset(bundle, name_, typeof(GameObject), out prefab);
+			return null;
 		}
-		else
+
+		if (CLoadAssetBundle.LOAD_RETURN_TYPE.ERROR != ret)
+		{
+			float progress = CLoadAssetBundle.GetInstance.Progress(bundle);
+			if (0.0f <= progress && 1.0f > progress)
+			{
+				return null;
+			}
+			if (1.0f <= progress)
+			{
+				CLoadAssetBundle.GetInstance.LoadAsset(bundle, name_, typeof(GameObject), out prefab);
+			}
+			else
+			{
+				// No such bundle: the request is dropped.
+				CLoadAssetBundle.GetInstance.ResetWWW(bundle);
+			}
+		}
+
+		if (null == prefab)
 		{
 			prefab = Resources.Load(UI_RESOURCE_PATH + name_);
 		}
