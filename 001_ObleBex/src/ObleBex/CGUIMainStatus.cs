@@ -108,8 +108,8 @@ namespace ObleBex
 			base.Open();
 
 			var player = CPlayerManager.GetInstance.MyPlayerData;
-			MemMyPlayerInfo.SetNameLevel(player.MemNickName, player.GetLevel());
-			MemMyPlayerInfo.SetMyCharIcon(player.MemObjectCode - 1);
+			MemMyPlayerInfo.SetNameLevel(player.MemNickName, (int)player.GetLevel());
+			MemMyPlayerInfo.SetMyCharIcon((int)player.MemObjectCode - 1);
 			TopMenuUpDate();
 		}
 
@@ -154,7 +154,7 @@ namespace ObleBex
 			TopMenuHonor(player.GetHonor());
 			TopMeunHungry(player.GetSatiation());
 			TopMeunBattle(player.GetBattleKey());
-			MemMyPlayerInfo.SetNameLevel(player.MemNickName, player.GetLevel());
+			MemMyPlayerInfo.SetNameLevel(player.MemNickName, (int)player.GetLevel());
 		}
 
 		public void TopMenuGold(int money_)
