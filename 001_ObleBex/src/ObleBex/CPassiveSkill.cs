@@ -28,8 +28,8 @@ namespace ObleBex
 
         public enum eTargetTeam
         {
-            ENEMY,
             MYTEAM,
+            ENEMY,
             PLAYER,
         }
 

@@ -32,8 +32,8 @@ namespace ObleBex
 
         public enum eTargetTeam
         {
-            ENEMY,
             MYTEAM,
+            ENEMY,
         }
 
         /// <summary>

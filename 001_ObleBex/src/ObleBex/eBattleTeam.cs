@@ -1,13 +1,13 @@
 namespace ObleBex
 {
 	/// <summary>
-	/// Numbered as CPassiveSkill.eTargetTeam (ENEMY, MYTEAM, PLAYER): the battle compares the two
-	/// by their int values.
+	/// Numbered as CPassiveSkill.eTargetTeam (MYTEAM, ENEMY, PLAYER): the battle compares the two
+	/// by their int values, and the frames treat team 0 as the player's.
 	/// </summary>
 	public enum eBattleTeam
 	{
-		ENEMY,
 		MY,
+		ENEMY,
 		PLAYER,
 	}
 }
