@@ -71,9 +71,17 @@ namespace UnityEngine
 
 		public int childCount { get { return m_Children.Count; } }
 
+		// Like Find, a child that is not there is made blank: the object stands for a prefab whose children
+		// are not here.
 		public Transform GetChild(int index)
 		{
-			if (index < 0 || index >= m_Children.Count) throw new UnityException("Transform child out of bounds");
+			if (index < 0 || m_Destroyed) throw new UnityException("Transform child out of bounds");
+			while (m_Children.Count <= index)
+			{
+				GameObject blank = new GameObject("Child" + m_Children.Count, m_GameObject.m_IsAsset);
+				blank.layer = m_GameObject.layer;
+				blank.transform.SetParent(this, false);
+			}
 			return m_Children[index];
 		}
 
