@@ -229,7 +229,18 @@ namespace UnityEngine
 		}
 
 		// By name, or by path ("a/b/c", "/root/child"), among the active objects of the scene.
-		public static GameObject Find(string name) { return EngineLoop.FindGameObject(name, false); }
+		// A path whose first object is in the scene resolves the rest as Transform.Find does: a child that
+		// a missing prefab would hold is made blank under the asked name.
+		public static GameObject Find(string name)
+		{
+			GameObject found = EngineLoop.FindGameObject(name, false);
+			if (found != null || name == null) return found;
+			string path = name.TrimStart('/');
+			int slash = path.IndexOf('/');
+			if (slash < 0) return null;
+			GameObject start = EngineLoop.FindGameObject(path.Substring(0, slash), false);
+			return start == null ? null : start.transform.Find(path.Substring(slash + 1)).gameObject;
+		}
 
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
