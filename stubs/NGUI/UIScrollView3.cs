@@ -1,5 +1,7 @@
-// Stand-in for the UI toolkit's UIScrollView3 (headless; see README).
+// Stand-in for UIScrollView3, a list view of neither the toolkit nor the sources, written from its callers (see README).
 using UnityEngine;
 
-public class UIScrollView3 : MonoBehaviour
-{}
+// The same rows-per-item list as UIScrollView2.
+public class UIScrollView3 : UIScrollView2
+{
+}

@@ -3,5 +3,6 @@ namespace UnityEngine
 {
 	public class AudioListener : Behaviour
 	{
+		public static float volume { get; set; } = 1f;
 	}
 }

@@ -52,7 +52,7 @@ namespace ObleBex
 			this.MemDungeonMonsterPosList = new CDungeonMonsterPosList();
 			// The battle manager reports back through UpdateEvent. Its "BattleEnd" kind drives the
 			// wave loop.
-			this.MemBattleManager = new CTutorialOpeningBattleMgr(new CFucActionList.FUC_ACTION(this.UpdateEvent));
+			this.MemBattleManager = new CTutorialOpeningBattleMgr(new CFrameBase.FucUpdateEvent(this.UpdateEvent));
 			this.MemDungeonStartEffect = new CUIDungeonStartEffect();
 			CPlayerManager.GetInstance.MemIsAuto = true;
 		}
@@ -430,7 +430,7 @@ namespace ObleBex
 					partyChar.MemObjectData.MemNickName = partyCharData.MemFileName;
 					partyChar.MemObjectData.MemLevel = 60;
 					partyChar.MemTeam = eBattleTeam.MY;
-					partyChar.MemBattleOrder = (uint)order;
+					partyChar.MemBattleOrder = (ushort)order;
 					partyChar.MemJobCode = partyJobCodes[(int)(order - 1)];
 					partyChar.MemCurrentPosition = autoMoveList[(int)order].MemStartPosition;
 					partyChar.MemForward = autoMoveList[(int)order].MemStartForward;
