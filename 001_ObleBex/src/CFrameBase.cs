@@ -114,7 +114,7 @@ public class CFrameBase
         {
             // Below tutorial step 10 the back key only advances tutorial text, except on login.
             // The return also skips the settings, messenger and connection checks for this frame.
-            if (CPlayerManager.GetInstance.MyPlayerData.MemTutorial < 10 && !(CFrameManager.GetInstance.CurrentFrame is CFrameLogin))
+            if ((int)CPlayerManager.GetInstance.MyPlayerData.MemTutorial < 10 && !(CFrameManager.GetInstance.CurrentFrame is CFrameLogin))
             {
                 if (CNGUIMngr.GetInstance.MemGUIList.ContainsKey("TutorialWin"))
                 {

@@ -183,7 +183,9 @@ namespace AsyncSocketSampleApp
 					frame = MemBaseFrame;
 				}
 
-				frame.NetRecivePacket(message);
+				// The messenger server's replies go to the messenger; no frame handles them.
+				if (false == CMessengerManager.GetInstance.NetRecivePacket(message))
+					frame.NetRecivePacket(message);
 
 				// A reply whose handler did not end its request's check ends it here.
 				PacketCheckOverItmeEnd(message.MemPacket.ToString());

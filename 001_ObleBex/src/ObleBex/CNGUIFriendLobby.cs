@@ -103,7 +103,7 @@ namespace ObleBex
 
             if (false == MemCharacterflag)
             {
-                Dictionary<byte, CFriendData> MembuttonSavelist = CMyFriendDataBase.GetInstance.GetMyFriendsData();
+                Dictionary<string, CFriendData> MembuttonSavelist = CMyFriendDataBase.GetInstance.GetMyFriendsData();
 
                 // Every equipped item is scanned. If several share a type, the last weapon or
                 // armour wins, and codes missing from the item table are skipped, leaving that
