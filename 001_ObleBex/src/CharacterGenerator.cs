@@ -1,4 +1,4 @@
-public class CharacterGenerator
+public partial class CharacterGenerator
 {
 	protected virtual string CurrentCharacterBase { get { return null; } }
 	public virtual bool ConfigReady { get { return false; } }
