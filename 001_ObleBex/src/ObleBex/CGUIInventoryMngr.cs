@@ -78,8 +78,8 @@ namespace ObleBex
 		private eInvenItemPopUpsOpen MemItemPopUpOpenState = eInvenItemPopUpsOpen.eItem_Option_PopUp;
 		private COwnItem MemOptionPopUpData = null;
 		private int MemTakeMaterialItemCount = 0;
-		private int MemItemfailCount = 0;
-		private int MemStonefailCount = 0;
+		private uint MemItemfailCount = 0;
+		private uint MemStonefailCount = 0;
 		private bool MemInjectionUpdateRequest = false;
 		private bool MemDisassembleUpdateRequest = false;
 		private int MemEquipType = 0;
@@ -1414,10 +1414,13 @@ namespace ObleBex
 			}
 		}
 
-		public void SetItemfailCount(int count_) { MemItemfailCount = count_; }
-		public int GetItemfailCount() { return MemItemfailCount; }
-		public void SetStonefailCount(int count_) { MemStonefailCount = count_; }
-		public int GetStonefailCount() { return MemStonefailCount; }
+		/// <summary>
+		/// Failed enchants so far, plain and with a stone, which the smelt request carries.
+		/// </summary>
+		public void SetItemfailCount(uint count_) { MemItemfailCount = count_; }
+		public uint GetItemfailCount() { return MemItemfailCount; }
+		public void SetStonefailCount(uint count_) { MemStonefailCount = count_; }
+		public uint GetStonefailCount() { return MemStonefailCount; }
 		public void SetTakeMaterialItemCount(int count_) { MemTakeMaterialItemCount = count_; }
 		public int GetTakeMaterialItemCount() { return MemTakeMaterialItemCount; }
 
