@@ -1,6 +1,16 @@
+using UnityEngine;
+
 namespace ObleBex
 {
-	public class CameraObjectData
+	/// <summary>
+	/// An event camera of the map, off until a camera trigger turns it on.
+	/// </summary>
+	public class CameraObjectData : IMapObject
 	{
+		public uint UniqueID;
+		public Vector3 Position;
+		public Quaternion Rotate = Quaternion.identity;
+		public int ObjectType;
+		public int ObjectID;
 	}
 }

@@ -1,6 +1,10 @@
 namespace ObleBex
 {
-	public class NpcObjData
+	/// <summary>
+	/// An NPC of the map: its code and the model name (Name) it is built from.
+	/// </summary>
+	public class NpcObjData : IMapObject
 	{
+		public int ID;
 	}
 }

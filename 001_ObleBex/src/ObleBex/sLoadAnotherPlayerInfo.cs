@@ -1,6 +1,19 @@
 namespace ObleBex
 {
-	public class sLoadAnotherPlayerInfo
+	/// <summary>
+	/// Another player whose model is to be loaded, with the armor and weapon model names it wears.
+	/// </summary>
+	public struct sLoadAnotherPlayerInfo
 	{
+		public CZonePlayer player;
+		public string armor;
+		public string wepon;
+
+		public sLoadAnotherPlayerInfo(CZonePlayer player_, string armor_, string wepon_)
+		{
+			player = player_;
+			armor = armor_;
+			wepon = wepon_;
+		}
 	}
 }
