@@ -57,6 +57,11 @@ namespace ObleBex
 		private string MemLoadName = string.Empty;
 		private int MemObjCount = 0;
 
+		/// <summary>
+		/// Set once the zone bundle of MemLoadName is in, until ReleaseMap lets it go.
+		/// </summary>
+		private bool MemZoneLoaded = false;
+
 		public static string MapPath
 		{
 			get { return Application.persistentDataPath + "/Assets/Map/"; }
@@ -67,6 +72,7 @@ namespace ObleBex
 		/// </summary>
 		public bool InitMapBundle()
 		{
+			ReleaseMap();
 			MemMapLoadIndex = 0;
 			MemLoadName = string.Empty;
 			MemObjCount = 0;
@@ -123,6 +129,7 @@ namespace ObleBex
 							return 0.2f + per * 0.5f;
 						}
 
+						MemZoneLoaded = true;
 						MemObjCount = CLoadMapScene.GetInstance.WaitFloors.Count;
 						MemMapLoadIndex = 2;
 						return 0.7f;
@@ -150,7 +157,7 @@ namespace ObleBex
 
 		/// <summary>
 		/// Puts the loaded zone in the scene at the place its map file gives, hides the children it
-		/// names and sets its fog. Returns 1 once the zone stands.
+		/// names. Returns 1 once the zone stands.
 		/// </summary>
 		public float CreateZoneBundle()
 		{
@@ -189,11 +196,6 @@ namespace ObleBex
 
 			zone.Zone = obj;
 			MemMapLoading.SetGameObject(MemLoadName, obj);
-
-			RenderSettings.fogColor = zone.FogColor;
-			RenderSettings.fogDensity = zone.FogDensity;
-			RenderSettings.fogStartDistance = zone.FogStartDistance;
-			RenderSettings.fogEndDistance = zone.FogEndDistance;
 			return 1.0f;
 		}
 
@@ -315,9 +317,10 @@ namespace ObleBex
 		/// </summary>
 		public void ReleaseMap()
 		{
-			if (0 < MemLoadName.Length)
+			if (MemZoneLoaded)
 			{
 				MemMapLoading.Unload(MemLoadName);
+				MemZoneLoaded = false;
 			}
 			MemMapData = null;
 			MemObjData.Clear();

@@ -39,10 +39,13 @@ namespace ObleBex
 		public Material SkyBox = null;
 		public Texture2D[] Lightmap = null;
 
+		/// <summary>
+		/// Light and fog of the zone; the engine's defaults until a frame records the scene's.
+		/// </summary>
 		public Color FogAmbient = new Color(0.2f, 0.2f, 0.2f, 1f);
 		public Color FogColor = Color.gray;
-		public float FogDensity;
-		public float FogStartDistance;
-		public float FogEndDistance;
+		public float FogDensity = 0.01f;
+		public float FogStartDistance = 0f;
+		public float FogEndDistance = 300f;
 	}
 }
