@@ -8,7 +8,8 @@ using ObleBex;
 /// <summary>
 /// Version lists of the bundle files. "FileVer.dat" holds one line per bundle, "folder,name,version":
 /// the patch server's copy (GetPath) says what the server offers, the client's copy (GetSavePath)
-/// what was saved on this device. A bundle loads once its client version is 1 or more.
+/// what was saved on this device. The server's list is read before the first bundle loads (a patch
+/// folder without one lists nothing); a bundle loads once its client version is 1 or more.
 /// </summary>
 public class CFileVerManager
 {
@@ -27,6 +28,11 @@ public class CFileVerManager
     private Dictionary<string, float> MemClientVer = null;
 
     private WWW MemWWW = null;
+
+    /// <summary>
+    /// Set once the server's list was read, or found missing, so bundles stop waiting for it.
+    /// </summary>
+    private bool MemListRead = false;
 
     public static CFileVerManager GetInstance
     {
@@ -59,6 +65,7 @@ public class CFileVerManager
         {
             MemWWW.Dispose();
             MemWWW = null;
+            MemListRead = true;
             return -1.0f;
         }
 
@@ -77,6 +84,7 @@ public class CFileVerManager
 
         MemWWW.Dispose();
         MemWWW = null;
+        MemListRead = true;
         LoadClientList();
         return 1.0f;
     }
@@ -84,10 +92,19 @@ public class CFileVerManager
     /// <summary>
     /// The version of a bundle that this device can load: the one saved with it when it was
     /// downloaded, else the server's when the server lists it, else 1 for a bundle that came with the
-    /// installed folders.
+    /// installed folders. 0 (not ready) while the server's list is still being read.
     /// </summary>
     public float LoadClientFileVer(string path_, string name_)
     {
+        if (false == MemListRead)
+        {
+            float per = ALLLoadFileList();
+            if (0.0f <= per && 1.0f > per)
+            {
+                return 0.0f;
+            }
+        }
+
         LoadClientList();
 
         float ver;

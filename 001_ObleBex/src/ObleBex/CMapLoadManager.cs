@@ -346,7 +346,7 @@ namespace ObleBex
 		/// </summary>
 		private static GameObject Place(IMapObject row_, GameObject obj_, string name_, Vector3 pos_, Quaternion rot_, Vector3 scale_)
 		{
-			if (null != row_.MyObj)
+			if (null != row_.MyObj && row_.MyObj != obj_)
 			{
 				Object.Destroy(row_.MyObj);
 			}
