@@ -282,6 +282,8 @@ namespace ObleBex
 		/// </summary>
 		public void SetRightScrollSort(eInventorySort sort_)
 		{
+			// Items an equip reply left in the bag while worn are not listed.
+			CInventoryManager.GetInstance.MyInvenItemCountCheck();
 			List<COwnItem> bag_ = new List<COwnItem>(CInventoryManager.GetInstance.MemInven.MemInven.Values);
 			List<COwnItem> list_;
 

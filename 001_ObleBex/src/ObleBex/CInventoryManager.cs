@@ -75,10 +75,11 @@ namespace ObleBex
 
 		/// <summary>
 		/// Rebuilds the hero's gear by part from the worn list, which the equip and option replies
-		/// keep current, without asking the server.
+		/// keep current, and takes worn items out of the bag, without asking the server.
 		/// </summary>
 		public void LoadInventoryNoPacket()
 		{
+			RemoveWornAndSpent();
 			MemEquip.GetAllEquip().Clear();
 
 			List<_stItemData> worn_ = CPlayerManager.GetInstance.MyPlayerData.equipData;
@@ -144,21 +145,21 @@ namespace ObleBex
 		}
 
 		/// <summary>
-		/// Drops used-up stacks (count 0) so the bag count the windows compare with the capacity is
-		/// right.
+		/// Drops from the bag the items now worn (an equip reply leaves them there) and the used-up
+		/// stacks (count 0), so the bag count the windows compare with the capacity is right.
 		/// </summary>
 		public void MyInvenItemCountCheck()
 		{
-			RemoveSpentStacks();
+			RemoveWornAndSpent();
 		}
 
 		/// <summary>
-		/// Before mailed items come in, used-up stacks are dropped so the mail's stacks take their
-		/// places.
+		/// Before mailed items come in, worn items and used-up stacks leave the bag, so the mail's
+		/// items are counted against free places only.
 		/// </summary>
 		public void MaillItemDataClear()
 		{
-			RemoveSpentStacks();
+			RemoveWornAndSpent();
 		}
 
 		/// <summary>
@@ -183,13 +184,24 @@ namespace ObleBex
 			return MemInven.MemInven.Count < Global.GetInstance.Inventory;
 		}
 
-		private void RemoveSpentStacks()
+		private void RemoveWornAndSpent()
 		{
+			HashSet<uint> worn_ = new HashSet<uint>();
+			List<_stItemData> equip_ = CPlayerManager.GetInstance.MyPlayerData.equipData;
+			if (null != equip_)
+			{
+				foreach (_stItemData item_ in equip_)
+				{
+					worn_.Add(item_.itemindex_);
+				}
+			}
+
 			List<uint> spent_ = new List<uint>();
 			foreach (KeyValuePair<uint, COwnItem> node_ in MemInven.MemInven)
 			{
 				COwnItem item_ = node_.Value;
-				if (null != item_.MemBaseItem && item_.MemBaseItem.MemItemType == CBaseItem.eItemType.ETC && 0 == item_.MemCount)
+				if (worn_.Contains(node_.Key)
+					|| (null != item_.MemBaseItem && item_.MemBaseItem.MemItemType == CBaseItem.eItemType.ETC && 0 == item_.MemCount))
 				{
 					spent_.Add(node_.Key);
 				}
