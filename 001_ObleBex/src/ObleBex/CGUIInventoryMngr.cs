@@ -213,7 +213,7 @@ namespace ObleBex
 		/// <summary>
 		/// Opens the shop over the inventory on tab_.
 		/// </summary>
-		public void OpenShop(eShopTabState tab_)
+		private void OpenShop(eShopTabState tab_)
 		{
 			if (!CNGUIMngr.GetInstance.MemGUIList.ContainsKey("Shop_NormalWin"))
 			{

@@ -268,17 +268,26 @@ namespace ObleBex
 		}
 
 		/// <summary>
-		/// The extend button of the item list: the shop opens over the inventory on its goods tab,
-		/// where the bag is extended.
+		/// The extend button of the item list: asks the server for more bag places, paid in cash;
+		/// the reply sets the new capacity and rows.
 		/// </summary>
 		public void ItemScrollExtendBtn(GameObject ptr_, object obj_)
 		{
-			CGUIInventoryMngr.GetInstance.OpenShop(eShopTabState.ETC);
+			ServerNet.Protocol.Tcp.X2G_IT_INCREASEITEMINVEN_REQ pkg_ = new ServerNet.Protocol.Tcp.X2G_IT_INCREASEITEMINVEN_REQ();
+			pkg_.Initialize();
+			AsyncSocketSampleApp.FrmClient.GetInstance.SendGamePacket<ServerNet.Protocol.Tcp.X2G_IT_INCREASEITEMINVEN_REQ>(PACKET.X2G_IT_INCREASEITEMINVEN_REQ, pkg_);
+			CNGUIMngr.GetInstance.OpenSmallLoad();
 		}
 
+		/// <summary>
+		/// The same for the soldier list.
+		/// </summary>
 		public void SoldierScrollExtendBtn(GameObject ptr_, object obj_)
 		{
-			CGUIInventoryMngr.GetInstance.OpenShop(eShopTabState.ETC);
+			ServerNet.Protocol.Tcp.X2G_IT_INCREASECARDINVEN_REQ pkg_ = new ServerNet.Protocol.Tcp.X2G_IT_INCREASECARDINVEN_REQ();
+			pkg_.Initialize();
+			AsyncSocketSampleApp.FrmClient.GetInstance.SendGamePacket<ServerNet.Protocol.Tcp.X2G_IT_INCREASECARDINVEN_REQ>(PACKET.X2G_IT_INCREASECARDINVEN_REQ, pkg_);
+			CNGUIMngr.GetInstance.OpenSmallLoad();
 		}
 
 		public void SetSoldierSlot(int index_, UIButton button_)
