@@ -171,7 +171,7 @@ namespace ObleBex
 			if(PACKET.X2G_BD_CHAT_NTF != message_.MemPacket)
 				return false;
 
-			ServerNet.Protocol.Tcp.X2G_BD_CHAT_NTF content = message_.GetData<ServerNet.Protocol.Tcp.X2G_BD_CHAT_NTF>() as ServerNet.Protocol.Tcp.X2G_BD_CHAT_NTF;
+			ServerNet.Protocol.Tcp.X2G_BD_CHAT_NTF content = message_.GetData<ServerNet.Protocol.Tcp.X2G_BD_CHAT_NTF>();
 			for (int i = 0; i < content.chatdata.Count; i++)
 			{
 				_stChattingData _data = content.chatdata[i];

@@ -203,7 +203,7 @@ namespace ObleBex
             CNGUIMngr.GetInstance.InitGUILoading();
 
             MemUIroot = GameObject.Find("UI Root");
-            DontDestroyOnLoad(MemUIroot);
+            GameObject.DontDestroyOnLoad(MemUIroot);
 
             CNpcSignManager.GetInstance.ClearALL();
 
@@ -1522,7 +1522,7 @@ namespace ObleBex
 
             // Initialize marked UI Root with DontDestroyOnLoad, so it survives scene loads until
             // it is destroyed here.
-            Destroy(MemUIroot);
+            GameObject.Destroy(MemUIroot);
 
             CTriggerManager.GetInstance.Init();
 

@@ -706,8 +706,8 @@ namespace ObleBex
             do
             {
                 LevelCount_ += 1;
-                CExpData data_ = COtherXMLParser.GetInstance.GetExpData(MemSoldierData.level + LevelCount_);
-                AfterExp_ = data_.GetMercenaryExp(MemSoldierData.mercenaryBase_.MemRank);
+                CExpData expData_ = COtherXMLParser.GetInstance.GetExpData(MemSoldierData.level + LevelCount_);
+                AfterExp_ = expData_.GetMercenaryExp(MemSoldierData.mercenaryBase_.MemRank);
 
             } while (MemSoldierMaxExp > AfterExp_);
 

@@ -734,7 +734,7 @@ namespace ObleBex
                         // This seed value is only needed because ref requires an assigned
                         // variable; LoadAsset replaces it.
                         Object obj = new Object();
-                        CLoadAssetBundle.GetInstance.LoadAsset(objname_, "charbase", typeof(GameObject), ref obj);
+                        CLoadAssetBundle.GetInstance.LoadAsset(objname_, "charbase", typeof(GameObject), out obj);
                         if (null != obj)
                         {
                             this.MemCharacterAssetList[objname_].Base = obj as GameObject;
@@ -758,7 +758,7 @@ namespace ObleBex
                                 { return; }
                             }
                             Object setobj = new Object();
-                            CLoadAssetBundle.GetInstance.LoadAsset(objname_, setname, typeof(Material), ref setobj);
+                            CLoadAssetBundle.GetInstance.LoadAsset(objname_, setname, typeof(Material), out setobj);
                             if (null != setobj)
                             {
                                 this.MemCharacterAssetList[key].Material.Add(setobj as Material);
@@ -864,7 +864,7 @@ namespace ObleBex
                     {
                         this.MemCharacterAssetList.Add(objname_, new CharacterAsset());
                         Object obj = new Object();
-                        CLoadAssetBundle.GetInstance.LoadAsset(objname_, "charbase", typeof(GameObject), ref obj);
+                        CLoadAssetBundle.GetInstance.LoadAsset(objname_, "charbase", typeof(GameObject), out obj);
                         if (null != obj)
                         {
                             this.MemCharacterAssetList[objname_].Base = obj as GameObject;
@@ -892,7 +892,7 @@ namespace ObleBex
                                 }
                             }
                             Object setobj = new Object();
-                            CLoadAssetBundle.GetInstance.LoadAsset(objname_, setname, typeof(Material), ref setobj);
+                            CLoadAssetBundle.GetInstance.LoadAsset(objname_, setname, typeof(Material), out setobj);
                             if (null != setobj)
                             {
                                 this.MemCharacterAssetList[key].Material.Add(setobj as Material);
@@ -1036,7 +1036,7 @@ namespace ObleBex
                             }
 
                             Object weaobj = new Object();
-                            CLoadAssetBundle.GetInstance.LoadAsset(objname_, objname_, typeof(GameObject), ref weaobj);
+                            CLoadAssetBundle.GetInstance.LoadAsset(objname_, objname_, typeof(GameObject), out weaobj);
                             if (null != weaobj)
                             {
                                 this.MemCharacterAssetList[key].Weapon.Add(weaobj as GameObject);
@@ -1075,7 +1075,7 @@ namespace ObleBex
                     {
                         this.MemCharacterAssetList.Add(objname_, new CharacterAsset());
                         Object obj = new Object();
-                        CLoadAssetBundle.GetInstance.LoadAsset(objname_, "charbase", typeof(GameObject), ref obj);
+                        CLoadAssetBundle.GetInstance.LoadAsset(objname_, "charbase", typeof(GameObject), out obj);
                         if (null != obj)
                         {
                             this.MemCharacterAssetList[objname_].Base = obj as GameObject;
@@ -1096,7 +1096,7 @@ namespace ObleBex
                                 { return; }
                             }
                             Object setobj = new Object();
-                            CLoadAssetBundle.GetInstance.LoadAsset(objname_, setname, typeof(Material), ref setobj);
+                            CLoadAssetBundle.GetInstance.LoadAsset(objname_, setname, typeof(Material), out setobj);
                             if (null != setobj)
                             {
                                 this.MemCharacterAssetList[key].Material.Add(setobj as Material);

@@ -42,7 +42,7 @@ namespace ObleBex
 				{
 					Object LoadObject = null ;
 
-					float InRatio2 = CLoadAssetBundle.GetInstance.LoadAsset( ZoneName_ , ZoneName_ , typeof(GameObject) , ref LoadObject ) ;
+					float InRatio2 = CLoadAssetBundle.GetInstance.LoadAsset( ZoneName_ , ZoneName_ , typeof(GameObject) , out LoadObject ) ;
 
 					Ratio += InRatio2 * 0.4f ;
 
@@ -88,7 +88,7 @@ namespace ObleBex
 					
 					// The skybox comes from the zone bundle as a Material asset carrying the zone
 					// name.
-					float InRatio2 = CLoadAssetBundle.GetInstance.LoadAsset( ZoneName_ , ZoneName_ , typeof(Material) , ref LoadObject ) ;
+					float InRatio2 = CLoadAssetBundle.GetInstance.LoadAsset( ZoneName_ , ZoneName_ , typeof(Material) , out LoadObject ) ;
 					
 					Ratio += InRatio2 * 0.4f ;
 					

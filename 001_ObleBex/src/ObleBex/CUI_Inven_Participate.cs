@@ -312,12 +312,12 @@ namespace ObleBex {
 			CGUIInventoryRender.GetInstance.MemInvenCharLoadState = CGUIInventoryRender.eCharacterLoadState.ON;
 			CGUIInventoryRender.GetInstance.ModelInfo();
 
-			CUI_SoldierInventory SoldierWin = CNGUIMngr.GetInstance.MemGUIList["InventoryWin"] as CUI_SoldierInventory;
-			SoldierWin.MemCenter.ItemEquipUpdate();
+			CUI_SoldierInventory SoldierInven = CNGUIMngr.GetInstance.MemGUIList["InventoryWin"] as CUI_SoldierInventory;
+			SoldierInven.MemCenter.ItemEquipUpdate();
 
 			CGUIInventoryMngr.GetInstance.ParticipateArrowAllOff();
 
-			SoldierWin.OnOffCenterBtn( (int)CUI_SoldierInventory.SoldierCenterState.SOLDIER_LIST_CENTER );
+			SoldierInven.OnOffCenterBtn( (int)CUI_SoldierInventory.SoldierCenterState.SOLDIER_LIST_CENTER );
 			CGUIInventoryMngr.GetInstance.SetParticipate(false);
 			return false;
 		}

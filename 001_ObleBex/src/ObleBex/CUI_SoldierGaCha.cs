@@ -215,7 +215,7 @@ namespace ObleBex
 			if(null == MemEffect)
 			{
 				Object Obj= Resources.Load("Effect/00.Prefabs_all/05. UI_New/hfx-ui-gacha01");
-				MemEffect = Instantiate(Obj) as GameObject;
+				MemEffect = Object.Instantiate(Obj) as GameObject;
 				MemEffect.transform.parent = MemCamEft.transform;
 				MemEffect.layer = 8;
 				MemEffect.transform.localScale = new Vector3(1.0f,1.0f,1.0f);
@@ -231,7 +231,7 @@ namespace ObleBex
 			if(null == MemEffect2)
 			{
 				Object Obj= Resources.Load("Effect/00.Prefabs_all/05. UI_New/hfx-ui-gacha02");
-				MemEffect2 = Instantiate(Obj) as GameObject;
+				MemEffect2 = Object.Instantiate(Obj) as GameObject;
 				MemEffect2.layer = 8;
 				MemEffect2.transform.parent = MemCamEft.transform;
 				MemEffect2.transform.localScale = new Vector3(1.0f,1.0f,1.0f);

@@ -114,7 +114,7 @@ namespace ObleBex
 			// be assigned before any Open.
 			CGUISoldierUpGradePopUpMngr.GetInstance.MemModelPosition = MemWins.transform.FindChild ("ModelPosition").gameObject;
 			obj = MemEftTwo;
-			MemEft = Instantiate(obj) as GameObject;
+			MemEft = Object.Instantiate(obj) as GameObject;
 			MemEft.transform.parent = MemEftPosition.transform;
 			MemEft.transform.localPosition = Vector3.zero;
 			MemEft.transform.localScale = new Vector3(300.0f,300.0f,1);

@@ -37,7 +37,7 @@ namespace ObleBex
                 if (fAsset == 1.0f)
                 {
                     UnityEngine.Object o = null;
-                    float fObject = CLoadAssetBundle.GetInstance.LoadAsset(name_, name_, type_, ref o);
+                    float fObject = CLoadAssetBundle.GetInstance.LoadAsset(name_, name_, type_, out o);
 
                     Size += (fObject * 0.4f);
 

@@ -19,7 +19,7 @@ namespace ObleBex
 			}
 		}
 
-		public byte Inventory;
-		public byte CardInventory;
+		public int Inventory;
+		public int CardInventory;
 	}
 }

@@ -99,7 +99,7 @@ namespace ObleBex
                                        
                     float fObject = 0.0f;
 
-                    fObject = CLoadAssetBundle.GetInstance.LoadAsset(name_, name_, type, ref o);
+                    fObject = CLoadAssetBundle.GetInstance.LoadAsset(name_, name_, type, out o);
 
                     Size += (fObject * 0.2f);
 

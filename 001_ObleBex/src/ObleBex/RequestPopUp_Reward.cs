@@ -47,6 +47,20 @@ namespace ObleBex
 			MemWin.SetActive(true);
 		}
 
+		/// <summary>
+		/// The server paid this reward out: its row leaves the list, and an empty list closes the popup.
+		/// </summary>
+		public void RecieveReward(_stClientUserRequestReward data_)
+		{
+			MemList.Remove(data_);
+			if (0 == MemList.Count)
+			{
+				Close();
+				return;
+			}
+			Open(new List<_stClientUserRequestReward>(MemList));
+		}
+
 		public void Close()
 		{
 			CNGUIMngr.GetInstance.RemoveSoloCloseDelegate(MemWin.name);

@@ -1,17 +1,16 @@
 namespace ObleBex
 {
     /// <summary>
-    /// Positions in the game text table of the sweep reward texts. DGSweepRewardWin is the sweep
-    /// reward window's name.
+    /// Positions in the game text table of the sweep reward texts, and the sweep reward window's name.
     /// </summary>
-    public enum e_DungeonCommon
+    public static class e_DungeonCommon
     {
-        DGSweepReward_TitleWin = 2600,
-        DGSweepReward_TitleLose,
-        DGSweepReward_GetItemText,
-        DGSweepReward_DropFail,
-        StageboardSweep_RewardText,
-        StageboardSweep_RewardItemText,
-        DGSweepRewardWin,
+        public const int DGSweepReward_TitleWin = 2800;
+        public const int DGSweepReward_TitleLose = 2801;
+        public const int DGSweepReward_GetItemText = 2802;
+        public const int DGSweepReward_DropFail = 2803;
+        public const int StageboardSweep_RewardText = 2804;
+        public const int StageboardSweep_RewardItemText = 2805;
+        public const string DGSweepRewardWin = "DGSweepRewardWin";
     }
 }
