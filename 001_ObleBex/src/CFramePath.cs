@@ -74,7 +74,10 @@ public class CFramePath : CFrameBase {
         {
             CNGUIMngr.GetInstance.CloseGUI("PopupWin");
         }
+        MemFucActionList.AddNewFunList(LoadVer);
+        MemFucActionList.AddNewFunList(LoadFileList);
         MemFucActionList.AddNewFunList(LoadBattleMap);
+        MemFucActionList.AddNewFunList(LoadOtherGameTextXml);
         MemFucActionList.AddNewFunList(PathIntroEnd);
         // Reset so that the bundle-version popup can be raised again once per intro run.
         MemIsCheckBundleVersion = false;
