@@ -334,7 +334,7 @@ namespace ObleBex
 				cZoneBattleMyChar.MemObjectData = CPlayerManager.GetInstance.MyPlayerData;
 				cZoneBattleMyChar.MemTeam = eBattleTeam.MY;
 				cZoneBattleMyChar.MemBattleOrder = 0;
-				cZoneBattleMyChar.MemJobCode = (int)CPlayerManager.GetInstance.MyPlayerData.MemObjectCode;
+				cZoneBattleMyChar.MemJobCode = (uint)CPlayerManager.GetInstance.MyPlayerData.MemObjectCode;
 				cZoneBattleMyChar.MemCurrentPosition = autoMoveList[0].MemStartPosition;
 				cZoneBattleMyChar.MemForward = autoMoveList[0].MemStartForward;
 				cZoneBattleMyChar.SetAbilityData(characterData, 200);

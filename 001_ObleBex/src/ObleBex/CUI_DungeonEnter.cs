@@ -589,7 +589,7 @@ namespace ObleBex
 				MemWorldBossBg.gameObject.SetActive(false);
 
 				// Ghost floors map to code 8000 plus the best floor, e.g. floor 12 gives 8012.
-				dungeonCode	=	8000 + CPlayerManager.GetInstance.MyPlayerData.MemBestFloorTowerOfGhosts;
+				dungeonCode	=	(uint)(8000 + CPlayerManager.GetInstance.MyPlayerData.MemBestFloorTowerOfGhosts);
 
 				MemRandomGroup.SetActive(true);
 				MemSweepGroup.SetActive(false);

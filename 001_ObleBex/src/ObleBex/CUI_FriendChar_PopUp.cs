@@ -141,7 +141,7 @@ namespace ObleBex
                 // The enchant bonus scales with the enchant slot count: 3 slots at 5 each add 15
                 // on top of the option, base and plus values.
                 atk_     += (CInventoryManager.GetInstance.OptionAttackData(weapon_) + (int)data_.MemEquipStats.MemAttack) + (int)weapon_.MemEnchantSlot * (int)data_.MemEquipStats.MemEnchantAttack + data_.MemEquipStats.MemPlusAttack;
-                def_     += (CInventoryManager.GetInstance.OptionDefaultData(weapon_) + (int)data_.MemEquipStats.MemDefence) + (int)weapon_.MemEnchantSlot * (int)data_.MemEquipStats.MemEnchanDefence + data_.MemEquipStats.MemPlusDefence;
+                def_     += (CInventoryManager.GetInstance.OptionDefaultData(weapon_) + (int)data_.MemEquipStats.MemDefence) + (int)weapon_.MemEnchantSlot * (int)data_.MemEquipStats.MemEnchanDefence + (int)data_.MemEquipStats.MemPlusDefence;
                 // Only set when the weapon counts; otherwise it stays 0 and drops out of the
                 // reduction below.
                 atkSpeed1_  = atkSpeed_ + CInventoryManager.GetInstance.OptionAtSpeedData(weapon_);
@@ -153,7 +153,7 @@ namespace ObleBex
 
                 hp_      += (CInventoryManager.GetInstance.OptionHpData(armor_) + data_.MemEquipStats.MemHp);
                 atk_     += (CInventoryManager.GetInstance.OptionAttackData(armor_) + data_.MemEquipStats.MemAttack) + (int)armor_.MemEnchantSlot * (int)data_.MemEquipStats.MemEnchantAttack + data_.MemEquipStats.MemPlusAttack;
-                def_     += (CInventoryManager.GetInstance.OptionDefaultData(armor_) + (int)data_.MemEquipStats.MemDefence) + (int)armor_.MemEnchantSlot * (int)data_.MemEquipStats.MemEnchanDefence + data_.MemEquipStats.MemPlusDefence;
+                def_     += (CInventoryManager.GetInstance.OptionDefaultData(armor_) + (int)data_.MemEquipStats.MemDefence) + (int)armor_.MemEnchantSlot * (int)data_.MemEquipStats.MemEnchanDefence + (int)data_.MemEquipStats.MemPlusDefence;
                 atkSpeed2_  = atkSpeed_ + CInventoryManager.GetInstance.OptionAtSpeedData(armor_);
             }
 
