@@ -1,0 +1,320 @@
+// Stand-in for the game server, not a rebuild: it listens where it is told, reads the client's frames
+// with the client's own framing and cipher (CNewMassage) and answers each request from a small
+// in-memory account. Start it in-process with Start(bindAddress, port) (port 0 takes a free one) or
+// from the command line (Program).
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Threading;
+using ServerModule;
+using ServerNet;
+using ServerNet.Event;
+using ServerNet.Impl;
+
+namespace GameServer
+{
+	public class CGameServer
+	{
+		private static int MemNextAccountPk = 0;
+		private static int MemNextCharPk = 1000;
+		private static int MemNextItemIndex = 0;
+		private static int MemNextCardPk = 0;
+		private static long MemNextMailPk = 0;
+		private static long MemNextAchievementPk = 0;
+		private static int MemNextExchangePk = 0;
+		private static long MemNextBossSerial = 0;
+		private static int MemNextGuest = 0;
+
+		public static uint NextAccountPk() { return (uint)Interlocked.Increment(ref MemNextAccountPk); }
+		public static uint NextCharPk() { return (uint)Interlocked.Increment(ref MemNextCharPk); }
+		public static uint NextItemIndex() { return (uint)Interlocked.Increment(ref MemNextItemIndex); }
+		public static uint NextCardPk() { return (uint)Interlocked.Increment(ref MemNextCardPk); }
+		public static long NextMailPk() { return Interlocked.Increment(ref MemNextMailPk); }
+		public static ulong NextAchievementPk() { return (ulong)Interlocked.Increment(ref MemNextAchievementPk); }
+		public static uint NextExchangePk() { return (uint)Interlocked.Increment(ref MemNextExchangePk); }
+		public static long NextBossSerial() { return Interlocked.Increment(ref MemNextBossSerial); }
+
+		private DefaultAsyncSocketServer MemSocketServer;
+		private Dictionary<IAsyncSocketClient, CServerSession> MemSessions = new Dictionary<IAsyncSocketClient, CServerSession>();
+		private CServerDispatcher MemDispatcher;
+
+		// Every request is handled under this lock, so the state below is seen by one request at a time.
+		public readonly object MemLock = new object();
+
+		public List<CServerAccount> MemAccounts = new List<CServerAccount>();
+		public CServerShop MemShop = new CServerShop();
+		public Dictionary<uint, CServerZoneReward> MemZoneRewards = new Dictionary<uint, CServerZoneReward>();
+		public List<CServerBossRoom> MemBossRooms = new List<CServerBossRoom>();
+		public List<CServerExchangeItem> MemExchange = new List<CServerExchangeItem>();
+		public List<_stGameEvent> MemEvents = new List<_stGameEvent>();
+
+		// What the server answered with a failure, could not read, or has no answer for.
+		public List<string> MemLog = new List<string>();
+		public bool MemEcho = true;
+
+		// The zones: where characters stand when not in a dungeon, and the ones the client's own
+		// loader names for the world boss and the rank battle. The tower's zone is unknown until set.
+		public uint MemTownZoneCode = 1000;
+		public uint MemWorldBossZoneCode = 9001;
+		public uint MemRankBattleZoneCode = 9501;
+		public uint MemTowerZoneCode = 0;
+
+		// Checked against the client code of a login when set.
+		public string MemClientCode = null;
+		public int MemMaxNickLength = 12;
+		public List<string> MemTabooWords = new List<string>();
+
+		// What a new character starts with.
+		public int MemNewCharMoney = 1000;
+		public int MemNewCharCash = 0;
+		public byte MemNewCharTutorial = (byte)TUTORIAL_STATUS.TUTORIAL_COMPLETE;
+
+		// Prices and rules of the actions that cost something.
+		public int MemAddJobCash = 0;
+		public int MemEnchantCostBase = 100;
+		public int MemEnchantSuccessPercent = 100;
+		public ushort MemEnchantStoneCode = 0;
+		public int MemRepairCostPerPoint = 1;
+		public int MemOptionResetCost = 100;
+		public int MemOptionUpgradeCost = 100;
+		public ushort MemDecompositionMaterialCode = 0;
+		public ushort MemSoulStoneCode = 0;
+		public int MemSoulStoneExp = 10;
+		public int MemCardEnchantCost = 100;
+		public int MemCardCombineCost = 100;
+		public int MemCardOverLimitCost = 100;
+		public int MemRevivalCost = 100;
+		public int MemBattleOptionCost = 100;
+		public int MemRandomBuffCost = 100;
+		public byte MemRandomBuffKinds = 5;
+		public ushort MemSweepTicketCode = 0;
+		public int MemDefaultZoneExp = 100;
+		public int MemDefaultZoneMoney = 100;
+		public int MemFriendHonorGift = 10;
+		public int MemMaxFriends = 30;
+		public int MemRankWinScore = 10;
+		public int MemRankLoseScore = 5;
+		public int MemBossHp = 10000;
+		public int MemBossRewardMoney = 1000;
+		public int MemRecommendStep = 5;
+		public int MemMailPageSize = 20;
+
+		// Draws for enchant, option and gacha results; seeded, so a run answers the same each time.
+		public Random MemRandom = new Random(1);
+
+		public int MemPort { get; private set; }
+		public bool IsRunning { get { return null != MemSocketServer; } }
+
+		public CGameServer()
+		{
+			MemDispatcher = new CServerDispatcher(this);
+		}
+
+		// Listens on bindAddress_ at port_ (0: a free port) and returns the port it got.
+		public int Start(string bindAddress_, int port_)
+		{
+			Stop();
+
+			DefaultAsyncSocketServer server = new DefaultAsyncSocketServer(port_);
+			server.BindingAddress = IPAddress.Parse(bindAddress_);
+			server.OnAccept += Accept;
+			server.OnClientReceive += Receive;
+			server.OnClientClose += ClientClose;
+			server.OnClientError += ClientError;
+			server.Listen();
+
+			MemSocketServer = server;
+			MemPort = server.BindingPort;
+			Log("listening on " + bindAddress_ + ":" + MemPort);
+			return MemPort;
+		}
+
+		public void Stop()
+		{
+			DefaultAsyncSocketServer server = MemSocketServer;
+			MemSocketServer = null;
+			if (null != server)
+				server.Close();
+
+			lock (MemLock)
+			{
+				MemSessions.Clear();
+			}
+		}
+
+		#region accounts
+		// The account of login id_, made when it does not exist yet.
+		public CServerAccount AddAccount(string id_)
+		{
+			lock (MemLock)
+			{
+				CServerAccount account = FindAccount(id_);
+				if (null != account)
+					return account;
+
+				account = new CServerAccount();
+				account.MemAccountPk = NextAccountPk();
+				account.MemId = id_;
+				MemAccounts.Add(account);
+				return account;
+			}
+		}
+
+		public CServerAccount FindAccount(string id_)
+		{
+			lock (MemLock)
+			{
+				if (string.IsNullOrEmpty(id_))
+					return null;
+				return MemAccounts.Find(p => p.MemId == id_ || p.MemInterlockId == id_);
+			}
+		}
+
+		public string NewGuestId()
+		{
+			string id;
+			do
+			{
+				id = "guest" + Interlocked.Increment(ref MemNextGuest);
+			}
+			while (null != FindAccount(id));
+			return id;
+		}
+
+		// A character of account_, as character creation makes it: level 1, the start money, the
+		// one job it was made with, standing in the town.
+		public CServerCharacter AddCharacter(CServerAccount account_, string nickname_, byte charcode_, byte slot_ = 0)
+		{
+			lock (MemLock)
+			{
+				CServerCharacter character = new CServerCharacter();
+				character.MemCharPk = NextCharPk();
+				character.MemAccount = account_;
+				character.MemSlot = slot_;
+				character.MemNickName = nickname_;
+				character.MemCharCode = charcode_;
+				character.AddJob(charcode_);
+				character.MemMoney = MemNewCharMoney;
+				character.MemCash = MemNewCharCash;
+				character.MemTutorial = MemNewCharTutorial;
+				character.MemZoneCode = MemTownZoneCode;
+				account_.MemCharacters.Add(character);
+				return character;
+			}
+		}
+
+		public CServerCharacter FindCharacter(uint charpk_)
+		{
+			foreach (CServerAccount account in MemAccounts)
+			{
+				CServerCharacter character = account.FindCharacter(charpk_);
+				if (null != character)
+					return character;
+			}
+			return null;
+		}
+
+		public CServerCharacter FindCharacter(string nickname_)
+		{
+			if (string.IsNullOrEmpty(nickname_))
+				return null;
+
+			foreach (CServerAccount account in MemAccounts)
+			{
+				CServerCharacter character = account.MemCharacters.Find(p => p.MemNickName == nickname_);
+				if (null != character)
+					return character;
+			}
+			return null;
+		}
+
+		public IEnumerable<CServerCharacter> AllCharacters()
+		{
+			List<CServerCharacter> list = new List<CServerCharacter>();
+			foreach (CServerAccount account in MemAccounts)
+				list.AddRange(account.MemCharacters);
+			return list;
+		}
+		#endregion
+
+		#region sessions
+		public List<CServerSession> Sessions()
+		{
+			lock (MemLock)
+			{
+				return new List<CServerSession>(MemSessions.Values);
+			}
+		}
+
+		// The session the character plays on, or null while it is offline.
+		public CServerSession FindSession(CServerCharacter character_)
+		{
+			foreach (CServerSession session in Sessions())
+			{
+				if (session.MemCharacter == character_)
+					return session;
+			}
+			return null;
+		}
+
+		private void Accept(object sender_, AsyncSocketAcceptEventArgs e_)
+		{
+			lock (MemLock)
+			{
+				MemSessions[e_.ClientSocket] = new CServerSession(e_.ClientSocket);
+			}
+		}
+
+		private void Receive(object sender_, AsyncSocketReceiveEventArgs e_)
+		{
+			IAsyncSocketClient client = (IAsyncSocketClient)sender_;
+			lock (MemLock)
+			{
+				CServerSession session;
+				if (false == MemSessions.TryGetValue(client, out session))
+				{
+					session = new CServerSession(client);
+					MemSessions[client] = session;
+				}
+
+				session.MemReceived.AddRange(new ArraySegment<byte>(e_.ReceiveByte, 0, e_.ReceiveByteSize));
+
+				CNewMassage message;
+				while (null != (message = CNewMassage.CutFrame(session.MemReceived)))
+				{
+					MemDispatcher.Dispatch(session, message);
+				}
+			}
+		}
+
+		private void ClientClose(object sender_, AsyncSocketConnectionEventArgs e_)
+		{
+			IAsyncSocketClient client = (IAsyncSocketClient)sender_;
+			lock (MemLock)
+			{
+				CServerSession session;
+				if (false == MemSessions.TryGetValue(client, out session))
+					return;
+
+				MemSessions.Remove(client);
+				MemDispatcher.LeaveWorld(session);
+			}
+		}
+
+		private void ClientError(object sender_, AsyncSocketErrorEventArgs e_)
+		{
+			Log("connection error: " + e_.AsyncSocketException.Message);
+		}
+		#endregion
+
+		public void Log(string text_)
+		{
+			lock (MemLog)
+			{
+				MemLog.Add(text_);
+			}
+			if (MemEcho)
+				Console.WriteLine("[GameServer] " + text_);
+		}
+	}
+}

@@ -1,0 +1,26 @@
+// Stand-in for the game server: one account, made on its first login, and its characters.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	public class CServerAccount
+	{
+		public uint MemAccountPk;
+		// The login id; the client keeps it as its unique code.
+		public string MemId = string.Empty;
+		// The platform account linked to it (X2G_AC_INTERLOCK_REQ), empty while none is.
+		public string MemInterlockId = string.Empty;
+		public bool MemBlocked;
+		public List<CServerCharacter> MemCharacters = new List<CServerCharacter>();
+
+		public CServerCharacter FindCharacter(uint charpk_)
+		{
+			return MemCharacters.Find(p => p.MemCharPk == charpk_);
+		}
+
+		public CServerCharacter FindSlot(byte slot_)
+		{
+			return MemCharacters.Find(p => p.MemSlot == slot_);
+		}
+	}
+}

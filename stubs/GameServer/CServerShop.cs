@@ -1,0 +1,81 @@
+// Stand-in for the game server: the shop catalogue, the sell prices and the gacha boxes.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	public class CServerShop
+	{
+		public Dictionary<ushort, CServerShopItem> MemItems = new Dictionary<ushort, CServerShopItem>();
+		public Dictionary<ushort, int> MemSellPrices = new Dictionary<ushort, int>();
+		public Dictionary<ushort, CServerGacha> MemGachas = new Dictionary<ushort, CServerGacha>();
+		public Dictionary<ushort, CServerCombine> MemCombines = new Dictionary<ushort, CServerCombine>();
+
+		public CServerShopItem AddItem(ushort shopcode_, ushort itemcode_, int price_, byte count_ = 1, bool stack_ = false)
+		{
+			CServerShopItem entry = new CServerShopItem();
+			entry.MemShopCode = shopcode_;
+			entry.MemItemCode = itemcode_;
+			entry.MemPrice = price_;
+			entry.MemCount = count_;
+			entry.MemStack = stack_;
+			MemItems[shopcode_] = entry;
+			return entry;
+		}
+
+		public CServerShopItem AddCard(ushort shopcode_, ushort cardcode_, int price_)
+		{
+			CServerShopItem entry = new CServerShopItem();
+			entry.MemShopCode = shopcode_;
+			entry.MemCardCode = cardcode_;
+			entry.MemPrice = price_;
+			MemItems[shopcode_] = entry;
+			return entry;
+		}
+
+		public CServerGacha AddGacha(ushort code_, int price_)
+		{
+			CServerGacha gacha = new CServerGacha();
+			gacha.MemCode = code_;
+			gacha.MemPrice = price_;
+			MemGachas[code_] = gacha;
+			return gacha;
+		}
+
+		// count_ of item itemcode_ make one of resultcode_.
+		public CServerCombine AddCombine(ushort itemcode_, byte count_, ushort resultcode_)
+		{
+			CServerCombine combine = new CServerCombine();
+			combine.MemItemCode = itemcode_;
+			combine.MemCount = count_;
+			combine.MemResultCode = resultcode_;
+			MemCombines[itemcode_] = combine;
+			return combine;
+		}
+
+		public CServerShopItem Find(ushort shopcode_)
+		{
+			CServerShopItem entry;
+			return MemItems.TryGetValue(shopcode_, out entry) ? entry : null;
+		}
+
+		// Its own sell price when one is set, else half the lowest money price the shop asks for the
+		// item, else nothing.
+		public int GetSellPrice(ushort itemcode_)
+		{
+			int price;
+			if (MemSellPrices.TryGetValue(itemcode_, out price))
+				return price;
+
+			int lowest = -1;
+			foreach (CServerShopItem entry in MemItems.Values)
+			{
+				if (entry.MemItemCode != itemcode_ || 0 != entry.MemCashPrice || 0 == entry.MemCount)
+					continue;
+				int each = entry.MemPrice / entry.MemCount;
+				if (lowest < 0 || each < lowest)
+					lowest = each;
+			}
+			return lowest < 0 ? 0 : lowest / 2;
+		}
+	}
+}
