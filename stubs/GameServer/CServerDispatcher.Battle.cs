@@ -54,25 +54,6 @@ namespace GameServer
 			EnterZone(s_, MemServer.MemTowerZoneCode, true);
 		}
 
-		// Starts the tower again from a floor already reached.
-		private void OnInitTower(CServerSession s_, CNewMassage m_)
-		{
-			X2G_WD_INIT_INFINITY_DUNGEON_REQ req = Body<X2G_WD_INIT_INFINITY_DUNGEON_REQ>(s_, m_);
-			if (false == Playing(s_, PACKET.X2G_WD_INIT_INFINITY_DUNGEON_REQ))
-				return;
-			if (s_.MemCharacter.MemBestFloor < req.tagetfloor)
-			{
-				Fail(s_, PACKET.X2G_WD_INIT_INFINITY_DUNGEON_REQ, RESULT_T.ERR_WRONG_INITFLOOR, "floor " + req.tagetfloor + " is above the best " + s_.MemCharacter.MemBestFloor);
-				return;
-			}
-			s_.MemCharacter.MemBestFloor = req.tagetfloor;
-
-			X2G_WD_INIT_INFINITY_DUNGEON_ACK ack = New<X2G_WD_INIT_INFINITY_DUNGEON_ACK>();
-			ack.result = RESULT_T.SUCCESS;
-			ack.charcash = s_.MemCharacter.MemCash;
-			s_.Send(PACKET.X2G_WD_INIT_INFINITY_DUNGEON_ACK, ack);
-		}
-
 		private CServerZoneReward ZoneReward(uint zone_)
 		{
 			CServerZoneReward reward;

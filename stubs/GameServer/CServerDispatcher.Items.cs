@@ -181,26 +181,6 @@ namespace GameServer
 			s_.Send(PACKET.X2G_IT_EQUIP_UPDATE_ACK, ack);
 		}
 
-		private void OnDestroyItem(CServerSession s_, CNewMassage m_)
-		{
-			X2G_IT_DESTROY_ITEM_REQ req = Body<X2G_IT_DESTROY_ITEM_REQ>(s_, m_);
-			if (false == Playing(s_, PACKET.X2G_IT_DESTROY_ITEM_REQ))
-				return;
-
-			CServerItem item = s_.MemCharacter.FindItem(req.itemindex);
-			if (null == item)
-			{
-				Fail(s_, PACKET.X2G_IT_DESTROY_ITEM_REQ, RESULT_T.ERR_ITEM_DESTROY_ITEM_NOT_FOUND_OBJECT, "no item " + req.itemindex);
-				return;
-			}
-			s_.MemCharacter.MemItems.Remove(item);
-
-			X2G_IT_DESTROY_ITEM_ACK ack = New<X2G_IT_DESTROY_ITEM_ACK>();
-			ack.result = RESULT_T.SUCCESS;
-			ack.destroyitem.Add(new _stDestroyItem { charpk_ = s_.MemCharacter.MemCharPk, itemindex_ = item.MemItemIndex });
-			s_.Send(PACKET.X2G_IT_DESTROY_ITEM_ACK, ack);
-		}
-
 		private int EnchantCost(CServerItem item_)
 		{
 			return MemServer.MemEnchantCostBase * (item_.MemEnchant + 1);

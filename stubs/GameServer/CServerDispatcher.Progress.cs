@@ -49,26 +49,6 @@ namespace GameServer
 			s_.Send(PACKET.X2G_QT_CHAR_QUEST_INSERT_ACK, ack);
 		}
 
-		private void OnQuestDelete(CServerSession s_, CNewMassage m_)
-		{
-			X2G_QT_CHAR_QUEST_DELETE_REQ req = Body<X2G_QT_CHAR_QUEST_DELETE_REQ>(s_, m_);
-			if (false == Playing(s_, PACKET.X2G_QT_CHAR_QUEST_DELETE_REQ))
-				return;
-
-			CServerQuest quest = s_.MemCharacter.FindQuest(req.questcode);
-			if (null == quest || (byte)QUESTSTATUS.COMPLETED == quest.MemStatus)
-			{
-				Fail(s_, PACKET.X2G_QT_CHAR_QUEST_DELETE_REQ, RESULT_T.ERR_QUEST_BAD_STATUS_FOR_REWARD, "quest " + req.questcode + " is not in progress");
-				return;
-			}
-			s_.MemCharacter.MemQuests.Remove(quest);
-
-			X2G_QT_CHAR_QUEST_DELETE_ACK ack = New<X2G_QT_CHAR_QUEST_DELETE_ACK>();
-			ack.result = RESULT_T.SUCCESS;
-			ack.questcode = req.questcode;
-			s_.Send(PACKET.X2G_QT_CHAR_QUEST_DELETE_ACK, ack);
-		}
-
 		// A quest ready for its report gives its exp, money and items and is completed; the answer
 		// carries the totals after it, as the client sets them.
 		private void OnQuestReward(CServerSession s_, CNewMassage m_)
@@ -162,17 +142,6 @@ namespace GameServer
 			ack.type = achievement.MemRewardType;
 			ack.value = value;
 			s_.Send(PACKET.X2G_AC_CHAR_ACHIEVEMENT_REWARD_ACK, ack);
-		}
-
-		private void OnAchievementClientUpdate(CServerSession s_, CNewMassage m_)
-		{
-			Body<X2G_AC_CHAR_ACHIEVEMENT_CLIENT_UPDATE_REQ>(s_, m_);
-			if (false == Playing(s_, PACKET.X2G_AC_CHAR_ACHIEVEMENT_CLIENT_UPDATE_REQ))
-				return;
-
-			X2G_AC_CHAR_ACHIEVEMENT_CLIENT_UPDATE_ACK ack = New<X2G_AC_CHAR_ACHIEVEMENT_CLIENT_UPDATE_ACK>();
-			ack.result = RESULT_T.SUCCESS;
-			s_.Send(PACKET.X2G_AC_CHAR_ACHIEVEMENT_CLIENT_UPDATE_ACK, ack);
 		}
 
 		// A reached title (state 1) gives its honor once (state 2).

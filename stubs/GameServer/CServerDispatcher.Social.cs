@@ -21,6 +21,8 @@ namespace GameServer
 				return;
 			MS2_ML_MAILBOX_INSERT_ACK ack = New<MS2_ML_MAILBOX_INSERT_ACK>();
 			ack.result_ = RESULT_T.SUCCESS;
+			// Its Initialize leaves the list null.
+			ack.mailbox = new List<_stMailBoxInfo>();
 			ack.mailbox.Add(mail_.ToData(s_.MemCharacter.MemCharPk));
 			s_.Send(PACKET.MS2_ML_MAILBOX_INSERT_ACK, ack);
 		}

@@ -517,32 +517,6 @@ namespace GameServer
 				peer.Send(PACKET.X2G_WD_CHANGEMYCHAR_NTF, ntf);
 		}
 
-		private void OnChangeSkillSlot(CServerSession s_, CNewMassage m_)
-		{
-			X2G_WD_CHANGEMYCHARSLOT_REQ req = Body<X2G_WD_CHANGEMYCHARSLOT_REQ>(s_, m_);
-			if (false == Playing(s_, PACKET.X2G_WD_CHANGEMYCHARSLOT_REQ))
-				return;
-
-			List<_stCharCode> jobs = s_.MemCharacter.MemJobs;
-			int index = jobs.FindIndex(p => p.code == req.charcode);
-			if (index < 0)
-			{
-				Fail(s_, PACKET.X2G_WD_CHANGEMYCHARSLOT_REQ, FAIL_NOT_FOUND, "job " + req.charcode + " is not owned");
-				return;
-			}
-
-			_stCharCode job = jobs[index];
-			job.skillslot1 = req.charskillslot1;
-			job.skillslot2 = req.charskillslot2;
-			job.skillslot3 = req.charskillslot3;
-			job.skillslot4 = req.charskillslot4;
-			jobs[index] = job;
-
-			X2G_WD_CHANGEMYCHARSLOT_ACK ack = New<X2G_WD_CHANGEMYCHARSLOT_ACK>();
-			ack.result = RESULT_T.SUCCESS;
-			s_.Send(PACKET.X2G_WD_CHANGEMYCHARSLOT_ACK, ack);
-		}
-
 		private void OnTutorialEnd(CServerSession s_, CNewMassage m_)
 		{
 			X2G_TUTORIALEND_REQ req = Body<X2G_TUTORIALEND_REQ>(s_, m_);
@@ -587,40 +561,6 @@ namespace GameServer
 			ack.level = other.MemLevel;
 			ack.nickname = other.MemNickName;
 			s_.Send(PACKET.X2G_UR_USER_LEVEL_ACK, ack);
-		}
-
-		private void OnUserInformation(CServerSession s_, CNewMassage m_)
-		{
-			X2G_UR_USER_INFORMATION_REQ req = Body<X2G_UR_USER_INFORMATION_REQ>(s_, m_);
-			CServerCharacter other = MemServer.FindCharacter(req.nickname);
-			if (null == other)
-			{
-				Fail(s_, PACKET.X2G_UR_USER_INFORMATION_REQ, FAIL_NOT_FOUND, "no character named '" + req.nickname + "'");
-				return;
-			}
-
-			X2G_UR_USER_INFORMATION_ACK ack = New<X2G_UR_USER_INFORMATION_ACK>();
-			ack.result = RESULT_T.SUCCESS;
-			ack.type = req.type;
-			ack.vecUserInformation.Add(UserInformation(other));
-			s_.Send(PACKET.X2G_UR_USER_INFORMATION_ACK, ack);
-		}
-
-		private _stUserInformation UserInformation(CServerCharacter c_)
-		{
-			_stUserInformation info = new _stUserInformation();
-			info.job_ = c_.MemCharCode;
-			info.level_ = c_.MemLevel;
-			info.rank_ = RankOf(c_);
-			info.nickname_ = c_.MemNickName;
-			info.equip = new List<_stEquipData>();
-			foreach (CServerItem item in c_.MemItems)
-			{
-				if (item.IsEquipped && 0 == item.MemOwnerPk)
-					info.equip.Add(item.ToEquipData());
-			}
-			info.mercenary = BattleCards(c_);
-			return info;
 		}
 		#endregion
 

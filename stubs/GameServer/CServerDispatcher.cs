@@ -57,11 +57,9 @@ namespace GameServer
 				case PACKET.X2G_WD_WORLD_LEAVE_REQ: OnWorldLeave(s_, m_); return true;
 				case PACKET.X2G_WD_ADD_MYCHAR_REQ: OnAddJob(s_, m_); return true;
 				case PACKET.X2G_WD_CHANGEMYCHAR_REQ: OnChangeJob(s_, m_); return true;
-				case PACKET.X2G_WD_CHANGEMYCHARSLOT_REQ: OnChangeSkillSlot(s_, m_); return true;
 				case PACKET.X2G_TUTORIALEND_REQ: OnTutorialEnd(s_, m_); return true;
 				case PACKET.X2G_REVIEW_UPDATE_REQ: OnReview(s_, m_); return true;
 				case PACKET.X2G_UR_USER_LEVEL_REQ: OnUserLevel(s_, m_); return true;
-				case PACKET.X2G_UR_USER_INFORMATION_REQ: OnUserInformation(s_, m_); return true;
 				case PACKET.X2G_BD_CHAT_REQ: OnChat(s_, m_); return true;
 				case PACKET.X2G_CT_MONEY_REQ: OnCheatMoney(s_, m_); return true;
 				case PACKET.X2G_CT_ITEM_REQ: OnCheatItem(s_, m_); return true;
@@ -72,7 +70,6 @@ namespace GameServer
 				case PACKET.X2G_IT_BUY_ITEMORCARD_REQ: OnBuy(s_, m_); return true;
 				case PACKET.X2G_IT_SELL_ITEM_REQ: OnSell(s_, m_); return true;
 				case PACKET.X2G_IT_EQUIP_UPDATE_REQ: OnEquip(s_, m_); return true;
-				case PACKET.X2G_IT_DESTROY_ITEM_REQ: OnDestroyItem(s_, m_); return true;
 				case PACKET.X2G_IT_ENCHANT_COST_REQ: OnEnchantCost(s_, m_); return true;
 				case PACKET.X2G_IT_ENCHANT_TRY_REQ: OnEnchant(s_, m_); return true;
 				case PACKET.X2G_IT_REPAIR_REQ: OnRepair(s_, m_); return true;
@@ -123,10 +120,8 @@ namespace GameServer
 
 				// quests, achievements, titles, events
 				case PACKET.X2G_QT_CHAR_QUEST_INSERT_REQ: OnQuestAccept(s_, m_); return true;
-				case PACKET.X2G_QT_CHAR_QUEST_DELETE_REQ: OnQuestDelete(s_, m_); return true;
 				case PACKET.X2G_QT_CHAR_QUEST_REWARD_REQ: OnQuestReward(s_, m_); return true;
 				case PACKET.X2G_AC_CHAR_ACHIEVEMENT_REWARD_REQ: OnAchievementReward(s_, m_); return true;
-				case PACKET.X2G_AC_CHAR_ACHIEVEMENT_CLIENT_UPDATE_REQ: OnAchievementClientUpdate(s_, m_); return true;
 				case PACKET.X2G_TL_TITLE_COMPENSATE_REQ: OnTitleReward(s_, m_); return true;
 				case PACKET.X2G_TL_TITLE_EQUIP_REQ: OnTitleEquip(s_, m_); return true;
 				case PACKET.X2G_ET_EVENT_LIST_REQ: OnEventList(s_, m_); return true;
@@ -136,7 +131,6 @@ namespace GameServer
 				// dungeons, world boss, rank battle
 				case PACKET.X2G_WD_CREATEDUNGEON_REQ: OnCreateDungeon(s_, m_); return true;
 				case PACKET.X2G_WD_INFINITY_CREATEDUNGEON_REQ: OnCreateTower(s_, m_); return true;
-				case PACKET.X2G_WD_INIT_INFINITY_DUNGEON_REQ: OnInitTower(s_, m_); return true;
 				case PACKET.X2G_BT_REWARD_REQ: OnBattleReward(s_, m_); return true;
 				case PACKET.X2G_WD_DUNGEONOUT_REQ: OnDungeonOut(s_, m_); return true;
 				case PACKET.X2G_BT_SWEEP_REQ: OnSweep(s_, m_); return true;
@@ -226,7 +220,8 @@ namespace GameServer
 			}
 			PACKET ack = (PACKET)Enum.Parse(typeof(PACKET), ackName);
 
-			Type type = FindProtocolType(ackName);
+			string bodyName;
+			Type type = FindProtocolType(MemBorrowedBodies.TryGetValue(ackName, out bodyName) ? bodyName : ackName);
 			if (null == type)
 			{
 				s_.SendRaw(CServerSession.Raw(ack) + (ushort)result_);
@@ -249,6 +244,20 @@ namespace GameServer
 			MethodInfo send = typeof(CServerSession).GetMethod("Send").MakeGenericMethod(type);
 			send.Invoke(s_, new object[] { ack, data });
 		}
+
+		// Replies that carry another reply's body: the world leave is read as a world entry, and the
+		// exchange replies without a struct of their own carry the exchange list.
+		private static readonly Dictionary<string, string> MemBorrowedBodies = new Dictionary<string, string>
+		{
+			{ "X2G_WD_WORLD_LEAVE_ACK", "X2G_WD_WORLD_ENTER_ACK" },
+			{ "X2G_IT_EXCHANGE_ITEM_SEARCH_ACK", "X2G_IT_EXCHANGE_MY_SALE_LIST_ACK" },
+			{ "X2G_IT_EXCHANGE_HIGH_LOW_PRICE_ACK", "X2G_IT_EXCHANGE_MY_SALE_LIST_ACK" },
+			{ "X2G_IT_EXCHANGE_SALE_REGISTRATION_ACK", "X2G_IT_EXCHANGE_MY_SALE_LIST_ACK" },
+			{ "X2G_IT_EXCHANGE_BUY_ITEM_ACK", "X2G_IT_EXCHANGE_MY_SALE_LIST_ACK" },
+			{ "X2G_IT_EXCHANGE_SALE_CANCEL_ACK", "X2G_IT_EXCHANGE_MY_SALE_LIST_ACK" },
+			{ "X2G_IT_EXCHANGE_RECEIPT_ITEM_ACK", "X2G_IT_EXCHANGE_MY_SALE_LIST_ACK" },
+			{ "X2G_IT_EXCHANGE_KNOW_CHECK_ACK", "X2G_IT_EXCHANGE_MY_SALE_LIST_ACK" },
+		};
 
 		private static Dictionary<string, Type> MemProtocolTypes;
 
