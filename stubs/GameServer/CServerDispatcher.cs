@@ -212,7 +212,9 @@ namespace GameServer
 			if (false == name.EndsWith("_REQ"))
 				return;
 
-			string ackName = name.Substring(0, name.Length - 4) + "_ACK";
+			string ackName;
+			if (false == MemReplyNames.TryGetValue(name, out ackName))
+				ackName = name.Substring(0, name.Length - 4) + "_ACK";
 			if (false == Enum.IsDefined(typeof(PACKET), ackName))
 			{
 				Log(s_, packet_, "has no reply code; nothing sent");
@@ -244,6 +246,12 @@ namespace GameServer
 			MethodInfo send = typeof(CServerSession).GetMethod("Send").MakeGenericMethod(type);
 			send.Invoke(s_, new object[] { ack, data });
 		}
+
+		// Requests whose reply the client reads under another name than the request's.
+		private static readonly Dictionary<string, string> MemReplyNames = new Dictionary<string, string>
+		{
+			{ "MS2_RE_REQUEST_REWARD_REQ", "X2G_RE_REQUEST_REWARD_ACK" },
+		};
 
 		// Replies that carry another reply's body: the world leave is read as a world entry, and the
 		// exchange replies without a struct of their own carry the exchange list.
