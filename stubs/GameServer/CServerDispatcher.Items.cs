@@ -33,11 +33,11 @@ namespace GameServer
 				result = RESULT_T.ERR_NEED_CASH;
 			else if (0 == entry.MemCashPrice && c.MemMoney < price)
 				result = RESULT_T.ERR_NEED_MONEY;
-			else if (0 != entry.MemItemCode && null == stack && c.MemInventorySize < c.InventoryCount + count)
+			else if (0 != entry.MemItemCode && null == stack && c.MemInventorySize < c.InventoryCount + (entry.MemStack ? 1 : count))
 				result = RESULT_T.ERR_ITEM_BUY_NOT_EMPTY_SLOT;
 			else if (0 != entry.MemCardCode && c.MemCardInventorySize < c.MemCards.Count + count)
 				result = RESULT_T.ERR_WRONG_SIZE_CARDINVENTORY;
-			else if (null != stack && byte.MaxValue < stack.MemCount + entry.MemCount * count)
+			else if (entry.MemStack && byte.MaxValue < (null == stack ? 0 : stack.MemCount) + entry.MemCount * count)
 				result = RESULT_T.ERR_GET_VALUE_IS_TOO_LARGE;
 			if (RESULT_T.SUCCESS != result)
 			{
@@ -61,6 +61,11 @@ namespace GameServer
 					stack.MemCount += (byte)(entry.MemCount * count);
 					ack.itemdata.Add(stack.ToData());
 					ack.totalCnt = stack.MemCount;
+				}
+				else if (entry.MemStack)
+				{
+					ack.itemdata.Add(c.AddItem(entry.MemItemCode, (byte)(entry.MemCount * count)).ToData());
+					ack.totalCnt = entry.MemCount * count;
 				}
 				else
 				{
