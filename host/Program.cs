@@ -12,11 +12,14 @@ static class Program
 
 	static int Main(string[] args_)
 	{
-		if (args_.Length > 0)
-			Application.persistentDataPath = args_[0];
+		// The patch server's folder, and the folder the client saves into.
+		PlayerPrefs.SetString(CAssetbundleUtil.PATCH_PATH_KEY, args_.Length > 0 ? args_[0] : "data/Patch");
+		if (args_.Length > 1)
+			Application.persistentDataPath = args_[1];
 
 		new GameObject("PING_Test").AddComponent<GUIText>();
 		new GameObject("SoundManager").AddComponent<Soundmanager>();
+		new GameObject("LoadPathWin");
 		new GameObject("Main").AddComponent<global::Main>();
 
 		Run(60);

@@ -53,6 +53,7 @@ namespace AsyncSocketSampleApp
 		private object MemSendLock = new object();
 		private List<byte> MemReceived = new List<byte>();
 		private ClassQueue<CNewMassage> MemMessageQueue = new ClassQueue<CNewMassage>();
+		private CNewMassage MemHeldMessage;
 		private int MemPacketType = (int)NetMessageProtocol.tcp_over_json;
 		private List<PacketAddData> MemPacketCheck = new List<PacketAddData>();
 		private CFrameBase MemBaseFrame;
@@ -170,7 +171,8 @@ namespace AsyncSocketSampleApp
 		{
 			while (MemBreakMessage)
 			{
-				CNewMassage message = MemMessageQueue.Pop();
+				CNewMassage message = MemHeldMessage ?? MemMessageQueue.Pop();
+				MemHeldMessage = null;
 				if (null == message)
 					break;
 
@@ -184,8 +186,14 @@ namespace AsyncSocketSampleApp
 				}
 
 				// The messenger server's replies go to the messenger; no frame handles them.
-				if (false == CMessengerManager.GetInstance.NetRecivePacket(message))
-					frame.NetRecivePacket(message);
+				bool handled = CMessengerManager.GetInstance.NetRecivePacket(message) || frame.NetRecivePacket(message);
+
+				// A screen that stops the messages without taking this one leaves it to the next screen.
+				if (false == handled && false == MemBreakMessage)
+				{
+					MemHeldMessage = message;
+					break;
+				}
 
 				// A reply whose handler did not end its request's check ends it here.
 				PacketCheckOverItmeEnd(message.MemPacket.ToString());
@@ -194,6 +202,7 @@ namespace AsyncSocketSampleApp
 
 		public void ClearNetMessageQueue()
 		{
+			MemHeldMessage = null;
 			MemMessageQueue.Clear();
 		}
 		#endregion
