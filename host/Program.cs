@@ -12,14 +12,18 @@ static class Program
 
 	static int Main(string[] args_)
 	{
-		// The patch server's folder, and the folder the client saves into.
-		PlayerPrefs.SetString(CAssetbundleUtil.PATCH_PATH_KEY, args_.Length > 0 ? args_[0] : "data/Patch");
+		// The patch server's folder, and the folder the client saves into. The views (Resources) sit
+		// beside the patch folder.
+		string patch = args_.Length > 0 ? args_[0] : "data/Patch";
+		PlayerPrefs.SetString(CAssetbundleUtil.PATCH_PATH_KEY, patch);
+		Application.dataPath = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(patch));
 		if (args_.Length > 1)
 			Application.persistentDataPath = args_[1];
 
 		new GameObject("PING_Test").AddComponent<GUIText>();
 		new GameObject("SoundManager").AddComponent<Soundmanager>();
 		new GameObject("LoadPathWin");
+		new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
 		new GameObject("Main").AddComponent<global::Main>();
 
 		Run(60);

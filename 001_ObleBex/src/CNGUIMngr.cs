@@ -266,9 +266,10 @@ public class CNGUIMngr
 	//--------------------------------------------------
 
 	/// <summary>
-	/// Registers win_ under name_ and loads it. A window already registered under the name is
-	/// destroyed and replaced; if it was shown, the new one is shown once loaded. Returns true
-	/// when the window is loaded and shown after the call.
+	/// Registers win_ under name_; it loads when first opened (OpenGUI) or asked for by another
+	/// window's Init (InitSubGUI), its BeforeLoading gating the load. A window already registered
+	/// under the name is destroyed and replaced; if it was shown, the new one is shown once loaded.
+	/// Returns true when the window is loaded and shown after the call.
 	/// </summary>
 	public bool SetUIClass(string name_, INGUIWin win_, int layer_ = 1, UIAnchor.Side side_ = UIAnchor.Side.Center)
 	{
@@ -305,11 +306,10 @@ public class CNGUIMngr
 		setting.MemOpen = open;
 		MemWinSetting[name_] = setting;
 
-		if (false == MemOpenUIList.Contains(name_))
+		if (open && false == MemOpenUIList.Contains(name_))
 		{
 			MemOpenUIList.Add(name_);
 		}
-		LoadWin(name_);
 
 		return win_.IsOpen();
 	}
@@ -623,6 +623,7 @@ public class CNGUIMngr
 	private void AddScreenWin(List<string> screen_, string name_, INGUIWin win_, int layer_, bool open_)
 	{
 		RegisterWin(name_, win_, layer_, UIAnchor.Side.Center, open_);
+		LoadWin(name_);
 		screen_.Add(name_);
 	}
 

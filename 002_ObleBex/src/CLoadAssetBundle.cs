@@ -682,7 +682,7 @@ public class CLoadAssetBundle
         FAIL = Loading,
         NEW_LOADING = Success,
         LOAD_START = Success,
-        NODONE = Success,
+        NODONE = Loading,
         OTHER_LOADING = Exist_Data,
         LOAD_INGROUP = Exist_Data,
         DOEND = Exist_Data,

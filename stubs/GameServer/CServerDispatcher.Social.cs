@@ -191,7 +191,8 @@ namespace GameServer
 		}
 
 		// MS2_FR_FRIEND_LOAD_ACK, then the requests waiting: MS2_FR_FRIEND_REQUEST_LOAD_ACK raw (ushort
-		// result, byte count, then per request uint charpk, string nickname, byte job, byte level).
+		// result, ushort count, then per request the fields of _stFriendRequestInfo in order, the
+		// request named by the asker's character pk).
 		private void SendFriendList(CServerSession s_)
 		{
 			if (null == s_ || false == s_.IsPlaying)
@@ -209,7 +210,12 @@ namespace GameServer
 				if (null != asker)
 					askers.Add(asker);
 			}
-			s_.SendRaw(AddCharacters(CServerSession.Raw(PACKET.MS2_FR_FRIEND_REQUEST_LOAD_ACK) + (ushort)RESULT_T.SUCCESS, askers));
+			CNewMassage reply = CServerSession.Raw(PACKET.MS2_FR_FRIEND_REQUEST_LOAD_ACK) + (ushort)RESULT_T.SUCCESS + (ushort)askers.Count;
+			CServerCharacter me = s_.MemCharacter;
+			foreach (CServerCharacter asker in askers)
+				reply = reply + asker.MemCharPk + asker.MemCharPk + me.MemCharPk + CServerSession.Text(asker.MemNickName) + CServerSession.Text(me.MemNickName)
+					+ asker.MemCharCode + me.MemCharCode + asker.MemLevel + me.MemLevel + 0L + (byte)0;
+			s_.SendRaw(reply);
 		}
 
 		// byte count, then per character uint charpk, string nickname, byte job, byte level.

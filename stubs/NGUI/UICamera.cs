@@ -52,11 +52,12 @@ public class UICamera : MonoBehaviour
 		return true;
 	}
 
-	// Typing into the object's UIInput: the text replaces its value, character by character as the input's
-	// validation allows, and onChange runs. False when the object has no input or cannot be touched.
+	// Typing into the object's UIInput (made blank, as a missing prefab's input, when the code has not asked
+	// for it yet): the text replaces its value, character by character as the input's validation allows, and
+	// onChange runs. False when the object cannot be touched.
 	public static bool Type(GameObject go_, string text_)
 	{
-		UIInput input = NGUITools.FindOn<UIInput>(go_);
+		UIInput input = null != go_ ? go_.GetComponent<UIInput>() : null;
 
 		if (null == input || !IsTouchable(go_))
 			return false;

@@ -6,8 +6,8 @@ using System.IO;
 namespace UnityEngine
 {
 	// Reads files under <Application.dataPath>/Resources (the path without extension, as the engine takes
-	// it); art that is not there comes back as a blank placeholder: a texture, sound, material, mesh, clip
-	// or prefab.
+	// it); a prefab there is a ".prefab" file listing its children's paths; art that is not there comes back
+	// as a blank placeholder: a texture, sound, material, mesh, clip or prefab.
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
@@ -80,7 +80,23 @@ namespace UnityEngine
 				}
 			}
 			if (type == typeof(TextAsset)) return new TextAsset(name, bytes);
+			if (type == typeof(GameObject) && Path.GetExtension(fileName).ToLowerInvariant() == ".prefab") return Prefab(name, bytes);
 			return Placeholder(name, type);
+		}
+
+		// A view: a ".prefab" text file whose lines are the paths of the children to make, in order.
+		static GameObject Prefab(string name, byte[] bytes)
+		{
+			GameObject prefab = GameObject.CreateAsset(name);
+			using (StringReader reader = new StringReader(System.Text.Encoding.UTF8.GetString(bytes)))
+			{
+				string line;
+				while (null != (line = reader.ReadLine()))
+				{
+					if (line.Trim().Length > 0) prefab.transform.Find(line.Trim());
+				}
+			}
+			return prefab;
 		}
 
 		// A blank asset of that kind under that name; data (TextAsset) is never made up.
