@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using GameServer;
+
+/// <summary>
+/// Runs the client the way the host does: the game server stand-in in this process on a free
+/// loopback port, a copy of the patch folder whose server list names that port, and Host.exe fed a
+/// command script. Each command's screen (the open windows and their labels) comes back in order.
+/// </summary>
+public sealed class CHostRun : IDisposable
+{
+	public readonly CGameServer MemServer = new CGameServer();
+	private readonly string MemDir = Path.Combine(Path.GetTempPath(), "oblebex-" + Guid.NewGuid().ToString("N"));
+
+	public CHostRun()
+	{
+		int port = MemServer.Start("127.0.0.1", 0);
+		CopyFolder(Path.Combine(RepoRoot(), "data"), Path.Combine(MemDir, "data"));
+		// The shipped list names the server stand-in's default port.
+		string verDir = Path.Combine(PatchDir, "VerDir.dat");
+		Encoding utf16 = new UnicodeEncoding(false, false);
+		File.WriteAllText(verDir, File.ReadAllText(verDir, utf16).Replace(",127.0.0.1,7000,", ",127.0.0.1," + port + ","), utf16);
+	}
+
+	public string PatchDir { get { return Path.Combine(MemDir, "data/Patch"); } }
+	public string SaveDir { get { return Path.Combine(MemDir, "Save"); } }
+
+	/// <summary>
+	/// The screens the host printed: the first after start-up, then one a command.
+	/// </summary>
+	public List<string> Run(params string[] commands_)
+	{
+		ProcessStartInfo info = new ProcessStartInfo("mono", "--debug \"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\" \"" + PatchDir + "\" \"" + SaveDir + "\"");
+		info.UseShellExecute = false;
+		info.RedirectStandardInput = true;
+		info.RedirectStandardOutput = true;
+		info.RedirectStandardError = true;
+		info.WorkingDirectory = MemDir;
+		StringBuilder log = new StringBuilder();
+		using (Process host = Process.Start(info))
+		{
+			host.ErrorDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
+			host.BeginErrorReadLine();
+			foreach (string command in commands_)
+				host.StandardInput.WriteLine(command);
+			host.StandardInput.Close();
+			string output = host.StandardOutput.ReadToEnd();
+			if (false == host.WaitForExit(120000))
+				host.Kill();
+			MemLog = output + log;
+			List<string> screens = new List<string>();
+			foreach (string screen in output.Split(new string[] { "--\n" }, StringSplitOptions.None))
+				screens.Add(screen);
+			screens.RemoveAt(screens.Count - 1);
+			return screens;
+		}
+	}
+
+	/// <summary>
+	/// Everything the last run wrote, for a failing test's message.
+	/// </summary>
+	public string MemLog = string.Empty;
+
+	public void Dispose()
+	{
+		MemServer.Stop();
+		try { Directory.Delete(MemDir, true); } catch (IOException) { }
+	}
+
+	private static string RepoRoot()
+	{
+		DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+		while (false == Directory.Exists(Path.Combine(dir.FullName, "data/Patch")))
+			dir = dir.Parent;
+		return dir.FullName;
+	}
+
+	private static void CopyFolder(string from_, string to_)
+	{
+		Directory.CreateDirectory(to_);
+		foreach (string file in Directory.GetFiles(from_))
+			File.Copy(file, Path.Combine(to_, Path.GetFileName(file)));
+		foreach (string dir in Directory.GetDirectories(from_))
+			CopyFolder(dir, Path.Combine(to_, Path.GetFileName(dir)));
+	}
+}
