@@ -60,7 +60,9 @@ namespace GameServer
 		public List<uint> MemFriendRequests = new List<uint>();
 		public Dictionary<uint, long> MemHonorGiftTime = new Dictionary<uint, long>();
 		public Dictionary<uint, long> MemRentTime = new Dictionary<uint, long>();
-		public byte MemFriendViewCheck;
+		// Friends and requests (by charpk) not seen yet in the friend box.
+		public List<uint> MemNewFriends = new List<uint>();
+		public List<uint> MemNewFriendRequests = new List<uint>();
 
 		// Rank battle.
 		public int MemRankScore;

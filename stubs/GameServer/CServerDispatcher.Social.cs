@@ -175,7 +175,7 @@ namespace GameServer
 
 				long time;
 				_stFriendInfo info = new _stFriendInfo();
-				info.charpk_ = c_.MemCharPk;
+				info.charpk_ = friend.MemCharPk;
 				info.friendpk_ = friend.MemCharPk;
 				info.friendnick_ = friend.MemNickName;
 				info.friendjob_ = friend.MemCharCode;
@@ -183,7 +183,7 @@ namespace GameServer
 				info.friendlasttime_ = DateTime.Now.Ticks;
 				info.friendhonorpointtime_ = c_.MemHonorGiftTime.TryGetValue(pk, out time) ? time : 0;
 				info.friendrent_ = c_.MemRentTime.TryGetValue(pk, out time) ? time : 0;
-				info.viewcheck_ = c_.MemFriendViewCheck;
+				info.viewcheck_ = (byte)(c_.MemNewFriends.Contains(pk) ? 1 : 0);
 				info.connect_ = (byte)(null != MemServer.FindSession(friend) ? 1 : 0);
 				list.Add(info);
 			}
@@ -214,25 +214,18 @@ namespace GameServer
 			CServerCharacter me = s_.MemCharacter;
 			foreach (CServerCharacter asker in askers)
 				reply = reply + asker.MemCharPk + asker.MemCharPk + me.MemCharPk + CServerSession.Text(asker.MemNickName) + CServerSession.Text(me.MemNickName)
-					+ asker.MemCharCode + me.MemCharCode + asker.MemLevel + me.MemLevel + 0L + (byte)0;
+					+ asker.MemCharCode + me.MemCharCode + asker.MemLevel + me.MemLevel + 0L + (byte)(me.MemNewFriendRequests.Contains(asker.MemCharPk) ? 1 : 0);
 			s_.SendRaw(reply);
 		}
 
-		// byte count, then per character uint charpk, string nickname, byte job, byte level.
-		private static CNewMassage AddCharacters(CNewMassage message_, List<CServerCharacter> list_)
+		// One _stFriendRecommend in field order: string nickname, byte job, byte level, long time it
+		// was made, uint charpk.
+		private static CNewMassage AddRecommend(CNewMassage message_, CServerCharacter c_)
 		{
-			message_ += (byte)Math.Min(byte.MaxValue, list_.Count);
-			for (int i = 0; i < list_.Count && i < byte.MaxValue; i++)
-			{
-				message_ += list_[i].MemCharPk;
-				message_ += CServerSession.Text(list_[i].MemNickName);
-				message_ += list_[i].MemCharCode;
-				message_ += list_[i].MemLevel;
-			}
-			return message_;
+			return message_ + CServerSession.Text(c_.MemNickName) + c_.MemCharCode + c_.MemLevel + c_.MemCreated.Ticks + c_.MemCharPk;
 		}
 
-		// Raw: string nickname. Raw answer: ushort result, then the one found as AddCharacters writes it.
+		// Raw: string nickname. Raw answer: ushort result, then the one found as AddRecommend writes it.
 		private void OnFriendSearch(CServerSession s_, CNewMassage m_)
 		{
 			string nick = m_ - "";
@@ -245,7 +238,7 @@ namespace GameServer
 				Fail(s_, PACKET.MS2_FR_FRIEND_NICK_CHECK_REQ, FAIL_NOT_FOUND, "no other character named '" + nick + "'");
 				return;
 			}
-			s_.SendRaw(AddCharacters(CServerSession.Raw(PACKET.MS2_FR_FRIEND_NICK_CHECK_ACK) + (ushort)RESULT_T.SUCCESS, new List<CServerCharacter> { found }));
+			s_.SendRaw(AddRecommend(CServerSession.Raw(PACKET.MS2_FR_FRIEND_NICK_CHECK_ACK) + (ushort)RESULT_T.SUCCESS, found));
 		}
 
 		// Raw: string nickname. The request waits with the one asked, who sees it at once when online.
@@ -272,6 +265,7 @@ namespace GameServer
 			}
 
 			asked.MemFriendRequests.Add(c.MemCharPk);
+			asked.MemNewFriendRequests.Add(c.MemCharPk);
 			s_.SendRaw(CServerSession.Raw(PACKET.MS2_FR_FRIEND_REQUEST_INSERT_ACK) + (ushort)RESULT_T.SUCCESS + CServerSession.Text(asked.MemNickName));
 			SendFriendList(MemServer.FindSession(asked));
 		}
@@ -298,6 +292,9 @@ namespace GameServer
 				c.MemFriends.Add(charpk);
 			if (false == asker.MemFriends.Contains(c.MemCharPk))
 				asker.MemFriends.Add(c.MemCharPk);
+			c.MemNewFriendRequests.Remove(charpk);
+			c.MemNewFriends.Add(charpk);
+			asker.MemNewFriends.Add(c.MemCharPk);
 
 			s_.SendRaw(CServerSession.Raw(PACKET.MS2_FR_FRIEND_REQUEST_ACCEPT_ACK) + (ushort)RESULT_T.SUCCESS + charpk);
 			SendFriendList(s_);
@@ -316,6 +313,7 @@ namespace GameServer
 				Fail(s_, PACKET.MS2_FR_FRIEND_REQUEST_DELETE_REQ, FAIL_NOT_FOUND, "no request from " + charpk);
 				return;
 			}
+			s_.MemCharacter.MemNewFriendRequests.Remove(charpk);
 			s_.SendRaw(CServerSession.Raw(PACKET.MS2_FR_FRIEND_REQUEST_DELETE_ACK) + (ushort)RESULT_T.SUCCESS + charpk);
 		}
 
@@ -331,9 +329,13 @@ namespace GameServer
 				Fail(s_, PACKET.MS2_FR_FRIEND_DELETE_REQ, FAIL_NOT_FOUND, "no friend " + req.friendpk_);
 				return;
 			}
+			c.MemNewFriends.Remove(req.friendpk_);
 			CServerCharacter friend = MemServer.FindCharacter(req.friendpk_);
 			if (null != friend)
+			{
 				friend.MemFriends.Remove(c.MemCharPk);
+				friend.MemNewFriends.Remove(c.MemCharPk);
+			}
 
 			MS2_FR_FRIEND_DELETE_ACK ack = New<MS2_FR_FRIEND_DELETE_ACK>();
 			ack.result_ = RESULT_T.SUCCESS;
@@ -344,7 +346,7 @@ namespace GameServer
 		}
 
 		// Characters that are neither this one, nor its friends, nor asked already; online ones first.
-		// Raw answer: ushort result, then the list as AddCharacters writes it.
+		// Raw answer: ushort result, ushort count, then each as AddRecommend writes it.
 		private void OnFriendRecommend(CServerSession s_, CNewMassage m_)
 		{
 			if (false == Playing(s_, PACKET.MS2_FR_FRIEND_RECOMMEND_LIST_REQ))
@@ -361,35 +363,71 @@ namespace GameServer
 			list.Sort((a, b) => (null == MemServer.FindSession(b) ? 0 : 1).CompareTo(null == MemServer.FindSession(a) ? 0 : 1));
 			if (10 < list.Count)
 				list.RemoveRange(10, list.Count - 10);
-			s_.SendRaw(AddCharacters(CServerSession.Raw(PACKET.MS2_FR_FRIEND_RECOMMEND_LIST_ACK) + (ushort)RESULT_T.SUCCESS, list));
+			CNewMassage message = CServerSession.Raw(PACKET.MS2_FR_FRIEND_RECOMMEND_LIST_ACK) + (ushort)RESULT_T.SUCCESS + (ushort)list.Count;
+			foreach (CServerCharacter other in list)
+				message = AddRecommend(message, other);
+			s_.SendRaw(message);
 		}
 
-		// Raw: byte type (the list seen). Raw answer: ushort result, byte type.
+		// Raw: byte type (the list seen: 1 friends, 2 requests). Raw answer: ushort result, byte type.
 		private void OnFriendViewed(CServerSession s_, CNewMassage m_)
 		{
 			byte type = m_ - (byte)0;
 			if (false == Playing(s_, PACKET.MS2_FR_FRIEND_VIEW_CHECK_REQ))
 				return;
 
-			s_.MemCharacter.MemFriendViewCheck = 1;
+			if (1 == type)
+				s_.MemCharacter.MemNewFriends.Clear();
+			else if (2 == type)
+				s_.MemCharacter.MemNewFriendRequests.Clear();
 			s_.SendRaw(CServerSession.Raw(PACKET.MS2_FR_FRIEND_VIEW_CHECK_ACK) + (ushort)RESULT_T.SUCCESS + type);
 		}
 
-		// Raw answer: ushort result, byte count, then per friend uint charpk, byte connected (1 online).
+		// Raw answer: ushort result, ushort count, then the uint charpk of each friend online.
 		private void OnFriendsOnline(CServerSession s_, CNewMassage m_)
 		{
 			if (false == Playing(s_, PACKET.MS2_FR_CONNECTING_FRIEND_REQ))
 				return;
 
-			List<uint> friends = s_.MemCharacter.MemFriends;
-			CNewMassage message = CServerSession.Raw(PACKET.MS2_FR_CONNECTING_FRIEND_ACK) + (ushort)RESULT_T.SUCCESS + (byte)Math.Min(byte.MaxValue, friends.Count);
-			for (int i = 0; i < friends.Count && i < byte.MaxValue; i++)
-			{
-				CServerCharacter friend = MemServer.FindCharacter(friends[i]);
-				message += friends[i];
-				message += (byte)(null != friend && null != MemServer.FindSession(friend) ? 1 : 0);
-			}
+			List<uint> online = s_.MemCharacter.MemFriends.FindAll(p => null != MemServer.FindCharacter(p) && null != MemServer.FindSession(MemServer.FindCharacter(p)));
+			CNewMassage message = CServerSession.Raw(PACKET.MS2_FR_CONNECTING_FRIEND_ACK) + (ushort)RESULT_T.SUCCESS + (ushort)online.Count;
+			foreach (uint pk in online)
+				message += pk;
 			s_.SendRaw(message);
+		}
+
+		// The character named: what it wears and its soldiers in the party (the friend lobby).
+		private void OnUserInformation(CServerSession s_, CNewMassage m_)
+		{
+			X2G_UR_USER_INFORMATION_REQ req = Body<X2G_UR_USER_INFORMATION_REQ>(s_, m_);
+			if (false == Playing(s_, PACKET.X2G_UR_USER_INFORMATION_REQ))
+				return;
+
+			CServerCharacter found = MemServer.FindCharacter(req.nickname);
+			if (null == found)
+			{
+				Fail(s_, PACKET.X2G_UR_USER_INFORMATION_REQ, FAIL_NOT_FOUND, "no character named '" + req.nickname + "'");
+				return;
+			}
+
+			_stUserInformation info = new _stUserInformation();
+			info.nickname_ = found.MemNickName;
+			info.job_ = found.MemCharCode;
+			info.level_ = found.MemLevel;
+			info.rank_ = RankOf(found);
+			info.equip = new List<_stEquipData>();
+			foreach (CServerItem item in found.MemItems)
+			{
+				if (item.IsEquipped && 0 == item.MemOwnerPk)
+					info.equip.Add(item.ToEquipData());
+			}
+			info.mercenary = BattleCards(found);
+
+			X2G_UR_USER_INFORMATION_ACK ack = New<X2G_UR_USER_INFORMATION_ACK>();
+			ack.result = RESULT_T.SUCCESS;
+			ack.type = req.type;
+			ack.vecUserInformation.Add(info);
+			s_.Send(PACKET.X2G_UR_USER_INFORMATION_ACK, ack);
 		}
 
 		// Raw: string nickname, string message. The one named gets it as a whisper line of

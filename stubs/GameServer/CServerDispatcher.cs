@@ -109,6 +109,7 @@ namespace GameServer
 				case PACKET.MS2_FR_FRIEND_VIEW_CHECK_REQ: OnFriendViewed(s_, m_); return true;
 				case PACKET.MS2_FR_CONNECTING_FRIEND_REQ: OnFriendsOnline(s_, m_); return true;
 				case PACKET.MS2_FR_FRIEND_WHISPER_REQ: OnWhisper(s_, m_); return true;
+				case PACKET.X2G_UR_USER_INFORMATION_REQ: OnUserInformation(s_, m_); return true;
 				case PACKET.MS2_IT_SET_RENT_REQ: OnFriendRent(s_, m_); return true;
 				case PACKET.X2G_FR_NPC_RENT_REQ: OnNpcRent(s_, m_); return true;
 				case PACKET.X2G_FR_MERCENARY_REQ: OnFriendCards(s_, m_); return true;

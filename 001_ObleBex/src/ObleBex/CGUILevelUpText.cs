@@ -10,11 +10,12 @@ namespace ObleBex
 	{
 		public enum eTextDataType
 		{
+			// 0: CFrameTown reads any other value as a notice to show.
+			NONE,
 			DUNGEOUN_CLEAR_EASY,
 			DUNGEOUN_CLEAR_HARD,
 			DUNGEOUN_CLEAR_NORMAL,
 			LEVEL_UP,
-			NONE,
 			SOLDIER_30_LEVEP_UP,
 		}
 

@@ -303,6 +303,8 @@ namespace ObleBex
 
 				case PACKET.MS2_FR_FRIEND_REQUEST_INSERT_ACK:
 					{
+						// The search bar's request popup waits for this reply.
+						CPopupManager.GetInstance.PopupClose();
 						RESULT_T result = ReadResult(new CNewMassage(message_));
 						if (RESULT_T.SUCCESS != result)
 						{

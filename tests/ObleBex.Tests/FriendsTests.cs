@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using GameServer;
+using Xunit;
+
+public class FriendsTests
+{
+	const string Box = "FreindListWin/FriendList/";
+	const string Item0 = Box + "scroll/Friend_Scroll/Item0/";
+	// As the screen prints them: under the window.
+	const string Shown = "FriendList/";
+	const string Row0 = Shown + "scroll/Friend_Scroll/Item0/";
+	const string PopupOk = "click PopupWin/PopUp/Type_1/btn_ok";
+	static readonly string[] ToFriendBox =
+	{
+		"click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
+		"type GUI_LoginWin/GUI_Login/Login/Login_ID tester",
+		"click GUI_LoginWin/GUI_Login/Login/OK",
+		"wait 200",
+		"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Friend",
+	};
+
+	// Hero (account tester, already counted for today's attendance) and three others.
+	static CServerCharacter Seed(CGameServer server_, out CServerCharacter carol_, out CServerCharacter buddy_, out CServerCharacter dave_)
+	{
+		CServerCharacter hero = server_.AddCharacter(server_.AddAccount("tester"), "Hero", 1);
+		hero.MemLastAttendance = DateTime.Now;
+		carol_ = server_.AddCharacter(server_.AddAccount("carol"), "Carol", 3);
+		buddy_ = server_.AddCharacter(server_.AddAccount("buddy"), "Buddy", 2);
+		dave_ = server_.AddCharacter(server_.AddAccount("dave"), "Dave", 4);
+		return hero;
+	}
+
+	static string[] Script(params string[] commands_)
+	{
+		List<string> all = new List<string>(ToFriendBox);
+		all.AddRange(commands_);
+		return all.ToArray();
+	}
+
+	[Fact]
+	public void The_friend_box_searches_asks_accepts_and_deletes()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter carol, buddy, dave;
+			CServerCharacter hero = Seed(run.MemServer, out carol, out buddy, out dave);
+			hero.MemFriends.Add(carol.MemCharPk);
+			carol.MemFriends.Add(hero.MemCharPk);
+			hero.MemFriendRequests.Add(buddy.MemCharPk);
+			hero.MemNewFriendRequests.Add(buddy.MemCharPk);
+
+			List<string> screens = run.Run(Script(
+				"click " + Box + "Tab_Group/Tap1",
+				"type " + Box + "Searchbg/NickName Dave",
+				"submit " + Box + "Searchbg/NickName",
+				"click " + Item0 + "bar1/Btn_Request",
+				PopupOk,
+				"click " + Box + "Tab_Group/Tap2",
+				"click " + Item0 + "bar2/Btn_Accept",
+				PopupOk,
+				"click " + Box + "Tab_Group/Tap0",
+				"click " + Item0 + "bar0/Btn_X",
+				PopupOk,
+				"click MainStatusWin/Panel/BackBtn",
+				"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Friend"));
+			int box = ToFriendBox.Length;
+
+			// The list the server sent, and the request waiting.
+			Assert.True(screens[box].Contains(Row0 + "text_Name: Carol"), run.MemLog);
+			Assert.Contains(Shown + "Tab_Group/Tap2/New/Count: 1", screens[box]);
+			// The nickname found, then the request popup.
+			Assert.Contains(Row0 + "text_Name: Dave", screens[box + 3]);
+			Assert.Contains("PopUp/Type_1/detail: Send a friend request to Dave?", screens[box + 4]);
+			Assert.DoesNotContain("PopupWin", screens[box + 5]);
+			Assert.Contains(hero.MemCharPk, dave.MemFriendRequests);
+			// The request seen and accepted.
+			Assert.Contains(Row0 + "text_Name: Buddy", screens[box + 6]);
+			Assert.Contains("PopUp/Type_1/detail: Accept Buddy as a friend?", screens[box + 7]);
+			Assert.Contains(Shown + "text_AllNumber: 0 / 20", screens[box + 8]);
+			Assert.Contains(Shown + "scroll/Friend_Scroll/Item1/text_Name: Buddy", screens[box + 9]);
+			Assert.Contains(Shown + "Tab_Group/Tap0/New/Count: 1", screens[box + 9]);
+			// Carol deleted.
+			Assert.Contains("PopUp/Type_1/detail: Carol will no longer be your friend. Delete?", screens[box + 10]);
+			Assert.Contains(Shown + "text_AllNumber: 1 / 30", screens[box + 11]);
+			Assert.Contains(Row0 + "text_Name: Buddy", screens[box + 11]);
+			Assert.DoesNotContain("Carol", screens[box + 11]);
+			Assert.Equal(new List<uint> { buddy.MemCharPk }, hero.MemFriends);
+			Assert.Empty(carol.MemFriends);
+			Assert.Contains(hero.MemCharPk, buddy.MemFriends);
+			// Seen once, the new friend is not new any more.
+			Assert.DoesNotContain("FreindListWin", screens[box + 12]);
+			Assert.Contains(Row0 + "text_Name: Buddy", screens[box + 13]);
+			Assert.DoesNotContain("New/Count", screens[box + 13]);
+			Assert.Empty(hero.MemNewFriends);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
+}
