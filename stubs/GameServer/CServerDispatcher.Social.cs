@@ -34,18 +34,28 @@ namespace GameServer
 			if (false == Playing(s_, PACKET.MS2_ML_MAILBOX_LIST_REQ))
 				return;
 
-			CServerCharacter c = s_.MemCharacter;
-			List<CServerMail> mails = new List<CServerMail>(c.MemMails);
+			s_.Send(PACKET.MS2_ML_MAILBOX_LIST_ACK, MailPage(s_.MemCharacter, req.page));
+		}
+
+		// The first page, unasked, when the character enters the world (the menu counts its new mail).
+		private void SendMailLoad(CServerSession s_)
+		{
+			s_.Send(PACKET.MS2_ML_MAILBOX_LOAD_ACK, MailPage(s_.MemCharacter, 1));
+		}
+
+		private MS2_ML_MAILBOX_LIST_ACK MailPage(CServerCharacter c_, byte page_)
+		{
+			List<CServerMail> mails = new List<CServerMail>(c_.MemMails);
 			mails.Sort((a, b) => b.MemMailPk.CompareTo(a.MemMailPk));
-			int page = Math.Max(1, (int)req.page);
+			int page = Math.Max(1, (int)page_);
 
 			MS2_ML_MAILBOX_LIST_ACK ack = New<MS2_ML_MAILBOX_LIST_ACK>();
 			ack.result = RESULT_T.SUCCESS;
 			ack.totalcount = (uint)mails.Count;
 			ack.page = (byte)page;
 			for (int i = (page - 1) * MemServer.MemMailPageSize; i < mails.Count && i < page * MemServer.MemMailPageSize; i++)
-				ack.mailboxdata.Add(mails[i].ToData(c.MemCharPk));
-			s_.Send(PACKET.MS2_ML_MAILBOX_LIST_ACK, ack);
+				ack.mailboxdata.Add(mails[i].ToData(c_.MemCharPk));
+			return ack;
 		}
 
 		private void OnMailViewed(CServerSession s_, CNewMassage m_)

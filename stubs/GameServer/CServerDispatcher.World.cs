@@ -458,6 +458,7 @@ namespace GameServer
 			s_.Send(PACKET.X2G_VS_CHAR_RANK_BATTLE_REVENGE_LOAD_ACK, revenge);
 
 			SendFriendList(s_);
+			SendMailLoad(s_);
 		}
 
 		// Raw-less: byte code, the job to add. It costs MemAddJobCash.

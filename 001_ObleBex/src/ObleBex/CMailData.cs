@@ -30,7 +30,7 @@ namespace ObleBex
 			MemItemcount = info_.count;
 			MemGrade = info_.grade;
 			MemDetailText = null == info_.detailText ? string.Empty : info_.detailText;
-			MemIsNew = 1 == info_.viewcheck;
+			MemIsNew = 0 == info_.viewcheck;
 		}
 	}
 }

@@ -1,25 +1,25 @@
 namespace ObleBex
 {
 	/// <summary>
-	/// What a mail carries (_stMailBoxInfo.type).
+	/// What a mail carries (_stMailBoxInfo.type), in the server's eMAILBOX_INCLUDE_TYPE order.
 	/// </summary>
 	public enum eMailIncludeItemType
 	{
-		MONEY = 0,
+		MONEY = 1,
 		SOULJAM,
+		ITEM,
+		CARD,
 		D_KEY,
 		CASH,
 		ITEMGATCHA,
 		SOLDIERGATCHA,
-		CARD,
-		COMSUMEONE,
 		P_KEY,
+		MAILBOX_INCLUDE_GACHA_HONOR,
+		COMSUMEONE,
 		COMSUMETWO,
 		COMSUMETHREE,
 		COMSUMEFOUR,
-		ITEM,
 		OPERATIONMONEY,
 		OPERATIONCASH,
-		MAILBOX_INCLUDE_GACHA_HONOR,
 	}
 }

@@ -1,11 +1,11 @@
 namespace ObleBex
 {
 	/// <summary>
-	/// Why a mail was sent (_stMailBoxInfo.mailtype); the mail bar picks its title by it.
+	/// Why a mail was sent (_stMailBoxInfo.mailtype), in the server's eMAIL_TYPE order; the mail bar picks its title by it.
 	/// </summary>
 	public enum eMailSendType
 	{
-		SYSTEM = 0,
+		SYSTEM = 1,
 		GIFT,
 		BOSS_FIND,
 		BOSS_JOIN,
