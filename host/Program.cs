@@ -1,6 +1,7 @@
 // The start of the client: plays the engine's part for the first scene and no more. It makes the
 // scene's objects, runs the frames, reads input lines and prints the open windows with their labels.
 //   click <object path>        type <object path> <text>        key <KeyCode>        wait <frames>
+//   submit <object path> (the Return key on an input)
 using System;
 using System.Threading;
 using UnityEngine;
@@ -43,6 +44,10 @@ static class Program
 					UICamera.Type(Find(words), words.Length > 2 ? words[2] : string.Empty);
 					Run(1);
 					break;
+				case "submit":
+					UICamera.Submit(Find(words));
+					Run(10);
+					break;
 				case "key":
 					Input.PressKey(words[1]);
 					Run(2);
@@ -51,7 +56,7 @@ static class Program
 					Run(int.Parse(words[1]));
 					break;
 				default:
-					Console.WriteLine("? click <path> | type <path> <text> | key <KeyCode> | wait <frames>");
+					Console.WriteLine("? click <path> | type <path> <text> | submit <path> | key <KeyCode> | wait <frames>");
 					continue;
 			}
 			PrintWindows();

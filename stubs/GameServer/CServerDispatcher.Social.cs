@@ -375,25 +375,22 @@ namespace GameServer
 			s_.SendRaw(CServerSession.Raw(PACKET.MS2_FR_FRIEND_VIEW_CHECK_ACK) + (ushort)RESULT_T.SUCCESS + type);
 		}
 
-		// Raw answer: ushort result, byte count, then per friend uint charpk, byte connected (1 online).
+		// Raw answer: ushort result, ushort count, then the uint charpk of each friend online.
 		private void OnFriendsOnline(CServerSession s_, CNewMassage m_)
 		{
 			if (false == Playing(s_, PACKET.MS2_FR_CONNECTING_FRIEND_REQ))
 				return;
 
-			List<uint> friends = s_.MemCharacter.MemFriends;
-			CNewMassage message = CServerSession.Raw(PACKET.MS2_FR_CONNECTING_FRIEND_ACK) + (ushort)RESULT_T.SUCCESS + (byte)Math.Min(byte.MaxValue, friends.Count);
-			for (int i = 0; i < friends.Count && i < byte.MaxValue; i++)
-			{
-				CServerCharacter friend = MemServer.FindCharacter(friends[i]);
-				message += friends[i];
-				message += (byte)(null != friend && null != MemServer.FindSession(friend) ? 1 : 0);
-			}
+			List<uint> online = s_.MemCharacter.MemFriends.FindAll(p => null != MemServer.FindCharacter(p) && null != MemServer.FindSession(MemServer.FindCharacter(p)));
+			CNewMassage message = CServerSession.Raw(PACKET.MS2_FR_CONNECTING_FRIEND_ACK) + (ushort)RESULT_T.SUCCESS + (ushort)online.Count;
+			foreach (uint pk in online)
+				message += pk;
 			s_.SendRaw(message);
 		}
 
 		// Raw: string nickname, string message. The one named gets it as a whisper line of
-		// X2G_BD_CHAT_NTF, the sender as its own whisper. Raw answer: ushort result.
+		// X2G_BD_CHAT_NTF. Raw answer: ushort result, string nickname, string message (the sender's
+		// own whisper line).
 		private void OnWhisper(CServerSession s_, CNewMassage m_)
 		{
 			string nick = m_ - "";
@@ -409,9 +406,8 @@ namespace GameServer
 				return;
 			}
 
-			s_.SendRaw(CServerSession.Raw(PACKET.MS2_FR_FRIEND_WHISPER_ACK) + (ushort)RESULT_T.SUCCESS);
+			s_.SendRaw(CServerSession.Raw(PACKET.MS2_FR_FRIEND_WHISPER_ACK) + (ushort)RESULT_T.SUCCESS + CServerSession.Text(to.MemNickName) + CServerSession.Text(text));
 			SendWhisperLine(toSession, s_.MemCharacter, to, text, CHAT_TYPE.eChat_Type_Whisper);
-			SendWhisperLine(s_, s_.MemCharacter, to, text, CHAT_TYPE.eChat_Type_MyWhisper);
 		}
 
 		private void SendWhisperLine(CServerSession s_, CServerCharacter from_, CServerCharacter to_, string text_, CHAT_TYPE type_)
