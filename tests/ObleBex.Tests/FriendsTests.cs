@@ -96,4 +96,63 @@ public class FriendsTests
 			Assert.DoesNotContain("Exception", run.MemLog);
 		}
 	}
+
+	[Fact]
+	public void A_nickname_the_server_does_not_know_shows_a_notice_and_keeps_the_list()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter carol, buddy, dave;
+			Seed(run.MemServer, out carol, out buddy, out dave);
+
+			List<string> screens = run.Run(Script(
+				"click " + Box + "Tab_Group/Tap1",
+				"type " + Box + "Searchbg/NickName Nobody",
+				"submit " + Box + "Searchbg/NickName"));
+			string last = screens[screens.Count - 1];
+			Assert.True(last.Contains("Notice/Label: Not found."), run.MemLog);
+			Assert.Contains(Row0 + "text_Name: Carol", last);
+			Assert.Contains("MS2_FR_FRIEND_NICK_CHECK_REQ: no other character named 'Nobody'", string.Join("\n", run.MemServer.MemLog));
+		}
+	}
+
+	[Fact]
+	public void A_declined_request_leaves_the_box_and_the_server()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter carol, buddy, dave;
+			CServerCharacter hero = Seed(run.MemServer, out carol, out buddy, out dave);
+			hero.MemFriendRequests.Add(buddy.MemCharPk);
+
+			List<string> screens = run.Run(Script(
+				"click " + Box + "Tab_Group/Tap2",
+				"click " + Item0 + "bar2/Btn_Cancel",
+				PopupOk));
+			Assert.True(screens[screens.Count - 2].Contains("PopUp/Type_1/detail: Decline the friend request from Buddy?"), run.MemLog);
+			string last = screens[screens.Count - 1];
+			Assert.Contains(Shown + "text_AllNumber: 0 / 20", last);
+			Assert.Contains("NullText: No friend requests.", last);
+			Assert.Empty(hero.MemFriendRequests);
+			Assert.Empty(hero.MemFriends);
+		}
+	}
+
+	[Fact]
+	public void The_info_button_shows_the_friend_in_the_lobby()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter carol, buddy, dave;
+			CServerCharacter hero = Seed(run.MemServer, out carol, out buddy, out dave);
+			hero.MemFriends.Add(carol.MemCharPk);
+			carol.MemFriends.Add(hero.MemCharPk);
+
+			List<string> screens = run.Run(Script("click " + Item0 + "bar0/InfoBtn"));
+			string last = screens[screens.Count - 1];
+			Assert.True(last.Contains("FriendLobbyWin]"), run.MemLog);
+			Assert.Contains("Lobby/myinfo/name: Carol", last);
+			Assert.Contains("Panel/Title: Friend info", last);
+		}
+	}
 }
