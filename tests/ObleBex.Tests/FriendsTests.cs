@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using GameServer;
 using Xunit;
 
+// Host runs started side by side at the beginning of a parallel run stop getting the server's
+// answers now and then (the first test of every class fails), so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class FriendsTests
 {
 	const string Box = "FreindListWin/FriendList/";
@@ -11,6 +15,8 @@ public class FriendsTests
 	const string Shown = "FriendList/";
 	const string Row0 = Shown + "scroll/Friend_Scroll/Item0/";
 	const string PopupOk = "click PopupWin/PopUp/Type_1/btn_ok";
+	// Frames for a server's answer to arrive.
+	const string Reply = "wait 10";
 	static readonly string[] ToFriendBox =
 	{
 		"click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
@@ -18,6 +24,7 @@ public class FriendsTests
 		"click GUI_LoginWin/GUI_Login/Login/OK",
 		"wait 200",
 		"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Friend",
+		Reply,
 	};
 
 	// Hero (account tester, already counted for today's attendance) and three others.
@@ -54,44 +61,49 @@ public class FriendsTests
 				"click " + Box + "Tab_Group/Tap1",
 				"type " + Box + "Searchbg/NickName Dave",
 				"submit " + Box + "Searchbg/NickName",
+				Reply,
 				"click " + Item0 + "bar1/Btn_Request",
 				PopupOk,
+				Reply,
 				"click " + Box + "Tab_Group/Tap2",
 				"click " + Item0 + "bar2/Btn_Accept",
 				PopupOk,
+				Reply,
 				"click " + Box + "Tab_Group/Tap0",
 				"click " + Item0 + "bar0/Btn_X",
 				PopupOk,
+				Reply,
 				"click MainStatusWin/Panel/BackBtn",
-				"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Friend"));
+				"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Friend",
+				Reply));
 			int box = ToFriendBox.Length;
 
 			// The list the server sent, and the request waiting.
 			Assert.True(screens[box].Contains(Row0 + "text_Name: Carol"), run.MemLog);
 			Assert.Contains(Shown + "Tab_Group/Tap2/New/Count: 1", screens[box]);
-			// The nickname found, then the request popup.
-			Assert.Contains(Row0 + "text_Name: Dave", screens[box + 3]);
-			Assert.Contains("PopUp/Type_1/detail: Send a friend request to Dave?", screens[box + 4]);
-			Assert.DoesNotContain("PopupWin", screens[box + 5]);
+			// The nickname found, then the request popup, closed by the server's answer.
+			Assert.Contains(Row0 + "text_Name: Dave", screens[box + 4]);
+			Assert.Contains("PopUp/Type_1/detail: Send a friend request to Dave?", screens[box + 5]);
+			Assert.DoesNotContain("PopupWin", screens[box + 7]);
 			Assert.Contains(hero.MemCharPk, dave.MemFriendRequests);
 			// The request seen and accepted.
-			Assert.Contains(Row0 + "text_Name: Buddy", screens[box + 6]);
-			Assert.Contains("PopUp/Type_1/detail: Accept Buddy as a friend?", screens[box + 7]);
-			Assert.Contains(Shown + "text_AllNumber: 0 / 20", screens[box + 8]);
-			Assert.Contains(Shown + "scroll/Friend_Scroll/Item1/text_Name: Buddy", screens[box + 9]);
-			Assert.Contains(Shown + "Tab_Group/Tap0/New/Count: 1", screens[box + 9]);
+			Assert.Contains(Row0 + "text_Name: Buddy", screens[box + 8]);
+			Assert.Contains("PopUp/Type_1/detail: Accept Buddy as a friend?", screens[box + 9]);
+			Assert.Contains(Shown + "text_AllNumber: 0 / 20", screens[box + 11]);
+			Assert.Contains(Shown + "scroll/Friend_Scroll/Item1/text_Name: Buddy", screens[box + 12]);
+			Assert.Contains(Shown + "Tab_Group/Tap0/New/Count: 1", screens[box + 12]);
 			// Carol deleted.
-			Assert.Contains("PopUp/Type_1/detail: Carol will no longer be your friend. Delete?", screens[box + 10]);
-			Assert.Contains(Shown + "text_AllNumber: 1 / 30", screens[box + 11]);
-			Assert.Contains(Row0 + "text_Name: Buddy", screens[box + 11]);
-			Assert.DoesNotContain("Carol", screens[box + 11]);
+			Assert.Contains("PopUp/Type_1/detail: Carol will no longer be your friend. Delete?", screens[box + 13]);
+			Assert.Contains(Shown + "text_AllNumber: 1 / 30", screens[box + 15]);
+			Assert.Contains(Row0 + "text_Name: Buddy", screens[box + 15]);
+			Assert.DoesNotContain("Carol", screens[box + 15]);
 			Assert.Equal(new List<uint> { buddy.MemCharPk }, hero.MemFriends);
 			Assert.Empty(carol.MemFriends);
 			Assert.Contains(hero.MemCharPk, buddy.MemFriends);
 			// Seen once, the new friend is not new any more.
-			Assert.DoesNotContain("FreindListWin", screens[box + 12]);
-			Assert.Contains(Row0 + "text_Name: Buddy", screens[box + 13]);
-			Assert.DoesNotContain("New/Count", screens[box + 13]);
+			Assert.DoesNotContain("FreindListWin", screens[box + 16]);
+			Assert.Contains(Row0 + "text_Name: Buddy", screens[box + 18]);
+			Assert.DoesNotContain("New/Count", screens[box + 18]);
 			Assert.Empty(hero.MemNewFriends);
 			Assert.DoesNotContain("Exception", run.MemLog);
 		}
@@ -108,7 +120,8 @@ public class FriendsTests
 			List<string> screens = run.Run(Script(
 				"click " + Box + "Tab_Group/Tap1",
 				"type " + Box + "Searchbg/NickName Nobody",
-				"submit " + Box + "Searchbg/NickName"));
+				"submit " + Box + "Searchbg/NickName",
+				Reply));
 			string last = screens[screens.Count - 1];
 			Assert.True(last.Contains("Notice/Label: Not found."), run.MemLog);
 			Assert.Contains(Row0 + "text_Name: Carol", last);
@@ -128,8 +141,9 @@ public class FriendsTests
 			List<string> screens = run.Run(Script(
 				"click " + Box + "Tab_Group/Tap2",
 				"click " + Item0 + "bar2/Btn_Cancel",
-				PopupOk));
-			Assert.True(screens[screens.Count - 2].Contains("PopUp/Type_1/detail: Decline the friend request from Buddy?"), run.MemLog);
+				PopupOk,
+				Reply));
+			Assert.True(screens[screens.Count - 3].Contains("PopUp/Type_1/detail: Decline the friend request from Buddy?"), run.MemLog);
 			string last = screens[screens.Count - 1];
 			Assert.Contains(Shown + "text_AllNumber: 0 / 20", last);
 			Assert.Contains("NullText: No friend requests.", last);
@@ -148,7 +162,7 @@ public class FriendsTests
 			hero.MemFriends.Add(carol.MemCharPk);
 			carol.MemFriends.Add(hero.MemCharPk);
 
-			List<string> screens = run.Run(Script("click " + Item0 + "bar0/InfoBtn"));
+			List<string> screens = run.Run(Script("click " + Item0 + "bar0/InfoBtn", Reply));
 			string last = screens[screens.Count - 1];
 			Assert.True(last.Contains("FriendLobbyWin]"), run.MemLog);
 			Assert.Contains("Lobby/myinfo/name: Carol", last);
