@@ -71,7 +71,8 @@ namespace GameServer
 
 		// Prices and rules of the actions that cost something.
 		public int MemAddJobCash = 0;
-		public int MemEnchantCostBase = 100;
+		// The client shows (level + 1) x 300 x the item's table grade; the stand-in takes grade 1.
+		public int MemEnchantCostBase = 300;
 		public int MemEnchantSuccessPercent = 100;
 		public ushort MemEnchantStoneCode = 0;
 		public int MemRepairCostPerPoint = 1;

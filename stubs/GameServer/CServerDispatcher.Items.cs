@@ -132,8 +132,9 @@ namespace GameServer
 			s_.Send(PACKET.X2G_IT_SELL_ITEM_ACK, ack);
 		}
 
-		// type_ 1 puts item itemindex_ on part equippart_ of pk_ (0: the character, else a card), and
-		// whatever that wearer had there goes back to the inventory; any other type takes it off.
+		// An item index puts that item on part equippart_ of pk_ (0: the character, else a card), and
+		// whatever that wearer had there goes back to the inventory; index 0 takes off what pk_ wears
+		// on that part. (type_ is the wearer's kind as the client sends it: 0 or 1 the character, 2 a card.)
 		private void OnEquip(CServerSession s_, CNewMassage m_)
 		{
 			X2G_IT_EQUIP_UPDATE_REQ req = Body<X2G_IT_EQUIP_UPDATE_REQ>(s_, m_);
@@ -141,16 +142,16 @@ namespace GameServer
 				return;
 
 			CServerCharacter c = s_.MemCharacter;
-			CServerItem item = c.FindItem(req.itemindex_);
+			bool equip = 0 != req.itemindex_;
+			CServerItem item = equip ? c.FindItem(req.itemindex_)
+				: c.MemItems.Find(p => p.IsEquipped && p.MemEquipPart == req.equippart_ && p.MemOwnerPk == req.pk_);
 			RESULT_T result = RESULT_T.SUCCESS;
 			if (null == item)
 				result = RESULT_T.ERR_ITEM_USE_ITEM_NOT_FOUND;
 			else if (0 != req.pk_ && null == c.FindCard(req.pk_))
 				result = RESULT_T.ERR_NOT_FOUND_MERCENARYPK;
-			else if (1 == req.type_ && 0 == req.equippart_)
+			else if (equip && 0 == req.equippart_)
 				result = FAIL_NOT_FOUND;
-			else if (1 != req.type_ && false == item.IsEquipped)
-				result = RESULT_T.ERR_ITEM_USE_ITEM_NOT_FOUND;
 			if (RESULT_T.SUCCESS != result)
 			{
 				Fail(s_, PACKET.X2G_IT_EQUIP_UPDATE_REQ, result, "can't change item " + req.itemindex_ + " (type " + req.type_ + ")");
@@ -159,7 +160,7 @@ namespace GameServer
 
 			X2G_IT_EQUIP_UPDATE_ACK ack = New<X2G_IT_EQUIP_UPDATE_ACK>();
 			ack.result = RESULT_T.SUCCESS;
-			if (1 == req.type_)
+			if (equip)
 			{
 				CServerItem worn = c.MemItems.Find(p => p != item && p.IsEquipped && p.MemEquipPart == req.equippart_ && p.MemOwnerPk == req.pk_);
 				if (null != worn)
@@ -210,7 +211,7 @@ namespace GameServer
 
 		// The cost is paid whatever comes of it; with a stone (enchantston_check) one enchant stone is
 		// used; a double try costs twice and gives two levels. It succeeds MemEnchantSuccessPercent
-		// of the time.
+		// of the time; a failure costs a point of durability, and check 0 tells the client so.
 		private void OnEnchant(CServerSession s_, CNewMassage m_)
 		{
 			X2G_IT_ENCHANT_TRY_REQ req = Body<X2G_IT_ENCHANT_TRY_REQ>(s_, m_);
@@ -248,6 +249,11 @@ namespace GameServer
 			}
 			if (MemServer.MemRandom.Next(100) < MemServer.MemEnchantSuccessPercent)
 				item.MemEnchant = (byte)Math.Min(byte.MaxValue, item.MemEnchant + (doubletry ? 2 : 1));
+			else
+			{
+				item.MemDurability = (byte)Math.Max(0, item.MemDurability - 1);
+				ack.check = 0;
+			}
 			ack.money = c.MemMoney;
 			ack.enchantitem.Add(item.ToData());
 			s_.Send(PACKET.X2G_IT_ENCHANT_TRY_ACK, ack);
@@ -261,7 +267,7 @@ namespace GameServer
 
 			CServerCharacter c = s_.MemCharacter;
 			CServerItem item = c.FindItem(req.repairitem);
-			int cost = null == item ? 0 : (100 - Math.Min((byte)100, item.MemDurability)) * MemServer.MemRepairCostPerPoint;
+			int cost = null == item ? 0 : (5 - Math.Min((byte)5, item.MemDurability)) * MemServer.MemRepairCostPerPoint;
 			if (null == item || c.MemMoney < cost)
 			{
 				Fail(s_, PACKET.X2G_IT_REPAIR_REQ, null == item ? RESULT_T.ERR_ITEM_USE_ITEM_NOT_FOUND : RESULT_T.ERR_NEED_MONEY, "can't repair item " + req.repairitem);
@@ -269,7 +275,7 @@ namespace GameServer
 			}
 
 			c.MemMoney -= cost;
-			item.MemDurability = 100;
+			item.MemDurability = 5;
 
 			X2G_IT_REPAIR_ACK ack = New<X2G_IT_REPAIR_ACK>();
 			ack.result = RESULT_T.SUCCESS;

@@ -14,7 +14,8 @@ namespace GameServer
 		public uint MemOwnerPk;
 		public byte MemEnchant;
 		public byte MemGrade;
-		public byte MemDurability = 100;
+		// Out of 5, as the client shows it.
+		public byte MemDurability = 5;
 		public byte[] MemOptionCodes = new byte[5];
 		public ushort[] MemOptionValues = new ushort[5];
 		public long MemEndTime;

@@ -84,7 +84,8 @@ namespace UnityEngine
 			return Placeholder(name, type);
 		}
 
-		// A view: a ".prefab" text file whose lines are the paths of the children to make, in order.
+		// A view: a ".prefab" text file whose lines are the paths of the children to make, in order; a
+		// path written after a "-" is made inactive, as the prefab saved it.
 		static GameObject Prefab(string name, byte[] bytes)
 		{
 			GameObject prefab = GameObject.CreateAsset(name);
@@ -93,7 +94,9 @@ namespace UnityEngine
 				string line;
 				while (null != (line = reader.ReadLine()))
 				{
-					if (line.Trim().Length > 0) prefab.transform.Find(line.Trim());
+					string path = line.Trim();
+					if (path.StartsWith("-")) prefab.transform.Find(path.Substring(1)).gameObject.SetActive(false);
+					else if (path.Length > 0) prefab.transform.Find(path);
 				}
 			}
 			return prefab;

@@ -459,12 +459,22 @@ namespace ObleBex
 		}
 
 		/// <summary>
-		/// Called every frame by the inventory window: while a model is asked for, polls the
-		/// loader (hero by job and worn weapon and armour, soldier by code) and places it once its
-		/// assets are in.
+		/// Called every frame by the inventory window: plays the smelt popup's enchant result and
+		/// durability bar; while a model is asked for, polls the loader (hero by job and worn
+		/// weapon and armour, soldier by code) and places it once its assets are in.
 		/// </summary>
 		public void InvenCharacterUpDate()
 		{
+			CUI_Inven_Popup popups_ = CNGUIMngr.GetInstance.GetClassAtOpen<CUI_Inven_Popup>(CPopupManager.INVEN_POPUPS_WIN);
+			if (null != popups_)
+			{
+				if (popups_.GetSmeltPopup().MemEffetPlay)
+				{
+					popups_.GetSmeltPopup().PlayEnchantEffet();
+				}
+				popups_.GetSmeltPopup().DurabilityBarMove();
+			}
+
 			if (MemInvenCharLoadState != eCharacterLoadState.ON || MemInvenModelState)
 			{
 				return;

@@ -49,6 +49,33 @@ namespace ObleBex
 		}
 
 		/// <summary>
+		/// A worn item is not in the bag but in the hero's equip list: its entry is replaced and the
+		/// inventory's worn items are shown again. The worn item as shown, or null.
+		/// </summary>
+		private COwnItem WornEnchanted(_stItemData data_)
+		{
+			System.Collections.Generic.List<_stItemData> worn = CPlayerManager.GetInstance.MyPlayerData.equipData;
+			int at = worn.FindIndex(p => p.itemindex_ == data_.itemindex_);
+			INGUIWin win;
+			if (at < 0 || false == CNGUIMngr.GetInstance.MemGUIList.TryGetValue("InventoryWin", out win) || false == (win is CUI_SoldierInventory))
+			{
+				return null;
+			}
+			worn[at] = data_;
+
+			CUI_Inven_Center center = (win as CUI_SoldierInventory).MemCenter;
+			center.ItemEquipUpdate();
+			for (int i = 0; i < 2; ++i)
+			{
+				if (null != center.GetEquipItemRender(i) && data_.itemindex_ == center.GetEquipItemRender(i).MemItemIndex)
+				{
+					return center.GetEquipItemRender(i);
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// True for the packets handled here.
 		/// </summary>
 		public bool NetRecivePacket(ServerModule.CNewMassage message_)
@@ -75,8 +102,8 @@ namespace ObleBex
 						for (int i = 0; i < rev.enchantitem.Count; ++i)
 						{
 							_stItemData data = rev.enchantitem[i];
-							inven.ItemEnchantSuccess(data.itemindex_, (uint)data.enchantslot_, (byte)data.durability);
-							item = inven.FindItemByIndexNum(data.itemindex_);
+							item = inven.ItemEnchantSuccess(data.itemindex_, (uint)data.enchantslot_, (byte)data.durability)
+								? inven.FindItemByIndexNum(data.itemindex_) : WornEnchanted(data);
 						}
 						for (int i = 0; i < rev.enchantston.Count; ++i)
 						{

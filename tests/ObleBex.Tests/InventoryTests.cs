@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using GameServer;
+using Xunit;
+
+public class InventoryTests
+{
+	const string Inven = "InventoryWin/Inventory/";
+	const string Smelt = "Item_PopUps/Item_buildup_PopUp/";
+
+	// An account whose hero goes straight to the town, already checked in today (so no attendance
+	// window holds the town's start), with a sword and an armour in the bag.
+	static CServerCharacter Seed(CHostRun run_, int money_)
+	{
+		CServerCharacter hero = run_.MemServer.AddCharacter(run_.MemServer.AddAccount("tester"), "Hero", 1);
+		hero.MemMoney = money_;
+		hero.MemLastAttendance = DateTime.Now;
+		hero.AddItem(1200);
+		hero.AddItem(1210);
+		return hero;
+	}
+
+	static List<string> Run(CHostRun run_, params string[] commands_)
+	{
+		List<string> all = new List<string> {
+			"click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
+			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester",
+			"click GUI_LoginWin/GUI_Login/Login/OK",
+			"wait 300",
+			"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Inventory",
+			"click " + Inven + "ItemScroll/Item_Scroll_View/Item_Grid/Item0/Slot0" };
+		all.AddRange(commands_);
+		return run_.Run(all.ToArray());
+	}
+
+	[Fact]
+	public void The_hero_equips_enchants_and_takes_off_a_sword_and_the_stats_follow()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter hero = Seed(run, 5000);
+			List<string> s = Run(run,
+				"click " + Inven + "ItemPopUp/EquipBtn",
+				"click " + Inven + "Center/PopUpBtn",
+				"click " + Inven + "MyPlayerPopUp/CloseBtn",
+				"click " + Inven + "Center/Info/Item0",
+				"click " + Inven + "ItemPopUp_Left/Durability/UpGradeBtn",
+				"click " + Smelt + "buildupBtn",
+				"wait 140",
+				"click " + Smelt + "ClaseBtn",
+				"click " + Inven + "ItemPopUp_Left/EquipBtn",
+				"click " + Inven + "Center/PopUpBtn");
+			// s[0] is the start, one screen a command after it: s[5] the inventory, s[6] the sword.
+			int at = 5;
+			Assert.True(s[at].Contains("ItemScroll/SoldierCount/text: 2 / 30"), run.MemLog);
+			Assert.Contains("ItemPopUp/Titile/text: [FFFFFF][Normal]Sword", s[at + 1]);
+			Assert.Contains("ItemScroll/SoldierCount/text: 1 / 30", s[at + 2]);
+			Assert.Contains("MyPlayerPopUp/Info2/Attack/Value: 20", s[at + 3]);
+			Assert.Contains("buildupBtn/moneytext: 300", s[at + 6]);
+			Assert.Contains("Item_buildup_PopUp/name: [FFFFFF][Normal]Sword +1", s[at + 8]);
+			Assert.Contains("TopMenu/Gold/Value: 4,700", s[at + 8]);
+			Assert.Contains("Item_Grid/Item0/Slot0/enchant: +1", s[at + 10]);
+			Assert.Contains("MyPlayerPopUp/Info2/Attack/Value: 10", s[at + 11]);
+			Assert.DoesNotContain("Exception", run.MemLog);
+			CServerItem sword = hero.FindItemByCode(1200);
+			Assert.Equal(1, sword.MemEnchant);
+			Assert.Equal(4700, hero.MemMoney);
+		}
+	}
+}
