@@ -50,21 +50,45 @@ public class InventoryTests
 				"click " + Smelt + "ClaseBtn",
 				"click " + Inven + "ItemPopUp_Left/EquipBtn",
 				"click " + Inven + "Center/PopUpBtn");
-			// s[0] is the start, one screen a command after it: s[5] the inventory, s[6] the sword.
-			int at = 5;
-			Assert.True(s[at].Contains("ItemScroll/SoldierCount/text: 2 / 30"), run.MemLog);
-			Assert.Contains("ItemPopUp/Titile/text: [FFFFFF][Normal]Sword", s[at + 1]);
-			Assert.Contains("ItemScroll/SoldierCount/text: 1 / 30", s[at + 2]);
-			Assert.Contains("MyPlayerPopUp/Info2/Attack/Value: 20", s[at + 3]);
-			Assert.Contains("buildupBtn/moneytext: 300", s[at + 6]);
-			Assert.Contains("Item_buildup_PopUp/name: [FFFFFF][Normal]Sword +1", s[at + 8]);
-			Assert.Contains("TopMenu/Gold/Value: 4,700", s[at + 8]);
-			Assert.Contains("Item_Grid/Item0/Slot0/enchant: +1", s[at + 10]);
-			Assert.Contains("MyPlayerPopUp/Info2/Attack/Value: 10", s[at + 11]);
+			// s[0] is the start, then one screen a command: s[5] the inventory, s[6] the sword.
+			Assert.True(s[5].Contains("ItemScroll/SoldierCount/text: 2 / 30"), run.MemLog);
+			Assert.Contains("ItemPopUp/Titile/text: [FFFFFF][Normal]Sword", s[6]);
+			Assert.Contains("ItemScroll/SoldierCount/text: 1 / 30", s[7]);
+			Assert.Contains("MyPlayerPopUp/Info2/Attack/Value: 20", s[8]);
+			Assert.Contains("buildupBtn/moneytext: 300", s[11]);
+			Assert.Contains("Item_buildup_PopUp/name: [FFFFFF][Normal]Sword +1", s[13]);
+			Assert.Contains("TopMenu/Gold/Value: 4,700", s[13]);
+			Assert.Contains("Item_Grid/Item0/Slot0/enchant: +1", s[15]);
+			Assert.Contains("MyPlayerPopUp/Info2/Attack/Value: 10", s[16]);
 			Assert.DoesNotContain("Exception", run.MemLog);
 			CServerItem sword = hero.FindItemByCode(1200);
 			Assert.Equal(1, sword.MemEnchant);
 			Assert.Equal(4700, hero.MemMoney);
+		}
+	}
+
+	// A failed enchant still costs its gold and takes a point of durability; with too little gold
+	// left the popup offers the gold shop and sends nothing.
+	[Fact]
+	public void A_failed_enchant_costs_durability_and_the_next_one_is_refused_without_the_gold()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter hero = Seed(run, 300);
+			run.MemServer.MemEnchantSuccessPercent = 0;
+			List<string> s = Run(run,
+				"click " + Inven + "ItemPopUp/Durability/UpGradeBtn",
+				"click " + Smelt + "buildupBtn",
+				"wait 140",
+				"click " + Smelt + "buildupBtn");
+			Assert.True(s[9].Contains("DurabilityBar/Durability: 4 / 5"), run.MemLog);
+			Assert.DoesNotContain("Sword +1", s[9]);
+			Assert.Contains("TopMenu/Gold/Value: 0", s[9]);
+			Assert.Contains("PopUp/Type_1/detail: Not enough gold.", s[10]);
+			Assert.Equal(4, hero.FindItemByCode(1200).MemDurability);
+			Assert.Equal(0, hero.FindItemByCode(1200).MemEnchant);
+			Assert.Equal(0, hero.MemMoney);
+			Assert.DoesNotContain(run.MemServer.MemLog, l_ => l_.Contains("X2G_IT_ENCHANT_TRY_REQ"));
 		}
 	}
 }
