@@ -3,8 +3,8 @@ using UnityEngine;
 namespace ObleBex
 {
 	/// <summary>
-	/// Loads ahead the UI prefabs that battles make copies of, and finds children anywhere below
-	/// a transform.
+	/// Loads ahead the UI prefabs that battles make copies of and the quest table bundle (which
+	/// CFrameLoad then reads), and finds children anywhere below a transform.
 	/// </summary>
 	public class CGUIPrefabManager
 	{
@@ -15,6 +15,8 @@ namespace ObleBex
 		};
 
 		private static CGUIPrefabManager Instance;
+
+		private CLoadAssetbundleUIData MemQuestData = new CLoadAssetbundleUIData();
 
 		public static CGUIPrefabManager GetInstance
 		{
@@ -33,7 +35,7 @@ namespace ObleBex
 		}
 
 		/// <summary>
-		/// Loads the next prefabs; returns the loaded share, 1 once all are in.
+		/// Loads the next prefabs and the quest table; returns the loaded share, 1 once all are in.
 		/// </summary>
 		public float Load()
 		{
@@ -45,7 +47,8 @@ namespace ObleBex
 					++loaded;
 				}
 			}
-			return (float)loaded / BATTLE_PREFAB.Length;
+			float quest = MemQuestData.Load("QuestData", Application.persistentDataPath + "/Assets/Data/", "Data");
+			return Mathf.Min(quest, (float)loaded / BATTLE_PREFAB.Length);
 		}
 
 		/// <summary>

@@ -40,7 +40,7 @@ namespace ObleBex
 		/// Layout as OtherData.bytes (UTF-16 strings, Int32 counts): the base rows (code, type, give
 		/// NPC, success NPC, preceding quest, dungeon, auto-move point), the condition rows (code,
 		/// type, target, count, auto-move point), then the reward rows (code, type, id, number).
-		/// Names and texts come from the game text afterwards.
+		/// Names and texts come from the game text's quest rows.
 		/// </summary>
 		public void LoadByte()
 		{
@@ -69,6 +69,13 @@ namespace ObleBex
 					data.CompleteQuest = ReadInt(br);
 					data.DungeonID = (uint)ReadInt(br);
 					data.AutoMoveID = ReadInt(br);
+					stQuestTextData text = COtherGameTextXml.GetInstance.GetQuestTextData(data.code);
+					data.Name = text.MemName;
+					data.NextExplain = text.MemNextQuestAcceptText;
+					data.SucExplain = text.MemCompleteText;
+					data.Explain = text.MemIngText;
+					data.Condition1 = text.MemChaseText;
+					data.Condition2 = text.MemTapIngText;
 					MemBaseData[data.code] = data;
 				}
 
