@@ -49,7 +49,7 @@ namespace GameServer
 			s_.Send(PACKET.X2G_QT_CHAR_QUEST_INSERT_ACK, ack);
 		}
 
-		// A quest ready for its report gives its exp, money and items and is completed; the answer
+		// A quest ready for its report gives its exp, money and items and is reported; the answer
 		// carries the totals after it, as the client sets them.
 		private void OnQuestReward(CServerSession s_, CNewMassage m_)
 		{
@@ -72,7 +72,7 @@ namespace GameServer
 
 			c.MemExp += quest.MemRewardExp;
 			c.MemMoney += quest.MemRewardMoney;
-			quest.MemStatus = (byte)QUESTSTATUS.COMPLETED;
+			quest.MemStatus = (byte)QUESTSTATUS.REPORTED;
 
 			_stQuestRewardItem reward = new _stQuestRewardItem();
 			reward.exp_ = c.MemExp;

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using GameServer;
+using Xunit;
+
+public class QuestsTests
+{
+	const string Channel = "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0";
+	const string TypeId = "type GUI_LoginWin/GUI_Login/Login/Login_ID tester";
+	const string Ok = "click GUI_LoginWin/GUI_Login/Login/OK";
+	const string Achievement = "AchievementWin/Achievement/";
+
+	[Fact]
+	public void A_held_quest_shows_in_the_chase_window_and_a_reached_achievement_pays_its_reward()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter c = run.MemServer.AddCharacter(run.MemServer.AddAccount("tester"), "Veteran", 1);
+			c.MemLastAttendance = DateTime.Now;
+			c.AddQuest(1).MemProgress[0] = 2;
+			CServerAchievement reached = c.AddAchievement(1, (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_SUCCESS, 1, 500);
+			c.AddAchievement(201, (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_PROGRESS, 1, 300);
+
+			List<string> screens = run.Run(Channel, TypeId, Ok, "wait 250",
+				"click MainTopLeftWin/QuestChase",
+				"click QuestChaseWin/QuestChase/Cancle_Btn",
+				"click MainTopLeftWin/Achievement",
+				"click " + Achievement + "Tab_Group/Ing_Tab",
+				"click " + Achievement + "ScrollGroup/Ing_Scroll_Group/Ing_Scroll/Grid/Item0/RewardBtn",
+				"wait 10");
+
+			string chase = screens[5];
+			Assert.True(chase.Contains("QuestChase/Title: [Elder] Slime hunt"), run.MemLog);
+			Assert.Contains("QuestChase/Color_Text: Defeat slimes (2/5)", chase);
+			Assert.Contains("QuestChase/Slot1/Slot1_Text: Gold 200", chase);
+			Assert.Contains("QuestChase/Slot2/Slot2_Text: Potion x1", chase);
+			Assert.DoesNotContain("QuestChaseWin", screens[6]);
+			Assert.Contains("Ing_Scroll/Grid/Item0/Name: Slime slayer", screens[8]);
+
+			string last = screens[screens.Count - 1];
+			Assert.True(last.Contains("TopMenu/Gold/Value: 1,500"), run.MemLog);
+			Assert.Contains("Popup/Popup1/Text: You got 500 gold.", last);
+			Assert.Equal(1500, c.MemMoney);
+			Assert.Equal((byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_REWARD, reached.MemStatus);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
+}
