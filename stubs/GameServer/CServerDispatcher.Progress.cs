@@ -50,7 +50,7 @@ namespace GameServer
 		}
 
 		// A quest ready for its report gives its exp, money and items and is reported; the answer
-		// carries the totals after it, as the client sets them.
+		// carries the totals after it, as the client sets them. Its next quest, if any, is given.
 		private void OnQuestReward(CServerSession s_, CNewMassage m_)
 		{
 			X2G_QT_CHAR_QUEST_REWARD_REQ req = Body<X2G_QT_CHAR_QUEST_REWARD_REQ>(s_, m_);
@@ -95,6 +95,15 @@ namespace GameServer
 
 			SendInsertItems(s_, items);
 			SendQuestUpdate(s_, quest);
+
+			if (0 != quest.MemNextQuestCode && null == c.FindQuest(quest.MemNextQuestCode))
+			{
+				c.AddQuest(quest.MemNextQuestCode);
+				X2G_QT_CHAR_QUEST_INSERT_ACK insert = New<X2G_QT_CHAR_QUEST_INSERT_ACK>();
+				insert.result = RESULT_T.SUCCESS;
+				insert.questcode = quest.MemNextQuestCode;
+				s_.Send(PACKET.X2G_QT_CHAR_QUEST_INSERT_ACK, insert);
+			}
 		}
 		#endregion
 

@@ -15,6 +15,8 @@ namespace GameServer
 		public int MemRewardExp;
 		public int MemRewardMoney;
 		public List<ushort> MemRewardItems = new List<ushort>();
+		// The quest given when this one is reported (0: none).
+		public ushort MemNextQuestCode;
 
 		public _stQuestUpdate ToData()
 		{
