@@ -49,8 +49,8 @@ namespace GameServer
 			s_.Send(PACKET.X2G_QT_CHAR_QUEST_INSERT_ACK, ack);
 		}
 
-		// A quest ready for its report gives its exp, money and items and is completed; the answer
-		// carries the totals after it, as the client sets them.
+		// A quest ready for its report gives its exp, money and items and is reported; the answer
+		// carries the totals after it, as the client sets them. Its next quest, if any, is given.
 		private void OnQuestReward(CServerSession s_, CNewMassage m_)
 		{
 			X2G_QT_CHAR_QUEST_REWARD_REQ req = Body<X2G_QT_CHAR_QUEST_REWARD_REQ>(s_, m_);
@@ -72,7 +72,7 @@ namespace GameServer
 
 			c.MemExp += quest.MemRewardExp;
 			c.MemMoney += quest.MemRewardMoney;
-			quest.MemStatus = (byte)QUESTSTATUS.COMPLETED;
+			quest.MemStatus = (byte)QUESTSTATUS.REPORTED;
 
 			_stQuestRewardItem reward = new _stQuestRewardItem();
 			reward.exp_ = c.MemExp;
@@ -95,6 +95,15 @@ namespace GameServer
 
 			SendInsertItems(s_, items);
 			SendQuestUpdate(s_, quest);
+
+			if (0 != quest.MemNextQuestCode && null == c.FindQuest(quest.MemNextQuestCode))
+			{
+				c.AddQuest(quest.MemNextQuestCode);
+				X2G_QT_CHAR_QUEST_INSERT_ACK insert = New<X2G_QT_CHAR_QUEST_INSERT_ACK>();
+				insert.result = RESULT_T.SUCCESS;
+				insert.questcode = quest.MemNextQuestCode;
+				s_.Send(PACKET.X2G_QT_CHAR_QUEST_INSERT_ACK, insert);
+			}
 		}
 		#endregion
 
