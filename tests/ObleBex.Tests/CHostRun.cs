@@ -4,6 +4,11 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using GameServer;
+using Xunit;
+
+// Each test runs a host whose frames wait on the clock: run side by side, the hosts' loads outlast
+// the tests' waits, so the test classes run one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
 /// Runs the client the way the host does: the game server stand-in in this process on a free

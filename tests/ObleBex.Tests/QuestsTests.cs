@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using GameServer;
 using Xunit;
 
-// Each test runs a host and a server stand-in whose frames wait on the clock: run side by side, the
-// hosts' loads outlast the tests' waits, so the test classes run one after the other.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class QuestsTests
 {
 	const string Channel = "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0";
