@@ -47,6 +47,14 @@ namespace GameServer
 		public List<CServerBossRoom> MemBossRooms = new List<CServerBossRoom>();
 		public List<CServerExchangeItem> MemExchange = new List<CServerExchangeItem>();
 		public List<_stGameEvent> MemEvents = new List<_stGameEvent>();
+		// The attendance boxes, what each mail carries: day n gets the ((n - 1) % Count)-th. The data's
+		// Attendance rows show the same four.
+		public List<CServerMail> MemAttendanceRewards = new List<CServerMail> {
+			new CServerMail { MemIncludeType = eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_MONEY, MemValue = 500 },
+			new CServerMail { MemIncludeType = eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_ITEM, MemValue = 5001, MemCount = 3 },
+			new CServerMail { MemIncludeType = eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_ITEM, MemValue = 7001, MemCount = 5 },
+			new CServerMail { MemIncludeType = eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_MONEY, MemValue = 1000 },
+		};
 
 		// What the server answered with a failure, could not read, or has no answer for.
 		public List<string> MemLog = new List<string>();

@@ -171,7 +171,7 @@ namespace GameServer
 			}
 		}
 
-		// The first login of a day counts one more day and opens the day's box.
+		// The first login of a day counts one more day and mails the day's box (an attendance mail).
 		private void SendAttendance(CServerSession s_)
 		{
 			CServerCharacter c = s_.MemCharacter;
@@ -180,6 +180,11 @@ namespace GameServer
 			{
 				c.MemAttendanceCount++;
 				c.MemLastAttendance = DateTime.Now;
+				if (0 < MemServer.MemAttendanceRewards.Count)
+				{
+					CServerMail box = MemServer.MemAttendanceRewards[(int)((c.MemAttendanceCount - 1) % MemServer.MemAttendanceRewards.Count)];
+					c.AddMail(box.MemIncludeType, box.MemValue, box.MemCount, string.Empty).MemMailType = (byte)eMAIL_TYPE.MAIL_TYPE_ATTENDANCE;
+				}
 			}
 
 			X2G_CH_ATTENDANCE_ACK ack = New<X2G_CH_ATTENDANCE_ACK>();
