@@ -100,6 +100,9 @@ namespace ObleBex
 			// The tutorial points at the gold button of the top menu.
 			MemTutorialBtn = win.FindChild("TopMenu/Gold").gameObject;
 
+			// The options window (GUI_SettingWin) that the town registers.
+			UIEventListener.Get(win.FindChild("TopMenu/Option").gameObject).onClick = OptionDelegate;
+
 			base.Init();
 		}
 
@@ -155,6 +158,11 @@ namespace ObleBex
 			TopMeunHungry(player.GetSatiation());
 			TopMeunBattle(player.GetBattleKey());
 			MemMyPlayerInfo.SetNameLevel(player.MemNickName, (int)player.GetLevel());
+		}
+
+		private void OptionDelegate(GameObject obj_, object data_)
+		{
+			CNGUIMngr.GetInstance.OpenGUI("GUI_SettingWin");
 		}
 
 		public void TopMenuGold(int money_)
