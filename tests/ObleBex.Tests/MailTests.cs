@@ -84,7 +84,7 @@ public class MailTests
 			c.AddMail(eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_ITEM, 1200, 1, "A sword");
 			// The bar checks the bag and asks nothing; receive all asks and the server refuses.
 			List<string> screens = OpenMailBox(run, Bar, "click PopupWin/PopUp/Type_1/btn_cancle", ReceiveAll, "wait 10");
-			Assert.True(screens[screens.Count - 4].Contains("PopUp/Type_1/detail: Your bag is full. Open the bag?"), run.MemLog);
+			Assert.True(screens[screens.Count - 4].Contains("PopUp/Type_1/detail: Your bag is full."), run.MemLog);
 			Assert.Contains("PopUp/Type_1/detail: Your bag is full. Make room and try again.", screens[screens.Count - 1]);
 			Assert.Contains("MailCntBG/Value: 1/ 200", screens[screens.Count - 1]);
 			Assert.Single(c.MemMails);

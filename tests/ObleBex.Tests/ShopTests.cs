@@ -95,7 +95,7 @@ public class ShopTests
 			List<string> screens = InShop(run, BuyRow0, PopupOk, "wait 10");
 
 			string last = screens[screens.Count - 1];
-			Assert.True(last.Contains("detail: The bag is full."), run.MemLog);
+			Assert.True(last.Contains("detail: Your bag is full."), run.MemLog);
 			Assert.Contains("TopMenu/Gold/Value: 1,000", last);
 			Assert.Contains(run.MemServer.MemLog, p => p.Contains("X2G_IT_BUY_ITEMORCARD_REQ"));
 			Assert.Equal(1000, c.MemMoney);
