@@ -731,8 +731,6 @@ namespace ObleBex
                     if (!this.MemCharacterAssetList.ContainsKey(objname_))
                     {
                         this.MemCharacterAssetList.Add(objname_, new CharacterAsset());
-                        // This seed value is only needed because ref requires an assigned
-                        // variable; LoadAsset replaces it.
                         Object obj = new Object();
                         CLoadAssetBundle.GetInstance.LoadAsset(objname_, "charbase", typeof(GameObject), out obj);
                         if (null != obj)
