@@ -1,20 +1,16 @@
-// Stand-in for the UI toolkit's UIAnchor (headless; see README): keeps the side it pins to; nothing is placed.
+// Stand-in for the UI toolkit's UIAnchor (headless; see README): nothing is placed.
 using UnityEngine;
 
 public class UIAnchor : MonoBehaviour
 {
 	public enum Side
 	{
-		BottomLeft,
-		Left,
-		TopLeft,
-		Top,
-		TopRight,
-		Right,
-		BottomRight,
-		Bottom,
-		Center,
+		BottomLeft = 0,
+		TopLeft = 2,
+		Top = 3,
+		TopRight = 4,
+		BottomRight = 6,
+		Bottom = 7,
+		Center = 8,
 	}
-
-	public Side side = Side.Center;
 }

@@ -5,20 +5,14 @@ public class UIBasicSprite : UIWidget
 {
 	public enum Type
 	{
-		Simple,
-		Sliced,
-		Tiled,
-		Filled,
-		Advanced,
+		Simple = 0,
+		Filled = 3,
 	}
 
 	public enum FillDirection
 	{
-		Horizontal,
-		Vertical,
-		Radial90,
-		Radial180,
-		Radial360,
+		Horizontal = 0,
+		Radial360 = 4,
 	}
 
 	float mFillAmount = 1f;

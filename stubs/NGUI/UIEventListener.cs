@@ -20,18 +20,6 @@ public class UIEventListener : MonoBehaviour
 			onClick(gameObject, parameter);
 	}
 
-	void OnPress(bool isPressed_)
-	{
-		if (null != onPress)
-			onPress(gameObject, isPressed_);
-	}
-
-	void OnDrag(Vector2 delta_)
-	{
-		if (null != onDrag)
-			onDrag(gameObject, delta_);
-	}
-
 	public static UIEventListener Get(GameObject go_)
 	{
 		UIEventListener listener = NGUITools.FindOn<UIEventListener>(go_);

@@ -16,14 +16,8 @@ public class UIInput : MonoBehaviour
 
 	public enum KeyboardType
 	{
-		Default,
-		ASCIICapable,
-		NumbersAndPunctuation,
-		URL,
-		NumberPad,
-		PhonePad,
-		NamePhonePad,
-		EmailAddress,
+		Default = 0,
+		NumberPad = 4,
 	}
 
 	// The input whose onChange or onSubmit delegates are running.

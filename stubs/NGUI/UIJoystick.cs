@@ -5,9 +5,4 @@ using UnityEngine;
 public class UIJoystick : MonoBehaviour
 {
 	public bool TouchState { get; private set; }
-
-	void OnPress(bool isPressed_)
-	{
-		TouchState = isPressed_;
-	}
 }

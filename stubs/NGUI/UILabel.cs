@@ -5,10 +5,8 @@ public class UILabel : UIWidget
 {
 	public enum Effect
 	{
-		None,
-		Shadow,
-		Outline,
-		Outline8,
+		None = 0,
+		Outline = 2,
 	}
 
 	string mText = string.Empty;

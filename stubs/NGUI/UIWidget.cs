@@ -5,15 +5,8 @@ public class UIWidget : MonoBehaviour
 {
 	public enum Pivot
 	{
-		TopLeft,
-		Top,
-		TopRight,
-		Left,
-		Center,
-		Right,
-		BottomLeft,
-		Bottom,
-		BottomRight,
+		TopLeft = 0,
+		Center = 4,
 	}
 
 	protected Color mColor = Color.white;

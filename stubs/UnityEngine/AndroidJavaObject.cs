@@ -8,8 +8,6 @@ namespace UnityEngine
 
 		public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; }
 
-		public void Call(string methodName, params object[] args) { Debug.Log("AndroidJavaObject " + m_ClassName + "." + methodName + " (no Java side)"); }
-
 		public void CallStatic(string methodName, params object[] args) { Debug.Log("AndroidJavaObject " + m_ClassName + "." + methodName + " (no Java side)"); }
 	}
 }

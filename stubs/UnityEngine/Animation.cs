@@ -15,7 +15,6 @@ namespace UnityEngine
 		readonly List<string> m_Queue = new List<string>();
 
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
 		public AnimationCullingType cullingType { get; set; }
 
@@ -56,8 +55,6 @@ namespace UnityEngine
 
 		public AnimationClip GetClip(string name) { return GetState(name).clip; }
 
-		public int GetClipCount() { return m_States.Count; }
-
 		public bool isPlaying
 		{
 			get
@@ -95,7 +92,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void CrossFade(string animation) { Play(animation, PlayMode.StopSameLayer); }
 		public void CrossFade(string animation, float fadeLength) { Play(animation, PlayMode.StopSameLayer); }
 		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
 
@@ -118,30 +114,11 @@ namespace UnityEngine
 			m_Queue.Clear();
 		}
 
-		public void Stop(string name)
-		{
-			AnimationState s = Find(name);
-			if (s != null) Stop(s);
-		}
-
 		static void Stop(AnimationState s)
 		{
 			s.enabled = false;
 			s.time = 0f;
 		}
-
-		public void Rewind()
-		{
-			foreach (AnimationState s in m_States) s.time = 0f;
-		}
-
-		public void Rewind(string name)
-		{
-			AnimationState s = Find(name);
-			if (s != null) s.time = 0f;
-		}
-
-		public void Sample() { }
 
 		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
 

@@ -9,7 +9,6 @@ namespace UnityEngine
 			this.name = name;
 			this.clip = clip;
 			speed = 1f;
-			weight = 1f;
 		}
 
 		public string name { get; set; }
@@ -17,7 +16,6 @@ namespace UnityEngine
 		public bool enabled { get; set; }
 		public float time { get; set; }
 		public float speed { get; set; }
-		public float weight { get; set; }
 		public int layer { get; set; }
 		public WrapMode wrapMode { get; set; }
 		public float length { get { return clip != null ? clip.length : 0f; } }

@@ -12,7 +12,6 @@ namespace UnityEngine
 
 		static string s_DataPath = Environment.CurrentDirectory;
 		static string s_PersistentDataPath;
-		static string s_StreamingAssetsPath;
 
 		// Every Debug.Log* message, as the engine reports it.
 		public static event LogCallback logMessageReceived;
@@ -36,25 +35,15 @@ namespace UnityEngine
 			set { s_PersistentDataPath = value; }
 		}
 
-		// Defaults to <dataPath>/StreamingAssets.
-		public static string streamingAssetsPath
-		{
-			get { return s_StreamingAssetsPath ?? Path.Combine(s_DataPath, "StreamingAssets"); }
-			set { s_StreamingAssetsPath = value; }
-		}
-
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsPlayer;
 
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-		public static string loadedLevelName { get; private set; } = string.Empty;
-
 		// Scenes are engine assets that are not here: the level is only noted.
 		public static void LoadLevel(string name)
 		{
-			loadedLevelName = name;
 			Debug.Log("LoadLevel: " + name);
 		}
 

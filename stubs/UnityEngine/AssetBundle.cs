@@ -24,13 +24,6 @@ namespace UnityEngine
 			if (!ReadZip(bytes)) m_Whole = bytes;
 		}
 
-		public static AssetBundle CreateFromFile(string path)
-		{
-			return File.Exists(path) ? new AssetBundle(Path.GetFileNameWithoutExtension(path), File.ReadAllBytes(path)) : null;
-		}
-
-		public static AssetBundle LoadFromFile(string path) { return CreateFromFile(path); }
-
 		public Object mainAsset
 		{
 			get
@@ -62,9 +55,6 @@ namespace UnityEngine
 			if (asset != null) m_Loaded[key] = asset;
 			return asset;
 		}
-
-		public Object LoadAsset(string name, Type type) { return Load(name, type); }
-		public T LoadAsset<T>(string name) where T : Object { return Load(name, typeof(T)) as T; }
 
 		public Object[] LoadAll()
 		{

@@ -5,7 +5,5 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		internal AudioClip(string name) { this.name = name; }
-
-		public float length { get { return 0f; } }
 	}
 }

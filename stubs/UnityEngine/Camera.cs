@@ -109,9 +109,6 @@ namespace UnityEngine
 			return transform.position + transform.rotation * local;
 		}
 
-		// position.z is the distance in front of the camera.
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
-
 		public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
 
 		public Ray ViewportPointToRay(Vector3 v)

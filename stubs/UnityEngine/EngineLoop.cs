@@ -15,24 +15,15 @@ namespace UnityEngine
 		static readonly List<GameObject> s_Roots = new List<GameObject>();
 		static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
 		static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-		static readonly List<Invocation> s_Invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> s_Methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
 		static readonly Dictionary<string, Type> s_ComponentTypes = new Dictionary<string, Type>();
-
-		class Invocation
-		{
-			public MonoBehaviour Owner;
-			public string MethodName;
-			public float Time;
-			public float RepeatRate;
-		}
 
 		// True once Application.Quit has been called: the host ends its loop.
 		public static bool QuitRequested { get; internal set; }
 
 		// Runs one frame: time and input advance, then Start (for behaviours not yet started), Update,
-		// Invoke calls that are due, coroutines, animations, LateUpdate, and the destroys that are due.
+		// coroutines, animations, LateUpdate, and the destroys that are due.
 		public static void RunFrame(float deltaTime)
 		{
 			Time.BeginFrame(deltaTime);
@@ -51,7 +42,6 @@ namespace UnityEngine
 			{
 				if (IsRunnable(mb) && mb.m_Started) Call(mb, "Update");
 			}
-			RunInvokes();
 			RunCoroutines();
 			Animation.AdvanceAll(Time.deltaTime);
 			foreach (MonoBehaviour mb in behaviours)
@@ -59,17 +49,6 @@ namespace UnityEngine
 				if (IsRunnable(mb) && mb.m_Started) Call(mb, "LateUpdate");
 			}
 			RunDestroys();
-		}
-
-		// The active scene objects without a parent, in the order they were made.
-		public static GameObject[] GetRootObjects()
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in s_Roots)
-			{
-				if (!go.m_Destroyed) list.Add(go);
-			}
-			return list.ToArray();
 		}
 
 		// A scene object by name ("Main") or path ("UI Root/Camera/Login" or "/UI Root/..." from a root).
@@ -458,46 +437,6 @@ namespace UnityEngine
 			}
 		}
 
-		// ---- Invoke ----
-
-		internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeatRate)
-		{
-			s_Invokes.Add(new Invocation { Owner = owner, MethodName = methodName, Time = Time.time + time, RepeatRate = repeatRate });
-		}
-
-		internal static void CancelInvoke(MonoBehaviour owner, string methodName)
-		{
-			s_Invokes.RemoveAll(i => i.Owner == owner && (methodName == null || i.MethodName == methodName));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-		{
-			return s_Invokes.Exists(i => i.Owner == owner && (methodName == null || i.MethodName == methodName));
-		}
-
-		static void RunInvokes()
-		{
-			foreach (Invocation inv in s_Invokes.ToArray())
-			{
-				if (!s_Invokes.Contains(inv)) continue;
-				if (inv.Owner.m_Destroyed)
-				{
-					s_Invokes.Remove(inv);
-					continue;
-				}
-				if (Time.time < inv.Time) continue;
-				if (inv.RepeatRate >= 0f) inv.Time += Math.Max(inv.RepeatRate, 1E-4f);
-				else s_Invokes.Remove(inv);
-				MethodInfo method = FindMethod(inv.Owner.GetType(), inv.MethodName);
-				if (method == null)
-				{
-					Debug.LogError("Trying to Invoke method: " + inv.Owner.GetType().Name + "." + inv.MethodName + " couldn't be called.");
-					continue;
-				}
-				Invoke(inv.Owner, method, null);
-			}
-		}
-
 		// ---- destroy ----
 
 		internal static void ScheduleDestroy(Object obj, float delay)
@@ -549,7 +488,6 @@ namespace UnityEngine
 			{
 				if (mb.m_Awoken) Call(mb, "OnDestroy");
 				StopCoroutines(mb, null, null, null);
-				CancelInvoke(mb, null);
 				s_Behaviours.Remove(mb);
 			}
 			c.OnEngineDetach();

@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public enum FontStyle
 	{
-		Normal = 0,
 		Bold = 1,
 	}
 }

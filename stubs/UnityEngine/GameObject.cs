@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal bool m_ActiveSelf = true;
 		// A prefab or other asset: outside the scene, its behaviours do not run.
 		internal bool m_IsAsset;
-		internal bool m_DontDestroyOnLoad;
 		string m_Tag = "Untagged";
 		int m_Layer;
 
@@ -41,8 +40,6 @@ namespace UnityEngine
 			get { return m_Tag; }
 			set { m_Tag = value ?? "Untagged"; }
 		}
-
-		public bool CompareTag(string tag) { return m_Tag == tag; }
 
 		public int layer
 		{
@@ -85,8 +82,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -96,12 +91,6 @@ namespace UnityEngine
 			if (componentType == typeof(Transform)) return m_Transform;
 			Component c = EngineLoop.AttachComponent(this, componentType, true);
 			return c;
-		}
-
-		public Component AddComponent(string className)
-		{
-			Type t = EngineLoop.FindComponentType(className);
-			return t != null ? AddComponent(t) : null;
 		}
 
 		// The component of that type on this object; a blank one is added when the object has none
@@ -144,16 +133,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Component c in m_Components)
-			{
-				if (type.IsInstanceOfType(c) && !c.m_Destroyed) list.Add(c);
-			}
-			return list.ToArray();
-		}
-
 		// The first one on this object or its active children; a blank one is added to this object when none has it.
 		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
 
@@ -176,55 +155,12 @@ namespace UnityEngine
 			return result;
 		}
 
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			List<Component> found = new List<Component>();
-			EngineLoop.CollectInChildren(this, type, includeInactive, found, false);
-			return found.ToArray();
-		}
-
-		public T GetComponentInParent<T>() where T : Component
-		{
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-			{
-				Component c = t.m_GameObject.FindComponent(typeof(T));
-				if (c != null) return (T)c;
-			}
-			return null;
-		}
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
 		// Calls the method of that name on every MonoBehaviour of this object.
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!EngineLoop.SendMessageTo(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 			{
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-			}
-		}
-
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-
-		// SendMessage on this object and every active child.
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool received = false;
-			List<GameObject> all = new List<GameObject>();
-			EngineLoop.CollectTree(this, all);
-			foreach (GameObject go in all)
-			{
-				if (go.activeInHierarchy && EngineLoop.SendMessageTo(go, methodName, parameter)) received = true;
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 			}
 		}
 
@@ -240,24 +176,6 @@ namespace UnityEngine
 			if (slash < 0) return null;
 			GameObject start = EngineLoop.FindGameObject(path.Substring(0, slash), false);
 			return start == null ? null : start.transform.Find(path.Substring(slash + 1)).gameObject;
-		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in EngineLoop.AllSceneObjects())
-			{
-				if (go.activeInHierarchy && go.m_Tag == tag) list.Add(go);
-			}
-			return list.ToArray();
 		}
 	}
 }

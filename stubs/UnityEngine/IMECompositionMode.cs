@@ -3,8 +3,6 @@ namespace UnityEngine
 {
 	public enum IMECompositionMode
 	{
-		Auto = 0,
 		On = 1,
-		Off = 2,
 	}
 }

@@ -5,7 +5,7 @@ using System.Reflection;
 namespace UnityEngine
 {
 	// Awake, OnEnable, Start, Update, LateUpdate, OnDisable and OnDestroy are found by name (any
-	// visibility) and called by EngineLoop; coroutines and Invoke run from EngineLoop.RunFrame.
+	// visibility) and called by EngineLoop; coroutines run from EngineLoop.RunFrame.
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool m_Awoken;
@@ -31,18 +31,6 @@ namespace UnityEngine
 			return EngineLoop.StartCoroutine(this, routine, methodName);
 		}
 
-		public void StopCoroutine(string methodName) { EngineLoop.StopCoroutines(this, methodName, null, null); }
-		public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, null, routine, null); }
-		public void StopCoroutine(Coroutine routine) { EngineLoop.StopCoroutines(this, null, null, routine); }
 		public void StopAllCoroutines() { EngineLoop.StopCoroutines(this, null, null, null); }
-
-		public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
-		public bool IsInvoking() { return EngineLoop.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -5,13 +5,6 @@ namespace UnityEngine
 	{
 		static System.Random s_Random = new System.Random(0);
 
-		public static int seed
-		{
-			set { s_Random = new System.Random(value); }
-		}
-
-		public static float value { get { return (float)s_Random.NextDouble(); } }
-
 		// Both ends included.
 		public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }
 

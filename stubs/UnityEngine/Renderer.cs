@@ -36,11 +36,5 @@ namespace UnityEngine
 			get { return (Material[])Materials.Clone(); }
 			set { m_Materials = value != null ? (Material[])value.Clone() : null; }
 		}
-
-		public Material[] materials
-		{
-			get { return (Material[])Materials.Clone(); }
-			set { m_Materials = value != null ? (Material[])value.Clone() : null; }
-		}
 	}
 }

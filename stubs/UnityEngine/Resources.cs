@@ -14,8 +14,6 @@ namespace UnityEngine
 
 		public static Object Load(string path) { return Load(path, null); }
 
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (path == null) return null;

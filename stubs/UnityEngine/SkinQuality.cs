@@ -3,9 +3,5 @@ namespace UnityEngine
 {
 	public enum SkinQuality
 	{
-		Auto = 0,
-		Bone1 = 1,
-		Bone2 = 2,
-		Bone4 = 4,
 	}
 }

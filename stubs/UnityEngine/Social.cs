@@ -14,8 +14,6 @@ namespace UnityEngine
 		{
 			public bool authenticated { get { return false; } }
 			public string id { get { return "0"; } }
-			public string userName { get { return string.Empty; } }
-			public void Authenticate(System.Action<bool> callback) { if (callback != null) callback(false); }
 		}
 	}
 }

@@ -1,17 +1,13 @@
 // Stand-in for the game engine's Time (headless; see README).
 namespace UnityEngine
 {
-	// EngineLoop.RunFrame advances it by the host's frame time; realtimeSinceStartup is the sum of the
-	// host's frame times.
+	// EngineLoop.RunFrame advances it by the host's frame time.
 	public static class Time
 	{
 		static float s_TimeScale = 1f;
 
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static int frameCount { get; private set; }
 
 		public static float timeScale
@@ -24,8 +20,6 @@ namespace UnityEngine
 		{
 			if (hostDeltaTime < 0f) hostDeltaTime = 0f;
 			frameCount++;
-			unscaledDeltaTime = hostDeltaTime;
-			unscaledTime += hostDeltaTime;
 			deltaTime = hostDeltaTime * s_TimeScale;
 			time += deltaTime;
 		}

@@ -64,7 +64,6 @@ namespace UnityEngine
 			return url;
 		}
 
-		public string url { get { return m_Url; } }
 		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
 		public string error { get { return m_Error; } }
