@@ -14,8 +14,6 @@ namespace UnityEngine
 
 		public static Object Load(string path) { return Load(path, null); }
 
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (path == null) return null;
@@ -84,7 +82,8 @@ namespace UnityEngine
 			return Placeholder(name, type);
 		}
 
-		// A view: a ".prefab" text file whose lines are the paths of the children to make, in order.
+		// A view: a ".prefab" text file whose lines are the paths of the children to make, in order; a
+		// path written after a "-" is made inactive, as the prefab saved it.
 		static GameObject Prefab(string name, byte[] bytes)
 		{
 			GameObject prefab = GameObject.CreateAsset(name);
@@ -93,7 +92,9 @@ namespace UnityEngine
 				string line;
 				while (null != (line = reader.ReadLine()))
 				{
-					if (line.Trim().Length > 0) prefab.transform.Find(line.Trim());
+					string path = line.Trim();
+					if (path.StartsWith("-")) prefab.transform.Find(path.Substring(1)).gameObject.SetActive(false);
+					else if (path.Length > 0) prefab.transform.Find(path);
 				}
 			}
 			return prefab;
