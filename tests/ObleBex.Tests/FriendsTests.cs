@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using GameServer;
 using Xunit;
 
-// Host runs started side by side at the beginning of a parallel run stop getting the server's
-// answers now and then (the first test of every class fails), so the tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class FriendsTests
 {
 	const string Box = "FreindListWin/FriendList/";
