@@ -13,16 +13,6 @@ public class CharacterElement
 
     private GameObject MemAsset = null;
 
-    public CharacterElement()
-    {
-    }
-
-    public CharacterElement(string name_, string bundleName_)
-    {
-        name = name_;
-        bundleName = bundleName_;
-    }
-
     private string Folder
     {
         get

@@ -17,11 +17,6 @@ namespace ObleBex
 		{
 		}
 
-		public override bool BeforeLoading()
-		{
-			return true;
-		}
-
 		public override void Init()
 		{
 			Transform win = MemWin.transform;
@@ -44,10 +39,6 @@ namespace ObleBex
 		{
 			CNGUIMngr.GetInstance.RemoveSoloCloseDelegate(MemWin.name);
 			base.Close();
-		}
-
-		public override void Update()
-		{
 		}
 
 		/// <summary>

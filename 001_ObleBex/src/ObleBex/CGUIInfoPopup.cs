@@ -20,11 +20,6 @@ namespace ObleBex
 		{
 		}
 
-		public override bool BeforeLoading()
-		{
-			return true;
-		}
-
 		public override void Init()
 		{
 			Transform win = MemWin.transform;
@@ -72,10 +67,6 @@ namespace ObleBex
 			base.Close();
 			// A town pick is allowed again once the popup is gone.
 			CRankBattleManager.GetInstance.MemTouchState = false;
-		}
-
-		public override void Update()
-		{
 		}
 
 		private void InfoDelegate(GameObject obj_, object data_)

@@ -30,11 +30,6 @@ namespace ObleBex
 		{
 		}
 
-		public override bool BeforeLoading()
-		{
-			return true;
-		}
-
 		public override void Init()
 		{
 			MemText = MemWin.transform.FindChild("Text").GetComponent<UILabel>();

@@ -74,11 +74,6 @@ namespace ObleBex
 		{
 		}
 
-		public override bool BeforeLoading()
-		{
-			return true;
-		}
-
 		public override void Init()
 		{
 			Transform win = MemWin.transform;

@@ -10,11 +10,6 @@ namespace ObleBex
 		{
 		}
 
-		public override bool BeforeLoading()
-		{
-			return true;
-		}
-
 		public override void Init()
 		{
 			base.Init();
@@ -28,10 +23,6 @@ namespace ObleBex
 		public override void Close()
 		{
 			base.Close();
-		}
-
-		public override void Update()
-		{
 		}
 	}
 }

@@ -20,11 +20,6 @@ namespace ObleBex
 		{
 		}
 
-		public override bool BeforeLoading()
-		{
-			return true;
-		}
-
 		public override void Init()
 		{
 			MemText = MemWin.transform.FindChild("LED/Label").GetComponent<UILabel>();

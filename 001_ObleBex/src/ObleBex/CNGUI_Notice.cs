@@ -27,11 +27,6 @@ namespace ObleBex
 		{
 		}
 
-		public override bool BeforeLoading()
-		{
-			return true;
-		}
-
 		public override void Init()
 		{
 			MemNotice = MemWin.transform.FindChild("Notice/Label").GetComponent<UILabel>();

@@ -15,11 +15,6 @@ namespace ObleBex
 		{
 		}
 
-		public override bool BeforeLoading()
-		{
-			return true;
-		}
-
 		public override void Init()
 		{
 			Transform win = MemWin.transform;
@@ -41,10 +36,6 @@ namespace ObleBex
 		{
 			CNGUIMngr.GetInstance.RemoveSoloCloseDelegate(MemWin.name);
 			base.Close();
-		}
-
-		public override void Update()
-		{
 		}
 
 		/// <summary>

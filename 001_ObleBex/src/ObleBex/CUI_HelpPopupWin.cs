@@ -15,11 +15,6 @@ namespace ObleBex
 		{
 		}
 
-		public override bool BeforeLoading()
-		{
-			return true;
-		}
-
 		public override void Init()
 		{
 			MemPages = MemWin.transform.FindChild("Pages");
@@ -48,10 +43,6 @@ namespace ObleBex
 		{
 			global::CNGUIMngr.GetInstance.RemoveSoloCloseDelegate(MemWin.name);
 			base.Close();
-		}
-
-		public override void Update()
-		{
 		}
 	}
 }

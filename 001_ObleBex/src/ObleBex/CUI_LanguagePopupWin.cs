@@ -14,11 +14,6 @@ namespace ObleBex
 		{
 		}
 
-		public override bool BeforeLoading()
-		{
-			return true;
-		}
-
 		public override void Init()
 		{
 			MemList = MemWin.transform.FindChild("List");
@@ -49,10 +44,6 @@ namespace ObleBex
 		{
 			CNGUIMngr.GetInstance.RemoveSoloCloseDelegate(MemWin.name);
 			base.Close();
-		}
-
-		public override void Update()
-		{
 		}
 
 		private void LanguageDelegate(GameObject obj_, object data_)

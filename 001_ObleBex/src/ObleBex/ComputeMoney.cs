@@ -31,14 +31,6 @@ namespace ObleBex
 		}
 
 		/// <summary>
-		/// Fractions are rounded to the nearest whole amount before formatting.
-		/// </summary>
-		public string Getmoney(double money_)
-		{
-			return Getmoney((long)System.Math.Round(money_));
-		}
-
-		/// <summary>
 		/// Keeps only the digits of a label, so "[FFFFFF]1,500" gives 1500. A label without digits
 		/// gives 0, and one too large for an int gives int.MaxValue.
 		/// </summary>

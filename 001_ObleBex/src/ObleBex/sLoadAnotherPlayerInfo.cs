@@ -8,12 +8,5 @@ namespace ObleBex
 		public CZonePlayer player;
 		public string armor;
 		public string wepon;
-
-		public sLoadAnotherPlayerInfo(CZonePlayer player_, string armor_, string wepon_)
-		{
-			player = player_;
-			armor = armor_;
-			wepon = wepon_;
-		}
 	}
 }

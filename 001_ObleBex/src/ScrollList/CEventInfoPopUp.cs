@@ -20,11 +20,6 @@ namespace ScrollList
 		{
 		}
 
-		public override bool BeforeLoading()
-		{
-			return true;
-		}
-
 		public override void Init()
 		{
 			Transform win = MemWin.transform;
@@ -51,10 +46,6 @@ namespace ScrollList
 		{
 			CNGUIMngr.GetInstance.RemoveSoloCloseDelegate(MemWin.name);
 			base.Close();
-		}
-
-		public override void Update()
-		{
 		}
 
 		private void ShowPage()
