@@ -3009,7 +3009,7 @@ public partial class CFrameGame : CFrameBase
                             CPopupManager.GetInstance.PopUpOpen(ePopupType.ONLYOK, "Error", COtherGameTextXml.GetInstance.GetGameTextData(1076),
                                     COtherGameTextXml.GetInstance.GetGameTextData(1630), null);
                         }
-                        if (rev.result_ == RET.ERR_RANK_BATTLE_CLEAR_TIME)
+                        else if (rev.result_ == RET.ERR_RANK_BATTLE_CLEAR_TIME)
                         {
                             CPopupManager.GetInstance.PopUpOpen(ePopupType.ONLYOK, COtherGameTextXml.GetInstance.GetGameTextData(1720), COtherGameTextXml.GetInstance.GetGameTextData(1225),
                                    COtherGameTextXml.GetInstance.GetGameTextData(1630), null);

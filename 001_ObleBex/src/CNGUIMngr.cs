@@ -780,8 +780,8 @@ public class CNGUIMngr
 	}
 
 	/// <summary>
-	/// Hands the seven panels to the battle window (registered under each panel's name), and
-	/// registers the battle notice and the win/lose window.
+	/// Hands the seven panels to the battle window (registered under each panel's name) and shows
+	/// them, and registers the battle notice and the win/lose window.
 	/// </summary>
 	public void InitBattleUI(ref CUIBattle battleui_, ref CUI_ShowWinLose winlose_)
 	{
@@ -832,6 +832,11 @@ public class CNGUIMngr
 			setting.MemSide = BATTLE_PANEL_SIDE[i];
 			MemWinSetting[BATTLE_PANEL_NAME[i]] = setting;
 			MemBattleGUI.Add(BATTLE_PANEL_NAME[i]);
+		}
+		// The panels show with the battle, each name opening the battle window once.
+		for (int i = 0; i < BATTLE_PANEL_NAME.Length; ++i)
+		{
+			OpenGUI(BATTLE_PANEL_NAME[i]);
 		}
 
 		AddScreenWin(MemBattleGUI, "BattleNoticeWin", new CNGUI_Notice(), 4, true);

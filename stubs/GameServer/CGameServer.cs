@@ -93,8 +93,10 @@ namespace GameServer
 		public int MemDefaultZoneMoney = 100;
 		public int MemFriendHonorGift = 10;
 		public int MemMaxFriends = 30;
+		// The result window shows a loss as -10.
 		public int MemRankWinScore = 10;
-		public int MemRankLoseScore = 5;
+		public int MemRankLoseScore = 10;
+		public int MemRankWinHonor = 10;
 		public int MemBossHp = 10000;
 		public int MemBossRewardMoney = 1000;
 		public int MemRecommendStep = 5;

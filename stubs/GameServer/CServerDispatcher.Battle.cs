@@ -680,8 +680,8 @@ namespace GameServer
 			EnterZone(s_, 1 == req.type ? MemServer.MemRankBattleZoneCode : MemServer.MemTownZoneCode, true);
 		}
 
-		// result_ 1 is a win: MemRankWinScore plus the bonus; a loss takes MemRankLoseScore and puts
-		// the rival on the revenge list, a revenge won takes it off.
+		// result_ 1 is a win: MemRankWinScore plus the bonus and MemRankWinHonor; a loss takes
+		// MemRankLoseScore and puts the rival on the revenge list, a revenge won takes it off.
 		private void OnRankResult(CServerSession s_, CNewMassage m_)
 		{
 			X2G_VS_CHAR_RANK_MATCH_RESULT_REQ req = Body<X2G_VS_CHAR_RANK_MATCH_RESULT_REQ>(s_, m_);
@@ -735,6 +735,17 @@ namespace GameServer
 			s_.MemRankRival = null;
 			s_.MemRankRevengePk = 0;
 			s_.Send(PACKET.X2G_VS_CHAR_RANK_MATCH_RESULT_ACK, ack);
+			if (1 != req.result_)
+				return;
+
+			// A win's honor, as a new total of type 2 (the battle shows its result on this notice).
+			c.MemHonor += MemServer.MemRankWinHonor;
+			X2G_CH_OBJECT_REWARD_NTF reward = New<X2G_CH_OBJECT_REWARD_NTF>();
+			_stObjectRewardInfo honor = new _stObjectRewardInfo();
+			honor.type = 2;
+			honor.value = c.MemHonor;
+			reward.vecObjectReward.Add(honor);
+			s_.Send(PACKET.X2G_CH_OBJECT_REWARD_NTF, reward);
 		}
 
 		// Once: honor points equal to the score; the grade is the rank, 9 at most.

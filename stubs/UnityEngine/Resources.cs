@@ -85,7 +85,8 @@ namespace UnityEngine
 		}
 
 		// A view: a ".prefab" text file whose lines are the paths of the children to make, in order; a
-		// path written after a "-" is made inactive, as the prefab saved it.
+		// path written after a "-" is made inactive, as the prefab saved it; a line "@<clip>" gives the
+		// root an Animation whose default clip is <clip> (blank).
 		static GameObject Prefab(string name, byte[] bytes)
 		{
 			GameObject prefab = GameObject.CreateAsset(name);
@@ -95,7 +96,8 @@ namespace UnityEngine
 				while (null != (line = reader.ReadLine()))
 				{
 					string path = line.Trim();
-					if (path.StartsWith("-")) prefab.transform.Find(path.Substring(1)).gameObject.SetActive(false);
+					if (path.StartsWith("@")) prefab.GetComponent<Animation>().clip = new AnimationClip(path.Substring(1));
+					else if (path.StartsWith("-")) prefab.transform.Find(path.Substring(1)).gameObject.SetActive(false);
 					else if (path.Length > 0) prefab.transform.Find(path);
 				}
 			}
