@@ -37,7 +37,8 @@ static class Program
 			switch (words[0])
 			{
 				case "click":
-					UICamera.Click(Find(words));
+					// The rest of the line is the path: an object's name may hold a space.
+					UICamera.Click(Find(line.Trim().Split(new char[] { ' ' }, 2)));
 					Run(10);
 					break;
 				case "type":

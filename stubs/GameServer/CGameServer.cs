@@ -24,6 +24,7 @@ namespace GameServer
 		private static int MemNextExchangePk = 0;
 		private static long MemNextBossSerial = 0;
 		private static int MemNextGuest = 0;
+		private static long MemNextRequestPk = 0;
 
 		public static uint NextAccountPk() { return (uint)Interlocked.Increment(ref MemNextAccountPk); }
 		public static uint NextCharPk() { return (uint)Interlocked.Increment(ref MemNextCharPk); }
@@ -33,6 +34,7 @@ namespace GameServer
 		public static ulong NextAchievementPk() { return (ulong)Interlocked.Increment(ref MemNextAchievementPk); }
 		public static uint NextExchangePk() { return (uint)Interlocked.Increment(ref MemNextExchangePk); }
 		public static long NextBossSerial() { return Interlocked.Increment(ref MemNextBossSerial); }
+		public static long NextRequestPk() { return Interlocked.Increment(ref MemNextRequestPk); }
 
 		private DefaultAsyncSocketServer MemSocketServer;
 		private Dictionary<IAsyncSocketClient, CServerSession> MemSessions = new Dictionary<IAsyncSocketClient, CServerSession>();
@@ -107,6 +109,12 @@ namespace GameServer
 		public int MemBossRewardMoney = 1000;
 		public int MemRecommendStep = 5;
 		public int MemMailPageSize = 20;
+		// Supply requests: how long carrying one out takes, how long a hidden request runs once three
+		// friends joined it, and what a finished request gives (an item and its count).
+		public int MemRequestSeconds = 600;
+		public int MemHiddenRequestSeconds = 3600;
+		public ushort MemRequestRewardCode = 7001;
+		public byte MemRequestRewardCount = 5;
 
 		// Draws for enchant, option and gacha results; seeded, so a run answers the same each time.
 		public Random MemRandom = new Random(1);

@@ -79,6 +79,19 @@ namespace GameServer
 		public DateTime MemLastAttendance = DateTime.MinValue;
 		public int MemRequestCompleteCount;
 
+		// Supply requests: its request level, today's counts (requests being carried out, normal and
+		// hidden ones it may still carry out), its hidden request with the friends who joined it, the
+		// friends' requests it sees and the rewards friends left it.
+		public byte MemRequestLevel = 1;
+		public byte MemRequestNowCount;
+		public byte MemNormalRequestCount = 50;
+		public byte MemHiddenRequestCount = 5;
+		public ushort MemHiddenRequestCode;
+		public long MemHiddenRequestEndTime;
+		public List<CServerCharacter> MemHiddenRequestHelpers = new List<CServerCharacter>();
+		public List<CServerRequest> MemRequests = new List<CServerRequest>();
+		public List<CServerRequest> MemRequestRewards = new List<CServerRequest>();
+
 		public bool HasJob(byte code_)
 		{
 			return MemJobs.Exists(p => p.code == code_);
@@ -142,6 +155,18 @@ namespace GameServer
 			item.MemCount = count_;
 			MemItems.Add(item);
 			return item;
+		}
+
+		// friend_'s request of type_ (1 normal, 2 hidden), open, in the list this character sees.
+		public CServerRequest AddRequest(CServerCharacter friend_, byte type_)
+		{
+			CServerRequest request = new CServerRequest();
+			request.MemPk = CGameServer.NextRequestPk();
+			request.MemFriendPk = friend_.MemCharPk;
+			request.MemType = type_;
+			request.MemValue = 1 == type_ ? friend_.MemRequestLevel : friend_.MemHiddenRequestCode;
+			MemRequests.Add(request);
+			return request;
 		}
 
 		public CServerCard AddCard(ushort code_, byte level_ = 1, byte enchant_ = 0)

@@ -631,7 +631,8 @@ namespace GameServer
 			s_.Send(PACKET.X2G_REQUEST_COMPLETE_COUNT_ACK, ack);
 		}
 
-		// The hidden request scroll (the item) is used up.
+		// The hidden request scroll (the item) is used up: its code is the character's hidden request
+		// now, which its friends see.
 		private void OnHiddenRequestInsert(CServerSession s_, CNewMassage m_)
 		{
 			MS2_RE_HIDDEN_REQUEST_INSERT_REQ req = Body<MS2_RE_HIDDEN_REQUEST_INSERT_REQ>(s_, m_);
@@ -648,6 +649,15 @@ namespace GameServer
 			item.MemCount--;
 			if (0 == item.MemCount)
 				c.MemItems.Remove(item);
+			c.MemHiddenRequestCode = item.MemItemCode;
+			c.MemHiddenRequestEndTime = 0;
+			c.MemHiddenRequestHelpers.Clear();
+			foreach (uint pk in c.MemFriends)
+			{
+				CServerCharacter friend = MemServer.FindCharacter(pk);
+				if (null != friend)
+					friend.AddRequest(c, 2);
+			}
 
 			MS2_RE_HIDDEN_REQUEST_INSERT_ACK ack = New<MS2_RE_HIDDEN_REQUEST_INSERT_ACK>();
 			ack.Result = RESULT_T.SUCCESS;

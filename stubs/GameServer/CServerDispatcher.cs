@@ -117,6 +117,11 @@ namespace GameServer
 				case PACKET.X2G_RECOMMENDER_REWARD_REQ: OnRecommenderReward(s_, m_); return true;
 				case PACKET.X2G_REQUEST_COMPLETE_COUNT_REQ: OnRequestCompleteCount(s_, m_); return true;
 				case PACKET.MS2_RE_HIDDEN_REQUEST_INSERT_REQ: OnHiddenRequestInsert(s_, m_); return true;
+				case PACKET.MS2_RE_USER_REQUEST_REFRESH_REQ: OnRequestRefresh(s_, m_); return true;
+				case PACKET.MS2_RE_MIX_REQUEST_REFRESH_REQ: OnMixRequestRefresh(s_, m_); return true;
+				case PACKET.MS2_RE_NORMAL_REQUEST_CALL_REQ: OnNormalRequestCall(s_, m_); return true;
+				case PACKET.MS2_RE_HIDDEN_REQUEST_CALL_REQ: OnHiddenRequestCall(s_, m_); return true;
+				case PACKET.MS2_RE_REQUEST_REWARD_REQ: OnRequestReward(s_, m_); return true;
 
 				// quests, achievements, titles, events
 				case PACKET.X2G_QT_CHAR_QUEST_INSERT_REQ: OnQuestAccept(s_, m_); return true;

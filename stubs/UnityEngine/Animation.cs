@@ -86,6 +86,8 @@ namespace UnityEngine
 		{
 			AnimationState state = GetState(animation);
 			if (state == null) return false;
+			// A missing model has no default clip: the first one it plays stands for it.
+			if (clip == null) clip = state.clip;
 			foreach (AnimationState s in m_States)
 			{
 				if (s != state && (mode == PlayMode.StopAll || s.layer == state.layer)) Stop(s);

@@ -128,7 +128,7 @@ namespace ObleBex
 				case PACKET.MS2_RE_HIDDEN_REQUEST_CALL_ACK:
 					{
 						MS2_RE_HIDDEN_REQUEST_CALL_ACK ack = message_.GetData<MS2_RE_HIDDEN_REQUEST_CALL_ACK>();
-						AfterCall(ack.Result, false);
+						AfterCall(ack.Result, false, true);
 					}
 					return true;
 
@@ -143,12 +143,18 @@ namespace ObleBex
 			return false;
 		}
 
-		// A carried-out or registered request changes the lists: they are asked for again.
-		private void AfterCall(RESULT_T result_, bool mine_)
+		// A carried-out or registered request changes the lists: they are asked for again. A carried-out
+		// one plays the window's effect, whose end lifts the splash back the carry out raised.
+		private void AfterCall(RESULT_T result_, bool mine_, bool hidden_ = false)
 		{
 			CNGUIMngr.GetInstance.CloseSmallLoad();
+			CGUIRequest win = CNGUIMngr.GetInstance.GetClassAtOpen<CGUIRequest>("RequestWin");
 			if (RESULT_T.SUCCESS != result_)
 			{
+				if (null != win)
+				{
+					win.ActiveSplashBack(false);
+				}
 				ShowError(result_);
 				return;
 			}
@@ -159,6 +165,17 @@ namespace ObleBex
 			}
 			else
 			{
+				if (null != win)
+				{
+					if (hidden_)
+					{
+						win.PlayHiddenAnimation();
+					}
+					else
+					{
+						win.PlayAnimation();
+					}
+				}
 				AsyncSocketSampleApp.FrmClient.GetInstance.RequestMixInfoUpdate();
 			}
 		}
