@@ -2,7 +2,6 @@
 // no struct: they go out raw, in the order CRequestManager reads them.
 using System;
 using System.Collections.Generic;
-using ObleBex;
 using ServerModule;
 using ServerNet.Protocol.Tcp;
 

@@ -632,7 +632,7 @@ namespace GameServer
 		}
 
 		// The hidden request scroll (the item) is used up: its code is the character's hidden request
-		// now, which its friends see.
+		// now, which its friends see in place of the one it drops.
 		private void OnHiddenRequestInsert(CServerSession s_, CNewMassage m_)
 		{
 			MS2_RE_HIDDEN_REQUEST_INSERT_REQ req = Body<MS2_RE_HIDDEN_REQUEST_INSERT_REQ>(s_, m_);
@@ -655,8 +655,10 @@ namespace GameServer
 			foreach (uint pk in c.MemFriends)
 			{
 				CServerCharacter friend = MemServer.FindCharacter(pk);
-				if (null != friend)
-					friend.AddRequest(c, 2);
+				if (null == friend)
+					continue;
+				friend.MemRequests.RemoveAll(p => p.MemFriendPk == c.MemCharPk && 2 == p.MemType && 0 == p.MemAccept);
+				friend.AddRequest(c, 2);
 			}
 
 			MS2_RE_HIDDEN_REQUEST_INSERT_ACK ack = New<MS2_RE_HIDDEN_REQUEST_INSERT_ACK>();
