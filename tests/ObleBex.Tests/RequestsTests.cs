@@ -60,11 +60,13 @@ public class RequestsTests
 			Assert.Contains(Row0 + "Btn_Group/Timer/Title: Time left", screens[2]);
 			Assert.Contains(Row0 + "Btn_Group/Timer/Timer_Text: 00 : 00 : 0", screens[2]);
 			Assert.DoesNotContain("Carryout_Btn", screens[2]);
+			Assert.Contains("Request/Day_Count_Normal_Text/Day_Count_Text: 49 / 50", screens[2]);
 			Assert.Contains(Row0 + "Btn_Group/Complete_Btn/Label", screens[3]);
 			string last = screens[screens.Count - 1];
 			Assert.True(last.Contains("RewardTwo_PopUp/TitleBG/Title_Text: Request complete"), run.MemLog);
 			Assert.Contains("RewardTwo_PopUp/Slot/Slot2/Count2: 5", last);
 			Assert.Contains(Row0 + "Btn_Group/NoOne/NoOne_Text: Reward taken", last);
+			Assert.Contains("Request/MyRequest_perform_Info/MyRequest_perform_Text: 0 / 3", last);
 			Assert.Equal(4, (int)request.MemAccept);
 			Assert.Equal(49, (int)c.MemNormalRequestCount);
 			Assert.Equal(0, (int)c.MemRequestNowCount);

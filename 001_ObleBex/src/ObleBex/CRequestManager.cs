@@ -143,8 +143,10 @@ namespace ObleBex
 			return false;
 		}
 
-		// A carried-out or registered request changes the lists: they are asked for again. A carried-out
-		// one plays the window's effect, whose end lifts the splash back the carry out raised.
+		// A carried-out or registered request changes the lists: they are asked for again, and after a
+		// carry out the player's own counts too (today's requests left, those running, which the reward
+		// reply counts down). A carried-out one plays the window's effect, whose end lifts the splash
+		// back the carry out raised.
 		private void AfterCall(RESULT_T result_, bool mine_, bool hidden_ = false)
 		{
 			CNGUIMngr.GetInstance.CloseSmallLoad();
@@ -177,6 +179,7 @@ namespace ObleBex
 					}
 				}
 				AsyncSocketSampleApp.FrmClient.GetInstance.RequestMixInfoUpdate();
+				AsyncSocketSampleApp.FrmClient.GetInstance.RequestInfoUpdate();
 			}
 		}
 
