@@ -45,16 +45,21 @@ public sealed class CHostRun : IDisposable
 		info.RedirectStandardError = true;
 		info.WorkingDirectory = MemDir;
 		StringBuilder log = new StringBuilder();
+		StringBuilder printed = new StringBuilder();
 		using (Process host = Process.Start(info))
 		{
 			host.ErrorDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
+			host.OutputDataReceived += (s, e) => { lock (printed) printed.Append(e.Data).Append('\n'); };
 			host.BeginErrorReadLine();
+			host.BeginOutputReadLine();
 			foreach (string command in commands_)
 				host.StandardInput.WriteLine(command);
 			host.StandardInput.Close();
-			string output = host.StandardOutput.ReadToEnd();
+			// A host that does not end is stopped, so that its test fails instead of hanging.
 			if (false == host.WaitForExit(120000))
 				host.Kill();
+			host.WaitForExit();
+			string output = printed.ToString();
 			MemLog = output + log;
 			List<string> screens = new List<string>();
 			foreach (string screen in output.Split(new string[] { "--\n" }, StringSplitOptions.None))
