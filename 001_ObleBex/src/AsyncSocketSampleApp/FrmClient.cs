@@ -264,6 +264,13 @@ namespace AsyncSocketSampleApp
 				COtherGameTextXml.GetInstance.GetGameTextData((int)TEXT.CAN_NOT_CONNECT), COtherGameTextXml.GetInstance.GetGameTextData((int)TEXT.OK));
 		}
 
+		// The error popup of a reply that failed.
+		public void ErrorPopUpOpen(RESULT_T result_)
+		{
+			CPopupManager.GetInstance.PopUpOpen(ePopupType.ONLYOK, "Error", COtherXMLParser.GetInstance.GetErrCodeExplain(result_),
+				COtherGameTextXml.GetInstance.GetGameTextData(1630));
+		}
+
 		// A login reply other than success shows its error and is to go no further.
 		public bool CheckLoginEff(ushort result_)
 		{
@@ -271,8 +278,7 @@ namespace AsyncSocketSampleApp
 				return true;
 
 			CNGUIMngr.GetInstance.CloseSmallLoad();
-			CPopupManager.GetInstance.PopUpOpen(ePopupType.ONLYOK, "Error", COtherXMLParser.GetInstance.GetErrCodeExplain((RESULT_T)result_),
-				COtherGameTextXml.GetInstance.GetGameTextData(1630));
+			ErrorPopUpOpen((RESULT_T)result_);
 			return false;
 		}
 		#endregion

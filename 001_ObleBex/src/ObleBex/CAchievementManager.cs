@@ -77,15 +77,10 @@ namespace ObleBex
 		/// </summary>
 		public void UpdateMyAchievementList(_stAchievement data_)
 		{
-			CAchievement achievement = Find(data_.achievementpk, data_.achievementcode);
+			CAchievement achievement = FindOrCopy(data_);
 			if (null == achievement)
 			{
-				CAchievement table = COtherXMLParser.GetInstance.GetAchievement(data_.achievementcode);
-				if (null == table)
-				{
-					return;
-				}
-				achievement = Copy(table);
+				return;
 			}
 
 			achievement.MemPk = data_.achievementpk;
@@ -101,16 +96,10 @@ namespace ObleBex
 		/// </summary>
 		public void SelectAchievementList(_stAchievement data_)
 		{
-			CAchievement achievement = Find(data_.achievementpk, data_.achievementcode);
+			CAchievement achievement = FindOrCopy(data_);
 			if (null == achievement)
 			{
-				CAchievement table = COtherXMLParser.GetInstance.GetAchievement(data_.achievementcode);
-				if (null == table)
-				{
-					return;
-				}
-				achievement = Copy(table);
-				achievement.MemPk = data_.achievementpk;
+				return;
 			}
 
 			achievement.MemStatus = eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_REWARD;
@@ -140,6 +129,26 @@ namespace ObleBex
 			}
 			// New (0) and seen (1) are both running.
 			return eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_PROGRESS;
+		}
+
+		// The server's achievement from the lists, else a copy of its table row with its pk; null
+		// when the table lacks its code.
+		private CAchievement FindOrCopy(_stAchievement data_)
+		{
+			CAchievement achievement = Find(data_.achievementpk, data_.achievementcode);
+			if (null != achievement)
+			{
+				return achievement;
+			}
+
+			CAchievement table = COtherXMLParser.GetInstance.GetAchievement(data_.achievementcode);
+			if (null == table)
+			{
+				return null;
+			}
+			achievement = Copy(table);
+			achievement.MemPk = data_.achievementpk;
+			return achievement;
 		}
 
 		private CAchievement Find(ulong pk_, uint code_)

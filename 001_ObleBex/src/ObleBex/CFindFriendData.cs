@@ -6,7 +6,6 @@ namespace ObleBex
 	/// </summary>
 	public class CFindFriendData
 	{
-		public uint MemCharPK;
 		public string MemNickName = string.Empty;
 		public byte MemJob;
 		public byte MemLevel;
@@ -17,7 +16,6 @@ namespace ObleBex
 
 		public CFindFriendData(_stFriendRecommend info_)
 		{
-			MemCharPK = info_.charpk_;
 			MemNickName = null == info_.nickname_ ? string.Empty : info_.nickname_;
 			MemJob = info_.job_;
 			MemLevel = info_.level_;

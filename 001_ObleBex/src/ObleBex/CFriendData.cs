@@ -10,7 +10,6 @@ namespace ObleBex
 		public string nickname_ = string.Empty;
 		public byte job_;
 		public byte level_;
-		public int rank_;
 		public List<_stEquipData> equip = new List<_stEquipData>();
 
 		public CFriendData(_stUserInformation info_)
@@ -18,7 +17,6 @@ namespace ObleBex
 			nickname_ = info_.nickname_;
 			job_ = info_.job_;
 			level_ = info_.level_;
-			rank_ = info_.rank_;
 			equip = new List<_stEquipData>(info_.equip);
 		}
 	}

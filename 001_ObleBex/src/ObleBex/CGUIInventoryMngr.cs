@@ -75,7 +75,6 @@ namespace ObleBex
 		private List<byte> MemCheckSkill = new List<byte>();
 
 		// 팝업
-		private eInvenItemPopUpsOpen MemItemPopUpOpenState = eInvenItemPopUpsOpen.eItem_Option_PopUp;
 		private COwnItem MemOptionPopUpData = null;
 		private int MemTakeMaterialItemCount = 0;
 		private uint MemItemfailCount = 0;
@@ -177,7 +176,6 @@ namespace ObleBex
 
 		public void SetItemPopUpOpenState(eInvenItemPopUpsOpen state_)
 		{
-			MemItemPopUpOpenState = state_;
 		}
 
 		public void OpenPopupAlarm(string text_)

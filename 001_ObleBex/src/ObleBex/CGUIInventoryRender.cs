@@ -487,7 +487,7 @@ namespace ObleBex
 				int job_ = CPlayerManager.GetInstance.MyPlayerData.MemObjectCode;
 				string weapon_ = string.Empty;
 				string armor_ = string.Empty;
-				GetHeroWear(out weapon_, out armor_);
+				CInventoryManager.GetInstance.GetHeroWear(out weapon_, out armor_);
 
 				if (CLoadCharacterManager.GetInstace.UserCharacterLoad(job_, armor_, weapon_, eWorldType.LIST) < 1.0f)
 				{
@@ -520,40 +520,6 @@ namespace ObleBex
 
 			CGUIInventoryMngr.GetInstance.MemItemEquipError = false;
 			CNGUIMngr.GetInstance.CloseSmallLoad();
-		}
-
-		/// <summary>
-		/// 3D names of the hero's worn weapon and armour, as the loader dresses the model.
-		/// </summary>
-		private void GetHeroWear(out string weapon_, out string armor_)
-		{
-			weapon_ = string.Empty;
-			armor_ = string.Empty;
-			List<_stItemData> worn_ = CPlayerManager.GetInstance.MyPlayerData.equipData;
-			if (null == worn_)
-			{
-				return;
-			}
-			foreach (_stItemData item_ in worn_)
-			{
-				if (0 != item_.pk_)
-				{
-					continue;
-				}
-				CEquipItem equip_ = COtherXMLParser.GetInstance.GetItemData((int)item_.itemcode_) as CEquipItem;
-				if (null == equip_)
-				{
-					continue;
-				}
-				if (equip_.MemEquipType == CBaseItem.eEquipType.WEAPON)
-				{
-					weapon_ = equip_.MemItem3DName;
-				}
-				else if (equip_.MemEquipType == CBaseItem.eEquipType.ARMOR)
-				{
-					armor_ = equip_.MemItem3DName;
-				}
-			}
 		}
 
 		private void CharacterLoadOn(GameObject model_, CSoldierDataBase soldier_)

@@ -22,7 +22,6 @@ namespace ObleBex
 		private const float MemShowTime = 3.0f;
 
 		private UILabel MemText;
-		private eTextDataType MemType = eTextDataType.NONE;
 		private string MemTextData = string.Empty;
 		private float MemTime = 0.0f;
 
@@ -42,7 +41,6 @@ namespace ObleBex
 		/// </summary>
 		public void SetTextData(eTextDataType type_, string text_)
 		{
-			MemType = type_;
 			MemTextData = null == text_ ? string.Empty : text_;
 			if (null != MemText)
 			{
@@ -55,12 +53,6 @@ namespace ObleBex
 			base.Open();
 			MemTime = 0.0f;
 			MemText.text = MemTextData;
-		}
-
-		public override void Close()
-		{
-			base.Close();
-			MemType = eTextDataType.NONE;
 		}
 
 		public override void Update()

@@ -30,11 +30,6 @@ namespace ObleBex
 		{
 		}
 
-		public override bool BeforeLoading()
-		{
-			return true;
-		}
-
 		public override void Init()
 		{
 			Transform win = MemWin.transform;
@@ -61,11 +56,6 @@ namespace ObleBex
 			base.Init();
 		}
 
-		public override void Open()
-		{
-			base.Open();
-		}
-
 		/// <summary>
 		/// Closes every popup and hides the container.
 		/// </summary>
@@ -76,10 +66,6 @@ namespace ObleBex
 				CloseAll();
 			}
 			base.Close();
-		}
-
-		public override void Update()
-		{
 		}
 
 		private void CloseAll()

@@ -20,7 +20,6 @@ namespace ObleBex
 		public CInventoryData MemInven = new CInventoryData();
 		public CEquipData MemEquip = new CEquipData();
 		public CHAR_WORLD_TYPE MemListLoad;
-		public uint MemCharPk = 0;
 
 		public static CInventoryManager GetInstance
 		{
@@ -41,7 +40,6 @@ namespace ObleBex
 		/// </summary>
 		public void LoadInventory(uint charpk_, List<_stItemData> items_)
 		{
-			MemCharPk = charpk_;
 			MemInven.DeleteAll();
 			if (null == items_)
 			{
@@ -68,7 +66,6 @@ namespace ObleBex
 		/// </summary>
 		public void LoadEquip(uint charpk_, List<_stItemData> items_)
 		{
-			MemCharPk = charpk_;
 			CPlayerManager.GetInstance.MyPlayerData.SetData(null == items_ ? new List<_stItemData>() : new List<_stItemData>(items_));
 			LoadInventoryNoPacket();
 		}
@@ -82,10 +79,45 @@ namespace ObleBex
 			RemoveWornAndSpent();
 			MemEquip.GetAllEquip().Clear();
 
+			foreach (KeyValuePair<_stItemData, CEquipItem> worn_ in HeroWorn())
+			{
+				_stItemData item_ = worn_.Key;
+				CEquipItem base_ = worn_.Value;
+				MemEquip.AddEquipItem(base_, (byte)base_.MemEquipPart, item_.itemindex_, item_.itemcount_, item_.enchantslot_,
+					item_.itemslot1, item_.itemslot2, item_.itemslot3, item_.itemslot4, item_.itemslot5,
+					item_.itemslotvlue1, item_.itemslotvlue2, item_.itemslotvlue3, item_.itemslotvlue4, item_.itemslotvlue5,
+					item_.durability, item_.grade, item_.pk_);
+			}
+		}
+
+		/// <summary>
+		/// 3D names of the hero's worn weapon and armour, as the loader dresses the model.
+		/// </summary>
+		public void GetHeroWear(out string weapon_, out string armor_)
+		{
+			weapon_ = string.Empty;
+			armor_ = string.Empty;
+			foreach (KeyValuePair<_stItemData, CEquipItem> worn_ in HeroWorn())
+			{
+				if (CBaseItem.eEquipType.WEAPON == worn_.Value.MemEquipType)
+				{
+					weapon_ = worn_.Value.MemItem3DName;
+				}
+				else if (CBaseItem.eEquipType.ARMOR == worn_.Value.MemEquipType)
+				{
+					armor_ = worn_.Value.MemItem3DName;
+				}
+			}
+		}
+
+		// The hero's worn items (pk_ 0) with their rows of the item table; codes that are not
+		// equipment there are left out.
+		private static IEnumerable<KeyValuePair<_stItemData, CEquipItem>> HeroWorn()
+		{
 			List<_stItemData> worn_ = CPlayerManager.GetInstance.MyPlayerData.equipData;
 			if (null == worn_)
 			{
-				return;
+				yield break;
 			}
 
 			foreach (_stItemData item_ in worn_)
@@ -95,14 +127,10 @@ namespace ObleBex
 					continue;
 				}
 				CEquipItem base_ = COtherXMLParser.GetInstance.GetItemData((int)item_.itemcode_) as CEquipItem;
-				if (null == base_)
+				if (null != base_)
 				{
-					continue;
+					yield return new KeyValuePair<_stItemData, CEquipItem>(item_, base_);
 				}
-				MemEquip.AddEquipItem(base_, (byte)base_.MemEquipPart, item_.itemindex_, item_.itemcount_, item_.enchantslot_,
-					item_.itemslot1, item_.itemslot2, item_.itemslot3, item_.itemslot4, item_.itemslot5,
-					item_.itemslotvlue1, item_.itemslotvlue2, item_.itemslotvlue3, item_.itemslotvlue4, item_.itemslotvlue5,
-					item_.durability, item_.grade, item_.pk_);
 			}
 		}
 

@@ -10,7 +10,7 @@ namespace ObleBex
 	/// </summary>
 	public class CLoaderCharacterManager
 	{
-		private class CRequest
+		private class CModelRequest
 		{
 			public bool MemAnother;
 			public int MemCode;
@@ -34,7 +34,7 @@ namespace ObleBex
 			}
 		}
 
-		private Dictionary<int, CRequest> MemRequestList = new Dictionary<int, CRequest>();
+		private Dictionary<int, CModelRequest> MemRequestList = new Dictionary<int, CModelRequest>();
 		private int MemNextHandle = 1;
 
 		/// <summary>
@@ -43,33 +43,14 @@ namespace ObleBex
 		/// </summary>
 		public int CharacterLoad(int jobcode_, CharacterLoadType type_, uint id_)
 		{
-			CRequest request = new CRequest();
+			CModelRequest request = new CModelRequest();
 			request.MemCode = jobcode_;
 			request.MemType = WorldType(type_);
 
 			CMyCharacter me = CPlayerManager.GetInstance.MyPlayerData;
-			if (null != me && me.MemID == id_ && null != me.equipData)
+			if (null != me && me.MemID == id_)
 			{
-				foreach (_stItemData data in me.equipData)
-				{
-					if (0 != data.pk_)
-					{
-						continue;
-					}
-					CEquipItem item = COtherXMLParser.GetInstance.GetItemData((int)data.itemcode_) as CEquipItem;
-					if (null == item)
-					{
-						continue;
-					}
-					if (CBaseItem.eEquipType.ARMOR == item.MemEquipPart)
-					{
-						request.MemArmor = item.MemItem3DName;
-					}
-					else if (CBaseItem.eEquipType.WEAPON == item.MemEquipPart)
-					{
-						request.MemWeapon = item.MemItem3DName;
-					}
-				}
+				CInventoryManager.GetInstance.GetHeroWear(out request.MemWeapon, out request.MemArmor);
 			}
 			return Add(request);
 		}
@@ -79,7 +60,7 @@ namespace ObleBex
 		/// </summary>
 		public int AnotherCharacterLoad(int code_, CharacterLoadType type_)
 		{
-			CRequest request = new CRequest();
+			CModelRequest request = new CModelRequest();
 			request.MemAnother = true;
 			request.MemCode = code_;
 			request.MemType = WorldType(type_);
@@ -91,7 +72,7 @@ namespace ObleBex
 		/// </summary>
 		public GameObject GetCharacterObject(int handle_)
 		{
-			CRequest request;
+			CModelRequest request;
 			if (MemRequestList.TryGetValue(handle_, out request))
 			{
 				return request.MemModel;
@@ -104,7 +85,7 @@ namespace ObleBex
 		/// </summary>
 		public void Update()
 		{
-			foreach (CRequest request in MemRequestList.Values)
+			foreach (CModelRequest request in MemRequestList.Values)
 			{
 				if (null != request.MemModel)
 				{
@@ -136,7 +117,7 @@ namespace ObleBex
 		/// </summary>
 		public void CloneCharacterClear()
 		{
-			foreach (CRequest request in MemRequestList.Values)
+			foreach (CModelRequest request in MemRequestList.Values)
 			{
 				if (null != request.MemModel)
 				{
@@ -154,7 +135,7 @@ namespace ObleBex
 			CLoadCharacterManager.GetInstace.MercenaryAssetClear();
 		}
 
-		private int Add(CRequest request_)
+		private int Add(CModelRequest request_)
 		{
 			int handle = MemNextHandle++;
 			MemRequestList.Add(handle, request_);

@@ -13,7 +13,6 @@ namespace ObleBex
 		public eMailIncludeItemType MemIncludeType;
 		public uint MemItemvalue;
 		public uint MemItemcount;
-		public byte MemGrade;
 		// Empty for mail that is claimed straight from the list.
 		public string MemDetailText = string.Empty;
 		// True until the mailbox has been viewed.
@@ -28,7 +27,6 @@ namespace ObleBex
 			MemIncludeType = (eMailIncludeItemType)info_.type;
 			MemItemvalue = info_.value;
 			MemItemcount = info_.count;
-			MemGrade = info_.grade;
 			MemDetailText = null == info_.detailText ? string.Empty : info_.detailText;
 			MemIsNew = 0 == info_.viewcheck;
 		}

@@ -211,9 +211,8 @@ namespace ObleBex
 				case PACKET.MS2_FR_FRIEND_LOAD_ACK:
 					{
 						MS2_FR_FRIEND_LOAD_ACK ack = message_.GetData<MS2_FR_FRIEND_LOAD_ACK>();
-						if (RESULT_T.SUCCESS != ack.result_)
+						if (Failed(ack.result_))
 						{
-							ShowError(ack.result_);
 							return true;
 						}
 						SetFriendList(ack.frienddata_);
@@ -223,9 +222,8 @@ namespace ObleBex
 				case PACKET.MS2_ML_MAILBOX_INSERT_HONORPOINT_ACK:
 					{
 						MS2_ML_MAILBOX_INSERT_HONORPOINT_ACK ack = message_.GetData<MS2_ML_MAILBOX_INSERT_HONORPOINT_ACK>();
-						if (RESULT_T.SUCCESS != ack.result_)
+						if (Failed(ack.result_))
 						{
-							ShowError(ack.result_);
 							return true;
 						}
 						UpdateFriend(ack.frienddata_);
@@ -235,9 +233,8 @@ namespace ObleBex
 				case PACKET.MS2_FR_FRIEND_DELETE_ACK:
 					{
 						MS2_FR_FRIEND_DELETE_ACK ack = message_.GetData<MS2_FR_FRIEND_DELETE_ACK>();
-						if (RESULT_T.SUCCESS != ack.result_)
+						if (Failed(ack.result_))
 						{
-							ShowError(ack.result_);
 							return true;
 						}
 						MemFriendList.RemoveAll(p => p.MemFriendpk == ack.friendpk_);
@@ -248,19 +245,12 @@ namespace ObleBex
 				case PACKET.MS2_FR_FRIEND_REQUEST_LOAD_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						RESULT_T result = ReadResult(msg);
-						if (RESULT_T.SUCCESS != result)
+						if (Failed(ReadResult(msg)))
 						{
-							ShowError(result);
 							return true;
 						}
 
-						MemFriendRequsetInfoList.Clear();
-						ushort count = (ushort)(msg - (ushort)0);
-						for (int i = 0; i < count; ++i)
-						{
-							MemFriendRequsetInfoList.Add(new CRequestFriendData(ReadRequestInfo(msg)));
-						}
+						ReadList(msg, MemFriendRequsetInfoList, p => new CRequestFriendData(ReadRequestInfo(p)));
 						MemFriendChanged = true;
 					}
 					return true;
@@ -268,19 +258,12 @@ namespace ObleBex
 				case PACKET.MS2_FR_FRIEND_RECOMMEND_LIST_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						RESULT_T result = ReadResult(msg);
-						if (RESULT_T.SUCCESS != result)
+						if (Failed(ReadResult(msg)))
 						{
-							ShowError(result);
 							return true;
 						}
 
-						MemFindFriendList.Clear();
-						ushort count = (ushort)(msg - (ushort)0);
-						for (int i = 0; i < count; ++i)
-						{
-							MemFindFriendList.Add(new CFindFriendData(ReadRecommend(msg)));
-						}
+						ReadList(msg, MemFindFriendList, p => new CFindFriendData(ReadRecommend(p)));
 						MemFriendChanged = true;
 					}
 					return true;
@@ -288,10 +271,8 @@ namespace ObleBex
 				case PACKET.MS2_FR_FRIEND_NICK_CHECK_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						RESULT_T result = ReadResult(msg);
-						if (RESULT_T.SUCCESS != result)
+						if (Failed(ReadResult(msg)))
 						{
-							ShowError(result);
 							return true;
 						}
 
@@ -305,20 +286,14 @@ namespace ObleBex
 					{
 						// The search bar's request popup waits for this reply.
 						CPopupManager.GetInstance.PopupClose();
-						RESULT_T result = ReadResult(new CNewMassage(message_));
-						if (RESULT_T.SUCCESS != result)
-						{
-							ShowError(result);
-						}
+						Failed(ReadResult(new CNewMassage(message_)));
 					}
 					return true;
 
 				case PACKET.MS2_FR_FRIEND_REQUEST_ACCEPT_ACK:
 					{
-						RESULT_T result = ReadResult(new CNewMassage(message_));
-						if (RESULT_T.SUCCESS != result)
+						if (Failed(ReadResult(new CNewMassage(message_))))
 						{
-							ShowError(result);
 							return true;
 						}
 
@@ -332,10 +307,8 @@ namespace ObleBex
 				case PACKET.MS2_FR_FRIEND_REQUEST_DELETE_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						RESULT_T result = ReadResult(msg);
-						if (RESULT_T.SUCCESS != result)
+						if (Failed(ReadResult(msg)))
 						{
-							ShowError(result);
 							return true;
 						}
 
@@ -379,18 +352,13 @@ namespace ObleBex
 						RESULT_T result = ReadResult(msg);
 						AsyncSocketSampleApp.FrmClient.eUIConnectionFrinedState asked = AsyncSocketSampleApp.FrmClient.GetInstance.MemUIConnectionFrinedState;
 						AsyncSocketSampleApp.FrmClient.GetInstance.MemUIConnectionFrinedState = AsyncSocketSampleApp.FrmClient.eUIConnectionFrinedState.NONE;
-						if (RESULT_T.SUCCESS != result)
+						if (Failed(result))
 						{
-							ShowError(result);
 							return true;
 						}
 
 						List<uint> connected = new List<uint>();
-						ushort count = (ushort)(msg - (ushort)0);
-						for (int i = 0; i < count; ++i)
-						{
-							connected.Add((uint)(msg - (uint)0));
-						}
+						ReadList(msg, connected, p => (uint)(p - (uint)0));
 						foreach (CMyFriendData friend in MemFriendList)
 						{
 							friend.MemConnect = (byte)(connected.Contains(friend.MemFriendCharpk) ? 1 : 0);
@@ -417,10 +385,8 @@ namespace ObleBex
 				case PACKET.MS2_FR_FRIEND_WHISPER_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						RESULT_T result = ReadResult(msg);
-						if (RESULT_T.SUCCESS != result)
+						if (Failed(ReadResult(msg)))
 						{
-							ShowError(result);
 							return true;
 						}
 
@@ -435,9 +401,8 @@ namespace ObleBex
 				case PACKET.MS2_ML_MAILBOX_LIST_ACK:
 					{
 						MS2_ML_MAILBOX_LIST_ACK ack = message_.GetData<MS2_ML_MAILBOX_LIST_ACK>();
-						if (RESULT_T.SUCCESS != ack.result)
+						if (Failed(ack.result))
 						{
-							ShowError(ack.result);
 							return true;
 						}
 						SetMailList(ack.totalcount, ack.mailboxdata);
@@ -447,9 +412,8 @@ namespace ObleBex
 				case PACKET.MS2_ML_MAILBOX_INSERT_ACK:
 					{
 						MS2_ML_MAILBOX_INSERT_ACK ack = message_.GetData<MS2_ML_MAILBOX_INSERT_ACK>();
-						if (RESULT_T.SUCCESS != ack.result_)
+						if (Failed(ack.result_))
 						{
-							ShowError(ack.result_);
 							return true;
 						}
 						InsertMail(ack.mailbox);
@@ -572,9 +536,21 @@ namespace ObleBex
 			MemMailChanged = true;
 		}
 
-		private static RESULT_T ReadResult(CNewMassage msg_)
+		// The result that opens a reply read in CNewMassage order.
+		public static RESULT_T ReadResult(CNewMassage msg_)
 		{
 			return (RESULT_T)(ushort)(msg_ - (ushort)0);
+		}
+
+		// list_ gets the entries of a list read in CNewMassage order: a ushort count, then each entry.
+		public static void ReadList<T>(CNewMassage msg_, List<T> list_, System.Func<CNewMassage, T> read_)
+		{
+			list_.Clear();
+			ushort count = (ushort)(msg_ - (ushort)0);
+			for (int i = 0; i < count; ++i)
+			{
+				list_.Add(read_(msg_));
+			}
 		}
 
 		private static _stFriendRequestInfo ReadRequestInfo(CNewMassage msg_)
@@ -605,9 +581,15 @@ namespace ObleBex
 			return info;
 		}
 
-		private static void ShowError(RESULT_T result_)
+		// A failed result is shown as a chat notice. True when it failed.
+		public static bool Failed(RESULT_T result_)
 		{
+			if (RESULT_T.SUCCESS == result_)
+			{
+				return false;
+			}
 			CChatManager.GetInstance.AddNotice(COtherXMLParser.GetInstance.GetErrCodeExplain(result_));
+			return true;
 		}
 	}
 }

@@ -4,15 +4,11 @@ namespace ObleBex
 {
 	/// <summary>
 	/// Maps world positions of the loaded zone onto the minimap image: the zone's MapSize (from its
-	/// minimap info) spans MAP_SIZE units of the image, centred on the image's middle. PlayerUpdate
-	/// keeps the local player's place and heading on it.
+	/// minimap info) spans MAP_SIZE units of the image, centred on the image's middle.
 	/// </summary>
 	public class CMiniMap
 	{
 		public const float MAP_SIZE = 256.0f;
-
-		public Vector2 MemPlayerPos = Vector2.zero;
-		public float MemPlayerAngle = 0.0f;
 
 		public Vector2 WorldToMap(Vector3 pos_)
 		{
@@ -26,16 +22,10 @@ namespace ObleBex
 			return new Vector2(pos_.x / info.MapSize.x * MAP_SIZE, pos_.z / info.MapSize.y * MAP_SIZE);
 		}
 
+		// The minimap holds no player marker (CGUIMiniMap makes only NPC and monster icons), so there
+		// is nothing to move.
 		public void PlayerUpdate()
 		{
-			CZoneObject me = AllObjectManager.GetInstance.Find(CPlayerManager.GetInstance.MyID);
-			if (null == me || null == me.MemGameObject)
-			{
-				return;
-			}
-
-			MemPlayerPos = WorldToMap(me.MemGameObject.transform.position);
-			MemPlayerAngle = me.MemGameObject.transform.eulerAngles.y;
 		}
 	}
 }

@@ -3,16 +3,13 @@ using UnityEngine;
 namespace ObleBex
 {
 	/// <summary>
-	/// Sits on the root of a player character and keeps the AnimationSupport of the model under
-	/// it, which is replaced whenever the model is rebuilt.
+	/// Sits on the root of a player character; it is handed the model's AnimationSupport whenever
+	/// the model is rebuilt, which nothing reads back.
 	/// </summary>
 	public class CPlayerComponent : MonoBehaviour
 	{
-		public AnimationSupport MemAnimationSupport;
-
 		public void SetAnimationSupport(AnimationSupport support_)
 		{
-			MemAnimationSupport = support_;
 		}
 	}
 }

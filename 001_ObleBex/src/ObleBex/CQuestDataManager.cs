@@ -160,11 +160,10 @@ namespace ObleBex
 			if (MemMyQuest.TryGetValue(code_, out quest))
 			{
 				quest.state = ToState(status_, new_);
-				quest.turn = turn_;
 			}
 			else
 			{
-				MemMyQuest.Add(code_, new QuestState(code_, ToState(status_, new_), turn_));
+				MemMyQuest.Add(code_, new QuestState(code_, ToState(status_, new_)));
 			}
 
 			CEvtMsgManager.EvtMessageRecive(CEvtMsgManager.eEVENT_MEAAGE_ID.QUEST_UPDATE, null, code_);
@@ -182,7 +181,6 @@ namespace ObleBex
 				return;
 			}
 
-			quest.turn = turn_;
 			if (0 != status_)
 			{
 				quest.state = ToState(status_, false);
@@ -211,7 +209,6 @@ namespace ObleBex
 				return;
 			}
 
-			quest.order = order_;
 			quest.number = value_;
 
 			if (IsProgressing(quest.state))

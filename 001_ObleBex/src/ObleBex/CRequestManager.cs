@@ -65,11 +65,9 @@ namespace ObleBex
 				case PACKET.MS2_RE_USER_REQUEST_REFRESH_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						RESULT_T result = (RESULT_T)(ushort)(msg - (ushort)0);
-						if (RESULT_T.SUCCESS != result)
+						if (CMessengerManager.Failed(CMessengerManager.ReadResult(msg)))
 						{
 							MemUiOpenFlag = false;
-							ShowError(result);
 							return true;
 						}
 
@@ -78,19 +76,8 @@ namespace ObleBex
 						MemHiddenCount = MemMyRequestInfo.hiddenreqcount_;
 						MemMultiCount = MemMyRequestInfo.nowcount_;
 
-						MemFriendList.Clear();
-						ushort count = (ushort)(msg - (ushort)0);
-						for (int i = 0; i < count; ++i)
-						{
-							MemFriendList.Add(ReadFriendRequest(msg));
-						}
-
-						MemHiddenList.Clear();
-						count = (ushort)(msg - (ushort)0);
-						for (int i = 0; i < count; ++i)
-						{
-							MemHiddenList.Add(ReadHiddenRequest(msg));
-						}
+						CMessengerManager.ReadList(msg, MemFriendList, ReadFriendRequest);
+						CMessengerManager.ReadList(msg, MemHiddenList, ReadHiddenRequest);
 						MemHiddenList.Sort(new HiddenRequestSort());
 
 						Render();
@@ -100,19 +87,12 @@ namespace ObleBex
 				case PACKET.MS2_RE_MIX_REQUEST_REFRESH_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						RESULT_T result = (RESULT_T)(ushort)(msg - (ushort)0);
-						if (RESULT_T.SUCCESS != result)
+						if (CMessengerManager.Failed(CMessengerManager.ReadResult(msg)))
 						{
-							ShowError(result);
 							return true;
 						}
 
-						MemRequestList.Clear();
-						ushort count = (ushort)(msg - (ushort)0);
-						for (int i = 0; i < count; ++i)
-						{
-							MemRequestList.Add(ReadMixRequest(msg));
-						}
+						CMessengerManager.ReadList(msg, MemRequestList, ReadMixRequest);
 
 						Render();
 					}
@@ -151,13 +131,12 @@ namespace ObleBex
 		{
 			CNGUIMngr.GetInstance.CloseSmallLoad();
 			CGUIRequest win = CNGUIMngr.GetInstance.GetClassAtOpen<CGUIRequest>("RequestWin");
-			if (RESULT_T.SUCCESS != result_)
+			if (CMessengerManager.Failed(result_))
 			{
 				if (null != win)
 				{
 					win.ActiveSplashBack(false);
 				}
-				ShowError(result_);
 				return;
 			}
 
@@ -213,24 +192,25 @@ namespace ObleBex
 			info.hiddenreq_nowcount = (byte)(msg_ - (byte)0);
 			info.hiddenreq_maxcount = (byte)(msg_ - (byte)0);
 
-			ushort count = (ushort)(msg_ - (ushort)0);
-			for (int i = 0; i < count; ++i)
-			{
-				_stHiddenRequestAcceptUser user = new _stHiddenRequestAcceptUser();
-				user.level_ = (byte)(msg_ - (byte)0);
-				user.nickname_ = (string)(msg_ - string.Empty);
-				info.hidden_request_accept_user.Add(user);
-			}
-
-			count = (ushort)(msg_ - (ushort)0);
-			for (int i = 0; i < count; ++i)
-			{
-				_stClientUserRequestReward reward = new _stClientUserRequestReward();
-				reward.pk_ = (long)(msg_ - (long)0);
-				reward.friendnick_ = (string)(msg_ - string.Empty);
-				info.user_request_reward.Add(reward);
-			}
+			CMessengerManager.ReadList(msg_, info.hidden_request_accept_user, ReadAcceptUser);
+			CMessengerManager.ReadList(msg_, info.user_request_reward, ReadReward);
 			return info;
+		}
+
+		private static _stHiddenRequestAcceptUser ReadAcceptUser(CNewMassage msg_)
+		{
+			_stHiddenRequestAcceptUser user = new _stHiddenRequestAcceptUser();
+			user.level_ = (byte)(msg_ - (byte)0);
+			user.nickname_ = (string)(msg_ - string.Empty);
+			return user;
+		}
+
+		private static _stClientUserRequestReward ReadReward(CNewMassage msg_)
+		{
+			_stClientUserRequestReward reward = new _stClientUserRequestReward();
+			reward.pk_ = (long)(msg_ - (long)0);
+			reward.friendnick_ = (string)(msg_ - string.Empty);
+			return reward;
 		}
 
 		private static _stClientFriendRequest ReadFriendRequest(CNewMassage msg_)
@@ -269,11 +249,6 @@ namespace ObleBex
 			data.hiddenreq_nowcount = (byte)(msg_ - (byte)0);
 			data.hiddenreq_maxcount = (byte)(msg_ - (byte)0);
 			return data;
-		}
-
-		private static void ShowError(RESULT_T result_)
-		{
-			CChatManager.GetInstance.AddNotice(COtherXMLParser.GetInstance.GetErrCodeExplain(result_));
 		}
 	}
 }

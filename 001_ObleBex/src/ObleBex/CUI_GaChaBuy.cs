@@ -45,8 +45,7 @@ namespace ObleBex
 
 						if (RESULT_T.RESULT_SUCCESS != rev.result)
 						{
-							CPopupManager.GetInstance.PopUpOpen(ePopupType.ONLYOK, "Error", COtherXMLParser.GetInstance.GetErrCodeExplain(rev.result),
-							                                    COtherGameTextXml.GetInstance.GetGameTextData(1630), null);
+							FrmClient.GetInstance.ErrorPopUpOpen(rev.result);
 							return true;
 						}
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using AsyncSocketSampleApp;
 using ServerNet.Protocol.Tcp;
 
@@ -41,11 +42,40 @@ namespace ObleBex
 			return null;
 		}
 
-		private void ErrorPopup(RESULT_T result_)
+		/// <summary>
+		/// What the enchant and repair replies share: the request's timer ends, a failure shows its
+		/// error; else the gold is set and each item's enchant and durability updated. item_ is the
+		/// last item as shown (a worn one only when worn_). False when the reply ends here.
+		/// </summary>
+		private bool UpdateItems(string ack_, RESULT_T result_, int money_, List<_stItemData> items_, bool worn_, out COwnItem item_)
 		{
-			CPopupManager.GetInstance.PopUpOpen(ePopupType.ONLYOK, "Error", COtherXMLParser.GetInstance.GetErrCodeExplain(result_),
-			                                    COtherGameTextXml.GetInstance.GetGameTextData(1630), null);
-			CNGUIMngr.GetInstance.FrontBoxDelete();
+			item_ = null;
+			if (FrmClient.GetInstance.PacketCheckOverItmeEnd(ack_)) { FrmClient.GetInstance.OverTimePopUpOpen(); return false; }
+			CNGUIMngr.GetInstance.CloseSmallLoad();
+
+			if (RESULT_T.RESULT_SUCCESS != result_)
+			{
+				FrmClient.GetInstance.ErrorPopUpOpen(result_);
+				CNGUIMngr.GetInstance.FrontBoxDelete();
+				return false;
+			}
+
+			CPlayerManager.GetInstance.MyPlayerData.SetMoney(money_);
+
+			CInventoryData inven = CInventoryManager.GetInstance.MemInven;
+			for (int i = 0; i < items_.Count; ++i)
+			{
+				_stItemData data = items_[i];
+				if (inven.ItemEnchantSuccess(data.itemindex_, (uint)data.enchantslot_, (byte)data.durability))
+				{
+					item_ = inven.FindItemByIndexNum(data.itemindex_);
+				}
+				else
+				{
+					item_ = worn_ ? WornEnchanted(data) : null;
+				}
+			}
+			return true;
 		}
 
 		/// <summary>
@@ -54,7 +84,7 @@ namespace ObleBex
 		/// </summary>
 		private COwnItem WornEnchanted(_stItemData data_)
 		{
-			System.Collections.Generic.List<_stItemData> worn = CPlayerManager.GetInstance.MyPlayerData.equipData;
+			List<_stItemData> worn = CPlayerManager.GetInstance.MyPlayerData.equipData;
 			int at = worn.FindIndex(p => p.itemindex_ == data_.itemindex_);
 			INGUIWin win;
 			if (at < 0 || false == CNGUIMngr.GetInstance.MemGUIList.TryGetValue("InventoryWin", out win) || false == (win is CUI_SoldierInventory))
@@ -85,26 +115,13 @@ namespace ObleBex
 				case PACKET.X2G_IT_ENCHANT_TRY_ACK:
 					{
 						X2G_IT_ENCHANT_TRY_ACK rev = message_.GetData<X2G_IT_ENCHANT_TRY_ACK>();
-
-						if (FrmClient.GetInstance.PacketCheckOverItmeEnd("X2G_IT_ENCHANT_TRY_ACK")) { FrmClient.GetInstance.OverTimePopUpOpen(); return true; }
-						CNGUIMngr.GetInstance.CloseSmallLoad();
-
-						if (RESULT_T.RESULT_SUCCESS != rev.result)
+						COwnItem item;
+						if (false == UpdateItems("X2G_IT_ENCHANT_TRY_ACK", rev.result, rev.money, rev.enchantitem, true, out item))
 						{
-							ErrorPopup(rev.result);
 							return true;
 						}
 
-						CPlayerManager.GetInstance.MyPlayerData.SetMoney(rev.money);
-
 						CInventoryData inven = CInventoryManager.GetInstance.MemInven;
-						COwnItem item = null;
-						for (int i = 0; i < rev.enchantitem.Count; ++i)
-						{
-							_stItemData data = rev.enchantitem[i];
-							item = inven.ItemEnchantSuccess(data.itemindex_, (uint)data.enchantslot_, (byte)data.durability)
-								? inven.FindItemByIndexNum(data.itemindex_) : WornEnchanted(data);
-						}
 						for (int i = 0; i < rev.enchantston.Count; ++i)
 						{
 							inven.ItemEnchantSuccess_Count(rev.enchantston[i].itemindex_, (byte)rev.enchantston[i].itemcount_);
@@ -129,25 +146,10 @@ namespace ObleBex
 				case PACKET.X2G_IT_REPAIR_ACK:
 					{
 						X2G_IT_REPAIR_ACK rev = message_.GetData<X2G_IT_REPAIR_ACK>();
-
-						if (FrmClient.GetInstance.PacketCheckOverItmeEnd("X2G_IT_REPAIR_ACK")) { FrmClient.GetInstance.OverTimePopUpOpen(); return true; }
-						CNGUIMngr.GetInstance.CloseSmallLoad();
-
-						if (RESULT_T.RESULT_SUCCESS != rev.result)
+						COwnItem item;
+						if (false == UpdateItems("X2G_IT_REPAIR_ACK", rev.result, rev.money, rev.repairitem, false, out item))
 						{
-							ErrorPopup(rev.result);
 							return true;
-						}
-
-						CPlayerManager.GetInstance.MyPlayerData.SetMoney(rev.money);
-
-						CInventoryData inven = CInventoryManager.GetInstance.MemInven;
-						COwnItem item = null;
-						for (int i = 0; i < rev.repairitem.Count; ++i)
-						{
-							_stItemData data = rev.repairitem[i];
-							inven.ItemEnchantSuccess(data.itemindex_, (uint)data.enchantslot_, (byte)data.durability);
-							item = inven.FindItemByIndexNum(data.itemindex_);
 						}
 
 						CNGUISmeltPopup smelt = GetSmeltPopup();

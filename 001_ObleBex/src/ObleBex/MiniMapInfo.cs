@@ -12,7 +12,6 @@ namespace ObleBex
         {
             NextID = new int[0];
             Portal = new List<IMapObject>();
-            DungeonIn = new List<IMapObject>();
             Monster = new List<IMapObject>();
             Npc = new List<IMapObject>();
             DestPoint = new List<DestWayPointData>();
@@ -32,10 +31,9 @@ namespace ObleBex
         public float Satiety;
 
         /// <summary>
-        /// PortalData, DungeonInData, MonsterMapInfoData and NpcInfoData entries.
+        /// PortalData, MonsterMapInfoData and NpcInfoData entries.
         /// </summary>
         public List<IMapObject> Portal;
-        public List<IMapObject> DungeonIn;
         public List<IMapObject> Monster;
         public List<IMapObject> Npc;
 

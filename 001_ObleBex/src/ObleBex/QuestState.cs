@@ -20,16 +20,13 @@ namespace ObleBex
 
 		public int code;
 		public QStateType state;
-		public byte turn;
-		// Progress of the quest's condition: the order the server counts and its current value.
-		public byte order;
+		// Progress of the quest's condition: its current value.
 		public int number;
 
-		public QuestState(int code_, QStateType state_, byte turn_)
+		public QuestState(int code_, QStateType state_)
 		{
 			code = code_;
 			state = state_;
-			turn = turn_;
 		}
 
 		public override string ToString()

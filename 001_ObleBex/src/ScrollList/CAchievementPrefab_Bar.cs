@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using ObleBex;
 
@@ -21,7 +22,7 @@ namespace ScrollList
 		private GameObject MemComplete;
 
 		/// <summary>
-		/// This row's place in the progress list, where the claim is recorded.
+		/// This row's place in its list (GetList), where the claim is recorded.
 		/// </summary>
 		public UIListItem ListItem
 		{
@@ -29,9 +30,15 @@ namespace ScrollList
 			{
 				UIListItem item = new UIListItem();
 				item.Target = gameObject;
-				item.Index = CAchievementManager.GetInstance.MemProgressAchievement.IndexOf(SaveData);
+				item.Index = GetList().IndexOf(SaveData);
 				return item;
 			}
+		}
+
+		// The progress list; the daily row uses the daily list.
+		protected virtual List<CAchievement> GetList()
+		{
+			return CAchievementManager.GetInstance.MemProgressAchievement;
 		}
 
 		private void FindObject()
