@@ -496,7 +496,7 @@ public class CLoadAssetBundle
         {
             // The first done bundle whose mainAsset is obj_ wins. No match leaves name empty and
             // does nothing.
-            if( data.Value.www.isDone )
+            if( null != data.Value.www && data.Value.www.isDone )
             {
                 if( obj_ == data.Value.www.assetBundle.mainAsset )
                 {
@@ -685,6 +685,6 @@ public class CLoadAssetBundle
         NODONE = Loading,
         OTHER_LOADING = Exist_Data,
         LOAD_INGROUP = Exist_Data,
-        DOEND = Exist_Data,
+        DOEND = Success,
     }
 }

@@ -85,7 +85,8 @@ namespace UnityEngine
 		}
 
 		// A view: a ".prefab" text file whose lines are the paths of the children to make, in order; a
-		// path written after a "-" is made inactive, as the prefab saved it.
+		// path written after a "-" is made inactive, as the prefab saved it; a type named after a "+" is
+		// a script the prefab's root holds.
 		static GameObject Prefab(string name, byte[] bytes)
 		{
 			GameObject prefab = GameObject.CreateAsset(name);
@@ -96,6 +97,7 @@ namespace UnityEngine
 				{
 					string path = line.Trim();
 					if (path.StartsWith("-")) prefab.transform.Find(path.Substring(1)).gameObject.SetActive(false);
+					else if (path.StartsWith("+")) prefab.AddComponent(EngineLoop.FindComponentType(path.Substring(1)));
 					else if (path.Length > 0) prefab.transform.Find(path);
 				}
 			}

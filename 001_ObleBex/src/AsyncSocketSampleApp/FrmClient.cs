@@ -54,6 +54,7 @@ namespace AsyncSocketSampleApp
 		private List<byte> MemReceived = new List<byte>();
 		private ClassQueue<CNewMassage> MemMessageQueue = new ClassQueue<CNewMassage>();
 		private CNewMassage MemHeldMessage;
+		private CNewMassage MemWaitingEnter;
 		private int MemPacketType = (int)NetMessageProtocol.tcp_over_json;
 		private List<PacketAddData> MemPacketCheck = new List<PacketAddData>();
 		private CFrameBase MemBaseFrame;
@@ -169,9 +170,13 @@ namespace AsyncSocketSampleApp
 		#region receive
 		public void NetRecivePacket()
 		{
+			CNewMassage waiting = MemWaitingEnter;
+			MemWaitingEnter = null;
 			while (MemBreakMessage)
 			{
-				CNewMassage message = MemHeldMessage ?? MemMessageQueue.Pop();
+				CNewMassage message = MemHeldMessage ?? waiting ?? MemMessageQueue.Pop();
+				if (message == waiting)
+					waiting = null;
 				MemHeldMessage = null;
 				if (null == message)
 					break;
@@ -195,14 +200,25 @@ namespace AsyncSocketSampleApp
 					break;
 				}
 
+				// A world entry that no screen takes waits, offered again each frame, for the next one
+				// that does (the tutorial's opening battle runs between the entry and the load taking it).
+				if (false == handled && PACKET.X2G_WD_WORLD_ENTER_ACK == message.MemPacket)
+				{
+					MemWaitingEnter = message;
+					continue;
+				}
+
 				// A reply whose handler did not end its request's check ends it here.
 				PacketCheckOverItmeEnd(message.MemPacket.ToString());
 			}
+			if (null != waiting)
+				MemWaitingEnter = waiting;
 		}
 
 		public void ClearNetMessageQueue()
 		{
 			MemHeldMessage = null;
+			MemWaitingEnter = null;
 			MemMessageQueue.Clear();
 		}
 		#endregion

@@ -239,6 +239,7 @@ namespace ObleBex
                 MemRevivalWin = new CUIBattleRevivalWin();
             }
             CNGUIMngr.GetInstance.SetUIClass("RevivalWin", MemRevivalWin);
+            CNGUIMngr.GetInstance.InitSubGUI("RevivalWin");
             MemRevivalWin.InitData(OkRevivalBattle, CancleRevival);
 
             // Tutorial UI setup runs after the generic battle UI Init.
