@@ -61,6 +61,8 @@ namespace ObleBex
 
 			// A step that was shown is shown again on the new window.
 			MemStepOn = false;
+			// The guide's cover takes over from the town's touch lock: what its finger points at answers.
+			CRankBattleManager.GetInstance.MemTownNonTouchUI = false;
 			CNGUIMngr.GetInstance.OpenGUI(WINDOW_NAME);
 		}
 
