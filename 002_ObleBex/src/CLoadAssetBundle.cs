@@ -494,8 +494,8 @@ public class CLoadAssetBundle
         string name = string.Empty;
         foreach( KeyValuePair<string, assetDB> data in MemDB )
         {
-            // The first done bundle whose mainAsset is obj_ wins (an entry UnLoadAll let go, or whose
-            // file did not load, holds none). No match leaves name empty and does nothing.
+            // The first done bundle whose mainAsset is obj_ wins. No match leaves name empty and
+            // does nothing.
             if( null != data.Value.www && data.Value.www.isDone && null != data.Value.www.assetBundle )
             {
                 if( obj_ == data.Value.www.assetBundle.mainAsset )

@@ -308,12 +308,13 @@ namespace ObleBex
 		}
 
 		/// <summary>
-		/// The target the tutorial points at: 1 the first equipment, 2 the first weapon and 3 the
-		/// first armour of the item list, 4 a soldier of the soldier list. Null when there is none.
+		/// The target the tutorial points at: 1 and 2 a soldier of the soldier list (its soldier
+		/// steps), 3 the first armour and 4 the first weapon of the item list (its equip steps, each
+		/// followed by the item popup's equip button). Null when there is none.
 		/// </summary>
 		public GameObject GetTutorialBtn(int type_)
 		{
-			if (4 == type_)
+			if (1 == type_ || 2 == type_)
 			{
 				if (null == MemSoldierScroll || null == MemSoldierScroll.List)
 				{
@@ -345,9 +346,8 @@ namespace ObleBex
 				GameObject target_ = null;
 				switch (type_)
 				{
-					case 1: target_ = bar_.FindFristEquip(); break;
-					case 2: target_ = bar_.FindFristWeapon(); break;
 					case 3: target_ = bar_.FindFristArmor(); break;
+					case 4: target_ = bar_.FindFristWeapon(); break;
 				}
 				if (null != target_)
 				{
