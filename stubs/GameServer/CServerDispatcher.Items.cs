@@ -21,6 +21,16 @@ namespace GameServer
 
 			CServerCharacter c = s_.MemCharacter;
 			CServerShopItem entry = MemServer.MemShop.Find(shopcode);
+			// A draw the shop sells (the draw windows buy it again the same way) is answered as the draw.
+			CServerGacha gacha;
+			if (null == entry && MemServer.MemShop.MemGachas.TryGetValue(shopcode, out gacha))
+			{
+				if (0 < gacha.MemCardCodes.Count)
+					DrawCard(s_, c.MemCharPk, gacha);
+				else
+					DrawItem(s_, c.MemCharPk, gacha);
+				return;
+			}
 			if (0 == count)
 				count = 1;
 
@@ -475,14 +485,19 @@ namespace GameServer
 
 			CServerGacha gacha;
 			MemServer.MemShop.MemGachas.TryGetValue(code, out gacha);
-			if (false == PayGacha(s_, PACKET.X2G_IT_GACHA_TRY_REQ, charpk, gacha, false))
+			DrawItem(s_, charpk, gacha);
+		}
+
+		private void DrawItem(CServerSession s_, uint charpk_, CServerGacha gacha_)
+		{
+			if (false == PayGacha(s_, PACKET.X2G_IT_GACHA_TRY_REQ, charpk_, gacha_, false))
 				return;
 
 			CServerCharacter c = s_.MemCharacter;
-			CServerItem item = c.AddItem(gacha.MemItemCodes[MemServer.MemRandom.Next(gacha.MemItemCodes.Count)]);
+			CServerItem item = c.AddItem(gacha_.MemItemCodes[MemServer.MemRandom.Next(gacha_.MemItemCodes.Count)]);
 			s_.SendRaw(CServerSession.Raw(PACKET.X2G_IT_GACHA_TRY_ACK) + (ushort)RESULT_T.SUCCESS + item.MemItemCode + item.MemItemIndex + c.MemMoney);
 			SendInsertItems(s_, new List<CServerItem> { item });
-			if (0 < gacha.MemCashPrice)
+			if (0 < gacha_.MemCashPrice)
 				SendCash(s_);
 			else
 				SendMoney(s_);
@@ -498,11 +513,16 @@ namespace GameServer
 
 			CServerGacha gacha;
 			MemServer.MemShop.MemGachas.TryGetValue(code, out gacha);
-			if (false == PayGacha(s_, PACKET.X2G_CARD_GACHA_TRY_REQ, charpk, gacha, true))
+			DrawCard(s_, charpk, gacha);
+		}
+
+		private void DrawCard(CServerSession s_, uint charpk_, CServerGacha gacha_)
+		{
+			if (false == PayGacha(s_, PACKET.X2G_CARD_GACHA_TRY_REQ, charpk_, gacha_, true))
 				return;
 
 			CServerCharacter c = s_.MemCharacter;
-			CServerCard card = c.AddCard(gacha.MemCardCodes[MemServer.MemRandom.Next(gacha.MemCardCodes.Count)]);
+			CServerCard card = c.AddCard(gacha_.MemCardCodes[MemServer.MemRandom.Next(gacha_.MemCardCodes.Count)]);
 
 			X2G_CARD_GACHA_TRY_ACK ack = New<X2G_CARD_GACHA_TRY_ACK>();
 			ack.result = RESULT_T.SUCCESS;
@@ -511,7 +531,7 @@ namespace GameServer
 			ack.money = c.MemMoney;
 			ack.gachacard.Add(card.ToData());
 			s_.Send(PACKET.X2G_CARD_GACHA_TRY_ACK, ack);
-			if (0 < gacha.MemCashPrice)
+			if (0 < gacha_.MemCashPrice)
 				SendCash(s_);
 		}
 		#endregion

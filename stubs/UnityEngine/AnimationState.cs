@@ -1,7 +1,7 @@
 // Stand-in for the game engine's AnimationState (headless; see README).
 namespace UnityEngine
 {
-	// Its time runs while it plays.
+	// Its time runs while it plays; a stopped state is rewound (normalized time 0), as is a blank clip.
 	public class AnimationState
 	{
 		internal AnimationState(string name, AnimationClip clip)
@@ -22,7 +22,7 @@ namespace UnityEngine
 
 		public float normalizedTime
 		{
-			get { return length > 0f ? time / length : (enabled ? 0f : 1f); }
+			get { return length > 0f ? time / length : 0f; }
 			set { time = value * length; }
 		}
 	}

@@ -4,12 +4,14 @@ using ServerNet.Protocol.Tcp;
 namespace ObleBex
 {
 	/// <summary>
-	/// Answer to a card draw: the drawn soldiers join the soldier list, the gold is updated and
-	/// the soldier draw window (Gacha_SoldierWin) shows the last card drawn.
+	/// Answers to the draws: a card draw's soldiers join the soldier list, the gold is updated and
+	/// the soldier draw window (Gacha_SoldierWin) shows the last card drawn; an item draw shows its
+	/// item in the item draw window (Gacha_ItemWin).
 	/// </summary>
 	public class CUI_GaChaBuy
 	{
 		public const string GACHA_SOLDIER_WIN = "Gacha_SoldierWin";
+		public const string GACHA_ITEM_WIN = "Gacha_ItemWin";
 
 		private static CUI_GaChaBuy Instance;
 
@@ -75,6 +77,33 @@ namespace ObleBex
 								gacha.InputData(soldier.MemName, (int)soldier.MemRank, card.code_, card.enchant_, (int)soldier.MemJobCode);
 								CNGUIMngr.GetInstance.OpenGUI(GACHA_SOLDIER_WIN);
 							}
+						}
+					}
+					return true;
+
+				// Raw: ushort result, ushort item code, uint item index, int money. The item and the
+				// money follow in their notices; the item draw window (Gacha_ItemWin) shows the item.
+				case PACKET.X2G_IT_GACHA_TRY_ACK:
+					{
+						RESULT_T result = (RESULT_T)(ushort)(message_ - (ushort)0);
+
+						if (FrmClient.GetInstance.PacketCheckOverItmeEnd("X2G_IT_GACHA_TRY_ACK")) { FrmClient.GetInstance.OverTimePopUpOpen(); return true; }
+						CNGUIMngr.GetInstance.CloseSmallLoad();
+
+						if (RESULT_T.RESULT_SUCCESS != result)
+						{
+							CPopupManager.GetInstance.PopUpOpen(ePopupType.ONLYOK, "Error", COtherXMLParser.GetInstance.GetErrCodeExplain(result),
+							                                    COtherGameTextXml.GetInstance.GetGameTextData(1630), null);
+							return true;
+						}
+
+						CBaseItem item = COtherXMLParser.GetInstance.GetItemData((ushort)(message_ - (ushort)0));
+						INGUIWin win;
+						if (null != item && CNGUIMngr.GetInstance.MemGUIList.TryGetValue(GACHA_ITEM_WIN, out win) && win is CUI_ItemGaCha)
+						{
+							CEquipItem equip = item as CEquipItem;
+							(win as CUI_ItemGaCha).InputData(item.MemItemName, null == equip ? 0 : equip.MemEquipStats.MemGrade, item.MemUINumber, false, false);
+							CNGUIMngr.GetInstance.OpenGUI(GACHA_ITEM_WIN);
 						}
 					}
 					return true;
