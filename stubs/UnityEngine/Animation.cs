@@ -89,7 +89,11 @@ namespace UnityEngine
 			{
 				if (s != state && (mode == PlayMode.StopAll || s.layer == state.layer)) Stop(s);
 			}
-			if (!state.enabled) state.time = 0f;
+			if (!state.enabled)
+			{
+				state.time = 0f;
+				state.eventsCalled = 0;
+			}
 			state.enabled = true;
 			return true;
 		}
@@ -131,6 +135,16 @@ namespace UnityEngine
 			return s.clip != null ? s.clip.wrapMode : WrapMode.Default;
 		}
 
+		void CallEvents(AnimationState s)
+		{
+			AnimationEvent[] events = s.clip != null ? s.clip.events : new AnimationEvent[0];
+			while (s.enabled && s.eventsCalled < events.Length && events[s.eventsCalled].time <= s.time)
+			{
+				AnimationEvent evt = events[s.eventsCalled++];
+				gameObject.SendMessage(evt.functionName, evt.stringParameter, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+
 		// Called by EngineLoop each frame.
 		internal static void AdvanceAll(float deltaTime)
 		{
@@ -143,10 +157,11 @@ namespace UnityEngine
 
 		void Advance(float deltaTime)
 		{
-			foreach (AnimationState s in m_States)
+			foreach (AnimationState s in m_States.ToArray())
 			{
 				if (!s.enabled) continue;
 				s.time += deltaTime * s.speed;
+				CallEvents(s);
 				WrapMode mode = ModeOf(s);
 				bool ends = mode == WrapMode.Default || mode == WrapMode.Once;
 				if (ends && (s.speed >= 0f ? s.time >= s.length : s.time <= 0f)) Stop(s);

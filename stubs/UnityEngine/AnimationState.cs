@@ -18,6 +18,7 @@ namespace UnityEngine
 		public float speed { get; set; }
 		public int layer { get; set; }
 		public WrapMode wrapMode { get; set; }
+		internal int eventsCalled { get; set; }
 		public float length { get { return clip != null ? clip.length : 0f; } }
 
 		public float normalizedTime

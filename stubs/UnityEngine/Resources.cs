@@ -79,6 +79,7 @@ namespace UnityEngine
 			}
 			if (type == typeof(TextAsset)) return new TextAsset(name, bytes);
 			if (type == typeof(GameObject) && Path.GetExtension(fileName).ToLowerInvariant() == ".prefab") return Prefab(name, bytes);
+			if (type == typeof(AnimationClip)) return AnimationClip.FromText(name, bytes);
 			return Placeholder(name, type);
 		}
 
