@@ -49,6 +49,13 @@ namespace GameServer
 		public List<CServerBossRoom> MemBossRooms = new List<CServerBossRoom>();
 		public List<CServerExchangeItem> MemExchange = new List<CServerExchangeItem>();
 		public List<_stGameEvent> MemEvents = new List<_stGameEvent>();
+		// The billing events running (X2G_EVENT_STATE_NOTIFY after the loads); a purchase stays the store's.
+		public List<eEVENT_TYPE> MemBillingEvents = new List<eEVENT_TYPE>();
+		// The lucky box: its shop code, the gold key one box costs, and what a box may hold (one drawn
+		// a box).
+		public ushort MemLuckyBoxShopCode = 60;
+		public ushort MemGoldKeyCode = 10904;
+		public List<_stLuckyBoxUnit> MemLuckyBox = new List<_stLuckyBoxUnit> { new _stLuckyBoxUnit((byte)LUCKY_GACHA_TYPE.GACHA_MONEY, 0, 100) };
 		// The attendance boxes, what each mail carries: day n gets the ((n - 1) % Count)-th. The data's
 		// Attendance rows show the same four.
 		public List<CServerMail> MemAttendanceRewards = new List<CServerMail> {

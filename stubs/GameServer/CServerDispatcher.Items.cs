@@ -20,6 +20,11 @@ namespace GameServer
 				return;
 
 			CServerCharacter c = s_.MemCharacter;
+			if (MemServer.MemLuckyBoxShopCode == shopcode)
+			{
+				OpenLuckyBoxes(s_, Math.Max((byte)1, count));
+				return;
+			}
 			CServerShopItem entry = MemServer.MemShop.Find(shopcode);
 			// A draw the shop sells (the draw windows buy it again the same way) is answered as the draw.
 			CServerGacha gacha;
@@ -96,6 +101,46 @@ namespace GameServer
 			if (0 < entry.MemCashPrice)
 				SendCash(s_);
 			SendInsertCards(s_, cards);
+		}
+
+		// count_ lucky boxes, a gold key each: the keys left (X2G_IT_USE_ITEM_ACK), then one reward drawn
+		// a box (gold, honor or an item), credited here as the client credits it when its card turns.
+		private void OpenLuckyBoxes(CServerSession s_, byte count_)
+		{
+			CServerCharacter c = s_.MemCharacter;
+			CServerItem keys = c.FindItemByCode(MemServer.MemGoldKeyCode);
+			X2G_IT_TWINKLE_TRY_ACK ack = New<X2G_IT_TWINKLE_TRY_ACK>();
+			if (null == keys || keys.MemCount < count_)
+			{
+				Log(s_, PACKET.X2G_IT_BUY_ITEMORCARD_REQ, "not enough gold keys for " + count_ + " lucky boxes");
+				ack.result = RESULT_T.ERR_NEED_KEYITEM;
+				s_.Send(PACKET.X2G_IT_TWINKLE_TRY_ACK, ack);
+				return;
+			}
+			keys.MemCount -= count_;
+			if (0 == keys.MemCount)
+				c.MemItems.Remove(keys);
+			X2G_IT_USE_ITEM_ACK used = new X2G_IT_USE_ITEM_ACK();
+			used.Initialize();
+			used.useitem.Add(new _stUseItemChar { charpk = c.MemCharPk, itemindex_ = keys.MemItemIndex, itemcount_ = keys.MemCount });
+			s_.Send(PACKET.X2G_IT_USE_ITEM_ACK, used);
+
+			List<CServerItem> items = new List<CServerItem>();
+			for (int i = 0; i < count_; i++)
+			{
+				_stLuckyBoxUnit unit = MemServer.MemLuckyBox[MemServer.MemRandom.Next(MemServer.MemLuckyBox.Count)];
+				if ((byte)LUCKY_GACHA_TYPE.GACHA_MONEY == unit.type)
+					c.MemMoney += (int)unit.value;
+				else if ((byte)LUCKY_GACHA_TYPE.GACHA_HONOR == unit.type)
+					c.MemHonor += (int)unit.value;
+				else if ((byte)LUCKY_GACHA_TYPE.GACHA_ITEM == unit.type)
+					items.Add(c.AddItem(unit.code, (byte)unit.value));
+				ack.twinkleList.Add(unit);
+			}
+			ack.result = RESULT_T.SUCCESS;
+			ack.cash = c.MemCash;
+			s_.Send(PACKET.X2G_IT_TWINKLE_TRY_ACK, ack);
+			SendInsertItems(s_, items);
 		}
 
 		// Each entry sells count_ of an item (categorize 1) or one card (2) at the shop's sell price;

@@ -464,6 +464,13 @@ namespace GameServer
 
 			SendFriendList(s_);
 			SendMailLoad(s_);
+
+			if (0 < MemServer.MemBillingEvents.Count)
+			{
+				X2G_EVENT_STATE_NOTIFY billing = New<X2G_EVENT_STATE_NOTIFY>();
+				billing.EventType = new List<eEVENT_TYPE>(MemServer.MemBillingEvents);
+				s_.Send(PACKET.X2G_EVENT_STATE_NOTIFY, billing);
+			}
 		}
 
 		// Raw-less: byte code, the job to add. It costs MemAddJobCash.
