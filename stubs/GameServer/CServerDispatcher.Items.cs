@@ -104,7 +104,8 @@ namespace GameServer
 		}
 
 		// count_ lucky boxes, a gold key each: the keys left (X2G_IT_USE_ITEM_ACK), then one reward drawn
-		// a box (gold, honor or an item), credited here as the client credits it when its card turns.
+		// a box (gold, honor or an item), credited here as the client credits it when its card turns;
+		// a gold win goes to every player's scoreboard.
 		private void OpenLuckyBoxes(CServerSession s_, byte count_)
 		{
 			CServerCharacter c = s_.MemCharacter;
@@ -130,7 +131,17 @@ namespace GameServer
 			{
 				_stLuckyBoxUnit unit = MemServer.MemLuckyBox[MemServer.MemRandom.Next(MemServer.MemLuckyBox.Count)];
 				if ((byte)LUCKY_GACHA_TYPE.GACHA_MONEY == unit.type)
+				{
 					c.MemMoney += (int)unit.value;
+					// A gold win is told to every player in the world (their LED notice).
+					X2G_BD_SCOREBOARD_NTF score = New<X2G_BD_SCOREBOARD_NTF>();
+					score.type = (byte)CATEGORIZE.CATEGORIZE_MONEYTYPE;
+					score.nick = c.MemNickName;
+					score.value = (int)unit.value;
+					foreach (CServerSession session in MemServer.Sessions())
+						if (session.IsPlaying && session.MemInWorld)
+							session.Send(PACKET.X2G_BD_SCOREBOARD_NTF, score);
+				}
 				else if ((byte)LUCKY_GACHA_TYPE.GACHA_HONOR == unit.type)
 					c.MemHonor += (int)unit.value;
 				else if ((byte)LUCKY_GACHA_TYPE.GACHA_ITEM == unit.type)
