@@ -436,6 +436,24 @@ namespace GameServer
 				ack.outputitem.Add(material.ToData());
 			}
 			s_.Send(PACKET.X2G_IT_DECOMPOSITION_TRY_ACK, ack);
+
+			// The client reads the break from the item's removal and the material's arrival.
+			X2G_IT_DESTROY_ITEM_ACK destroyed = New<X2G_IT_DESTROY_ITEM_ACK>();
+			destroyed.result = RESULT_T.SUCCESS;
+			destroyed.destroyitem.AddRange(ack.destroyitem);
+			s_.Send(PACKET.X2G_IT_DESTROY_ITEM_ACK, destroyed);
+			if (0 == ack.outputitem.Count)
+				return;
+			CServerItem output = c.FindItem(ack.outputitem[0].itemindex_);
+			if (output.MemCount == ack.materialcount)
+			{
+				SendInsertItems(s_, new List<CServerItem> { output });
+				return;
+			}
+			X2G_IT_UPDATE_ITEM_NTF update = new X2G_IT_UPDATE_ITEM_NTF();
+			update.Initialize();
+			update.updateitem.Add(new _stUpdateItemcard { charpk = c.MemCharPk, itemindex_ = output.MemItemIndex, itemcount_ = output.MemCount });
+			s_.Send(PACKET.X2G_IT_UPDATE_ITEM_NTF, update);
 		}
 
 		// Each option the item has gets a new value from 1 to 100.

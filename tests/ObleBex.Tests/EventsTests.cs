@@ -130,4 +130,27 @@ public class EventsTests
 			Assert.DoesNotContain("Exception", run.MemLog);
 		}
 	}
+	[Fact]
+	public void An_item_broken_in_the_bag_is_swapped_for_its_material()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter c = Seed(run);
+			c.AddItem(1200, 1);
+			run.MemServer.MemDecompositionMaterialCode = 7001;
+			const string Slot0 = "click InventoryWin/Inventory/ItemScroll/Item_Scroll_View/Item_Grid/Item0/Slot0";
+			const string Inventory = "click MainBottomRightWin/MainMenu_Clipping/MainMenu/Inventory";
+			List<string> screens = InTown(run, Inventory, Slot0, "click InventoryWin/Inventory/ItemPopUp/DissolveBtn",
+				"click Item_PopUps/Item_dismantle_PopUp/OkBtn", "wait 60", "click MainStatusWin/Panel/BackBtn", Inventory, Slot0);
+
+			Assert.True(screens[3].Contains("Item_dismantle_PopUp/name: [FFFFFF][Normal]Sword\n  Item_dismantle_PopUp/CancelBtn/Label: Cancel\n  Item_dismantle_PopUp/OkBtn/Label: Dismantle"), run.MemLog);
+			Assert.DoesNotContain("Item_dismantle_PopUp", screens[5]);
+			string last = screens[screens.Count - 1];
+			Assert.Contains("Item_material_PopUp/name: Iron ore", last);
+			Assert.Contains("Inventory/ItemScroll/SoldierCount/text: 1 / 30", last);
+			Assert.Single(c.MemItems);
+			Assert.Equal(7001, c.MemItems[0].MemItemCode);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
 }

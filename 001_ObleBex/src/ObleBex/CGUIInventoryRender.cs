@@ -460,7 +460,7 @@ namespace ObleBex
 
 		/// <summary>
 		/// Called every frame by the inventory window: plays the smelt popup's enchant result and
-		/// durability bar; while a model is asked for, polls the loader (hero by job and worn
+		/// durability bar, runs the dismantle popup's wait before its request; while a model is asked for, polls the loader (hero by job and worn
 		/// weapon and armour, soldier by code) and places it once its assets are in.
 		/// </summary>
 		public void InvenCharacterUpDate()
@@ -473,6 +473,10 @@ namespace ObleBex
 					popups_.GetSmeltPopup().PlayEnchantEffet();
 				}
 				popups_.GetSmeltPopup().DurabilityBarMove();
+				if (popups_.GetItemDecPopup().MemUpdate)
+				{
+					popups_.GetItemDecPopup().WaitEfc();
+				}
 			}
 
 			if (MemInvenCharLoadState != eCharacterLoadState.ON || MemInvenModelState)
