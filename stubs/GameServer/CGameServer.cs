@@ -95,6 +95,9 @@ namespace GameServer
 		public int MemCardCombineCost = 100;
 		public int MemCardOverLimitCost = 100;
 		public int MemRevivalCost = 100;
+		// The exchange's price band of an item while none of its kind is on sale.
+		public uint MemExchangeLowPrice = 100;
+		public uint MemExchangeHighPrice = 100000;
 		public int MemBattleOptionCost = 100;
 		public int MemRandomBuffCost = 100;
 		public byte MemRandomBuffKinds = 5;

@@ -789,7 +789,7 @@ namespace GameServer
 		}
 
 		// Raw: uint job, byte type, byte rank, byte option, byte enchant. The stand-in knows no item's
-		// job, type or rank: it gives every other seller's sale with at least that enchant.
+		// job, type or rank: it gives every other seller's sale with at least that enchant (100: any).
 		private void OnExchangeSearch(CServerSession s_, CNewMassage m_)
 		{
 			uint job = m_ - (uint)0;
@@ -802,11 +802,11 @@ namespace GameServer
 
 			ExpireSales();
 			SendExchange(s_, PACKET.X2G_IT_EXCHANGE_ITEM_SEARCH_ACK,
-				MemServer.MemExchange.FindAll(p => 1 == p.MemState && p.MemSeller != s_.MemCharacter && enchant <= p.MemItem.MemEnchant));
+				MemServer.MemExchange.FindAll(p => 1 == p.MemState && p.MemSeller != s_.MemCharacter && (100 == enchant || enchant <= p.MemItem.MemEnchant)));
 		}
 
-		// Raw: byte item code, byte job, byte grade, byte rank, byte enchant. The cheapest and the
-		// dearest sale with that enchant.
+		// Raw: byte item code, byte job, byte grade, byte rank, byte enchant. The price band, two
+		// entries holding only a price: the server's band widened to the sales with that enchant.
 		private void OnExchangePrice(CServerSession s_, CNewMassage m_)
 		{
 			byte itemcode = m_ - (byte)0;
@@ -818,14 +818,18 @@ namespace GameServer
 				return;
 
 			ExpireSales();
-			List<CServerExchangeItem> found = MemServer.MemExchange.FindAll(p => 1 == p.MemState && enchant == p.MemItem.MemEnchant);
-			found.Sort((a, b) => a.MemPrice.CompareTo(b.MemPrice));
-			List<CServerExchangeItem> ends = new List<CServerExchangeItem>();
-			if (0 < found.Count)
-				ends.Add(found[0]);
-			if (1 < found.Count)
-				ends.Add(found[found.Count - 1]);
-			SendExchange(s_, PACKET.X2G_IT_EXCHANGE_HIGH_LOW_PRICE_ACK, ends);
+			uint low = MemServer.MemExchangeLowPrice;
+			uint high = MemServer.MemExchangeHighPrice;
+			foreach (CServerExchangeItem entry in MemServer.MemExchange.FindAll(p => 1 == p.MemState && enchant == p.MemItem.MemEnchant))
+			{
+				low = Math.Min(low, entry.MemPrice);
+				high = Math.Max(high, entry.MemPrice);
+			}
+			X2G_IT_EXCHANGE_MY_SALE_LIST_ACK ack = New<X2G_IT_EXCHANGE_MY_SALE_LIST_ACK>();
+			ack.result = RESULT_T.SUCCESS;
+			ack.iteminfo.Add(new _stExchangeItem_Info { saleprice_ = low });
+			ack.iteminfo.Add(new _stExchangeItem_Info { saleprice_ = high });
+			s_.Send(PACKET.X2G_IT_EXCHANGE_HIGH_LOW_PRICE_ACK, ack);
 		}
 
 		// Raw: uint item index, uint price, uint charge. The charge is paid now; the item leaves the

@@ -1,4 +1,6 @@
 // Stand-in for the game server: one item put up for sale on the exchange.
+using System;
+
 namespace GameServer
 {
 	public class CServerExchangeItem
@@ -30,7 +32,8 @@ namespace GameServer
 			data.valueprob3 = MemItem.MemOptionValues[2];
 			data.saleprice_ = MemPrice;
 			data.salestate_ = MemState;
-			data.endtime_ = MemEndTime;
+			// The client counts the end in seconds from 1970-01-01 09:00, local time.
+			data.endtime_ = (long)(new DateTime(MemEndTime) - new DateTime(1970, 1, 1, 9, 0, 0)).TotalSeconds;
 			data.know_ = MemKnow;
 			return data;
 		}

@@ -186,7 +186,7 @@ namespace AsyncSocketSampleApp
 				}
 
 				// The messenger server's replies go to the messenger; no frame handles them.
-				bool handled = CMessengerManager.GetInstance.NetRecivePacket(message) || frame.NetRecivePacket(message);
+				bool handled = CMessengerManager.GetInstance.NetRecivePacket(message) || MarketRecivePacket(message) || frame.NetRecivePacket(message);
 
 				// A screen that stops the messages without taking this one leaves it to the next screen.
 				if (false == handled && false == MemBreakMessage)
@@ -677,6 +677,7 @@ namespace AsyncSocketSampleApp
 
 		public void MarketRegister(uint itemindex_, uint saleprice_, uint charge_)
 		{
+			MemMarketItemIndex = itemindex_;
 			SendRaw(Raw(PACKET.X2G_IT_EXCHANGE_SALE_REGISTRATION_REQ) + itemindex_ + saleprice_ + charge_);
 		}
 
@@ -699,6 +700,70 @@ namespace AsyncSocketSampleApp
 		public void MarketTimeEndCheck()
 		{
 			SendRaw(Raw(PACKET.X2G_IT_EXCHANGE_KNOW_CHECK_REQ));
+		}
+
+		// The item of the registration on its way: it leaves the bag when the server takes it.
+		private uint MemMarketItemIndex;
+
+		// The exchange's replies, each with the sale list's body, go to its window while it is shown.
+		// A price reply lists the low and the high price; a search reply holds every hit.
+		private bool MarketRecivePacket(CNewMassage message_)
+		{
+			switch (message_.MemPacket)
+			{
+				case PACKET.X2G_IT_EXCHANGE_MY_SALE_LIST_ACK:
+				case PACKET.X2G_IT_EXCHANGE_ITEM_SEARCH_ACK:
+				case PACKET.X2G_IT_EXCHANGE_HIGH_LOW_PRICE_ACK:
+				case PACKET.X2G_IT_EXCHANGE_SALE_REGISTRATION_ACK:
+				case PACKET.X2G_IT_EXCHANGE_BUY_ITEM_ACK:
+				case PACKET.X2G_IT_EXCHANGE_SALE_CANCEL_ACK:
+				case PACKET.X2G_IT_EXCHANGE_RECEIPT_ITEM_ACK:
+				case PACKET.X2G_IT_EXCHANGE_KNOW_CHECK_ACK:
+					break;
+				default:
+					return false;
+			}
+
+			CGUIExChange exchange = CNGUIMngr.GetInstance.GetClassAtOpen<CGUIExChange>("ExChangeWin");
+			CGUIExChange_Popup popup = CNGUIMngr.GetInstance.GetClassAtOpen<CGUIExChange_Popup>("ExChange_PopupWin");
+			if (null == exchange || null == popup)
+				return false;
+
+			X2G_IT_EXCHANGE_MY_SALE_LIST_ACK ack = message_.GetData<X2G_IT_EXCHANGE_MY_SALE_LIST_ACK>();
+			if (RESULT_T.SUCCESS != ack.result)
+			{
+				CNGUIMngr.GetInstance.CloseSmallLoad();
+				CPopupManager.GetInstance.PopUpOpen(ePopupType.ONLYOK, COtherGameTextXml.GetInstance.GetGameTextData(1662),
+					COtherXMLParser.GetInstance.GetErrCodeExplain(ack.result), COtherGameTextXml.GetInstance.GetGameTextData(1533));
+				return true;
+			}
+
+			switch (message_.MemPacket)
+			{
+				case PACKET.X2G_IT_EXCHANGE_MY_SALE_LIST_ACK:
+					exchange.ReceiveData(ack.iteminfo);
+					break;
+				case PACKET.X2G_IT_EXCHANGE_ITEM_SEARCH_ACK:
+					// The window takes the hits in batches of 20, each with the count of all.
+					for (int i = 0; 0 == i || i < ack.iteminfo.Count; i += 20)
+						exchange.ReceiveSearchData(ack.iteminfo.GetRange(i, Math.Min(20, ack.iteminfo.Count - i)), (ushort)ack.iteminfo.Count);
+					break;
+				case PACKET.X2G_IT_EXCHANGE_HIGH_LOW_PRICE_ACK:
+					exchange.SendItemData(ack.iteminfo[0].saleprice_, ack.iteminfo[ack.iteminfo.Count - 1].saleprice_);
+					break;
+				case PACKET.X2G_IT_EXCHANGE_SALE_REGISTRATION_ACK:
+					CInventoryManager.GetInstance.MemInven.DeleteItem(MemMarketItemIndex);
+					popup.ReceiveRegister();
+					break;
+				case PACKET.X2G_IT_EXCHANGE_BUY_ITEM_ACK:
+					popup.ReceiveItemBuy();
+					break;
+				case PACKET.X2G_IT_EXCHANGE_SALE_CANCEL_ACK:
+				case PACKET.X2G_IT_EXCHANGE_RECEIPT_ITEM_ACK:
+					exchange.REQSaleDataList();
+					break;
+			}
+			return true;
 		}
 		#endregion
 

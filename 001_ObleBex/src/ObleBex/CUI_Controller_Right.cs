@@ -88,6 +88,10 @@ namespace ObleBex
             UIEventListener.Get(MemMainButton[7]).onClick = MenuDelegate;
             MemTitleNew = MemMainButton[7].transform.FindChild("New").gameObject;
 
+            MemMainButton[8] = MemWin.transform.FindChild("MainMenu_Clipping/MainMenu/ExChange").gameObject;
+            MemMainButton[8].transform.FindChild("Label").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1699); // exchange
+            UIEventListener.Get(MemMainButton[8]).onClick = MenuDelegate;
+
             FrmClient.GetInstance.CallRecommendList(); //추천 리스트
         }
         //------------------------------------------------------------------------------------------------------------------------
@@ -519,6 +523,11 @@ namespace ObleBex
                     }
                     //UI 추가
                     CNGUIMngr.GetInstance.OpenGUI("SoldierCollectionWin2");
+                    break;
+                case "ExChange":
+                    // The popup layer first: the exchange's Open fills its drop boxes.
+                    CNGUIMngr.GetInstance.OpenGUI("ExChange_PopupWin");
+                    CNGUIMngr.GetInstance.OpenGUI("ExChangeWin");
                     break;
                 case "Guild":
                     //UI 추가
