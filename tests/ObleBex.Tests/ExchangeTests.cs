@@ -40,8 +40,8 @@ public class ExchangeTests
 		return sale;
 	}
 
-	// Logs in, opens the exchange from the main menu and runs commands_; the screens from the
-	// exchange on.
+	// Logs in, opens the exchange from the main menu and runs commands_, each given time for the
+	// server's replies; the screens from the exchange on, one a command.
 	static List<string> InExchange(CHostRun run_, params string[] commands_)
 	{
 		List<string> all = new List<string> {
@@ -49,10 +49,14 @@ public class ExchangeTests
 			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester",
 			"click GUI_LoginWin/GUI_Login/Login/OK",
 			"wait 300",
-			"click MainBottomRightWin/MainMenu_Clipping/MainMenu/ExChange" };
-		all.AddRange(commands_);
+			"click MainBottomRightWin/MainMenu_Clipping/MainMenu/ExChange", "wait 15" };
+		foreach (string command in commands_)
+			all.AddRange(new string[] { command, "wait 15" });
 		List<string> screens = run_.Run(all.ToArray());
-		return screens.GetRange(screens.Count - 1 - commands_.Length, commands_.Length + 1);
+		List<string> waited = new List<string>();
+		for (int i = screens.Count - 1 - 2 * commands_.Length; i < screens.Count; i += 2)
+			waited.Add(screens[i]);
+		return waited;
 	}
 
 	[Fact]
