@@ -69,6 +69,10 @@ namespace GameServer
 		public uint MemRankBattleZoneCode = 9501;
 		public uint MemTowerZoneCode = 0;
 
+		// The equipment of the client's collection book (its EquipCollection rows): a first one
+		// held is announced as collected.
+		public List<ushort> MemCollectionItemCodes = new List<ushort>();
+
 		// Checked against the client code of a login when set.
 		public string MemClientCode = null;
 		public int MemMaxNickLength = 12;

@@ -177,7 +177,7 @@ namespace GameServer
 			s_.Send(PACKET.X2G_TL_TITLE_COMPENSATE_ACK, ack);
 		}
 
-		// A reached title is worn; the character and the others around see the change.
+		// A reached title is worn (pk 0: none); the character and the others around see the change.
 		private void OnTitleEquip(CServerSession s_, CNewMassage m_)
 		{
 			X2G_TL_TITLE_EQUIP_REQ req = Body<X2G_TL_TITLE_EQUIP_REQ>(s_, m_);
@@ -186,12 +186,12 @@ namespace GameServer
 
 			CServerCharacter c = s_.MemCharacter;
 			CServerTitle title = c.MemTitles.Find(p => p.MemPk == req.pk);
-			if (null == title || 0 == title.MemState)
+			if (0 != req.pk && (null == title || 0 == title.MemState))
 			{
 				Fail(s_, PACKET.X2G_TL_TITLE_EQUIP_REQ, FAIL_NOT_FOUND, "title " + req.pk + " is not reached");
 				return;
 			}
-			c.MemTitleCode = title.MemCode;
+			c.MemTitleCode = null == title ? 0 : title.MemCode;
 
 			X2G_TL_TITLE_EQUIP_ACK ack = New<X2G_TL_TITLE_EQUIP_ACK>();
 			ack.result = RESULT_T.SUCCESS;
@@ -200,7 +200,7 @@ namespace GameServer
 
 			X2G_TL_TITLE_CHANGE_NTF ntf = New<X2G_TL_TITLE_CHANGE_NTF>();
 			ntf.charpk = c.MemCharPk;
-			ntf.titleCode = title.MemCode;
+			ntf.titleCode = c.MemTitleCode;
 			s_.Send(PACKET.X2G_TL_TITLE_CHANGE_NTF, ntf);
 			foreach (CServerSession peer in ZonePeers(c.MemZoneCode, s_))
 				peer.Send(PACKET.X2G_TL_TITLE_CHANGE_NTF, ntf);

@@ -440,6 +440,14 @@ namespace GameServer
 			events.lstEventReward.AddRange(c.MemEventRewards);
 			s_.Send(PACKET.X2G_EVENT_REWARD_LOAD_ACK, events);
 
+			// What the character holds is collected.
+			foreach (CServerItem item in c.MemItems)
+				if (false == c.MemItemCollection.Contains(item.MemItemCode))
+					c.MemItemCollection.Add(item.MemItemCode);
+			foreach (CServerCard card in c.MemCards)
+				if (false == c.MemCardCollection.Contains(card.MemCode))
+					c.MemCardCollection.Add(card.MemCode);
+
 			X2G_IT_LOAD_ITEMCOLLECTION_ACK itemcollection = New<X2G_IT_LOAD_ITEMCOLLECTION_ACK>();
 			itemcollection.result = RESULT_T.SUCCESS;
 			foreach (ushort code in c.MemItemCollection)

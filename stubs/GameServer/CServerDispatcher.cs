@@ -32,6 +32,7 @@ namespace GameServer
 			{
 				if (false == Handle(session_, message_, packet))
 					Fail(session_, packet, FAIL_PROTOCOL, "no answer for this request");
+				SendCollectionInserts(session_);
 			}
 			catch (Exception e)
 			{

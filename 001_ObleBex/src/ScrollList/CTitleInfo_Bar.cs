@@ -5,7 +5,8 @@ namespace ScrollList
 {
 	/// <summary>
 	/// Row of the title list: name, progress toward the title and a check mark. Only a title that
-	/// is reached or worn can be checked; the title window takes the checked row as its choice.
+	/// is reached or worn can be checked; the title window takes the checked row as its choice. A
+	/// reached title whose reward is not taken yet asks for its reward instead.
 	/// </summary>
 	public class CTitleInfo_Bar : cUIScrollListBase
 	{
@@ -19,6 +20,7 @@ namespace ScrollList
 		private UILabel MemProgress;
 		private GameObject MemCheck;
 		private stTitleConditionInfo.eSTATE MemState;
+		private UIEventListener.VoidDelegate MemClick;
 
 		private void FindObject()
 		{
@@ -51,8 +53,19 @@ namespace ScrollList
 
 			MemCheck.SetActive(equip_ && CanCheck());
 
+			MemClick = click_;
 			UIEventListener.Get(gameObject).parameter = this;
-			UIEventListener.Get(gameObject).onClick = click_;
+			UIEventListener.Get(gameObject).onClick = ClickBar;
+		}
+
+		private void ClickBar(GameObject go_, object data_)
+		{
+			if (stTitleConditionInfo.eSTATE.NORMAL == MemState)
+			{
+				AsyncSocketSampleApp.FrmClient.GetInstance.SEND_X2G_TL_TITLE_COMPENSATE_REQ(MemPK);
+				return;
+			}
+			MemClick(go_, data_);
 		}
 
 		private bool CanCheck()
