@@ -79,12 +79,14 @@ namespace UnityEngine
 			}
 			if (type == typeof(TextAsset)) return new TextAsset(name, bytes);
 			if (type == typeof(GameObject) && Path.GetExtension(fileName).ToLowerInvariant() == ".prefab") return Prefab(name, bytes);
+			if (type == typeof(AnimationClip)) return AnimationClip.FromText(name, bytes);
 			return Placeholder(name, type);
 		}
 
 		// A view: a ".prefab" text file whose lines are the paths of the children to make, in order; a
 		// path written after a "-" is made inactive, as the prefab saved it; a line "@<clip>" gives the
-		// root an Animation whose default clip is <clip> (blank).
+		// root an Animation whose default clip is <clip> (blank); a type named after a "+" is a script
+		// the prefab's root holds.
 		static GameObject Prefab(string name, byte[] bytes)
 		{
 			GameObject prefab = GameObject.CreateAsset(name);
@@ -96,6 +98,7 @@ namespace UnityEngine
 					string path = line.Trim();
 					if (path.StartsWith("@")) prefab.GetComponent<Animation>().clip = new AnimationClip(path.Substring(1));
 					else if (path.StartsWith("-")) prefab.transform.Find(path.Substring(1)).gameObject.SetActive(false);
+					else if (path.StartsWith("+")) prefab.AddComponent(EngineLoop.FindComponentType(path.Substring(1)));
 					else if (path.Length > 0) prefab.transform.Find(path);
 				}
 			}
