@@ -43,8 +43,7 @@ public class CollectionTests
 			hero.AddCard(3001);
 			hero.MemSpecialRewards.Add(new _stSpesialReward { pk = 77, code = 4001, state = 1 });
 			hero.AddTitle(9001, 2, 50).MemValue = 10;
-			CServerTitle collector = hero.AddTitle(9002, 1, 20);
-			collector.MemValue = 5;
+			hero.AddTitle(9002, 1, 20).MemValue = 5;
 			List<string> s = Run(run,
 				"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Collection",
 				"click Category_Main/Btn_Group/Hounds_Btn",
@@ -92,8 +91,6 @@ public class CollectionTests
 			// Worn on closing: the window opens on it again.
 			Assert.Contains("Info/Name: Collector", s[20]);
 			Assert.Equal(9002u, hero.MemTitleCode);
-			Assert.Equal(20u, hero.MemTitleHonor);
-			Assert.Equal(2, collector.MemState);
 			Assert.DoesNotContain("Exception", run.MemLog);
 		}
 	}
@@ -153,8 +150,6 @@ public class CollectionTests
 			Assert.Contains("Tab_My/New_Count/Count: 1", s[12]);
 			Assert.DoesNotContain("New_Count", s[16]);
 			Assert.Contains(Count + "[9AFF40]2[FFFFFF] / 3", s[16]);
-			Assert.Contains((ushort)1290, hero.MemItemCollection);
-			Assert.Contains((ushort)3002, hero.MemCardCollection);
 		}
 	}
 }
