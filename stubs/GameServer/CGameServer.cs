@@ -76,6 +76,10 @@ namespace GameServer
 		public uint MemRankBattleZoneCode = 9501;
 		public uint MemTowerZoneCode = 0;
 
+		// The equipment of the client's collection book (its EquipCollection rows): a first one
+		// held is announced as collected.
+		public List<ushort> MemCollectionItemCodes = new List<ushort>();
+
 		// Checked against the client code of a login when set.
 		public string MemClientCode = null;
 		public int MemMaxNickLength = 12;
@@ -102,6 +106,9 @@ namespace GameServer
 		public int MemCardCombineCost = 100;
 		public int MemCardOverLimitCost = 100;
 		public int MemRevivalCost = 100;
+		// The exchange's price band of an item while none of its kind is on sale.
+		public uint MemExchangeLowPrice = 100;
+		public uint MemExchangeHighPrice = 100000;
 		public int MemBattleOptionCost = 100;
 		public int MemRandomBuffCost = 100;
 		public byte MemRandomBuffKinds = 5;
