@@ -202,7 +202,7 @@ namespace ObleBex {
         /// </summary>
         public override bool UpdateDungeonMove()
         {
-            if (MemMoveState == (int)eState.None)
+            if (MemMoveState == eState.None)
                 return false;
 
             Vector2 start_ = new Vector2(MemStartPosition.x, MemStartPosition.z);
@@ -211,7 +211,7 @@ namespace ObleBex {
             direction_.Normalize();
 
             // The unit advances 28 units per second along the XZ line from start to destination.
-            if (MemMoveState != (int)eState.StraightMove_End)
+            if (MemMoveState != eState.StraightMove_End)
                 MemRunDistance += Time.deltaTime * 28;
             
             float diff_ = MemRunDistance;
@@ -317,12 +317,12 @@ namespace ObleBex {
             
             // This is measured from start_, which may still carry the MemA offset.
             if (Vector2.Distance(dest_, start_) <= MemRunDistance) {
-                MemMoveState = (int)eState.StraightMove_End;
+                MemMoveState = eState.StraightMove_End;
             }
 
             // Arrival waits until the swap is finished, so the new model reaches Wait01 in place.
-            if (MemMoveState == (int)eState.StraightMove_End && MemChangState == 0) {
-                MemMoveState = (int)eState.None;
+            if (MemMoveState == eState.StraightMove_End && MemChangState == 0) {
+                MemMoveState = eState.None;
                 MemRunDistance = 0.0f;
                 PlayAnimation("Wait01");
                 MemCurrentPosition = MemDestPosition;
