@@ -34,33 +34,23 @@ public class CBaseItem
     /// </summary>
     public enum eGrade
     {
-        NORMAL,
-        MAGIC,
+        MAGIC = 1,
         RARE,
         LEGEND,
     }
 
     public enum eConsumeType
     {
-        NONE,
-        INSERT_CONSUME,
+        INSERT_CONSUME = 1,
         UNINSERT_CONSUME,
     }
 
     public enum eConsumeKind
     {
-        NONE,
     }
 
-    /// <summary>
-    /// Consume equip slots. NONE (0) means no slot is chosen.
-    /// </summary>
     public enum eConsumeEquipType
     {
-        NONE,
-        SLOT_01,
-        SLOT_02,
-        SLOT_03,
     }
 
     /// <summary>
@@ -81,7 +71,6 @@ public class CBaseItem
 
     public enum eLimitsType
     {
-        NONE,
     }
 
     public CBaseItem()

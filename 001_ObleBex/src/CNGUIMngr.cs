@@ -14,12 +14,8 @@ public class CNGUIMngr
 {
 	public enum LayerNumber
 	{
-		ZERO,
-		FIRST,
-		SECOND,
-		THIRD,
-		FOURTH,
-		FIFTH,
+		FIRST = 1,
+		FIFTH = 5,
 	}
 
 	// Camera of the basic centre UI (Camera_1).

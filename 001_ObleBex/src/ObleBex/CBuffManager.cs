@@ -13,15 +13,10 @@ namespace ObleBex
 	{
 		public enum BUFF_TYPE
 		{
-			NONE = 0,
 			/// <summary>
 			/// Item buffs of a normal dungeon or the ghost tower (save type 1).
 			/// </summary>
 			ITEM_BUFF_SUB = 1,
-			/// <summary>
-			/// Item buffs of the world boss or a rank battle (save type 2).
-			/// </summary>
-			ITEM_BUFF_WORLD = 2,
 		}
 
 		/// <summary>

@@ -54,7 +54,7 @@ namespace ObleBex
 			DefaultSet();
 		}
 
-		private static T Find<T>(Transform root_, string path_) where T : Component
+		internal static T Find<T>(Transform root_, string path_) where T : Component
 		{
 			Transform child = root_.FindChild(path_);
 			return (null == child) ? null : child.GetComponent<T>();

@@ -72,7 +72,6 @@ namespace ObleBex
 		public List<CSweepClearData> MemSweepClearDataList;
 
 		private bool MemDungeonClear;
-		private uint MemDungeonClearZone;
 
 		private int[] MemEnterLevel;
 		private ulong[] MemEnterExp;
@@ -99,7 +98,6 @@ namespace ObleBex
 			MemUpNotClick = new CClearItemData_Data();
 			MemSweepClearDataList.Clear();
 			MemDungeonClear = false;
-			MemDungeonClearZone = 0;
 		}
 
 		/// <summary>
@@ -129,12 +127,11 @@ namespace ObleBex
 		}
 
 		/// <summary>
-		/// Whether the dungeon (zoneid_, 0 when not known) has been cleared.
+		/// Whether the dungeon has been cleared (callers also pass its zone, which is not kept).
 		/// </summary>
 		public void SetMemDungeonClear(bool isclear_, uint zoneid_ = 0)
 		{
 			MemDungeonClear = isclear_;
-			MemDungeonClearZone = isclear_ ? zoneid_ : 0;
 		}
 
 		public bool GetMemDungeonClear()

@@ -38,8 +38,8 @@ namespace ObleBex
 			}
 
 			MemRoot = slot_.gameObject;
-			MemIcon = Find<UITexture>(slot_, "Icon");
-			MemPrice = Find<UILabel>(slot_, "Price");
+			MemIcon = CClearCharacterInfo.Find<UITexture>(slot_, "Icon");
+			MemPrice = CClearCharacterInfo.Find<UILabel>(slot_, "Price");
 
 			Transform select = slot_.FindChild("Select");
 			MemSelect = (null == select) ? null : select.gameObject;
@@ -51,12 +51,6 @@ namespace ObleBex
 
 			DefaultData();
 			SetValue(false);
-		}
-
-		private static T Find<T>(Transform root_, string path_) where T : Component
-		{
-			Transform child = root_.FindChild(path_);
-			return (null == child) ? null : child.GetComponent<T>();
 		}
 
 		private void ClickDelegate(GameObject obj_, object data_)

@@ -26,22 +26,16 @@ namespace ObleBex
 			}
 
 			MemRoot = slot_.gameObject;
-			MemTexture = Find<UITexture>(slot_, "Img");
-			MemJob = Find<UIImagesIcon>(slot_, "Job");
-			MemRank = Find<UIImagesIcon>(slot_, "Rank");
-			MemLevel = Find<UILabel>(slot_, "Level");
-			MemEnchant = Find<UILabel>(slot_, "Enchant");
+			MemTexture = CClearCharacterInfo.Find<UITexture>(slot_, "Img");
+			MemJob = CClearCharacterInfo.Find<UIImagesIcon>(slot_, "Job");
+			MemRank = CClearCharacterInfo.Find<UIImagesIcon>(slot_, "Rank");
+			MemLevel = CClearCharacterInfo.Find<UILabel>(slot_, "Level");
+			MemEnchant = CClearCharacterInfo.Find<UILabel>(slot_, "Enchant");
 
 			if (null != clickdelegate_)
 			{
 				UIEventListener.Get(MemRoot).onClick = clickdelegate_;
 			}
-		}
-
-		private static T Find<T>(Transform root_, string path_) where T : Component
-		{
-			Transform child = root_.FindChild(path_);
-			return (null == child) ? null : child.GetComponent<T>();
 		}
 
 		/// <summary>

@@ -7,7 +7,6 @@ namespace ObleBex
     {
         public enum eItemBuffType
         {
-            NONE,
         }
 
         public CItemBuff()

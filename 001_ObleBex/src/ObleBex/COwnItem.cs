@@ -13,7 +13,6 @@ namespace ObleBex
 		/// </summary>
 		public enum ItemSlotType
 		{
-			NONE = 0,
 			EQUIP = 1,
 		}
 

@@ -17,7 +17,6 @@ namespace ObleBex
         public enum eTalkDirection
         {
             LEFT,
-            RIGHT,
         }
 
         public CScenarioData()

@@ -5,13 +5,8 @@ namespace ObleBex
     /// </summary>
     public class CSkillData
     {
-        /// <summary>
-        /// DMG_PLUS is 0 and DMG_PERCENT is 1, as in CBuffData.
-        /// </summary>
         public enum eSkillCompare
         {
-            DMG_PLUS,
-            DMG_PERCENT,
         }
 
         public enum eTargetScope
@@ -32,8 +27,7 @@ namespace ObleBex
 
         public enum eTargetTeam
         {
-            MYTEAM,
-            ENEMY,
+            ENEMY = 1,
         }
 
         /// <summary>
@@ -50,10 +44,8 @@ namespace ObleBex
         /// </summary>
         public enum eSkillKind
         {
-            DAMAGE,
-            HEAL,
-            BUFF_CLEAR,
-            BUFF,
+            HEAL = 1,
+            BUFF_CLEAR = 2,
         }
 
         public CSkillData()

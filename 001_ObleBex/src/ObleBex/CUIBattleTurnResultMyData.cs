@@ -61,11 +61,11 @@ namespace ObleBex
 			Transform face = root_.FindChild("Face");
 			MemFace = (null == face) ? MemRoot : face.gameObject;
 
-			MemImage = Find<UITexture>(MemFace.transform, "b_Tex");
-			MemFlash = Find<UISprite>(MemFace.transform, "Flash");
-			MemLevel = Find<UILabel>(MemFace.transform, "level");
-			MemEnchant = Find<UILabel>(MemFace.transform, "enchant");
-			MemRank = Find<UIImagesIcon>(MemFace.transform, "rank");
+			MemImage = CClearCharacterInfo.Find<UITexture>(MemFace.transform, "b_Tex");
+			MemFlash = CClearCharacterInfo.Find<UISprite>(MemFace.transform, "Flash");
+			MemLevel = CClearCharacterInfo.Find<UILabel>(MemFace.transform, "level");
+			MemEnchant = CClearCharacterInfo.Find<UILabel>(MemFace.transform, "enchant");
+			MemRank = CClearCharacterInfo.Find<UIImagesIcon>(MemFace.transform, "rank");
 
 			Transform died = MemFace.transform.FindChild("Die");
 			MemDied = (null == died) ? null : died.gameObject;
@@ -86,12 +86,6 @@ namespace ObleBex
 				MemDied.SetActive(false);
 			}
 			TurnOff();
-		}
-
-		private static T Find<T>(Transform root_, string path_) where T : Component
-		{
-			Transform child = root_.FindChild(path_);
-			return (null == child) ? null : child.GetComponent<T>();
 		}
 
 		public int Compare(object a_, object b_)

@@ -18,9 +18,9 @@ namespace ObleBex
 		{
 			base.Init();
 
-			MemFloor = Find<UILabel>("Tower/Floor/text");
-			MemRewardText = Find<UILabel>("Tower/Reward/text");
-			MemRewardImg = Find<UITexture>("Tower/Reward/Img");
+			MemFloor = CClearCharacterInfo.Find<UILabel>(MemWin.transform, "Tower/Floor/text");
+			MemRewardText = CClearCharacterInfo.Find<UILabel>(MemWin.transform, "Tower/Reward/text");
+			MemRewardImg = CClearCharacterInfo.Find<UITexture>(MemWin.transform, "Tower/Reward/Img");
 
 			SetClick("Tower/EnterBtn", EnterDelegate);
 			SetClick("Tower/CloseBtn", CloseDelegate);
@@ -28,12 +28,6 @@ namespace ObleBex
 
 			Transform achnew = MemWin.transform.FindChild("Tower/BottomMenu/Achievement/New");
 			MemAchNew = (null == achnew) ? null : achnew.gameObject;
-		}
-
-		private T Find<T>(string path_) where T : Component
-		{
-			Transform child = MemWin.transform.FindChild(path_);
-			return (null == child) ? null : child.GetComponent<T>();
 		}
 
 		private void SetClick(string path_, UIEventListener.VoidDelegate delegate_)

@@ -16,21 +16,15 @@ namespace ObleBex
 		{
 			base.Init();
 
-			MemName = Find<UILabel>("Popup/Name");
-			MemText = Find<UILabel>("Popup/Text");
-			MemIcon = Find<UITexture>("Popup/Icon");
+			MemName = CClearCharacterInfo.Find<UILabel>(MemWin.transform, "Popup/Name");
+			MemText = CClearCharacterInfo.Find<UILabel>(MemWin.transform, "Popup/Text");
+			MemIcon = CClearCharacterInfo.Find<UITexture>(MemWin.transform, "Popup/Icon");
 
 			Transform ok = MemWin.transform.FindChild("Popup/OkBtn");
 			if (null != ok)
 			{
 				UIEventListener.Get(ok.gameObject).onClick = CloseDelegate;
 			}
-		}
-
-		private T Find<T>(string path_) where T : Component
-		{
-			Transform child = MemWin.transform.FindChild(path_);
-			return (null == child) ? null : child.GetComponent<T>();
 		}
 
 		public override void Open()

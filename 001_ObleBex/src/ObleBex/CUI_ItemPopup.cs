@@ -8,7 +8,6 @@ namespace ObleBex
 		// 1 an item of the bag (right popup), 2 an equipped item (left popup).
 		public enum eITEMTYPE
 		{
-			NONE = 0,
 			ITEM = 1,
 			EQUIPMENT = 2,
 		}

@@ -5,7 +5,6 @@ namespace ObleBex
 	/// </summary>
 	public enum CenterWin_Effect
 	{
-		NONE,
-		PLUS,
+		PLUS = 1,
 	}
 }

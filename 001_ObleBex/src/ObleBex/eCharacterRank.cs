@@ -5,12 +5,6 @@ namespace ObleBex
 	/// </summary>
 	public enum eCharacterRank
 	{
-		RANK_NONE,
-		RANK_NORMAL,
-		RANK_RARE,
-		RANK_HERO,
-		RANK_LEGEND,
-		RANK_MYTH,
-		RANK_GOD,
+		RANK_MYTH = 5,
 	}
 }

@@ -7,10 +7,6 @@ namespace ObleBex
 	{
 		NONE,
 		ONE,
-		TWO,
-		THREE,
-		FOUR,
-		FIVE,
-		SIX,
+		SIX = 6,
 	}
 }

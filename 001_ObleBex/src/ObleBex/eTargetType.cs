@@ -5,7 +5,6 @@ namespace ObleBex
 	/// </summary>
 	public enum eTargetType
 	{
-		SHORT,
-		LONG,
+		LONG = 1,
 	}
 }

@@ -10,8 +10,7 @@ namespace ObleBex
         /// </summary>
         public enum eSTATE
         {
-            NONE,
-            NORMAL,
+            NORMAL = 1,
             COMPLETE,
             EQUIP,
         }

@@ -17,18 +17,12 @@ namespace ScrollList
 
 		private void FindObject()
 		{
-			MemRank = Find<UILabel>("Rank");
-			MemJob = Find<UIImagesIcon>("Job");
-			MemLevel = Find<UILabel>("Level");
-			MemName = Find<UILabel>("Name");
-			MemScore = Find<UILabel>("Score");
+			MemRank = CClearCharacterInfo.Find<UILabel>(transform, "Rank");
+			MemJob = CClearCharacterInfo.Find<UIImagesIcon>(transform, "Job");
+			MemLevel = CClearCharacterInfo.Find<UILabel>(transform, "Level");
+			MemName = CClearCharacterInfo.Find<UILabel>(transform, "Name");
+			MemScore = CClearCharacterInfo.Find<UILabel>(transform, "Score");
 			MemIsFind = true;
-		}
-
-		private T Find<T>(string path_) where T : Component
-		{
-			Transform child = transform.FindChild(path_);
-			return (null == child) ? null : child.GetComponent<T>();
 		}
 
 		public void SetData(_sRankingUsers data_)
