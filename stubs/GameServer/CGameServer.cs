@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading;
+using AsyncSocketSampleApp;
 using ServerModule;
 using ServerNet;
 using ServerNet.Event;
@@ -299,7 +300,7 @@ namespace GameServer
 				session.MemReceived.AddRange(new ArraySegment<byte>(e_.ReceiveByte, 0, e_.ReceiveByteSize));
 
 				CNewMassage message;
-				while (null != (message = CNewMassage.CutFrame(session.MemReceived)))
+				while (null != (message = FrmClient.CutFrame(session.MemReceived)))
 				{
 					MemDispatcher.Dispatch(session, message);
 				}

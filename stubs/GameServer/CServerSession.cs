@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using AsyncSocketSampleApp;
 using ObleBex;
 using ServerModule;
 using ServerNet;
@@ -42,7 +43,7 @@ namespace GameServer
 		{
 			// JSON can't carry a dictionary with number keys; protobuf can, and the client reads both.
 			NetMessageProtocol protocol = HasDictionary(typeof(T)) ? NetMessageProtocol.protobuf : MemProtocol;
-			SendBytes(CNewMassage.Pack(packet_, data_, protocol).m_buffer);
+			SendBytes(FrmClient.Pack(packet_, data_, protocol).m_buffer);
 		}
 
 		// A reply no struct is declared for: its code, then each value as CNewMassage's operators

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
+using LitJson;
 using ObleBex;
+using ProtoBuf;
 using ServerModule;
 using ServerNet;
 using ServerNet.Event;
@@ -13,7 +15,7 @@ namespace AsyncSocketSampleApp
 {
 	/// <summary>
 	/// The client's one connection to the game server. Each request method fills its request and
-	/// sends it as one CNewMassage frame (CNewMassage.Pack). Received bytes are cut into frames on the
+	/// sends it as one CNewMassage frame (Pack). Received bytes are cut into frames on the
 	/// socket's thread and queued; NetRecivePacket hands them to the current frame on the main
 	/// thread. Sending may come from any thread (the heartbeat comes from Main's own).
 	/// </summary>
@@ -151,11 +153,29 @@ namespace AsyncSocketSampleApp
 				MemReceived.AddRange(new ArraySegment<byte>(e_.ReceiveByte, 0, e_.ReceiveByteSize));
 
 				CNewMassage message;
-				while (null != (message = CNewMassage.CutFrame(MemReceived)))
+				while (null != (message = CutFrame(MemReceived)))
 				{
 					MemMessageQueue.Push(message);
 				}
 			}
+		}
+
+		// Cuts the first whole frame (its length is in the header) off the front of stream_ and decrypts it;
+		// null while the frame is not all there.
+		public static CNewMassage CutFrame(List<byte> stream_)
+		{
+			if (stream_.Count < 2)
+				return null;
+
+			int size = stream_[0] + (stream_[1] << 8) + 8;
+			if (stream_.Count < size)
+				return null;
+
+			CNewMassage message = new CNewMassage();
+			message.SetData(stream_.GetRange(0, size).ToArray());
+			stream_.RemoveRange(0, size);
+			message.Decript();
+			return message;
 		}
 
 		// A message the client tells itself: the code alone, no body.
@@ -304,7 +324,29 @@ namespace AsyncSocketSampleApp
 		// that check if it wants one.
 		public void SendGamePacket<T>(PACKET packet_, T data_)
 		{
-			Send(CNewMassage.Pack(packet_, data_, (NetMessageProtocol)MemPacketType));
+			Send(Pack(packet_, data_, (NetMessageProtocol)MemPacketType));
+		}
+
+		// A whole frame for packet_: data_ written as protocol_ says, behind its length, then encrypted.
+		public static CNewMassage Pack<T>(PACKET packet_, T data_, NetMessageProtocol protocol_)
+		{
+			byte[] payload;
+			if (NetMessageProtocol.tcp_over_json == protocol_)
+			{
+				payload = Encoding.UTF8.GetBytes(JsonMapper.ToJson(data_));
+			}
+			else
+			{
+				System.IO.MemoryStream stream = new System.IO.MemoryStream();
+				Serializer.Serialize(stream, data_);
+				payload = stream.ToArray();
+			}
+
+			CNewMassage message = new CNewMassage();
+			message += packet_;
+			message += payload;
+			message.Encript();
+			return message;
 		}
 
 		private void SendRequest<T>(PACKET packet_, T data_)

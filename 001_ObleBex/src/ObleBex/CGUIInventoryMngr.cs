@@ -1204,9 +1204,7 @@ namespace ObleBex
 		public COwnItem GetMyEquipItem(int part_) { return GetEquip(MemMyEquipItem, part_); }
 		public COwnItem[] GetSoldierOneEquipItem() { return MemSoldierOneEquipItem; }
 		public COwnItem GetSoldierOneEquipItem(int part_) { return GetEquip(MemSoldierOneEquipItem, part_); }
-		public COwnItem[] GetSoldierTwoEquipItem() { return MemSoldierTwoEquipItem; }
 		public COwnItem GetSoldierTwoEquipItem(int part_) { return GetEquip(MemSoldierTwoEquipItem, part_); }
-		public COwnItem[] GetSoldierThreeEquipItem() { return MemSoldierThreeEquipItem; }
 		public COwnItem GetSoldierThreeEquipItem(int part_) { return GetEquip(MemSoldierThreeEquipItem, part_); }
 		public COwnItem[] GetFriendSoldierEquipItem() { return MemFriendSoldierEquipItem; }
 		public COwnItem GetFriendSoldierEquipItem(int part_) { return GetEquip(MemFriendSoldierEquipItem, part_); }

@@ -215,29 +215,7 @@ namespace ServerModule
         // The packet code follows the length and the four unused header bytes.
         public PACKET MemPacket { get { return (PACKET)BitConverter.ToUInt16(m_buffer, 6); } }
 
-        // A whole frame for packet_: data_ written as protocol_ says, behind its length, then encrypted.
-        public static CNewMassage Pack<T>(PACKET packet_, T data_, ObleBex.NetMessageProtocol protocol_)
-        {
-            byte[] payload;
-            if (ObleBex.NetMessageProtocol.tcp_over_json == protocol_)
-            {
-                payload = Encoding.UTF8.GetBytes(JsonMapper.ToJson(data_));
-            }
-            else
-            {
-                System.IO.MemoryStream stream = new System.IO.MemoryStream();
-                Serializer.Serialize(stream, data_);
-                payload = stream.ToArray();
-            }
-
-            CNewMassage message = new CNewMassage();
-            message += packet_;
-            message += payload;
-            message.Encript();
-            return message;
-        }
-
-        // Reads back what Pack wrote, the way it was written: JSON text opens with '{', protobuf never does.
+        // Reads back what FrmClient.Pack wrote, the way it was written: JSON text opens with '{', protobuf never does.
         // Lists and strings that came empty get what Initialize gives them.
         public T GetData<T>()
         {
@@ -257,24 +235,6 @@ namespace ServerModule
                 }
             }
             return (T)data;
-        }
-
-        // Cuts the first whole frame (its length is in the header) off the front of stream_ and decrypts it;
-        // null while the frame is not all there.
-        public static CNewMassage CutFrame(System.Collections.Generic.List<byte> stream_)
-        {
-            if (stream_.Count < 2)
-                return null;
-
-            int size = stream_[0] + (stream_[1] << 8) + 8;
-            if (stream_.Count < size)
-                return null;
-
-            CNewMassage message = new CNewMassage();
-            message.SetData(stream_.GetRange(0, size).ToArray());
-            stream_.RemoveRange(0, size);
-            message.Decript();
-            return message;
         }
 
         public bool GetEnd()
