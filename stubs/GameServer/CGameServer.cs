@@ -46,10 +46,8 @@ namespace GameServer
 
 		public List<CServerAccount> MemAccounts = new List<CServerAccount>();
 		public CServerShop MemShop = new CServerShop();
-		public Dictionary<uint, CServerZoneReward> MemZoneRewards = new Dictionary<uint, CServerZoneReward>();
 		public List<CServerBossRoom> MemBossRooms = new List<CServerBossRoom>();
 		public List<CServerExchangeItem> MemExchange = new List<CServerExchangeItem>();
-		public List<_stGameEvent> MemEvents = new List<_stGameEvent>();
 		// The attendance boxes, what each mail carries: day n gets the ((n - 1) % Count)-th. The data's
 		// Attendance rows show the same four.
 		public List<CServerMail> MemAttendanceRewards = new List<CServerMail> {
@@ -70,10 +68,7 @@ namespace GameServer
 		public uint MemRankBattleZoneCode = 9501;
 		public uint MemTowerZoneCode = 0;
 
-		// Checked against the client code of a login when set.
-		public string MemClientCode = null;
 		public int MemMaxNickLength = 12;
-		public List<string> MemTabooWords = new List<string>();
 
 		// What a new character starts with.
 		public int MemNewCharMoney = 1000;
@@ -123,7 +118,6 @@ namespace GameServer
 		public Random MemRandom = new Random(1);
 
 		public int MemPort { get; private set; }
-		public bool IsRunning { get { return null != MemSocketServer; } }
 
 		public CGameServer()
 		{

@@ -10,7 +10,6 @@ namespace GameServer
 		public string MemId = string.Empty;
 		// The platform account linked to it (X2G_AC_INTERLOCK_REQ), empty while none is.
 		public string MemInterlockId = string.Empty;
-		public bool MemBlocked;
 		public List<CServerCharacter> MemCharacters = new List<CServerCharacter>();
 
 		public CServerCharacter FindCharacter(uint charpk_)

@@ -34,7 +34,6 @@ namespace GameServer
 		public ushort MemBestFloor;
 		public byte MemInventorySize = 30;
 		public byte MemCardInventorySize = 30;
-		public int MemBattleOption;
 		public DateTime MemCreated = DateTime.Now;
 
 		// Where it stands: the zone and the place in it.

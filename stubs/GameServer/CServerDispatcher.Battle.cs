@@ -56,11 +56,7 @@ namespace GameServer
 
 		private CServerZoneReward ZoneReward(uint zone_)
 		{
-			CServerZoneReward reward;
-			if (MemServer.MemZoneRewards.TryGetValue(zone_, out reward))
-				return reward;
-
-			reward = new CServerZoneReward();
+			CServerZoneReward reward = new CServerZoneReward();
 			reward.MemZoneCode = zone_;
 			reward.MemExp = MemServer.MemDefaultZoneExp;
 			reward.MemMoney = MemServer.MemDefaultZoneMoney;
@@ -243,7 +239,6 @@ namespace GameServer
 				return;
 			}
 			c.MemMoney -= cost;
-			c.MemBattleOption = req.battleoption;
 
 			X2G_WD_BATTLEOPTION_ACK ack = New<X2G_WD_BATTLEOPTION_ACK>();
 			ack.result = RESULT_T.SUCCESS;

@@ -880,7 +880,6 @@ namespace GameServer
 			entry.MemSeller = c;
 			entry.MemItem = item;
 			entry.MemPrice = price;
-			entry.MemCharge = charge;
 			entry.MemEndTime = DateTime.Now.AddDays(1).Ticks;
 			MemServer.MemExchange.Add(entry);
 

@@ -21,22 +21,7 @@ namespace GameServer
 			byte type = m_ - (byte)0;
 
 			X2G_AC_LOGIN_ACK ack = New<X2G_AC_LOGIN_ACK>();
-			if (null != MemServer.MemClientCode && MemServer.MemClientCode != clientcode)
-			{
-				ack.result = RESULT_T.ERR_BALANCE_PROTOCOL_CRC_DISCORDANCE;
-				Log(s_, PACKET.X2G_AC_LOGIN_REQ, "client code " + clientcode + " is not " + MemServer.MemClientCode);
-				s_.Send(PACKET.X2G_AC_LOGIN_ACK, ack);
-				return;
-			}
-
 			CServerAccount account = string.IsNullOrEmpty(id) ? MemServer.AddAccount(MemServer.NewGuestId()) : MemServer.AddAccount(id);
-			if (account.MemBlocked)
-			{
-				ack.result = RESULT_T.ERR_BLOCK_USER;
-				Log(s_, PACKET.X2G_AC_LOGIN_REQ, account.MemId + " is blocked");
-				s_.Send(PACKET.X2G_AC_LOGIN_ACK, ack);
-				return;
-			}
 
 			// One connection per account: an older one is told and closed.
 			foreach (CServerSession other in MemServer.Sessions())
@@ -199,11 +184,6 @@ namespace GameServer
 		{
 			if (string.IsNullOrEmpty(nickname_) || nickname_.Trim() != nickname_ || MemServer.MemMaxNickLength < nickname_.Length)
 				return RESULT_T.ERR_CREATE_CHAR_NICKNAME_TABOOWORD;
-			foreach (string word in MemServer.MemTabooWords)
-			{
-				if (0 <= nickname_.IndexOf(word, StringComparison.OrdinalIgnoreCase))
-					return RESULT_T.ERR_CREATE_CHAR_NICKNAME_TABOOWORD;
-			}
 			// Taken: no code says so; the handler shows the same text for every failure but the taboo one.
 			if (null != MemServer.FindCharacter(nickname_))
 				return RESULT_T.ERR_ALEADY_SLOT;

@@ -295,11 +295,6 @@ namespace GameServer
 			return MemProtocolTypes.TryGetValue(name_, out found) ? found : null;
 		}
 
-		private bool InSharedZone(CServerCharacter c_)
-		{
-			return c_.MemZoneCode == MemServer.MemTownZoneCode;
-		}
-
 		// Sessions whose character stands in zone_ and sees the others there, but for except_.
 		private List<CServerSession> ZonePeers(uint zone_, CServerSession except_)
 		{

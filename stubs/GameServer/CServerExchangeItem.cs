@@ -8,7 +8,6 @@ namespace GameServer
 		public CServerCharacter MemBuyer;
 		public CServerItem MemItem;
 		public uint MemPrice;
-		public uint MemCharge;
 		// 1 on sale, 2 sold, 3 time over, 4 taken back.
 		public byte MemState = 1;
 		public long MemEndTime;
