@@ -43,10 +43,8 @@ namespace GameServer
 				result = RESULT_T.ERR_NEED_CASH;
 			else if (0 == entry.MemCashPrice && c.MemMoney < price)
 				result = RESULT_T.ERR_NEED_MONEY;
-			else if (0 != entry.MemItemCode && null == stack && c.MemInventorySize < c.InventoryCount + (entry.MemStack ? 1 : count))
+			else if (null == stack && c.MemInventorySize < c.InventoryCount + (entry.MemStack ? 1 : count))
 				result = RESULT_T.ERR_ITEM_BUY_NOT_EMPTY_SLOT;
-			else if (0 != entry.MemCardCode && c.MemCardInventorySize < c.MemCards.Count + count)
-				result = RESULT_T.ERR_WRONG_SIZE_CARDINVENTORY;
 			else if (entry.MemStack && byte.MaxValue < (null == stack ? 0 : stack.MemCount) + entry.MemCount * count)
 				result = RESULT_T.ERR_GET_VALUE_IS_TOO_LARGE;
 			if (RESULT_T.SUCCESS != result)
@@ -63,39 +61,28 @@ namespace GameServer
 			X2G_IT_BUY_ITEMORCARD_ACK ack = new X2G_IT_BUY_ITEMORCARD_ACK();
 			ack.Initialize();
 			ack.result = RESULT_T.SUCCESS;
-			List<CServerCard> cards = new List<CServerCard>();
-			if (0 != entry.MemItemCode)
+			if (null != stack)
 			{
-				if (null != stack)
-				{
-					stack.MemCount += (byte)(entry.MemCount * count);
-					ack.itemdata.Add(stack.ToData());
-					ack.totalCnt = stack.MemCount;
-				}
-				else if (entry.MemStack)
-				{
-					ack.itemdata.Add(c.AddItem(entry.MemItemCode, (byte)(entry.MemCount * count)).ToData());
-					ack.totalCnt = entry.MemCount * count;
-				}
-				else
-				{
-					for (int i = 0; i < count; i++)
-						ack.itemdata.Add(c.AddItem(entry.MemItemCode, entry.MemCount).ToData());
-					ack.totalCnt = entry.MemCount * count;
-				}
+				stack.MemCount += (byte)(entry.MemCount * count);
+				ack.itemdata.Add(stack.ToData());
+				ack.totalCnt = stack.MemCount;
+			}
+			else if (entry.MemStack)
+			{
+				ack.itemdata.Add(c.AddItem(entry.MemItemCode, (byte)(entry.MemCount * count)).ToData());
+				ack.totalCnt = entry.MemCount * count;
 			}
 			else
 			{
 				for (int i = 0; i < count; i++)
-					cards.Add(c.AddCard(entry.MemCardCode));
-				ack.totalCnt = count;
+					ack.itemdata.Add(c.AddItem(entry.MemItemCode, entry.MemCount).ToData());
+				ack.totalCnt = entry.MemCount * count;
 			}
 			ack.money = c.MemMoney;
 			s_.Send(PACKET.X2G_IT_BUY_ITEMORCARD_ACK, ack);
 
 			if (0 < entry.MemCashPrice)
 				SendCash(s_);
-			SendInsertCards(s_, cards);
 		}
 
 		// Each entry sells count_ of an item (categorize 1) or one card (2) at the shop's sell price;
@@ -292,59 +279,6 @@ namespace GameServer
 			ack.money = c.MemMoney;
 			ack.repairitem.Add(item.ToData());
 			s_.Send(PACKET.X2G_IT_REPAIR_ACK, ack);
-		}
-
-		// usecount combinations of the item by its recipe (MemShop.MemCombines): the result adds to a
-		// stack of it or comes as a new item. X2G_IT_ITEM_COMBINE_ACK shares its code with
-		// X2G_WD_LOADING_COMPLETE_REQ, which is the name the client's handler uses.
-		private void OnCombine(CServerSession s_, CNewMassage m_)
-		{
-			X2G_IT_ITEM_COMBINE_REQ req = Body<X2G_IT_ITEM_COMBINE_REQ>(s_, m_);
-			if (false == Playing(s_, PACKET.X2G_IT_ITEM_COMBINE_REQ))
-				return;
-
-			CServerCharacter c = s_.MemCharacter;
-			CServerItem item = c.FindItem(req.itemindex);
-			CServerCombine combine = null;
-			if (null != item)
-				MemServer.MemShop.MemCombines.TryGetValue(item.MemItemCode, out combine);
-			int uses = Math.Max(1, (int)req.usecount);
-			CServerItem stack = null == combine ? null : c.FindItemByCode(combine.MemResultCode);
-			RESULT_T result = RESULT_T.SUCCESS;
-			if (null == item || item.IsEquipped)
-				result = RESULT_T.ERR_ITEM_USE_ITEM_NOT_FOUND;
-			else if (null == combine || item.MemCount < combine.MemCount * uses)
-				result = RESULT_T.ERR_ITEM_FAIL_CREATE;
-			else if ((null == stack || byte.MaxValue < stack.MemCount + uses) && c.IsInventoryFull && item.MemCount > combine.MemCount * uses)
-				result = RESULT_T.ERR_FULL_INVENTORY;
-			if (RESULT_T.SUCCESS != result)
-			{
-				Fail(s_, PACKET.X2G_IT_ITEM_COMBINE_REQ, result, "can't combine item " + req.itemindex + " x" + uses);
-				return;
-			}
-
-			X2G_IT_ITEM_COMBINE_ACK ack = New<X2G_IT_ITEM_COMBINE_ACK>();
-			ack.result = RESULT_T.SUCCESS;
-			item.MemCount -= (byte)(combine.MemCount * uses);
-			if (0 == item.MemCount)
-			{
-				c.MemItems.Remove(item);
-				ack.Deleteitem.Add(item.ToData());
-			}
-			else
-			{
-				ack.UpdateItem.Add(item.ToData());
-			}
-			if (null != stack && stack.MemCount + uses <= byte.MaxValue)
-			{
-				stack.MemCount += (byte)uses;
-				ack.UpdateItem.Add(stack.ToData());
-			}
-			else
-			{
-				ack.InsertItem.Add(c.AddItem(combine.MemResultCode, (byte)uses).ToData());
-			}
-			s_.Send(PACKET.X2G_IT_ITEM_COMBINE_ACK, ack);
 		}
 
 		// The item goes; when a material is set (MemDecompositionMaterialCode), 1 plus its enchant

@@ -73,7 +73,6 @@ namespace GameServer
 				case PACKET.X2G_IT_ENCHANT_COST_REQ: OnEnchantCost(s_, m_); return true;
 				case PACKET.X2G_IT_ENCHANT_TRY_REQ: OnEnchant(s_, m_); return true;
 				case PACKET.X2G_IT_REPAIR_REQ: OnRepair(s_, m_); return true;
-				case PACKET.X2G_IT_ITEM_COMBINE_REQ: OnCombine(s_, m_); return true;
 				case PACKET.X2G_IT_DECOMPOSITION_TRY_REQ: OnDecomposeItem(s_, m_); return true;
 				case PACKET.X2G_IT_OPTIONRESET_REQ: OnOptionReset(s_, m_); return true;
 				case PACKET.X2G_IT_OPTIONUPGRADE_REQ: OnOptionUpgrade(s_, m_); return true;

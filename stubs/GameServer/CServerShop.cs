@@ -8,26 +8,14 @@ namespace GameServer
 		public Dictionary<ushort, CServerShopItem> MemItems = new Dictionary<ushort, CServerShopItem>();
 		public Dictionary<ushort, int> MemSellPrices = new Dictionary<ushort, int>();
 		public Dictionary<ushort, CServerGacha> MemGachas = new Dictionary<ushort, CServerGacha>();
-		public Dictionary<ushort, CServerCombine> MemCombines = new Dictionary<ushort, CServerCombine>();
 
 		public CServerShopItem AddItem(ushort shopcode_, ushort itemcode_, int price_, byte count_ = 1, bool stack_ = false)
 		{
 			CServerShopItem entry = new CServerShopItem();
-			entry.MemShopCode = shopcode_;
 			entry.MemItemCode = itemcode_;
 			entry.MemPrice = price_;
 			entry.MemCount = count_;
 			entry.MemStack = stack_;
-			MemItems[shopcode_] = entry;
-			return entry;
-		}
-
-		public CServerShopItem AddCard(ushort shopcode_, ushort cardcode_, int price_)
-		{
-			CServerShopItem entry = new CServerShopItem();
-			entry.MemShopCode = shopcode_;
-			entry.MemCardCode = cardcode_;
-			entry.MemPrice = price_;
 			MemItems[shopcode_] = entry;
 			return entry;
 		}
@@ -39,17 +27,6 @@ namespace GameServer
 			gacha.MemPrice = price_;
 			MemGachas[code_] = gacha;
 			return gacha;
-		}
-
-		// count_ of item itemcode_ make one of resultcode_.
-		public CServerCombine AddCombine(ushort itemcode_, byte count_, ushort resultcode_)
-		{
-			CServerCombine combine = new CServerCombine();
-			combine.MemItemCode = itemcode_;
-			combine.MemCount = count_;
-			combine.MemResultCode = resultcode_;
-			MemCombines[itemcode_] = combine;
-			return combine;
 		}
 
 		public CServerShopItem Find(ushort shopcode_)

@@ -3,10 +3,7 @@ namespace GameServer
 {
 	public class CServerShopItem
 	{
-		public ushort MemShopCode;
-		// An item code, or 0 when the entry sells a card (MemCardCode).
 		public ushort MemItemCode;
-		public ushort MemCardCode;
 		// How many one purchase gives.
 		public byte MemCount = 1;
 		// Paid in money, or in cash when MemCashPrice is set.
