@@ -49,6 +49,8 @@ namespace GameServer
 		public List<CServerBossRoom> MemBossRooms = new List<CServerBossRoom>();
 		public List<CServerExchangeItem> MemExchange = new List<CServerExchangeItem>();
 		public List<_stGameEvent> MemEvents = new List<_stGameEvent>();
+		// The coupons by their code, each with the mail it gives.
+		public Dictionary<string, CServerMail> MemCoupons = new Dictionary<string, CServerMail>();
 		// The attendance boxes, what each mail carries: day n gets the ((n - 1) % Count)-th. The data's
 		// Attendance rows show the same four.
 		public List<CServerMail> MemAttendanceRewards = new List<CServerMail> {

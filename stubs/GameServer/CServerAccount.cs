@@ -11,6 +11,10 @@ namespace GameServer
 		// The platform account linked to it (X2G_AC_INTERLOCK_REQ), empty while none is.
 		public string MemInterlockId = string.Empty;
 		public bool MemBlocked;
+		// The language code last chosen (X2G_AC_LANGUAGE_CHANGE_REQ), empty while none is.
+		public string MemLanguage = string.Empty;
+		// The coupons used by this account (X2G_WD_USE_COUPON_REQ).
+		public List<string> MemUsedCoupons = new List<string>();
 		public List<CServerCharacter> MemCharacters = new List<CServerCharacter>();
 
 		public CServerCharacter FindCharacter(uint charpk_)

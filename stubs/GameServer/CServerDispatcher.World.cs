@@ -104,6 +104,51 @@ namespace GameServer
 			s_.Send(PACKET.X2G_AC_INTERLOCK_ACK, ack);
 		}
 
+		private void OnLanguageChange(CServerSession s_, CNewMassage m_)
+		{
+			X2G_AC_LANGUAGE_CHANGE_REQ req = Body<X2G_AC_LANGUAGE_CHANGE_REQ>(s_, m_);
+			if (false == s_.IsLoggedIn)
+			{
+				Fail(s_, PACKET.X2G_AC_LANGUAGE_CHANGE_REQ, FAIL_PROTOCOL, "not logged in");
+				return;
+			}
+
+			s_.MemAccount.MemLanguage = null == req.language ? string.Empty : req.language;
+
+			X2G_AC_LANGUAGE_CHANGE_ACK ack = New<X2G_AC_LANGUAGE_CHANGE_ACK>();
+			ack.result = RESULT_T.SUCCESS;
+			s_.Send(PACKET.X2G_AC_LANGUAGE_CHANGE_ACK, ack);
+		}
+
+		// A coupon of MemServer.MemCoupons is used once an account; what it gives comes as a mail.
+		private void OnUseCoupon(CServerSession s_, CNewMassage m_)
+		{
+			X2G_WD_USE_COUPON_REQ req = Body<X2G_WD_USE_COUPON_REQ>(s_, m_);
+			if (false == Playing(s_, PACKET.X2G_WD_USE_COUPON_REQ))
+				return;
+
+			string code = null == req.cupcertify ? string.Empty : req.cupcertify;
+			CServerMail reward;
+			if (false == MemServer.MemCoupons.TryGetValue(code, out reward))
+			{
+				Fail(s_, PACKET.X2G_WD_USE_COUPON_REQ, RESULT_T.ERR_DB_NOTFIND_COUPON, "no coupon '" + code + "'");
+				return;
+			}
+			if (s_.MemAccount.MemUsedCoupons.Contains(code))
+			{
+				Fail(s_, PACKET.X2G_WD_USE_COUPON_REQ, RESULT_T.ERR_DB_ALEADYUSED_COUPON, "coupon '" + code + "' used already");
+				return;
+			}
+
+			s_.MemAccount.MemUsedCoupons.Add(code);
+			CServerMail mail = s_.MemCharacter.AddMail(reward.MemIncludeType, reward.MemValue, reward.MemCount, reward.MemComment);
+
+			X2G_WD_USE_COUPON_ACK ack = New<X2G_WD_USE_COUPON_ACK>();
+			ack.result = RESULT_T.SUCCESS;
+			s_.Send(PACKET.X2G_WD_USE_COUPON_ACK, ack);
+			SendMailInserted(s_, mail);
+		}
+
 		// Raw: uint account pk. The list, then each character's inventory, then the attendance of the
 		// character in slot 0, which the client chooses.
 		private void OnLoadAllChar(CServerSession s_, CNewMassage m_)

@@ -48,6 +48,8 @@ namespace GameServer
 				case PACKET.X2G_SERVER_HEARTBEAT_REQ: s_.MemHeartbeats++; return true;
 				case PACKET.X2G_AC_LOGIN_REQ: OnLogin(s_, m_); return true;
 				case PACKET.X2G_AC_INTERLOCK_REQ: OnInterlock(s_, m_); return true;
+				case PACKET.X2G_AC_LANGUAGE_CHANGE_REQ: OnLanguageChange(s_, m_); return true;
+				case PACKET.X2G_WD_USE_COUPON_REQ: OnUseCoupon(s_, m_); return true;
 				case PACKET.X2G_CH_LOAD_ALL_CHAR_REQ: OnLoadAllChar(s_, m_); return true;
 				case PACKET.X2G_CH_CHECK_NICK_DUPLICATE_REQ: OnCheckNick(s_, m_); return true;
 				case PACKET.X2G_CHECK_RECOMMENDER_NICK_REQ: OnCheckRecommender(s_, m_); return true;

@@ -1074,6 +1074,25 @@ namespace AsyncSocketSampleApp
 		}
 		#endregion
 
+		#region options
+		public void UseCoupon(string coupon_)
+		{
+			X2G_WD_USE_COUPON_REQ packet = new X2G_WD_USE_COUPON_REQ();
+			packet.cupcertify = coupon_;
+			packet.Initialize();
+			SendRequest(PACKET.X2G_WD_USE_COUPON_REQ, packet);
+		}
+
+		// The account's language is saved on the server; its ACK needs nothing done.
+		public void LanguageChange(string language_)
+		{
+			X2G_AC_LANGUAGE_CHANGE_REQ packet = new X2G_AC_LANGUAGE_CHANGE_REQ();
+			packet.Initialize();
+			packet.language = language_;
+			SendRequest(PACKET.X2G_AC_LANGUAGE_CHANGE_REQ, packet);
+		}
+		#endregion
+
 		#region cheat keys
 		// Each group's first value says which of its cheats the rest are for.
 		public void CheatkeyGroup1(byte type_, ulong value_)

@@ -3,8 +3,9 @@ using UnityEngine;
 namespace ObleBex
 {
 	/// <summary>
-	/// Coupon window opened from the settings: an input for the coupon number and a line that
-	/// shows why a coupon was refused (MailsendFalse).
+	/// Coupon window opened from the settings: an input for the coupon number, OK to use it
+	/// (X2G_WD_USE_COUPON_REQ, answered in CFrameGame) and a line that shows why a coupon was
+	/// refused (MailsendFalse).
 	/// </summary>
 	public class CUI_CouponPopup : INGUIWin
 	{
@@ -21,6 +22,7 @@ namespace ObleBex
 			MemInput = win.FindChild("Input").GetComponent<UIInput>();
 			MemResult = win.FindChild("Result").GetComponent<UILabel>();
 			UIEventListener.Get(win.FindChild("CloseBtn").gameObject).onClick = CloseDelegate;
+			UIEventListener.Get(win.FindChild("OkBtn").gameObject).onClick = OkDelegate;
 			base.Init();
 		}
 
@@ -45,6 +47,13 @@ namespace ObleBex
 		{
 			MemResult.text = text_;
 			MemInput.value = string.Empty;
+		}
+
+		private void OkDelegate(GameObject obj_, object data_)
+		{
+			MemResult.text = string.Empty;
+			CNGUIMngr.GetInstance.OpenSmallLoad();
+			AsyncSocketSampleApp.FrmClient.GetInstance.UseCoupon(MemInput.value);
 		}
 
 		private void CloseDelegate(GameObject obj_, object data_)

@@ -4,7 +4,8 @@ namespace ObleBex
 {
 	/// <summary>
 	/// Language choice: one button per language of the text table (children named after the
-	/// language codes of COtherGameTextXml.MemLanguageList); a click switches the game texts.
+	/// language codes of COtherGameTextXml.MemLanguageList); a click switches the game texts and
+	/// saves the choice on the server (X2G_AC_LANGUAGE_CHANGE_REQ).
 	/// </summary>
 	public class CUI_LanguagePopupWin : INGUIWin
 	{
@@ -55,6 +56,7 @@ namespace ObleBex
 				return;
 			}
 			COtherGameTextXml.GetInstance.SetCurrentLanguage(code);
+			AsyncSocketSampleApp.FrmClient.GetInstance.LanguageChange(code);
 		}
 
 		private void CloseDelegate(GameObject obj_, object data_)
