@@ -669,13 +669,17 @@ namespace GameServer
 			if (false == Playing(s_, PACKET.X2G_CT_MONEY_REQ))
 				return;
 
+			// check is the cheat window's row (CGUICheatkey.ServerDataGroup1): 1 cash, 2 gold, 3 honor,
+			// 4 satiation, 5 battle keys.
 			CServerCharacter c = s_.MemCharacter;
 			int value = (int)Math.Min(req.values, (ulong)int.MaxValue);
-			switch ((USER_MONEY_TYPE)req.check)
+			switch (req.check)
 			{
-				case USER_MONEY_TYPE.USER_GOLD: c.MemMoney = value; break;
-				case USER_MONEY_TYPE.USER_HONORPOINT: c.MemHonor = value; break;
-				case USER_MONEY_TYPE.USER_CASH: c.MemCash = value; break;
+				case 1: c.MemCash = value; break;
+				case 2: c.MemMoney = value; break;
+				case 3: c.MemHonor = value; break;
+				case 4: c.MemSatiation = (ushort)Math.Min(value, ushort.MaxValue); break;
+				case 5: c.MemBattlePower = (ushort)Math.Min(value, ushort.MaxValue); break;
 				default:
 					Fail(s_, PACKET.X2G_CT_MONEY_REQ, RESULT_T.ERR_CT_NOT_CODE, "money kind " + req.check);
 					return;
