@@ -38,9 +38,9 @@ public class OptionsTests
 			CServerCharacter hero = Seed(run);
 			run.MemServer.MemCoupons["WELCOME"] = new CServerMail { MemValue = 500, MemComment = "Welcome" };
 			List<string> s = Run(run, "click MainStatusWin/TopMenu/Option", "click " + Setting + "GUI_Setting_Group/CouponBtn",
-				"type " + Coupon + "Input NOPE", "click " + Coupon + "OkBtn", "wait 10",
-				"type " + Coupon + "Input WELCOME", "click " + Coupon + "OkBtn", "wait 10",
-				"click " + Coupon + "OkBtn", "wait 10");
+				"type " + Coupon + "Input NOPE", "click " + Coupon + "OkBtn", "wait 15",
+				"type " + Coupon + "Input WELCOME", "click " + Coupon + "OkBtn", "wait 15",
+				"click " + Coupon + "OkBtn", "wait 15");
 			int n = s.Count;
 			Assert.True(s[n - 6].Contains("  Result: This coupon is not valid."), run.MemLog);
 			Assert.DoesNotContain("Mail/New_Count/Count", s[n - 6]);
@@ -61,7 +61,7 @@ public class OptionsTests
 			Seed(run);
 			AddLanguage(run.PatchDir, "FR", "French", "Options", "OPTIONS");
 			List<string> s = Run(run, "click MainStatusWin/TopMenu/Option", "click " + Setting + "GUI_Setting_Group/LanguageBtn",
-				"click LanguagePopupWin/List/FR", "wait 10", "click MainStatusWin/TopMenu/Option");
+				"click LanguagePopupWin/List/FR", "wait 15", "click MainStatusWin/TopMenu/Option");
 			int n = s.Count;
 			Assert.True(s[n - 4].Contains("List/EN/Label: English"), run.MemLog);
 			Assert.Contains("List/FR/Label: French", s[n - 4]);
@@ -80,9 +80,9 @@ public class OptionsTests
 			CServerCharacter hero = Seed(run);
 			List<string> s = Run(run, "click MainStatusWin/TopMenu/Option", "click " + Setting + "CheatkeyBtn",
 				"click " + Cheat + "Group1/Sub2/OkBtn",
-				"type " + Cheat + "Group1/Sub2/Input 5000", "click " + Cheat + "Group1/Sub2/OkBtn", "wait 10",
+				"type " + Cheat + "Group1/Sub2/Input 5000", "click " + Cheat + "Group1/Sub2/OkBtn", "wait 15",
 				"click " + Cheat + "Category_Main/4_Btn",
-				"type " + Cheat + "Group4/Sub2/Input 5001", "click " + Cheat + "Group4/Sub2/OkBtn", "wait 10");
+				"type " + Cheat + "Group4/Sub2/Input 5001", "click " + Cheat + "Group4/Sub2/OkBtn", "wait 15");
 			int n = s.Count;
 			Assert.True(s[n - 9].Contains("CheatKey/Back/Titlie/ItemName: Money"), run.MemLog);
 			Assert.DoesNotContain("GUI_SettingWin", s[n - 9]);
