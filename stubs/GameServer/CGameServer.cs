@@ -48,6 +48,8 @@ namespace GameServer
 		public CServerShop MemShop = new CServerShop();
 		public List<CServerBossRoom> MemBossRooms = new List<CServerBossRoom>();
 		public List<CServerExchangeItem> MemExchange = new List<CServerExchangeItem>();
+		// The coupons by their code, each with the mail it gives.
+		public Dictionary<string, CServerMail> MemCoupons = new Dictionary<string, CServerMail>();
 		// The attendance boxes, what each mail carries: day n gets the ((n - 1) % Count)-th. The data's
 		// Attendance rows show the same four.
 		public List<CServerMail> MemAttendanceRewards = new List<CServerMail> {
