@@ -21,22 +21,7 @@ namespace GameServer
 			byte type = m_ - (byte)0;
 
 			X2G_AC_LOGIN_ACK ack = New<X2G_AC_LOGIN_ACK>();
-			if (null != MemServer.MemClientCode && MemServer.MemClientCode != clientcode)
-			{
-				ack.result = RESULT_T.ERR_BALANCE_PROTOCOL_CRC_DISCORDANCE;
-				Log(s_, PACKET.X2G_AC_LOGIN_REQ, "client code " + clientcode + " is not " + MemServer.MemClientCode);
-				s_.Send(PACKET.X2G_AC_LOGIN_ACK, ack);
-				return;
-			}
-
 			CServerAccount account = string.IsNullOrEmpty(id) ? MemServer.AddAccount(MemServer.NewGuestId()) : MemServer.AddAccount(id);
-			if (account.MemBlocked)
-			{
-				ack.result = RESULT_T.ERR_BLOCK_USER;
-				Log(s_, PACKET.X2G_AC_LOGIN_REQ, account.MemId + " is blocked");
-				s_.Send(PACKET.X2G_AC_LOGIN_ACK, ack);
-				return;
-			}
 
 			// One connection per account: an older one is told and closed.
 			foreach (CServerSession other in MemServer.Sessions())
@@ -102,6 +87,51 @@ namespace GameServer
 			ack.result = RESULT_T.SUCCESS;
 			ack.account = id;
 			s_.Send(PACKET.X2G_AC_INTERLOCK_ACK, ack);
+		}
+
+		private void OnLanguageChange(CServerSession s_, CNewMassage m_)
+		{
+			X2G_AC_LANGUAGE_CHANGE_REQ req = Body<X2G_AC_LANGUAGE_CHANGE_REQ>(s_, m_);
+			if (false == s_.IsLoggedIn)
+			{
+				Fail(s_, PACKET.X2G_AC_LANGUAGE_CHANGE_REQ, FAIL_PROTOCOL, "not logged in");
+				return;
+			}
+
+			s_.MemAccount.MemLanguage = null == req.language ? string.Empty : req.language;
+
+			X2G_AC_LANGUAGE_CHANGE_ACK ack = New<X2G_AC_LANGUAGE_CHANGE_ACK>();
+			ack.result = RESULT_T.SUCCESS;
+			s_.Send(PACKET.X2G_AC_LANGUAGE_CHANGE_ACK, ack);
+		}
+
+		// A coupon of MemServer.MemCoupons is used once an account; what it gives comes as a mail.
+		private void OnUseCoupon(CServerSession s_, CNewMassage m_)
+		{
+			X2G_WD_USE_COUPON_REQ req = Body<X2G_WD_USE_COUPON_REQ>(s_, m_);
+			if (false == Playing(s_, PACKET.X2G_WD_USE_COUPON_REQ))
+				return;
+
+			string code = null == req.cupcertify ? string.Empty : req.cupcertify;
+			CServerMail reward;
+			if (false == MemServer.MemCoupons.TryGetValue(code, out reward))
+			{
+				Fail(s_, PACKET.X2G_WD_USE_COUPON_REQ, RESULT_T.ERR_DB_NOTFIND_COUPON, "no coupon '" + code + "'");
+				return;
+			}
+			if (s_.MemAccount.MemUsedCoupons.Contains(code))
+			{
+				Fail(s_, PACKET.X2G_WD_USE_COUPON_REQ, RESULT_T.ERR_DB_ALEADYUSED_COUPON, "coupon '" + code + "' used already");
+				return;
+			}
+
+			s_.MemAccount.MemUsedCoupons.Add(code);
+			CServerMail mail = s_.MemCharacter.AddMail(reward.MemIncludeType, reward.MemValue, reward.MemCount, reward.MemComment);
+
+			X2G_WD_USE_COUPON_ACK ack = New<X2G_WD_USE_COUPON_ACK>();
+			ack.result = RESULT_T.SUCCESS;
+			s_.Send(PACKET.X2G_WD_USE_COUPON_ACK, ack);
+			SendMailInserted(s_, mail);
 		}
 
 		// Raw: uint account pk. The list, then each character's inventory, then the attendance of the
@@ -199,11 +229,6 @@ namespace GameServer
 		{
 			if (string.IsNullOrEmpty(nickname_) || nickname_.Trim() != nickname_ || MemServer.MemMaxNickLength < nickname_.Length)
 				return RESULT_T.ERR_CREATE_CHAR_NICKNAME_TABOOWORD;
-			foreach (string word in MemServer.MemTabooWords)
-			{
-				if (0 <= nickname_.IndexOf(word, StringComparison.OrdinalIgnoreCase))
-					return RESULT_T.ERR_CREATE_CHAR_NICKNAME_TABOOWORD;
-			}
 			// Taken: no code says so; the handler shows the same text for every failure but the taboo one.
 			if (null != MemServer.FindCharacter(nickname_))
 				return RESULT_T.ERR_ALEADY_SLOT;
@@ -639,13 +664,17 @@ namespace GameServer
 			if (false == Playing(s_, PACKET.X2G_CT_MONEY_REQ))
 				return;
 
+			// check is the cheat window's row (CGUICheatkey.ServerDataGroup1): 1 cash, 2 gold, 3 honor,
+			// 4 satiation, 5 battle keys.
 			CServerCharacter c = s_.MemCharacter;
 			int value = (int)Math.Min(req.values, (ulong)int.MaxValue);
-			switch ((USER_MONEY_TYPE)req.check)
+			switch (req.check)
 			{
-				case USER_MONEY_TYPE.USER_GOLD: c.MemMoney = value; break;
-				case USER_MONEY_TYPE.USER_HONORPOINT: c.MemHonor = value; break;
-				case USER_MONEY_TYPE.USER_CASH: c.MemCash = value; break;
+				case 1: c.MemCash = value; break;
+				case 2: c.MemMoney = value; break;
+				case 3: c.MemHonor = value; break;
+				case 4: c.MemSatiation = (ushort)Math.Min(value, ushort.MaxValue); break;
+				case 5: c.MemBattlePower = (ushort)Math.Min(value, ushort.MaxValue); break;
 				default:
 					Fail(s_, PACKET.X2G_CT_MONEY_REQ, RESULT_T.ERR_CT_NOT_CODE, "money kind " + req.check);
 					return;

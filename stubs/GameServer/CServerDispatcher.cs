@@ -49,6 +49,8 @@ namespace GameServer
 				case PACKET.X2G_SERVER_HEARTBEAT_REQ: s_.MemHeartbeats++; return true;
 				case PACKET.X2G_AC_LOGIN_REQ: OnLogin(s_, m_); return true;
 				case PACKET.X2G_AC_INTERLOCK_REQ: OnInterlock(s_, m_); return true;
+				case PACKET.X2G_AC_LANGUAGE_CHANGE_REQ: OnLanguageChange(s_, m_); return true;
+				case PACKET.X2G_WD_USE_COUPON_REQ: OnUseCoupon(s_, m_); return true;
 				case PACKET.X2G_CH_LOAD_ALL_CHAR_REQ: OnLoadAllChar(s_, m_); return true;
 				case PACKET.X2G_CH_CHECK_NICK_DUPLICATE_REQ: OnCheckNick(s_, m_); return true;
 				case PACKET.X2G_CHECK_RECOMMENDER_NICK_REQ: OnCheckRecommender(s_, m_); return true;
@@ -74,7 +76,6 @@ namespace GameServer
 				case PACKET.X2G_IT_ENCHANT_COST_REQ: OnEnchantCost(s_, m_); return true;
 				case PACKET.X2G_IT_ENCHANT_TRY_REQ: OnEnchant(s_, m_); return true;
 				case PACKET.X2G_IT_REPAIR_REQ: OnRepair(s_, m_); return true;
-				case PACKET.X2G_IT_ITEM_COMBINE_REQ: OnCombine(s_, m_); return true;
 				case PACKET.X2G_IT_DECOMPOSITION_TRY_REQ: OnDecomposeItem(s_, m_); return true;
 				case PACKET.X2G_IT_OPTIONRESET_REQ: OnOptionReset(s_, m_); return true;
 				case PACKET.X2G_IT_OPTIONUPGRADE_REQ: OnOptionUpgrade(s_, m_); return true;
@@ -294,11 +295,6 @@ namespace GameServer
 
 			Type found;
 			return MemProtocolTypes.TryGetValue(name_, out found) ? found : null;
-		}
-
-		private bool InSharedZone(CServerCharacter c_)
-		{
-			return c_.MemZoneCode == MemServer.MemTownZoneCode;
 		}
 
 		// Sessions whose character stands in zone_ and sees the others there, but for except_.
