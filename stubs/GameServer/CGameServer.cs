@@ -56,6 +56,10 @@ namespace GameServer
 		// a box).
 		public ushort MemLuckyBoxShopCode = 60;
 		public ushort MemGoldKeyCode = 10904;
+		// The bonus card: its shop code, its price in cash and how many days it runs.
+		public ushort MemBonusCardShopCode = 58;
+		public int MemBonusCardCash = 300;
+		public int MemBonusCardDays = 30;
 		public List<_stLuckyBoxUnit> MemLuckyBox = new List<_stLuckyBoxUnit> { new _stLuckyBoxUnit((byte)LUCKY_GACHA_TYPE.GACHA_MONEY, 0, 100) };
 		// The attendance boxes, what each mail carries: day n gets the ((n - 1) % Count)-th. The data's
 		// Attendance rows show the same four.

@@ -35,6 +35,10 @@ namespace GameServer
 		public byte MemInventorySize = 30;
 		public byte MemCardInventorySize = 30;
 		public DateTime MemCreated = DateTime.Now;
+		// The bonus card: when it runs out (0: none), the days collected and the last day one was.
+		public DateTime MemBonusCardExpire;
+		public byte MemBonusCardCount;
+		public DateTime MemBonusCardDay;
 
 		// Where it stands: the zone and the place in it.
 		public uint MemZoneCode;

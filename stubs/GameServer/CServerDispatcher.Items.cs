@@ -25,6 +25,11 @@ namespace GameServer
 				OpenLuckyBoxes(s_, Math.Max((byte)1, count));
 				return;
 			}
+			if (MemServer.MemBonusCardShopCode == shopcode)
+			{
+				BuyBonusCard(s_);
+				return;
+			}
 			CServerShopItem entry = MemServer.MemShop.Find(shopcode);
 			// A draw the shop sells (the draw windows buy it again the same way) is answered as the draw.
 			CServerGacha gacha;
@@ -88,6 +93,52 @@ namespace GameServer
 
 			if (0 < entry.MemCashPrice)
 				SendCash(s_);
+		}
+
+		// The bonus card, for cash, while none runs; its first day counts at once.
+		private void BuyBonusCard(CServerSession s_)
+		{
+			CServerCharacter c = s_.MemCharacter;
+			RESULT_T result = RESULT_T.SUCCESS;
+			if (DateTime.Now < c.MemBonusCardExpire)
+				result = RESULT_T.ERR_ITEM_BUY_NOT_EXPIRE_BONUSCARD;
+			else if (c.MemCash < MemServer.MemBonusCardCash)
+				result = RESULT_T.ERR_NEED_CASH;
+			if (RESULT_T.SUCCESS != result)
+			{
+				Fail(s_, PACKET.X2G_IT_BUY_ITEMORCARD_REQ, result, "can't buy the bonus card");
+				return;
+			}
+
+			c.MemCash -= MemServer.MemBonusCardCash;
+			c.MemBonusCardExpire = DateTime.Now.AddDays(MemServer.MemBonusCardDays);
+			c.MemBonusCardCount = 0;
+			c.MemBonusCardDay = DateTime.MinValue;
+			X2G_IT_BUY_ITEMORCARD_ACK ack = new X2G_IT_BUY_ITEMORCARD_ACK();
+			ack.Initialize();
+			ack.result = RESULT_T.SUCCESS;
+			ack.money = c.MemMoney;
+			s_.Send(PACKET.X2G_IT_BUY_ITEMORCARD_ACK, ack);
+			SendCash(s_);
+			SendBonusCard(s_);
+		}
+
+		// A running bonus card: a day not yet collected counts (isreward 1), then its state.
+		private void SendBonusCard(CServerSession s_)
+		{
+			CServerCharacter c = s_.MemCharacter;
+			if (c.MemBonusCardExpire <= DateTime.Now)
+				return;
+			X2G_BONUSCARD_CHEKCOUNT_ACK ack = New<X2G_BONUSCARD_CHEKCOUNT_ACK>();
+			if (c.MemBonusCardDay < DateTime.Today)
+			{
+				c.MemBonusCardDay = DateTime.Today;
+				c.MemBonusCardCount++;
+				ack.isreward = 1;
+			}
+			ack.checkCount = c.MemBonusCardCount;
+			ack.expireTime = c.MemBonusCardExpire.Ticks;
+			s_.Send(PACKET.X2G_BONUSCARD_CHEKCOUNT_ACK, ack);
 		}
 
 		// count_ lucky boxes, a gold key each: the keys left (X2G_IT_USE_ITEM_ACK), then one reward drawn

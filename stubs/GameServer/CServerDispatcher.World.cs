@@ -498,6 +498,7 @@ namespace GameServer
 			SendFriendList(s_);
 			SendMailLoad(s_);
 
+			SendBonusCard(s_);
 			if (0 < MemServer.MemBillingEvents.Count)
 			{
 				X2G_EVENT_STATE_NOTIFY billing = New<X2G_EVENT_STATE_NOTIFY>();

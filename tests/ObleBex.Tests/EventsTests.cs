@@ -102,6 +102,26 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void A_bonus_card_bought_with_cash_counts_its_first_day_and_the_time_left()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter c = Seed(run);
+			c.MemCash = 300;
+			List<string> screens = InTown(run, "click MainTopRightWin/30BonusCard", "click 30BonusCardWin/OKBtn", PopupOk, "wait 10");
+
+			Assert.True(screens[2].Contains("detail: Buy the bonus card?"), run.MemLog);
+			string last = screens[screens.Count - 1];
+			Assert.Contains("30BonusCardWin]\n  Titlie: Bonus card\n  ReceiveDay: Day 1", last);
+			Assert.Contains("OKBtn/Text02: 29 days left", last);
+			Assert.Contains("30BonusCard/Day: 29 days left", last);
+			Assert.Contains("TopMenu/Cash/Value: 0", last);
+			Assert.Equal(0, c.MemCash);
+			Assert.Equal(1, c.MemBonusCardCount);
+		}
+	}
+
+	[Fact]
 	public void The_servers_first_purchase_event_shows_its_notice_and_the_rank_battle_its_reward_list()
 	{
 		using (CHostRun run = new CHostRun())
