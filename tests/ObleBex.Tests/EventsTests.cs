@@ -122,6 +122,24 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void A_running_bonus_card_counts_the_days_first_login_in_the_town()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter c = Seed(run);
+			c.MemBonusCardExpire = DateTime.Now.AddDays(10).AddHours(1);
+			c.MemBonusCardCount = 3;
+			c.MemBonusCardDay = DateTime.Today.AddDays(-1);
+			List<string> screens = InTown(run, PopupOk, "wait 10", "click MainTopRightWin/30BonusCard");
+
+			Assert.True(screens[0].Contains("detail: Bonus card: day 4 collected."), run.MemLog);
+			Assert.Contains("30BonusCard/Day: 10 days left", screens[1]);
+			Assert.Contains("ReceiveDay: Day 4", screens[3]);
+			Assert.Equal(4, c.MemBonusCardCount);
+		}
+	}
+
+	[Fact]
 	public void The_servers_first_purchase_event_shows_its_notice_and_the_rank_battle_its_reward_list()
 	{
 		using (CHostRun run = new CHostRun())
