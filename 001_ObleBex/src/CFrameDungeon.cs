@@ -50,6 +50,7 @@ public class CFrameDungeon : CFrameGame
 
         {
             CNGUIMngr.GetInstance.SetUIClass("Battle_Stop", MemBattleStopWindow);
+            CNGUIMngr.GetInstance.InitSubGUI("Battle_Stop");
 
             MemBattleStopWindow.InitData(EvtUIMenuClick);
         }

@@ -780,7 +780,7 @@ public class CNGUIMngr
 	}
 
 	/// <summary>
-	/// Hands the seven panels to the battle window (registered under each panel's name), and
+	/// Hands the seven panels to the battle window (registered under each panel's name) and shows them, and
 	/// registers the battle notice and the win/lose window.
 	/// </summary>
 	public void InitBattleUI(ref CUIBattle battleui_, ref CUI_ShowWinLose winlose_)
@@ -833,6 +833,8 @@ public class CNGUIMngr
 			MemWinSetting[BATTLE_PANEL_NAME[i]] = setting;
 			MemBattleGUI.Add(BATTLE_PANEL_NAME[i]);
 		}
+		// The panels show with the battle (CUIBattle.Open shows all seven).
+		battleui_.Open();
 
 		AddScreenWin(MemBattleGUI, "BattleNoticeWin", new CNGUI_Notice(), 4, true);
 

@@ -39,7 +39,7 @@ namespace ObleBex
 		/// <summary>
 		/// Adds the object under its ID. An object already kept under that ID takes the new one's data
 		/// (CZoneObject.SetData, which readies it to be built again); one of another kind is destroyed
-		/// and replaced.
+		/// and replaced. A new object is readied to be built the same way.
 		/// </summary>
 		public void UpdateObject(CZoneObject obj_)
 		{
@@ -61,6 +61,7 @@ namespace ObleBex
 			{
 				old.DestroyObject();
 			}
+			obj_.MemCreateObjectState = CZoneObject.eCreatObjectState.Ready;
 			MemObjectList[id] = obj_;
 		}
 

@@ -296,6 +296,7 @@ public class CBattleManager {
 			MemRevivalWin = new CUIBattleRevivalWin();
 		}
 		CNGUIMngr.GetInstance.SetUIClass("RevivalWin", MemRevivalWin);
+		CNGUIMngr.GetInstance.InitSubGUI("RevivalWin");
 		MemRevivalWin.InitData(OkRevivalBattle, CancleRevival);
 		MemBattleUI.InitailizeDungeon();
 	}
