@@ -171,7 +171,7 @@ namespace GameServer
 			}
 		}
 
-		// The first login of a day counts one more day and opens the day's box.
+		// The first login of a day counts one more day and mails the day's box (an attendance mail).
 		private void SendAttendance(CServerSession s_)
 		{
 			CServerCharacter c = s_.MemCharacter;
@@ -180,6 +180,11 @@ namespace GameServer
 			{
 				c.MemAttendanceCount++;
 				c.MemLastAttendance = DateTime.Now;
+				if (0 < MemServer.MemAttendanceRewards.Count)
+				{
+					CServerMail box = MemServer.MemAttendanceRewards[(int)((c.MemAttendanceCount - 1) % MemServer.MemAttendanceRewards.Count)];
+					c.AddMail(box.MemIncludeType, box.MemValue, box.MemCount, string.Empty).MemMailType = (byte)eMAIL_TYPE.MAIL_TYPE_ATTENDANCE;
+				}
 			}
 
 			X2G_CH_ATTENDANCE_ACK ack = New<X2G_CH_ATTENDANCE_ACK>();
@@ -458,6 +463,7 @@ namespace GameServer
 			s_.Send(PACKET.X2G_VS_CHAR_RANK_BATTLE_REVENGE_LOAD_ACK, revenge);
 
 			SendFriendList(s_);
+			SendMailLoad(s_);
 		}
 
 		// Raw-less: byte code, the job to add. It costs MemAddJobCash.

@@ -15,7 +15,6 @@ namespace UnityEngine
 		readonly List<string> m_Queue = new List<string>();
 
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
 		public AnimationCullingType cullingType { get; set; }
 
@@ -56,8 +55,6 @@ namespace UnityEngine
 
 		public AnimationClip GetClip(string name) { return GetState(name).clip; }
 
-		public int GetClipCount() { return m_States.Count; }
-
 		public bool isPlaying
 		{
 			get
@@ -86,16 +83,21 @@ namespace UnityEngine
 		{
 			AnimationState state = GetState(animation);
 			if (state == null) return false;
+			// A missing model has no default clip: the first one it plays stands for it.
+			if (clip == null) clip = state.clip;
 			foreach (AnimationState s in m_States)
 			{
 				if (s != state && (mode == PlayMode.StopAll || s.layer == state.layer)) Stop(s);
 			}
-			if (!state.enabled) state.time = 0f;
+			if (!state.enabled)
+			{
+				state.time = 0f;
+				state.eventsCalled = 0;
+			}
 			state.enabled = true;
 			return true;
 		}
 
-		public void CrossFade(string animation) { Play(animation, PlayMode.StopSameLayer); }
 		public void CrossFade(string animation, float fadeLength) { Play(animation, PlayMode.StopSameLayer); }
 		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
 
@@ -118,30 +120,11 @@ namespace UnityEngine
 			m_Queue.Clear();
 		}
 
-		public void Stop(string name)
-		{
-			AnimationState s = Find(name);
-			if (s != null) Stop(s);
-		}
-
 		static void Stop(AnimationState s)
 		{
 			s.enabled = false;
 			s.time = 0f;
 		}
-
-		public void Rewind()
-		{
-			foreach (AnimationState s in m_States) s.time = 0f;
-		}
-
-		public void Rewind(string name)
-		{
-			AnimationState s = Find(name);
-			if (s != null) s.time = 0f;
-		}
-
-		public void Sample() { }
 
 		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
 
@@ -150,6 +133,16 @@ namespace UnityEngine
 			if (s.wrapMode != WrapMode.Default) return s.wrapMode;
 			if (wrapMode != WrapMode.Default) return wrapMode;
 			return s.clip != null ? s.clip.wrapMode : WrapMode.Default;
+		}
+
+		void CallEvents(AnimationState s)
+		{
+			AnimationEvent[] events = s.clip != null ? s.clip.events : new AnimationEvent[0];
+			while (s.enabled && s.eventsCalled < events.Length && events[s.eventsCalled].time <= s.time)
+			{
+				AnimationEvent evt = events[s.eventsCalled++];
+				gameObject.SendMessage(evt.functionName, evt.stringParameter, SendMessageOptions.DontRequireReceiver);
+			}
 		}
 
 		// Called by EngineLoop each frame.
@@ -164,10 +157,11 @@ namespace UnityEngine
 
 		void Advance(float deltaTime)
 		{
-			foreach (AnimationState s in m_States)
+			foreach (AnimationState s in m_States.ToArray())
 			{
 				if (!s.enabled) continue;
 				s.time += deltaTime * s.speed;
+				CallEvents(s);
 				WrapMode mode = ModeOf(s);
 				bool ends = mode == WrapMode.Default || mode == WrapMode.Once;
 				if (ends && (s.speed >= 0f ? s.time >= s.length : s.time <= 0f)) Stop(s);

@@ -14,8 +14,6 @@ namespace UnityEngine
 
 		public static Object Load(string path) { return Load(path, null); }
 
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (path == null) return null;
@@ -81,10 +79,14 @@ namespace UnityEngine
 			}
 			if (type == typeof(TextAsset)) return new TextAsset(name, bytes);
 			if (type == typeof(GameObject) && Path.GetExtension(fileName).ToLowerInvariant() == ".prefab") return Prefab(name, bytes);
+			if (type == typeof(AnimationClip)) return AnimationClip.FromText(name, bytes);
 			return Placeholder(name, type);
 		}
 
-		// A view: a ".prefab" text file whose lines are the paths of the children to make, in order.
+		// A view: a ".prefab" text file whose lines are the paths of the children to make, in order; a
+		// path written after a "-" is made inactive, as the prefab saved it; a line "@<clip>" gives the
+		// root an Animation whose default clip is <clip> (blank); a type named after a "+" is a script
+		// the prefab's root holds.
 		static GameObject Prefab(string name, byte[] bytes)
 		{
 			GameObject prefab = GameObject.CreateAsset(name);
@@ -93,7 +95,11 @@ namespace UnityEngine
 				string line;
 				while (null != (line = reader.ReadLine()))
 				{
-					if (line.Trim().Length > 0) prefab.transform.Find(line.Trim());
+					string path = line.Trim();
+					if (path.StartsWith("@")) prefab.GetComponent<Animation>().clip = new AnimationClip(path.Substring(1));
+					else if (path.StartsWith("-")) prefab.transform.Find(path.Substring(1)).gameObject.SetActive(false);
+					else if (path.StartsWith("+")) prefab.AddComponent(EngineLoop.FindComponentType(path.Substring(1)));
+					else if (path.Length > 0) prefab.transform.Find(path);
 				}
 			}
 			return prefab;

@@ -10,28 +10,23 @@ namespace ObleBex
 	{
 		public enum eTextDataType
 		{
+			// 0: CFrameTown reads any other value as a notice to show.
+			NONE,
 			DUNGEOUN_CLEAR_EASY,
 			DUNGEOUN_CLEAR_HARD,
 			DUNGEOUN_CLEAR_NORMAL,
 			LEVEL_UP,
-			NONE,
 			SOLDIER_30_LEVEP_UP,
 		}
 
 		private const float MemShowTime = 3.0f;
 
 		private UILabel MemText;
-		private eTextDataType MemType = eTextDataType.NONE;
 		private string MemTextData = string.Empty;
 		private float MemTime = 0.0f;
 
 		public CGUILevelUpText()
 		{
-		}
-
-		public override bool BeforeLoading()
-		{
-			return true;
 		}
 
 		public override void Init()
@@ -46,7 +41,6 @@ namespace ObleBex
 		/// </summary>
 		public void SetTextData(eTextDataType type_, string text_)
 		{
-			MemType = type_;
 			MemTextData = null == text_ ? string.Empty : text_;
 			if (null != MemText)
 			{
@@ -59,12 +53,6 @@ namespace ObleBex
 			base.Open();
 			MemTime = 0.0f;
 			MemText.text = MemTextData;
-		}
-
-		public override void Close()
-		{
-			base.Close();
-			MemType = eTextDataType.NONE;
 		}
 
 		public override void Update()

@@ -65,11 +65,9 @@ namespace ObleBex
 				case PACKET.MS2_RE_USER_REQUEST_REFRESH_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						RESULT_T result = (RESULT_T)(ushort)(msg - (ushort)0);
-						if (RESULT_T.SUCCESS != result)
+						if (CMessengerManager.Failed(CMessengerManager.ReadResult(msg)))
 						{
 							MemUiOpenFlag = false;
-							ShowError(result);
 							return true;
 						}
 
@@ -78,19 +76,8 @@ namespace ObleBex
 						MemHiddenCount = MemMyRequestInfo.hiddenreqcount_;
 						MemMultiCount = MemMyRequestInfo.nowcount_;
 
-						MemFriendList.Clear();
-						ushort count = (ushort)(msg - (ushort)0);
-						for (int i = 0; i < count; ++i)
-						{
-							MemFriendList.Add(ReadFriendRequest(msg));
-						}
-
-						MemHiddenList.Clear();
-						count = (ushort)(msg - (ushort)0);
-						for (int i = 0; i < count; ++i)
-						{
-							MemHiddenList.Add(ReadHiddenRequest(msg));
-						}
+						CMessengerManager.ReadList(msg, MemFriendList, ReadFriendRequest);
+						CMessengerManager.ReadList(msg, MemHiddenList, ReadHiddenRequest);
 						MemHiddenList.Sort(new HiddenRequestSort());
 
 						Render();
@@ -100,19 +87,12 @@ namespace ObleBex
 				case PACKET.MS2_RE_MIX_REQUEST_REFRESH_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						RESULT_T result = (RESULT_T)(ushort)(msg - (ushort)0);
-						if (RESULT_T.SUCCESS != result)
+						if (CMessengerManager.Failed(CMessengerManager.ReadResult(msg)))
 						{
-							ShowError(result);
 							return true;
 						}
 
-						MemRequestList.Clear();
-						ushort count = (ushort)(msg - (ushort)0);
-						for (int i = 0; i < count; ++i)
-						{
-							MemRequestList.Add(ReadMixRequest(msg));
-						}
+						CMessengerManager.ReadList(msg, MemRequestList, ReadMixRequest);
 
 						Render();
 					}
@@ -128,7 +108,7 @@ namespace ObleBex
 				case PACKET.MS2_RE_HIDDEN_REQUEST_CALL_ACK:
 					{
 						MS2_RE_HIDDEN_REQUEST_CALL_ACK ack = message_.GetData<MS2_RE_HIDDEN_REQUEST_CALL_ACK>();
-						AfterCall(ack.Result, false);
+						AfterCall(ack.Result, false, true);
 					}
 					return true;
 
@@ -143,13 +123,20 @@ namespace ObleBex
 			return false;
 		}
 
-		// A carried-out or registered request changes the lists: they are asked for again.
-		private void AfterCall(RESULT_T result_, bool mine_)
+		// A carried-out or registered request changes the lists: they are asked for again, and after a
+		// carry out the player's own counts too (today's requests left, those running, which the reward
+		// reply counts down). A carried-out one plays the window's effect, whose end lifts the splash
+		// back the carry out raised.
+		private void AfterCall(RESULT_T result_, bool mine_, bool hidden_ = false)
 		{
 			CNGUIMngr.GetInstance.CloseSmallLoad();
-			if (RESULT_T.SUCCESS != result_)
+			CGUIRequest win = CNGUIMngr.GetInstance.GetClassAtOpen<CGUIRequest>("RequestWin");
+			if (CMessengerManager.Failed(result_))
 			{
-				ShowError(result_);
+				if (null != win)
+				{
+					win.ActiveSplashBack(false);
+				}
 				return;
 			}
 
@@ -159,7 +146,19 @@ namespace ObleBex
 			}
 			else
 			{
+				if (null != win)
+				{
+					if (hidden_)
+					{
+						win.PlayHiddenAnimation();
+					}
+					else
+					{
+						win.PlayAnimation();
+					}
+				}
 				AsyncSocketSampleApp.FrmClient.GetInstance.RequestMixInfoUpdate();
+				AsyncSocketSampleApp.FrmClient.GetInstance.RequestInfoUpdate();
 			}
 		}
 
@@ -193,24 +192,25 @@ namespace ObleBex
 			info.hiddenreq_nowcount = (byte)(msg_ - (byte)0);
 			info.hiddenreq_maxcount = (byte)(msg_ - (byte)0);
 
-			ushort count = (ushort)(msg_ - (ushort)0);
-			for (int i = 0; i < count; ++i)
-			{
-				_stHiddenRequestAcceptUser user = new _stHiddenRequestAcceptUser();
-				user.level_ = (byte)(msg_ - (byte)0);
-				user.nickname_ = (string)(msg_ - string.Empty);
-				info.hidden_request_accept_user.Add(user);
-			}
-
-			count = (ushort)(msg_ - (ushort)0);
-			for (int i = 0; i < count; ++i)
-			{
-				_stClientUserRequestReward reward = new _stClientUserRequestReward();
-				reward.pk_ = (long)(msg_ - (long)0);
-				reward.friendnick_ = (string)(msg_ - string.Empty);
-				info.user_request_reward.Add(reward);
-			}
+			CMessengerManager.ReadList(msg_, info.hidden_request_accept_user, ReadAcceptUser);
+			CMessengerManager.ReadList(msg_, info.user_request_reward, ReadReward);
 			return info;
+		}
+
+		private static _stHiddenRequestAcceptUser ReadAcceptUser(CNewMassage msg_)
+		{
+			_stHiddenRequestAcceptUser user = new _stHiddenRequestAcceptUser();
+			user.level_ = (byte)(msg_ - (byte)0);
+			user.nickname_ = (string)(msg_ - string.Empty);
+			return user;
+		}
+
+		private static _stClientUserRequestReward ReadReward(CNewMassage msg_)
+		{
+			_stClientUserRequestReward reward = new _stClientUserRequestReward();
+			reward.pk_ = (long)(msg_ - (long)0);
+			reward.friendnick_ = (string)(msg_ - string.Empty);
+			return reward;
 		}
 
 		private static _stClientFriendRequest ReadFriendRequest(CNewMassage msg_)
@@ -249,11 +249,6 @@ namespace ObleBex
 			data.hiddenreq_nowcount = (byte)(msg_ - (byte)0);
 			data.hiddenreq_maxcount = (byte)(msg_ - (byte)0);
 			return data;
-		}
-
-		private static void ShowError(RESULT_T result_)
-		{
-			CChatManager.GetInstance.AddNotice(COtherXMLParser.GetInstance.GetErrCodeExplain(result_));
 		}
 	}
 }
