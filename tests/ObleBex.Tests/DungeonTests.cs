@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using GameServer;
+using ObleBex;
+using Xunit;
+
+public class DungeonTests
+{
+	const uint CAVE = 1001, DEN = 1002;
+
+	// An account whose character goes straight to the town, without the attendance window.
+	static CServerCharacter Seed(CHostRun run_)
+	{
+		CServerCharacter c = run_.MemServer.AddCharacter(run_.MemServer.AddAccount("tester"), "Hero", 1);
+		c.MemLastAttendance = System.DateTime.Now;
+		return c;
+	}
+
+	// Logs in, opens the dungeon map from the town, picks the dungeon of the page's cell_, enters it
+	// alone, then runs commands_.
+	static List<string> Enter(CHostRun run_, int cell_, params string[] commands_)
+	{
+		List<string> commands = new List<string> { "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
+			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300",
+			"click MainTopRightWin/Dungeon", "wait 10", "click FieldFrontWin/FieldFront/DG_Gruop/DG0_" + cell_ + "/DG_Btn", "wait 10",
+			"click DungeonEnterWin/DungeonEnter/Dungeon", "click DungeonSoldierRentalPopUpWin/DungeonSoldierRentalPopUp/Botton_In" };
+		commands.AddRange(commands_);
+		return run_.Run(commands.ToArray());
+	}
+
+	static string First(List<string> screens_, string text_)
+	{
+		return screens_.Find(s => s.Contains(text_)) ?? string.Empty;
+	}
+
+	[Fact]
+	public void A_won_battle_shows_the_chest_and_the_rewards_the_server_gave()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter c = Seed(run);
+			CServerZoneReward reward = new CServerZoneReward { MemZoneCode = CAVE, MemExp = 30, MemMoney = 50 };
+			reward.MemDrops.Add(new _successZoneDrop { droptype = (byte)CATEGORIZE.CATEGORIZE_ITEMTYPE, dropitemcode = 5001, count = 1 });
+			run.MemServer.MemZoneRewards[CAVE] = reward;
+			// The hero acts on its own (Auto) and fells the four slimes, one blow each.
+			List<string> screens = Enter(run, 0, "wait 150", "click BattleTopRightWin/Panel/Auto", "wait 600",
+				"click ClearWin/Clear/BoxGroup/Box/Box_Left", "wait 60", "click ClearWin/Clear/BoxGroup/Button/OK_Btn", "wait 300");
+			string entry = screens[8], chest = screens[screens.Count - 3], result = screens[screens.Count - 1];
+			Assert.True(entry.Contains("DungeonEnter/Dungeon_Info/Dungeon_Title: Slime cave"), run.MemLog);
+			Assert.True(chest.Contains("Potion"), run.MemLog);
+			Assert.Contains("Clear/Result2/name: Dungeon cleared", result);
+			Assert.Contains("Clear/CharGroup/Title/dungeonname: Slime cave", result);
+			Assert.Contains("Compensation/wingroup/Exp_Text: 30", result);
+			Assert.Contains("Compensation/wingroup/Gold_Text: 50", result);
+			Assert.Contains("Char_Info/CharGroup0/ExpText: 15%", result);
+			Assert.Equal(30, c.MemExp);
+			Assert.Equal(1, c.MemClearedZones[CAVE]);
+			Assert.NotNull(c.FindItemByCode(5001));
+		}
+	}
+
+	[Fact]
+	public void A_lost_battle_offers_the_revival_and_given_up_goes_back_to_the_town()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter c = Seed(run);
+			c.MemClearedZones[CAVE] = 1;
+			int money = c.MemMoney;
+			// The trolls strike first and fell the hero; the revival window counts down 5 s.
+			List<string> commands = new List<string> { "wait 100" };
+			for (int i = 0; i < 12; ++i)
+				commands.AddRange(new string[] { "wait 20", "click RevivalWin/GiveUp_Btn" });
+			commands.AddRange(new string[] { "wait 100", "click ClearWin/Clear/CharGroup/Button/HomeBtn", "wait 300" });
+			List<string> screens = Enter(run, 1, commands.ToArray());
+			string revival = First(screens, "RevivalWin]"), lost = screens[screens.Count - 3], town = screens[screens.Count - 1];
+			Assert.True(revival.Contains("BackGround/Info_Text: Your party has fallen. Revive and fight on?"), run.MemLog);
+			Assert.Contains("Clear/Result2/name2: Dungeon failed", lost);
+			Assert.Contains("Clear/CharGroup/LoseTitle/dungeonname: Troll den", lost);
+			Assert.DoesNotContain("ClearWin", town);
+			Assert.Contains("MainTopRightWin", town);
+			Assert.Equal(run.MemServer.MemTownZoneCode, c.MemZoneCode);
+			Assert.False(c.MemClearedZones.ContainsKey(DEN));
+			Assert.Equal(money, c.MemMoney);
+		}
+	}
+}
