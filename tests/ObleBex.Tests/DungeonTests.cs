@@ -6,6 +6,7 @@ using Xunit;
 public class DungeonTests
 {
 	const uint CAVE = 1001, DEN = 1002;
+	const ushort SWEEP_TICKET = 10710;
 
 	// An account whose character goes straight to the town, without the attendance window.
 	static CServerCharacter Seed(CHostRun run_)
@@ -81,6 +82,36 @@ public class DungeonTests
 			Assert.Equal(run.MemServer.MemTownZoneCode, c.MemZoneCode);
 			Assert.False(c.MemClearedZones.ContainsKey(DEN));
 			Assert.Equal(money, c.MemMoney);
+		}
+	}
+
+	[Fact]
+	public void Sweeping_a_cleared_dungeon_uses_a_ticket_and_shows_the_sweep_reward()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter c = Seed(run);
+			c.MemClearedZones[CAVE] = 1;
+			c.AddItem(SWEEP_TICKET, 2);
+			int money = c.MemMoney;
+			run.MemServer.MemSweepTicketCode = SWEEP_TICKET;
+			run.MemServer.MemZoneRewards[CAVE] = new CServerZoneReward { MemZoneCode = CAVE, MemExp = 30, MemMoney = 50 };
+			List<string> screens = run.Run("click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
+				"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300",
+				"click MainTopRightWin/Dungeon", "wait 10", "click FieldFrontWin/FieldFront/DG_Gruop/DG0_0/DG_Btn", "wait 10",
+				"click DungeonEnterWin/DungeonEnter/Item_Info/SweepGroup/BtnOne", "click PopupWin/PopUp/Type_1/btn_ok", "wait 200");
+			string entry = screens[8], confirm = screens[9], reward = screens[11];
+			Assert.True(entry.Contains("SweepGroup/TicketCnt: Tickets: 2"), run.MemLog);
+			Assert.Contains("SweepGroup/Count: Sweeps left: 2 / 3", entry);
+			Assert.Contains("PopUp/Type_1/detail: Sweep 1 times?", confirm);
+			Assert.Contains("DGSweepRewardWin", reward);
+			Assert.Contains("DGName: Slime cave", reward);
+			Assert.Contains("Gold: 50", reward);
+			Assert.Contains("Exp: 30", reward);
+			Assert.Contains("SweepGroup/TicketCnt: Tickets: 1", reward);
+			Assert.Equal(money + 50, c.MemMoney);
+			Assert.Equal(2, c.MemClearedZones[CAVE]);
+			Assert.Equal(1, c.FindItemByCode(SWEEP_TICKET).MemCount);
 		}
 	}
 }
