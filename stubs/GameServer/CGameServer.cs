@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading;
+using AsyncSocketSampleApp;
 using ServerModule;
 using ServerNet;
 using ServerNet.Event;
@@ -45,10 +46,8 @@ namespace GameServer
 
 		public List<CServerAccount> MemAccounts = new List<CServerAccount>();
 		public CServerShop MemShop = new CServerShop();
-		public Dictionary<uint, CServerZoneReward> MemZoneRewards = new Dictionary<uint, CServerZoneReward>();
 		public List<CServerBossRoom> MemBossRooms = new List<CServerBossRoom>();
 		public List<CServerExchangeItem> MemExchange = new List<CServerExchangeItem>();
-		public List<_stGameEvent> MemEvents = new List<_stGameEvent>();
 		// The attendance boxes, what each mail carries: day n gets the ((n - 1) % Count)-th. The data's
 		// Attendance rows show the same four.
 		public List<CServerMail> MemAttendanceRewards = new List<CServerMail> {
@@ -69,10 +68,11 @@ namespace GameServer
 		public uint MemRankBattleZoneCode = 9501;
 		public uint MemTowerZoneCode = 0;
 
-		// Checked against the client code of a login when set.
-		public string MemClientCode = null;
+		// The equipment of the client's collection book (its EquipCollection rows): a first one
+		// held is announced as collected.
+		public List<ushort> MemCollectionItemCodes = new List<ushort>();
+
 		public int MemMaxNickLength = 12;
-		public List<string> MemTabooWords = new List<string>();
 
 		// What a new character starts with.
 		public int MemNewCharMoney = 1000;
@@ -95,6 +95,9 @@ namespace GameServer
 		public int MemCardCombineCost = 100;
 		public int MemCardOverLimitCost = 100;
 		public int MemRevivalCost = 100;
+		// The exchange's price band of an item while none of its kind is on sale.
+		public uint MemExchangeLowPrice = 100;
+		public uint MemExchangeHighPrice = 100000;
 		public int MemBattleOptionCost = 100;
 		public int MemRandomBuffCost = 100;
 		public byte MemRandomBuffKinds = 5;
@@ -122,7 +125,6 @@ namespace GameServer
 		public Random MemRandom = new Random(1);
 
 		public int MemPort { get; private set; }
-		public bool IsRunning { get { return null != MemSocketServer; } }
 
 		public CGameServer()
 		{
@@ -299,7 +301,7 @@ namespace GameServer
 				session.MemReceived.AddRange(new ArraySegment<byte>(e_.ReceiveByte, 0, e_.ReceiveByteSize));
 
 				CNewMassage message;
-				while (null != (message = CNewMassage.CutFrame(session.MemReceived)))
+				while (null != (message = FrmClient.CutFrame(session.MemReceived)))
 				{
 					MemDispatcher.Dispatch(session, message);
 				}

@@ -32,6 +32,7 @@ namespace GameServer
 			{
 				if (false == Handle(session_, message_, packet))
 					Fail(session_, packet, FAIL_PROTOCOL, "no answer for this request");
+				SendCollectionInserts(session_);
 			}
 			catch (Exception e)
 			{
@@ -73,7 +74,6 @@ namespace GameServer
 				case PACKET.X2G_IT_ENCHANT_COST_REQ: OnEnchantCost(s_, m_); return true;
 				case PACKET.X2G_IT_ENCHANT_TRY_REQ: OnEnchant(s_, m_); return true;
 				case PACKET.X2G_IT_REPAIR_REQ: OnRepair(s_, m_); return true;
-				case PACKET.X2G_IT_ITEM_COMBINE_REQ: OnCombine(s_, m_); return true;
 				case PACKET.X2G_IT_DECOMPOSITION_TRY_REQ: OnDecomposeItem(s_, m_); return true;
 				case PACKET.X2G_IT_OPTIONRESET_REQ: OnOptionReset(s_, m_); return true;
 				case PACKET.X2G_IT_OPTIONUPGRADE_REQ: OnOptionUpgrade(s_, m_); return true;
@@ -293,11 +293,6 @@ namespace GameServer
 
 			Type found;
 			return MemProtocolTypes.TryGetValue(name_, out found) ? found : null;
-		}
-
-		private bool InSharedZone(CServerCharacter c_)
-		{
-			return c_.MemZoneCode == MemServer.MemTownZoneCode;
 		}
 
 		// Sessions whose character stands in zone_ and sees the others there, but for except_.
