@@ -94,7 +94,8 @@ namespace GameServer
 		public int MemCardEnchantCost = 100;
 		public int MemCardCombineCost = 100;
 		public int MemCardOverLimitCost = 100;
-		public int MemRevivalCost = 100;
+		public int MemRevivalCost = 5;
+		public int MemTowerRevivalCost = 10;
 		// The exchange's price band of an item while none of its kind is on sale.
 		public uint MemExchangeLowPrice = 100;
 		public uint MemExchangeHighPrice = 100000;

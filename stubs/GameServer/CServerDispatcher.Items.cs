@@ -682,7 +682,8 @@ namespace GameServer
 			s_.Send(PACKET.X2G_WD_OVERLIMIT_CARD_ACK, ack);
 		}
 
-		// The party is brought back to life in the dungeon for MemRevivalCost.
+		// The party is brought back to life in the dungeon for MemRevivalCost cash, in the tower for
+		// MemTowerRevivalCost honor (the client's prices); the answer holds what is left of it.
 		private void OnRevival(CServerSession s_, CNewMassage m_)
 		{
 			Body<X2G_IT_REVIVALCARD_REQ>(s_, m_);
@@ -690,16 +691,21 @@ namespace GameServer
 				return;
 
 			CServerCharacter c = s_.MemCharacter;
-			if (c.MemMoney < MemServer.MemRevivalCost)
+			bool tower = 0 != MemServer.MemTowerZoneCode && c.MemZoneCode == MemServer.MemTowerZoneCode;
+			int cost = tower ? MemServer.MemTowerRevivalCost : MemServer.MemRevivalCost;
+			if ((tower ? c.MemHonor : c.MemCash) < cost)
 			{
-				Fail(s_, PACKET.X2G_IT_REVIVALCARD_REQ, RESULT_T.ERR_NEED_MONEY, "revival costs " + MemServer.MemRevivalCost);
+				Fail(s_, PACKET.X2G_IT_REVIVALCARD_REQ, RESULT_T.ERR_NEED_MONEY, "revival costs " + cost);
 				return;
 			}
-			c.MemMoney -= MemServer.MemRevivalCost;
+			if (tower)
+				c.MemHonor -= cost;
+			else
+				c.MemCash -= cost;
 
 			X2G_IT_REVIVALCARD_ACK ack = New<X2G_IT_REVIVALCARD_ACK>();
 			ack.result = RESULT_T.SUCCESS;
-			ack.money = c.MemMoney;
+			ack.money = tower ? c.MemHonor : c.MemCash;
 			s_.Send(PACKET.X2G_IT_REVIVALCARD_ACK, ack);
 		}
 		#endregion

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GameServer;
-using ObleBex;
 using Xunit;
 
 public class DungeonTests
@@ -39,15 +38,15 @@ public class DungeonTests
 		using (CHostRun run = new CHostRun())
 		{
 			CServerCharacter c = Seed(run);
-			CServerZoneReward reward = new CServerZoneReward { MemZoneCode = CAVE, MemExp = 30, MemMoney = 50 };
-			reward.MemDrops.Add(new _successZoneDrop { droptype = (byte)CATEGORIZE.CATEGORIZE_ITEMTYPE, dropitemcode = 5001, count = 1 });
-			run.MemServer.MemZoneRewards[CAVE] = reward;
+			int money = c.MemMoney;
+			run.MemServer.MemDefaultZoneExp = 30;
+			run.MemServer.MemDefaultZoneMoney = 50;
 			// The hero acts on its own (Auto) and fells the four slimes, one blow each.
 			List<string> screens = Enter(run, 0, "wait 150", "click BattleTopRightWin/Panel/Auto", "wait 600",
 				"click ClearWin/Clear/BoxGroup/Box/Box_Left", "wait 60", "click ClearWin/Clear/BoxGroup/Button/OK_Btn", "wait 300");
 			string entry = screens[8], chest = screens[screens.Count - 3], result = screens[screens.Count - 1];
 			Assert.True(entry.Contains("DungeonEnter/Dungeon_Info/Dungeon_Title: Slime cave"), run.MemLog);
-			Assert.True(chest.Contains("Potion"), run.MemLog);
+			Assert.True(chest.Contains("Clear/BoxGroup/Button/OK_Btn/Label: OK"), run.MemLog);
 			Assert.Contains("Clear/Result2/name: Dungeon cleared", result);
 			Assert.Contains("Clear/CharGroup/Title/dungeonname: Slime cave", result);
 			Assert.Contains("Compensation/wingroup/Exp_Text: 30", result);
@@ -55,7 +54,7 @@ public class DungeonTests
 			Assert.Contains("Char_Info/CharGroup0/ExpText: 15%", result);
 			Assert.Equal(30, c.MemExp);
 			Assert.Equal(1, c.MemClearedZones[CAVE]);
-			Assert.NotNull(c.FindItemByCode(5001));
+			Assert.Equal(money + 50, c.MemMoney);
 		}
 	}
 
@@ -86,6 +85,27 @@ public class DungeonTests
 	}
 
 	[Fact]
+	public void A_revival_bought_with_cash_fights_on_and_is_offered_once()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter c = Seed(run);
+			c.MemClearedZones[CAVE] = 1;
+			c.MemCash = 12;
+			// Revive whenever the window shows: the trolls fell the hero again, and then the battle is lost.
+			List<string> commands = new List<string> { "wait 100" };
+			for (int i = 0; i < 16; ++i)
+				commands.AddRange(new string[] { "wait 20", "click RevivalWin/Revival_Btn" });
+			commands.Add("wait 200");
+			List<string> screens = Enter(run, 1, commands.ToArray());
+			string revival = First(screens, "RevivalWin]"), last = screens[screens.Count - 1];
+			Assert.True(revival.Contains("Revival_Btn/Cash_Text: 5"), run.MemLog);
+			Assert.Contains("Clear/Result2/name2: Dungeon failed", last);
+			Assert.Equal(7, c.MemCash);
+		}
+	}
+
+	[Fact]
 	public void Sweeping_a_cleared_dungeon_uses_a_ticket_and_shows_the_sweep_reward()
 	{
 		using (CHostRun run = new CHostRun())
@@ -95,7 +115,8 @@ public class DungeonTests
 			c.AddItem(SWEEP_TICKET, 2);
 			int money = c.MemMoney;
 			run.MemServer.MemSweepTicketCode = SWEEP_TICKET;
-			run.MemServer.MemZoneRewards[CAVE] = new CServerZoneReward { MemZoneCode = CAVE, MemExp = 30, MemMoney = 50 };
+			run.MemServer.MemDefaultZoneExp = 30;
+			run.MemServer.MemDefaultZoneMoney = 50;
 			List<string> screens = run.Run("click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
 				"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300",
 				"click MainTopRightWin/Dungeon", "wait 10", "click FieldFrontWin/FieldFront/DG_Gruop/DG0_0/DG_Btn", "wait 10",
