@@ -122,14 +122,14 @@ public class DungeonTests
 				"click MainTopRightWin/Dungeon", "wait 10", "click FieldFrontWin/FieldFront/DG_Gruop/DG0_0/DG_Btn", "wait 10",
 				"click DungeonEnterWin/DungeonEnter/Item_Info/SweepGroup/BtnOne", "click PopupWin/PopUp/Type_1/btn_ok", "wait 200");
 			string entry = screens[8], confirm = screens[9], reward = screens[11];
-			Assert.True(entry.Contains("SweepGroup/TicketCnt: Tickets: 2"), run.MemLog);
+			Assert.True(entry.Contains("SweepGroup/TicketCnt:  x2"), run.MemLog);
 			Assert.Contains("SweepGroup/Count: Sweeps left: 2 / 3", entry);
 			Assert.Contains("PopUp/Type_1/detail: Sweep 1 times?", confirm);
 			Assert.Contains("DGSweepRewardWin", reward);
 			Assert.Contains("DGName: Slime cave", reward);
 			Assert.Contains("Gold: 50", reward);
 			Assert.Contains("Exp: 30", reward);
-			Assert.Contains("SweepGroup/TicketCnt: Tickets: 1", reward);
+			Assert.Contains("SweepGroup/TicketCnt:  x1", reward);
 			Assert.Equal(money + 50, c.MemMoney);
 			Assert.Equal(2, c.MemClearedZones[CAVE]);
 			Assert.Equal(1, c.FindItemByCode(SWEEP_TICKET).MemCount);
