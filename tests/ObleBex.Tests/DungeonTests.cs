@@ -33,7 +33,7 @@ public class DungeonTests
 	}
 
 	[Fact]
-	public void A_won_battle_shows_the_chest_and_the_rewards_the_server_gave()
+	public void A_won_battle_shows_the_rewards_the_server_gave()
 	{
 		using (CHostRun run = new CHostRun())
 		{
