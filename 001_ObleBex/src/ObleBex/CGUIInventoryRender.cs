@@ -460,8 +460,9 @@ namespace ObleBex
 
 		/// <summary>
 		/// Called every frame by the inventory window: plays the smelt popup's enchant result and
-		/// durability bar, runs the dismantle popup's wait before its request; while a model is asked for, polls the loader (hero by job and worn
-		/// weapon and armour, soldier by code) and places it once its assets are in.
+		/// durability bar, runs the dismantle popup's wait before its request; while a model is
+		/// asked for, polls the loader (hero by job and worn weapon and armour, soldier by code) and
+		/// places it once its assets are in.
 		/// </summary>
 		public void InvenCharacterUpDate()
 		{
