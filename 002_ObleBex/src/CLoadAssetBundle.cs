@@ -685,6 +685,6 @@ public class CLoadAssetBundle
         NODONE = Loading,
         OTHER_LOADING = Exist_Data,
         LOAD_INGROUP = Exist_Data,
-        DOEND = Exist_Data,
+        DOEND = Success,
     }
 }

@@ -295,9 +295,10 @@ namespace GameServer
 			s_.MemBossRoom = null;
 		}
 
-		// Raw answer: ushort result, byte count, then per room uint owner charpk, string owner
-		// nickname, byte boss type, byte level, int hp, int max hp, byte dead, long end time. The
-		// rooms of the character and its friends that are still open.
+		// Raw answer: ushort result, ushort count, then per room (the client's stRoomInfo.UnpackInfo)
+		// uint owner charpk, byte level, byte in battle, ulong end time, string owner nickname, byte
+		// state (0 live, 1 dead, 2 gone), int boss hp, string killer, byte boss type, and its damage
+		// list. The rooms of the character and its friends that are still open.
 		private void OnBossList(CServerSession s_, CNewMassage m_)
 		{
 			if (false == Playing(s_, PACKET.MS2_BOSSROOMLIST_INFO_REQ))
@@ -306,24 +307,42 @@ namespace GameServer
 			CServerCharacter c = s_.MemCharacter;
 			List<CServerBossRoom> rooms = MemServer.MemBossRooms.FindAll(p => false == p.MemFinished
 				&& (p.MemOwner == c || c.MemFriends.Contains(p.MemOwner.MemCharPk)));
-			CNewMassage message = CServerSession.Raw(PACKET.MS2_BOSSROOMLIST_INFO_ACK) + (ushort)RESULT_T.SUCCESS + (byte)Math.Min(byte.MaxValue, rooms.Count);
-			for (int i = 0; i < rooms.Count && i < byte.MaxValue; i++)
+			CNewMassage message = CServerSession.Raw(PACKET.MS2_BOSSROOMLIST_INFO_ACK) + (ushort)RESULT_T.SUCCESS + (ushort)rooms.Count;
+			foreach (CServerBossRoom room in rooms)
 			{
-				CServerBossRoom room = rooms[i];
 				message += room.MemOwner.MemCharPk;
-				message += CServerSession.Text(room.MemOwner.MemNickName);
-				message += room.MemBossType;
 				message += room.MemLevel;
+				message += (byte)(0 < room.MemInside.Count ? 1 : 0);
+				message += (ulong)room.MemEndTime;
+				message += CServerSession.Text(room.MemOwner.MemNickName);
+				message += (byte)(room.IsDead ? 1 : (room.MemEndTime <= DateTime.Now.Ticks ? 2 : 0));
 				message += room.MemHp;
-				message += room.MemMaxHp;
-				message += (byte)(room.IsDead ? 1 : 0);
-				message += room.MemEndTime;
+				message += CServerSession.Text(room.MemKillNick);
+				message += room.MemBossType;
+				message += (ushort)room.MemAttackers.Count;
+				message = AddDamageList(message, room, room.MemAttackers.Count);
 			}
 			s_.SendRaw(message);
 		}
 
+		// The first count_ attackers (the client's stDamageInfo.UnpackInfo): uint charpk, string
+		// nickname, int damage, byte level, uint account pk.
+		private CNewMassage AddDamageList(CNewMassage message_, CServerBossRoom room_, int count_)
+		{
+			for (int i = 0; i < count_; i++)
+			{
+				CServerCharacter attacker = MemServer.FindCharacter(room_.MemAttackers[i]);
+				message_ += room_.MemAttackers[i];
+				message_ += CServerSession.Text(null == attacker ? string.Empty : attacker.MemNickName);
+				message_ += room_.MemDamage[room_.MemAttackers[i]];
+				message_ += null == attacker ? (byte)0 : attacker.MemLevel;
+				message_ += null == attacker ? 0u : attacker.MemAccount.MemAccountPk;
+			}
+			return message_;
+		}
+
 		// One open room per character, with a boss of MemBossHp for 30 minutes. Raw answer: ushort
-		// result, long serial, byte boss type, byte level, int hp.
+		// result, long serial, byte boss type, byte level, int hp, long end time.
 		private void OnBossCreate(CServerSession s_, CNewMassage m_)
 		{
 			if (false == Playing(s_, PACKET.MS2_CREATE_BOSS_ROOM_REQ))
@@ -345,7 +364,7 @@ namespace GameServer
 			room.MemEndTime = DateTime.Now.AddMinutes(30).Ticks;
 			MemServer.MemBossRooms.Add(room);
 
-			s_.SendRaw(CServerSession.Raw(PACKET.MS2_CREATE_BOSS_ROOM_ACK) + (ushort)RESULT_T.SUCCESS + room.MemSerial + room.MemBossType + room.MemLevel + room.MemHp);
+			s_.SendRaw(CServerSession.Raw(PACKET.MS2_CREATE_BOSS_ROOM_ACK) + (ushort)RESULT_T.SUCCESS + room.MemSerial + room.MemBossType + room.MemLevel + room.MemHp + room.MemEndTime);
 		}
 
 		// Raw answer: ushort result, byte has a room (1 or 0), long its serial.
@@ -369,7 +388,7 @@ namespace GameServer
 		}
 
 		// Raw: uint owner, int battle option, uint friend 1, uint friend 2. Raw answer: ushort result,
-		// uint owner.
+		// uint owner; then the move into the world boss zone, where the client asks to enter.
 		private void OnBossCheck(CServerSession s_, CNewMassage m_)
 		{
 			uint owner = m_ - (uint)0;
@@ -387,10 +406,11 @@ namespace GameServer
 				return;
 			}
 			s_.SendRaw(CServerSession.Raw(PACKET.MS2_CHK_BOSSROOM_ACK) + (ushort)RESULT_T.SUCCESS + owner);
+			EnterZone(s_, MemServer.MemWorldBossZoneCode, true);
 		}
 
-		// Raw: uint owner. Raw answer: ushort result, uint owner, int hp, int max hp; then the move
-		// into the world boss zone.
+		// Raw: uint owner, sent from the world boss zone. Raw answer: ushort result, uint owner, int
+		// hp, int max hp, long serial.
 		private void OnBossEnter(CServerSession s_, CNewMassage m_)
 		{
 			uint owner = m_ - (uint)0;
@@ -410,8 +430,7 @@ namespace GameServer
 			if (false == room.MemInside.Contains(s_.MemCharacter.MemCharPk))
 				room.MemInside.Add(s_.MemCharacter.MemCharPk);
 
-			s_.SendRaw(CServerSession.Raw(PACKET.MS2_ENTER_BOSSROOM_ACK) + (ushort)RESULT_T.SUCCESS + owner + room.MemHp + room.MemMaxHp);
-			EnterZone(s_, MemServer.MemWorldBossZoneCode, true);
+			s_.SendRaw(CServerSession.Raw(PACKET.MS2_ENTER_BOSSROOM_ACK) + (ushort)RESULT_T.SUCCESS + owner + room.MemHp + room.MemMaxHp + room.MemSerial);
 		}
 
 		// Raw: uint owner, int damage. Raw answer: ushort result, int hp left, int the attacker's
@@ -443,8 +462,8 @@ namespace GameServer
 			}
 		}
 
-		// Raw: uint owner. Raw answer: ushort result, byte count, then per attacker uint charpk, string
-		// nickname, int damage, byte level.
+		// Raw: uint owner. Raw answer: ushort result, int hp, string killer, byte count, then the
+		// attackers as in the room list.
 		private void OnBossDamage(CServerSession s_, CNewMassage m_)
 		{
 			uint owner = m_ - (uint)0;
@@ -458,20 +477,16 @@ namespace GameServer
 				return;
 			}
 
-			CNewMassage message = CServerSession.Raw(PACKET.MS2_BOSSROOM_DAMAGEINFO_ACK) + (ushort)RESULT_T.SUCCESS + (byte)Math.Min(byte.MaxValue, room.MemAttackers.Count);
-			for (int i = 0; i < room.MemAttackers.Count && i < byte.MaxValue; i++)
-			{
-				CServerCharacter attacker = MemServer.FindCharacter(room.MemAttackers[i]);
-				message += room.MemAttackers[i];
-				message += CServerSession.Text(null == attacker ? string.Empty : attacker.MemNickName);
-				message += room.MemDamage[room.MemAttackers[i]];
-				message += null == attacker ? (byte)0 : attacker.MemLevel;
-			}
+			byte count = (byte)Math.Min(byte.MaxValue, room.MemAttackers.Count);
+			CNewMassage message = CServerSession.Raw(PACKET.MS2_BOSSROOM_DAMAGEINFO_ACK) + (ushort)RESULT_T.SUCCESS + room.MemHp + CServerSession.Text(room.MemKillNick) + count;
+			message = AddDamageList(message, room, count);
 			s_.SendRaw(message);
 		}
 
-		// Raw: uint owner. The request has no reply code: the end is told with MS2_SUCCESS_BOSSROOM_ACK
-		// (boss dead) or MS2_TIMEOUT_BOSSROOM_NTF (boss alive), raw: ushort result, long serial.
+		// Raw: uint owner. The client asks when its boss fell; the hit that felled it is not reported,
+		// so the boss's hp left goes to the sender as the last hit, unless the room's time is up. The
+		// request has no reply code: the end is told once, with MS2_SUCCESS_BOSSROOM_ACK (boss dead)
+		// or MS2_TIMEOUT_BOSSROOM_NTF (boss alive), raw: ushort result, long serial.
 		private void OnBossFinish(CServerSession s_, CNewMassage m_)
 		{
 			uint owner = m_ - (uint)0;
@@ -479,14 +494,18 @@ namespace GameServer
 				return;
 
 			CServerBossRoom room = s_.MemBossRoom;
-			if (null == room || room.MemOwner.MemCharPk != owner)
+			if (null == room || room.MemOwner.MemCharPk != owner || room.MemFinished)
 			{
-				Log(s_, PACKET.MS2_FINISH_BOSS_ROOM_REQ, "not in the boss room of " + owner + " (no reply code)");
+				Log(s_, PACKET.MS2_FINISH_BOSS_ROOM_REQ, "not in the open boss room of " + owner + " (no reply code)");
 				return;
 			}
 
-			if (room.IsDead)
-				room.MemFinished = true;
+			if (false == room.IsDead && DateTime.Now.Ticks < room.MemEndTime)
+			{
+				room.AddDamage(s_.MemCharacter.MemCharPk, room.MemHp);
+				room.MemKillNick = s_.MemCharacter.MemNickName;
+			}
+			room.MemFinished = true;
 			PACKET end = room.IsDead ? PACKET.MS2_SUCCESS_BOSSROOM_ACK : PACKET.MS2_TIMEOUT_BOSSROOM_NTF;
 			s_.SendRaw(CServerSession.Raw(end) + (ushort)RESULT_T.SUCCESS + room.MemSerial);
 		}
@@ -509,7 +528,9 @@ namespace GameServer
 		}
 
 		// Raw: long serial. Each who hit the boss of a killed room takes MemBossRewardMoney once.
-		// Raw answer: ushort result, long serial, int money after.
+		// Raw answer: ushort result, long serial, int money after, ushort count, then per drop (the
+		// client's stBossDropBase.UnpackInfo) byte target (2: joined), byte type (0: gold), int code
+		// (the amount).
 		private void OnBossReward(CServerSession s_, CNewMassage m_)
 		{
 			long serial = m_ - 0L;
@@ -531,7 +552,8 @@ namespace GameServer
 
 			room.MemRewarded.Add(c.MemCharPk);
 			c.MemMoney += MemServer.MemBossRewardMoney;
-			s_.SendRaw(CServerSession.Raw(PACKET.MS2_BOSS_ROOM_REWARD_ACK) + (ushort)RESULT_T.SUCCESS + serial + c.MemMoney);
+			s_.SendRaw(CServerSession.Raw(PACKET.MS2_BOSS_ROOM_REWARD_ACK) + (ushort)RESULT_T.SUCCESS + serial + c.MemMoney
+				+ (ushort)1 + (byte)2 + (byte)0 + MemServer.MemBossRewardMoney);
 			SendMoney(s_);
 		}
 		#endregion

@@ -470,7 +470,7 @@ namespace ObleBex
 					return true;
 			}
 
-			return CRequestManager.GetInstance.NetRecivePacket(message_);
+			return CRequestManager.GetInstance.NetRecivePacket(message_) || CWorldBossManager.GetInstance.NetRecivePacket(message_);
 		}
 
 		/// <summary>

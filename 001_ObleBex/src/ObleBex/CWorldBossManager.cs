@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using ServerModule;
+using ServerNet.Protocol.Tcp;
 using UnityEngine;
 
 namespace ObleBex
@@ -8,6 +10,21 @@ namespace ObleBex
 	/// (MemNowRoom), the boss just found (MemCreateBoss*), the friends taken along, and the
 	/// outcome of the last fight. A boss is a monster row: boss type t at level l is monster
 	/// 9000 + (t - 1) * 100 + l.
+	///
+	/// The world boss replies (MS2_*, taken after the messenger's) have no protocol struct: they are
+	/// read in CNewMassage order, a ushort RESULT_T first, a list as a ushort count (byte where said)
+	/// and its entries; a room in the order of ServerModule.stRoomInfo.UnpackInfo, a damage entry in
+	/// that of ServerModule.stDamageInfo.UnpackInfo, a drop in that of stBossDropBase.UnpackInfo.
+	///   MS2_BOSSROOMLIST_INFO_ACK    result, list of rooms
+	///   MS2_CREATE_BOSS_ROOM_ACK     result, long serial, byte boss type, byte level, int hp, long end time
+	///   MS2_CHK_BOSSROOM_ACK         result, uint owner (then the server moves the player into the boss zone)
+	///   MS2_ENTER_BOSSROOM_ACK       result, uint owner, int hp, int max hp, long serial
+	///   MS2_ATTACK_BOSS_ROOM_ACK     result, int hp, int the player's damage
+	///   MS2_ATTACK_BOSS_ROOM_NTF     uint owner, int hp
+	///   MS2_BOSSROOM_DAMAGEINFO_ACK  result, int hp, string killer, byte count, damage entries
+	///   MS2_SUCCESS_BOSSROOM_ACK     result, long serial (the boss is dead)
+	///   MS2_TIMEOUT_BOSSROOM_NTF     result, long serial (the boss got away)
+	///   MS2_BOSS_ROOM_REWARD_ACK     result, long serial, int money, list of drops
 	/// </summary>
 	public class CWorldBossManager
 	{
@@ -29,7 +46,7 @@ namespace ObleBex
 		}
 
 		/// <summary>
-		/// Rooms by serial, as the room list gives them.
+		/// Rooms by their place in the room list.
 		/// </summary>
 		public Dictionary<long, stRoomData> MemBossRoomLists;
 
@@ -161,6 +178,262 @@ namespace ObleBex
 					return "Mon_" + name + "_Appear";
 			}
 			return string.Empty;
+		}
+		/// <summary>
+		/// Takes a world boss reply; false for any other packet.
+		/// </summary>
+		public bool NetRecivePacket(CNewMassage message_)
+		{
+			CFrameWorldBoss frame = CFrameManager.GetInstance.CurrentFrame as CFrameWorldBoss;
+			CNewMassage msg = new CNewMassage(message_);
+
+			switch (message_.MemPacket)
+			{
+				case PACKET.MS2_BOSSROOMLIST_INFO_ACK:
+					{
+						CNGUIMngr.GetInstance.CloseSmallLoad();
+						if (RESULT_T.SUCCESS != ReadResult(msg))
+						{
+							return true;
+						}
+
+						MemMyPk = CPlayerManager.GetInstance.MyPlayerData.MemID;
+						MemBossRoomLists.Clear();
+						ushort count = (ushort)(msg - (ushort)0);
+						for (int i = 0; i < count; ++i)
+						{
+							stRoomData room = new stRoomData();
+							room.InputData(ReadRoom(msg));
+							MemBossRoomLists.Add(i, room);
+						}
+
+						CUIWorldBoss win = CNGUIMngr.GetInstance.GetClassAtOpen<CUIWorldBoss>("WorldBossWin");
+						if (null != win)
+						{
+							win.OpenDataSetting();
+						}
+						else
+						{
+							CNGUIMngr.GetInstance.OpenGUI("WorldBossWin");
+						}
+					}
+					return true;
+
+				case PACKET.MS2_CREATE_BOSS_ROOM_ACK:
+					{
+						if (RESULT_T.SUCCESS == ReadResult(msg))
+						{
+							long serial = (long)(msg - (long)0);
+							MemCreateBossBossTyep = (byte)(msg - (byte)0);
+							MemCreateBossLevel = (byte)(msg - (byte)0);
+							int hp = (int)(msg - (int)0);
+							MemCurrentServerTime = (long)(msg - (long)0);
+							MemCreateTime = System.DateTime.Now.Ticks;
+							bosscreate = true;
+						}
+						// The clear window of the won dungeon waits for this reply to close.
+						CNGUIMngr.GetInstance.CloseGUI("ClearWin");
+					}
+					return true;
+
+				case PACKET.MS2_CHK_BOSSROOM_ACK:
+					{
+						CNGUIMngr.GetInstance.CloseSmallLoad();
+						RESULT_T result = ReadResult(msg);
+						if (RESULT_T.SUCCESS != result)
+						{
+							MemWorldBossOn = false;
+							CPopupManager.GetInstance.PopUpOpen(ePopupType.ONLYOK, "Error", COtherXMLParser.GetInstance.GetErrCodeExplain(result), COtherGameTextXml.GetInstance.GetGameTextData(1630), null);
+							return true;
+						}
+						CNGUIMngr.GetInstance.CloseGUI("WorldBossSoldierRentalWin");
+						CNGUIMngr.GetInstance.CloseGUI("WorldBossWin");
+					}
+					return true;
+
+				case PACKET.MS2_ENTER_BOSSROOM_ACK:
+					{
+						if (null == frame)
+						{
+							return true;
+						}
+						if (RESULT_T.SUCCESS != ReadResult(msg))
+						{
+							frame.EscapeWorlBossInLoading();
+							return true;
+						}
+						uint owner = (uint)(msg - (uint)0);
+						int hp = (int)(msg - (int)0);
+						int maxhp = (int)(msg - (int)0);
+						MemWorldBossBattleId = (long)(msg - (long)0);
+						if (hp <= 0)
+						{
+							frame.DiedWorlBossInLoading();
+						}
+						else
+						{
+							frame.StartBattle(hp);
+						}
+					}
+					return true;
+
+				case PACKET.MS2_ATTACK_BOSS_ROOM_ACK:
+					{
+						if (RESULT_T.SUCCESS == ReadResult(msg) && null != frame)
+						{
+							frame.UpdateWorldBossHP((int)(msg - (int)0), 0, null);
+						}
+					}
+					return true;
+
+				case PACKET.MS2_ATTACK_BOSS_ROOM_NTF:
+					{
+						uint owner = (uint)(msg - (uint)0);
+						if (null != frame && owner == MemNowRoom.charpk)
+						{
+							frame.UpdateWorldBossHP((int)(msg - (int)0), 0, null);
+						}
+					}
+					return true;
+
+				case PACKET.MS2_BOSSROOM_DAMAGEINFO_ACK:
+					{
+						if (RESULT_T.SUCCESS != ReadResult(msg))
+						{
+							return true;
+						}
+
+						int hp = (int)(msg - (int)0);
+						string killnick = (string)(msg - string.Empty);
+						byte count = (byte)(msg - (byte)0);
+						List<stDamageInfo> list = new List<stDamageInfo>();
+						for (int i = 0; i < count; ++i)
+						{
+							list.Add(ReadDamage(msg));
+						}
+
+						MemNowRoom.ChangeDamageInfo(list, killnick);
+						MemGetBossDamage = true;
+						if (null != frame)
+						{
+							frame.UpdateWorldBossHP(hp, count, list);
+						}
+						OpenClearResult();
+					}
+					return true;
+
+				case PACKET.MS2_SUCCESS_BOSSROOM_ACK:
+					{
+						if (RESULT_T.SUCCESS != ReadResult(msg))
+						{
+							return true;
+						}
+
+						MemWorldBossBattleId = (long)(msg - (long)0);
+						AsyncSocketSampleApp.FrmClient.GetInstance.OnWorldBossReward(MemWorldBossBattleId);
+						// The boss falls; the battle asks for the damage list and ends won.
+						if (null != frame)
+						{
+							frame.UpdateWorldBossHP(0, 0, null);
+						}
+					}
+					return true;
+
+				case PACKET.MS2_TIMEOUT_BOSSROOM_NTF:
+					{
+						if (null != frame)
+						{
+							frame.StopBattle();
+						}
+					}
+					return true;
+
+				case PACKET.MS2_BOSS_ROOM_REWARD_ACK:
+					{
+						// A refused reward leaves the list empty, so the result window still opens.
+						List<_stBossDropBase> drops = new List<_stBossDropBase>();
+						if (RESULT_T.SUCCESS == ReadResult(msg))
+						{
+							long serial = (long)(msg - (long)0);
+							int money = (int)(msg - (int)0);
+							ushort count = (ushort)(msg - (ushort)0);
+							for (int i = 0; i < count; ++i)
+							{
+								stBossDropBase info = new stBossDropBase();
+								info.UnpackInfo(msg);
+								_stBossDropBase drop = new _stBossDropBase();
+								drop.droptarget = info.droptarget;
+								drop.droptype = info.droptype;
+								drop.code = info.code;
+								drops.Add(drop);
+							}
+						}
+
+						CWorldBossRewardData.GetInstance.SetData(drops);
+						MemGetBossReward = true;
+						OpenClearResult();
+					}
+					return true;
+			}
+
+			return false;
+		}
+
+		/// <summary>
+		/// The result window of the fight waits at its world boss panel until both the reward and
+		/// the damage list are in.
+		/// </summary>
+		private void OpenClearResult()
+		{
+			CUI_DungeonClear clear = CNGUIMngr.GetInstance.GetClassAtOpen<CUI_DungeonClear>("ClearWin");
+			if (null != clear)
+			{
+				clear.OpenReal();
+			}
+		}
+
+		private static RESULT_T ReadResult(CNewMassage msg_)
+		{
+			return (RESULT_T)(ushort)(msg_ - (ushort)0);
+		}
+
+		private static global::stRoomInfo ReadRoom(CNewMassage msg_)
+		{
+			ServerModule.stRoomInfo info = new ServerModule.stRoomInfo();
+			info.UnpackInfo(msg_);
+
+			global::stRoomInfo room = new global::stRoomInfo();
+			room.ownerpk = info.charpk;
+			room.level = info.level;
+			room.isbattle = info.isbattle;
+			room.endtime = (long)info.endtime;
+			room.ownernick = info.ownernick;
+			room.isdead = info.isdead;
+			room.ihp = info.ihp;
+			room.killnick = info.killnick;
+			room.bosstype = info.bosstype;
+			foreach (ServerModule.stDamageInfo damage in info.battlelist)
+			{
+				room.battlelist.Add(ToDamage(damage));
+			}
+			return room;
+		}
+
+		private static global::stDamageInfo ReadDamage(CNewMassage msg_)
+		{
+			ServerModule.stDamageInfo info = new ServerModule.stDamageInfo();
+			info.UnpackInfo(msg_);
+			return ToDamage(info);
+		}
+
+		private static global::stDamageInfo ToDamage(ServerModule.stDamageInfo info_)
+		{
+			global::stDamageInfo damage = new global::stDamageInfo();
+			damage.charpk = info_.charpk;
+			damage.nick = info_.nick;
+			damage.damage = info_.damage;
+			damage.level = info_.level;
+			return damage;
 		}
 	}
 }
