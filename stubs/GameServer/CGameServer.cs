@@ -47,6 +47,14 @@ namespace GameServer
 		public List<CServerBossRoom> MemBossRooms = new List<CServerBossRoom>();
 		public List<CServerExchangeItem> MemExchange = new List<CServerExchangeItem>();
 		public List<_stGameEvent> MemEvents = new List<_stGameEvent>();
+		// The attendance boxes, what each mail carries: day n gets the ((n - 1) % Count)-th. The data's
+		// Attendance rows show the same four.
+		public List<CServerMail> MemAttendanceRewards = new List<CServerMail> {
+			new CServerMail { MemIncludeType = eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_MONEY, MemValue = 500 },
+			new CServerMail { MemIncludeType = eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_ITEM, MemValue = 5001, MemCount = 3 },
+			new CServerMail { MemIncludeType = eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_ITEM, MemValue = 7001, MemCount = 5 },
+			new CServerMail { MemIncludeType = eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_MONEY, MemValue = 1000 },
+		};
 
 		// What the server answered with a failure, could not read, or has no answer for.
 		public List<string> MemLog = new List<string>();
@@ -93,8 +101,10 @@ namespace GameServer
 		public int MemDefaultZoneMoney = 100;
 		public int MemFriendHonorGift = 10;
 		public int MemMaxFriends = 30;
+		// The result window shows a loss as -10.
 		public int MemRankWinScore = 10;
-		public int MemRankLoseScore = 5;
+		public int MemRankLoseScore = 10;
+		public int MemRankWinHonor = 10;
 		public int MemBossHp = 10000;
 		public int MemBossRewardMoney = 1000;
 		public int MemRecommendStep = 5;
