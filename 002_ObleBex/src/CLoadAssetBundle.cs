@@ -494,9 +494,9 @@ public class CLoadAssetBundle
         string name = string.Empty;
         foreach( KeyValuePair<string, assetDB> data in MemDB )
         {
-            // The first done bundle whose mainAsset is obj_ wins. No match leaves name empty and
-            // does nothing.
-            if( data.Value.www.isDone )
+            // The first done bundle whose mainAsset is obj_ wins (an entry UnLoadAll emptied has no
+            // www). No match leaves name empty and does nothing.
+            if( null != data.Value.www && data.Value.www.isDone )
             {
                 if( obj_ == data.Value.www.assetBundle.mainAsset )
                 {

@@ -5,9 +5,9 @@ using Xunit;
 
 public class WorldBossTests
 {
-	const string Channel = "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0";
-	const string TypeId = "type GUI_LoginWin/GUI_Login/Login/Login_ID tester";
-	const string Ok = "click GUI_LoginWin/GUI_Login/Login/OK";
+	const string Row = "click WorldBossWin/WorldBoss/Scroll/Item0/OkBtn";
+	const string Enter = "click DungeonEnterWin/DungeonEnter/Dungeon";
+	const string Fight = "click WorldBossSoldierRentalWin/WorldBossSoldierRental/Botton_In";
 
 	// An account whose character goes straight to the town, with a boss room of its own.
 	static CServerBossRoom Seed(CHostRun run_, int hp_)
@@ -17,25 +17,63 @@ public class WorldBossTests
 		CServerBossRoom room = new CServerBossRoom();
 		room.MemSerial = CGameServer.NextBossSerial();
 		room.MemOwner = c;
-		room.MemHp = hp_;
-		room.MemMaxHp = hp_;
+		room.MemHp = room.MemMaxHp = hp_;
 		room.MemEndTime = DateTime.Now.AddMinutes(30).Ticks;
 		run_.MemServer.MemBossRooms.Add(room);
 		return room;
 	}
 
+	// Logs in, waits for the town to take touches and opens the world boss rooms, then runs commands_.
+	static List<string> OpenRooms(CHostRun run_, params string[] commands_)
+	{
+		List<string> commands = new List<string> { "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
+			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300",
+			"click MainTopRightWin/WorldBoss", "wait 10" };
+		commands.AddRange(commands_);
+		return run_.Run(commands.ToArray());
+	}
+
 	[Fact]
-	public void Explore()
+	public void A_boss_room_is_listed_entered_and_fought_and_its_result_leads_back_to_the_rooms()
 	{
 		using (CHostRun run = new CHostRun())
 		{
 			CServerBossRoom room = Seed(run, 200);
-			List<string> screens = run.Run(Channel, TypeId, Ok, "wait 300",
-				"click MainTopRightWin/WorldBoss", "wait 10",
-				"click WorldBossWin/WorldBoss/Scroll/Item0/OkBtn", "wait 10",
-				"click DungeonEnterWin/DungeonEnter/Dungeon", "wait 10",
-				"click WorldBossSoldierRentalWin/WorldBossSoldierRental/Botton_In", "wait 300", "wait 300", "wait 300");
-			System.IO.File.WriteAllText("/tmp/wb-log.txt", run.MemLog);
+			// The battle runs on its own; its pause window gives it up.
+			List<string> screens = OpenRooms(run, Row, Enter, Fight, "wait 400",
+				"click BattleTopRightWin/Panel/Stop", "click Battle_Stop/Btn_X", "wait 100",
+				"click ClearWin/Clear/CharGroup/WorldBossButton/WorldBossOkBtn", "wait 300");
+			string rooms = screens[6], entry = screens[7], result = screens[13], back = screens[15];
+			Assert.True(rooms.Contains("WorldBoss/Scroll/Item0/bossname: Stone giant"), run.MemLog);
+			Assert.Contains("WorldBoss/Scroll/Item0/BossHp/text: 200/200", rooms);
+			Assert.Contains("WorldBoss/Scroll/Item0/username: Veteran", rooms);
+			Assert.Contains("WorldBoss/Scroll/Item0/time: 00:29:", rooms);
+			Assert.Contains("DungeonEnter/WorldBoss_Info/BossName: Stone giant", entry);
+			Assert.Contains("BattleCenterWin", screens[10]);
+			Assert.True(result.Contains("Clear/CharGroup/LoseTitle/dungeonname: World boss"), run.MemLog);
+			Assert.Contains("WorldBoss_Info/BossInfo/BossHp/text: 200/200", result);
+			Assert.Contains("WorldBoss_Info/Reward/losegroup/name: The boss still stands.", result);
+			Assert.Contains("MainTopRightWin", back);
+			Assert.Contains("WorldBoss/Scroll/Item0/bossname: Stone giant", back);
+			Assert.Empty(room.MemInside);
+			Assert.Equal(run.MemServer.MemTownZoneCode, room.MemOwner.MemZoneCode);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
+
+	[Fact]
+	public void Without_a_battle_key_the_fight_is_refused_and_nothing_is_asked()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerBossRoom room = Seed(run, 200);
+			room.MemOwner.MemBattlePower = 0;
+			List<string> screens = OpenRooms(run, Row, Enter, Fight, "wait 30");
+			string last = screens[screens.Count - 1];
+			Assert.True(last.Contains("PopUp/Type_1/detail: No battle keys left."), run.MemLog);
+			Assert.DoesNotContain("WorldBossSoldierRentalWin", last);
+			Assert.DoesNotContain("GUI_LoadWin", last);
+			Assert.Equal(run.MemServer.MemTownZoneCode, room.MemOwner.MemZoneCode);
 		}
 	}
 }

@@ -77,6 +77,13 @@ namespace ObleBex
 		private void CloseDelegate(GameObject obj_, object data_)
 		{
 			CNGUIMngr.GetInstance.CloseGUI("WorldBossRewardWin");
+
+			// The rewards of a won fight are the last screen of the boss zone: the way on is the town.
+			if (CFrameManager.GetInstance.CurrentFrame is CFrameWorldBoss)
+			{
+				CNGUIMngr.GetInstance.OpenSmallLoad();
+				AsyncSocketSampleApp.FrmClient.GetInstance.OnWorldLeave();
+			}
 		}
 	}
 }

@@ -179,18 +179,19 @@ namespace ObleBex
 			}
 			return string.Empty;
 		}
+
 		/// <summary>
 		/// Takes a world boss reply; false for any other packet.
 		/// </summary>
 		public bool NetRecivePacket(CNewMassage message_)
 		{
 			CFrameWorldBoss frame = CFrameManager.GetInstance.CurrentFrame as CFrameWorldBoss;
-			CNewMassage msg = new CNewMassage(message_);
 
 			switch (message_.MemPacket)
 			{
 				case PACKET.MS2_BOSSROOMLIST_INFO_ACK:
 					{
+						CNewMassage msg = new CNewMassage(message_);
 						CNGUIMngr.GetInstance.CloseSmallLoad();
 						if (RESULT_T.SUCCESS != ReadResult(msg))
 						{
@@ -221,6 +222,7 @@ namespace ObleBex
 
 				case PACKET.MS2_CREATE_BOSS_ROOM_ACK:
 					{
+						CNewMassage msg = new CNewMassage(message_);
 						if (RESULT_T.SUCCESS == ReadResult(msg))
 						{
 							long serial = (long)(msg - (long)0);
@@ -238,6 +240,7 @@ namespace ObleBex
 
 				case PACKET.MS2_CHK_BOSSROOM_ACK:
 					{
+						CNewMassage msg = new CNewMassage(message_);
 						CNGUIMngr.GetInstance.CloseSmallLoad();
 						RESULT_T result = ReadResult(msg);
 						if (RESULT_T.SUCCESS != result)
@@ -253,6 +256,7 @@ namespace ObleBex
 
 				case PACKET.MS2_ENTER_BOSSROOM_ACK:
 					{
+						CNewMassage msg = new CNewMassage(message_);
 						if (null == frame)
 						{
 							return true;
@@ -279,6 +283,7 @@ namespace ObleBex
 
 				case PACKET.MS2_ATTACK_BOSS_ROOM_ACK:
 					{
+						CNewMassage msg = new CNewMassage(message_);
 						if (RESULT_T.SUCCESS == ReadResult(msg) && null != frame)
 						{
 							frame.UpdateWorldBossHP((int)(msg - (int)0), 0, null);
@@ -288,6 +293,7 @@ namespace ObleBex
 
 				case PACKET.MS2_ATTACK_BOSS_ROOM_NTF:
 					{
+						CNewMassage msg = new CNewMassage(message_);
 						uint owner = (uint)(msg - (uint)0);
 						if (null != frame && owner == MemNowRoom.charpk)
 						{
@@ -298,6 +304,7 @@ namespace ObleBex
 
 				case PACKET.MS2_BOSSROOM_DAMAGEINFO_ACK:
 					{
+						CNewMassage msg = new CNewMassage(message_);
 						if (RESULT_T.SUCCESS != ReadResult(msg))
 						{
 							return true;
@@ -324,6 +331,7 @@ namespace ObleBex
 
 				case PACKET.MS2_SUCCESS_BOSSROOM_ACK:
 					{
+						CNewMassage msg = new CNewMassage(message_);
 						if (RESULT_T.SUCCESS != ReadResult(msg))
 						{
 							return true;
@@ -350,6 +358,7 @@ namespace ObleBex
 
 				case PACKET.MS2_BOSS_ROOM_REWARD_ACK:
 					{
+						CNewMassage msg = new CNewMassage(message_);
 						// A refused reward leaves the list empty, so the result window still opens.
 						List<_stBossDropBase> drops = new List<_stBossDropBase>();
 						if (RESULT_T.SUCCESS == ReadResult(msg))
