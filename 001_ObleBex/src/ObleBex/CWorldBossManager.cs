@@ -231,7 +231,9 @@ namespace ObleBex
 							int hp = (int)(msg - (int)0);
 							MemCurrentServerTime = (long)(msg - (long)0);
 							MemCreateTime = System.DateTime.Now.Ticks;
+							// The town shows the found boss (CFrameTown.FindWorldBoss) with its warning.
 							bosscreate = true;
+							MemWorldFade = true;
 						}
 						// The clear window of the won dungeon waits for this reply to close.
 						CNGUIMngr.GetInstance.CloseGUI("ClearWin");
