@@ -673,7 +673,8 @@ namespace GameServer
 			s_.Send(PACKET.X2G_REQUEST_COMPLETE_COUNT_ACK, ack);
 		}
 
-		// The hidden request scroll (the item) is used up.
+		// The hidden request scroll (the item) is used up: its code is the character's hidden request
+		// now, which its friends see in place of the one it drops.
 		private void OnHiddenRequestInsert(CServerSession s_, CNewMassage m_)
 		{
 			MS2_RE_HIDDEN_REQUEST_INSERT_REQ req = Body<MS2_RE_HIDDEN_REQUEST_INSERT_REQ>(s_, m_);
@@ -690,6 +691,17 @@ namespace GameServer
 			item.MemCount--;
 			if (0 == item.MemCount)
 				c.MemItems.Remove(item);
+			c.MemHiddenRequestCode = item.MemItemCode;
+			c.MemHiddenRequestEndTime = 0;
+			c.MemHiddenRequestHelpers.Clear();
+			foreach (uint pk in c.MemFriends)
+			{
+				CServerCharacter friend = MemServer.FindCharacter(pk);
+				if (null == friend)
+					continue;
+				friend.MemRequests.RemoveAll(p => p.MemFriendPk == c.MemCharPk && 2 == p.MemType && 0 == p.MemAccept);
+				friend.AddRequest(c, 2);
+			}
 
 			MS2_RE_HIDDEN_REQUEST_INSERT_ACK ack = New<MS2_RE_HIDDEN_REQUEST_INSERT_ACK>();
 			ack.Result = RESULT_T.SUCCESS;
