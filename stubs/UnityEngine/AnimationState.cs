@@ -1,7 +1,7 @@
 // Stand-in for the game engine's AnimationState (headless; see README).
 namespace UnityEngine
 {
-	// Its time runs while it plays.
+	// Its time runs while it plays; a stopped state is rewound (normalized time 0), as is a blank clip.
 	public class AnimationState
 	{
 		internal AnimationState(string name, AnimationClip clip)
@@ -18,11 +18,12 @@ namespace UnityEngine
 		public float speed { get; set; }
 		public int layer { get; set; }
 		public WrapMode wrapMode { get; set; }
+		internal int eventsCalled { get; set; }
 		public float length { get { return clip != null ? clip.length : 0f; } }
 
 		public float normalizedTime
 		{
-			get { return length > 0f ? time / length : (enabled ? 0f : 1f); }
+			get { return length > 0f ? time / length : 0f; }
 			set { time = value * length; }
 		}
 	}
