@@ -34,28 +34,57 @@ public class WorldBossTests
 	}
 
 	[Fact]
-	public void A_boss_room_is_listed_entered_and_fought_and_its_result_leads_back_to_the_rooms()
+	public void A_boss_room_is_listed_entered_and_won_its_rewards_shown_and_taken_back_to_the_town()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			// A boss that others have worn down to 50 of its 200; the battle's auto fights it.
+			CServerBossRoom room = Seed(run, 50);
+			room.MemMaxHp = 200;
+			List<string> screens = OpenRooms(run, Row, Enter, Fight, "wait 200", "click BattleTopRightWin/Panel/Auto", "wait 400",
+				"click ClearWin/Clear/CharGroup/WorldBoss_Info/BossInfo/Recordbtn", "click WorldBoss_PopupWin/WorldBoss_Popup/OK_Btn",
+				"click ClearWin/Clear/CharGroup/WorldBossButton/WorldBossRewardBtn", "click WorldBossRewardWin/Reward/OkBtn", "wait 300");
+			string rooms = screens[6], entry = screens[8], result = screens[12], record = screens[13], reward = screens[15], town = screens[17];
+			Assert.True(rooms.Contains("WorldBoss/Scroll/Item0/bossname: Stone giant"), run.MemLog);
+			Assert.Contains("WorldBoss/Scroll/Item0/BossHp/text: 50/200", rooms);
+			Assert.Contains("WorldBoss/Scroll/Item0/username: Veteran", rooms);
+			Assert.Contains("WorldBoss/Scroll/Item0/time: 00:29:", rooms);
+			Assert.Contains("DungeonEnter/WorldBoss_Info/BossName: Stone giant", entry);
+			Assert.True(result.Contains("WorldBoss_Info/BossInfo/finished: Veteran felled the boss."), run.MemLog);
+			Assert.Contains("WorldBoss_Info/BossInfo/BossHp/text: 0/200", result);
+			Assert.Contains("WorldBoss_Info/BossInfo/accountdamage/value: 50", result);
+			Assert.Contains("WorldBoss_Info/Reward/wingroup/joinreward/name: Fighter", result);
+			Assert.Contains("WorldBoss_Popup/Scroll/Item0/name: Veteran", record);
+			Assert.Contains("WorldBoss_Popup/Scroll/Item0/accuntdamage2: 50", record);
+			Assert.Contains("WorldBossRewardWin]\n  Reward/Slot0/Name: 1000", reward);
+			Assert.Contains("TopMenu/Gold/Value: 2,000", town);
+			Assert.Contains("MainTopRightWin", town);
+			Assert.Equal(0, room.MemHp);
+			Assert.Contains(room.MemOwner.MemCharPk, room.MemRewarded);
+			Assert.Empty(room.MemInside);
+			Assert.Equal(run.MemServer.MemTownZoneCode, room.MemOwner.MemZoneCode);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
+
+	[Fact]
+	public void A_fight_given_up_shows_the_boss_still_standing_and_leads_back_to_the_rooms()
 	{
 		using (CHostRun run = new CHostRun())
 		{
 			CServerBossRoom room = Seed(run, 200);
-			// The battle runs on its own; its pause window gives it up.
-			List<string> screens = OpenRooms(run, Row, Enter, Fight, "wait 400",
+			// Without auto the player's turn waits; the pause window gives the fight up.
+			List<string> screens = OpenRooms(run, Row, Enter, Fight, "wait 200",
 				"click BattleTopRightWin/Panel/Stop", "click Battle_Stop/Btn_X", "wait 100",
 				"click ClearWin/Clear/CharGroup/WorldBossButton/WorldBossOkBtn", "wait 300");
-			string rooms = screens[6], entry = screens[7], result = screens[13], back = screens[15];
-			Assert.True(rooms.Contains("WorldBoss/Scroll/Item0/bossname: Stone giant"), run.MemLog);
-			Assert.Contains("WorldBoss/Scroll/Item0/BossHp/text: 200/200", rooms);
-			Assert.Contains("WorldBoss/Scroll/Item0/username: Veteran", rooms);
-			Assert.Contains("WorldBoss/Scroll/Item0/time: 00:29:", rooms);
-			Assert.Contains("DungeonEnter/WorldBoss_Info/BossName: Stone giant", entry);
-			Assert.Contains("BattleCenterWin", screens[10]);
+			string result = screens[13], back = screens[15];
 			Assert.True(result.Contains("Clear/CharGroup/LoseTitle/dungeonname: World boss"), run.MemLog);
 			Assert.Contains("WorldBoss_Info/BossInfo/BossHp/text: 200/200", result);
 			Assert.Contains("WorldBoss_Info/Reward/losegroup/name: The boss still stands.", result);
 			Assert.Contains("MainTopRightWin", back);
 			Assert.Contains("WorldBoss/Scroll/Item0/bossname: Stone giant", back);
 			Assert.Empty(room.MemInside);
+			Assert.False(room.MemFinished);
 			Assert.Equal(run.MemServer.MemTownZoneCode, room.MemOwner.MemZoneCode);
 			Assert.DoesNotContain("Exception", run.MemLog);
 		}
