@@ -68,6 +68,25 @@ public class WorldBossTests
 	}
 
 	[Fact]
+	public void A_reward_the_server_refuses_shows_that_there_is_none_and_its_OK_still_leads_to_the_town()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerBossRoom room = Seed(run, 50);
+			room.MemRewarded.Add(room.MemOwner.MemCharPk);
+			List<string> screens = OpenRooms(run, Row, Enter, Fight, "wait 200", "click BattleTopRightWin/Panel/Auto", "wait 400",
+				"click ClearWin/Clear/CharGroup/WorldBossButton/WorldBossRewardBtn", "click PopupWin/PopUp/Type_1/btn_ok", "wait 300");
+			string popup = screens[13], town = screens[15];
+			Assert.True(popup.Contains("PopUp/Type_1/detail: There is no reward."), run.MemLog);
+			Assert.DoesNotContain("WorldBossRewardWin", popup);
+			Assert.Contains("MainTopRightWin", town);
+			Assert.DoesNotContain("PopupWin", town);
+			Assert.Contains("TopMenu/Gold/Value: 1,000", town);
+			Assert.Equal(run.MemServer.MemTownZoneCode, room.MemOwner.MemZoneCode);
+		}
+	}
+
+	[Fact]
 	public void A_fight_given_up_shows_the_boss_still_standing_and_leads_back_to_the_rooms()
 	{
 		using (CHostRun run = new CHostRun())

@@ -2237,11 +2237,18 @@ namespace ObleBex
         }
 
         /// <summary>
-        /// Callback for the no-reward popup: its OK closes the result window.
+        /// Callback for the no-reward popup: its OK closes the popup and the result window, and
+        /// leaves the boss zone for the town as the reward window's OK does.
         /// </summary>
         private void CloseDelegate(GameObject obj_, object ptr_)
         {
+            CPopupManager.GetInstance.PopupClose();
             CNGUIMngr.GetInstance.CloseGUI("ClearWin");
+            if (CFrameManager.GetInstance.CurrentFrame is CFrameWorldBoss)
+            {
+                CNGUIMngr.GetInstance.OpenSmallLoad();
+                AsyncSocketSampleApp.FrmClient.GetInstance.OnWorldLeave();
+            }
         }
 
         /// <summary>
