@@ -110,6 +110,26 @@ public class WorldBossTests
 	}
 
 	[Fact]
+	public void The_boss_fells_a_player_who_does_not_fight_and_the_loss_leads_back_to_the_rooms()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerBossRoom room = Seed(run, 200);
+			// Without auto the player's turn waits for a pick that never comes; the boss's attack hits.
+			List<string> screens = OpenRooms(run, Row, Enter, Fight, "wait 1200",
+				"click ClearWin/Clear/CharGroup/WorldBossButton/WorldBossOkBtn", "wait 300");
+			string result = screens[10], back = screens[12];
+			Assert.True(result.Contains("Clear/CharGroup/LoseTitle/dungeonname: World boss"), run.MemLog);
+			Assert.Contains("WorldBoss_Info/BossInfo/accountdamage/value: 0", result);
+			Assert.Contains("WorldBoss_Info/Reward/losegroup/name: The boss still stands.", result);
+			Assert.Contains("WorldBoss/Scroll/Item0/BossHp/text: 200/200", back);
+			Assert.Empty(room.MemInside);
+			Assert.False(room.MemFinished);
+			Assert.Equal(run.MemServer.MemTownZoneCode, room.MemOwner.MemZoneCode);
+		}
+	}
+
+	[Fact]
 	public void Without_a_battle_key_the_fight_is_refused_and_nothing_is_asked()
 	{
 		using (CHostRun run = new CHostRun())
