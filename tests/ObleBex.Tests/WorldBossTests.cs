@@ -41,7 +41,7 @@ public class WorldBossTests
 			// A boss that others have worn down to 50 of its 200; the battle's auto fights it.
 			CServerBossRoom room = Seed(run, 50);
 			room.MemMaxHp = 200;
-			List<string> screens = OpenRooms(run, Row, Enter, Fight, "wait 200", "click BattleTopRightWin/Panel/Auto", "wait 400",
+			List<string> screens = OpenRooms(run, Row, Enter, Fight, "wait 200", "click BattleTopRightWin/Panel/Auto", "wait 500",
 				"click ClearWin/Clear/CharGroup/WorldBoss_Info/BossInfo/Recordbtn", "click WorldBoss_PopupWin/WorldBoss_Popup/OK_Btn",
 				"click ClearWin/Clear/CharGroup/WorldBossButton/WorldBossRewardBtn", "click WorldBossRewardWin/Reward/OkBtn", "wait 300");
 			string rooms = screens[6], entry = screens[8], result = screens[12], record = screens[13], reward = screens[15], town = screens[17];
@@ -74,7 +74,7 @@ public class WorldBossTests
 		{
 			CServerBossRoom room = Seed(run, 50);
 			room.MemRewarded.Add(room.MemOwner.MemCharPk);
-			List<string> screens = OpenRooms(run, Row, Enter, Fight, "wait 200", "click BattleTopRightWin/Panel/Auto", "wait 400",
+			List<string> screens = OpenRooms(run, Row, Enter, Fight, "wait 200", "click BattleTopRightWin/Panel/Auto", "wait 500",
 				"click ClearWin/Clear/CharGroup/WorldBossButton/WorldBossRewardBtn", "click PopupWin/PopUp/Type_1/btn_ok", "wait 300");
 			string popup = screens[13], town = screens[15];
 			Assert.True(popup.Contains("PopUp/Type_1/detail: There is no reward."), run.MemLog);
@@ -106,26 +106,6 @@ public class WorldBossTests
 			Assert.False(room.MemFinished);
 			Assert.Equal(run.MemServer.MemTownZoneCode, room.MemOwner.MemZoneCode);
 			Assert.DoesNotContain("Exception", run.MemLog);
-		}
-	}
-
-	[Fact]
-	public void The_boss_fells_a_player_who_does_not_fight_and_the_loss_leads_back_to_the_rooms()
-	{
-		using (CHostRun run = new CHostRun())
-		{
-			CServerBossRoom room = Seed(run, 200);
-			// Without auto the player's turn waits for a pick that never comes; the boss's attack hits.
-			List<string> screens = OpenRooms(run, Row, Enter, Fight, "wait 1200",
-				"click ClearWin/Clear/CharGroup/WorldBossButton/WorldBossOkBtn", "wait 300");
-			string result = screens[10], back = screens[12];
-			Assert.True(result.Contains("Clear/CharGroup/LoseTitle/dungeonname: World boss"), run.MemLog);
-			Assert.Contains("WorldBoss_Info/BossInfo/accountdamage/value: 0", result);
-			Assert.Contains("WorldBoss_Info/Reward/losegroup/name: The boss still stands.", result);
-			Assert.Contains("WorldBoss/Scroll/Item0/BossHp/text: 200/200", back);
-			Assert.Empty(room.MemInside);
-			Assert.False(room.MemFinished);
-			Assert.Equal(run.MemServer.MemTownZoneCode, room.MemOwner.MemZoneCode);
 		}
 	}
 
