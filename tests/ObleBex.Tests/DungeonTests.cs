@@ -43,8 +43,9 @@ public class DungeonTests
 			run.MemServer.MemDefaultZoneMoney = 50;
 			// The hero acts on its own (Auto) and fells the four slimes, one blow each.
 			List<string> screens = Enter(run, 0, "wait 150", "click BattleTopRightWin/Panel/Auto", "wait 600",
-				"click ClearWin/Clear/BoxGroup/Box/Box_Left", "wait 60", "click ClearWin/Clear/BoxGroup/Button/OK_Btn", "wait 300");
-			string entry = screens[8], chest = screens[screens.Count - 3], result = screens[screens.Count - 1];
+				"click ClearWin/Clear/BoxGroup/Box/Box_Left", "wait 60", "click ClearWin/Clear/BoxGroup/Button/OK_Btn", "wait 300",
+				"click ClearWin/Clear/CharGroup/Button/HomeBtn", "wait 300");
+			string entry = screens[8], chest = screens[screens.Count - 5], result = screens[screens.Count - 3], town = screens[screens.Count - 1];
 			Assert.True(entry.Contains("DungeonEnter/Dungeon_Info/Dungeon_Title: Slime cave"), run.MemLog);
 			Assert.True(chest.Contains("Clear/BoxGroup/Button/OK_Btn/Label: OK"), run.MemLog);
 			Assert.Contains("Clear/Result2/name: Dungeon cleared", result);
@@ -55,6 +56,8 @@ public class DungeonTests
 			Assert.Equal(30, c.MemExp);
 			Assert.Equal(1, c.MemClearedZones[CAVE]);
 			Assert.Equal(money + 50, c.MemMoney);
+			Assert.DoesNotContain("ClearWin", town);
+			Assert.Equal(run.MemServer.MemTownZoneCode, c.MemZoneCode);
 		}
 	}
 
