@@ -436,7 +436,7 @@ namespace ObleBex
 					return true;
 			}
 
-			return CRequestManager.GetInstance.NetRecivePacket(message_);
+			return CRequestManager.GetInstance.NetRecivePacket(message_) || CWorldBossManager.GetInstance.NetRecivePacket(message_);
 		}
 
 		/// <summary>
