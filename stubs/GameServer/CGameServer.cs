@@ -63,11 +63,12 @@ namespace GameServer
 		public bool MemEcho = true;
 
 		// The zones: where characters stand when not in a dungeon, and the ones the client's own
-		// loader names for the world boss and the rank battle. The tower's zone is unknown until set.
+		// loader names for the world boss and the rank battle. The tower's floor n is the zone
+		// MemTowerZoneCode + n, as the client's entry window names it.
 		public uint MemTownZoneCode = 1000;
 		public uint MemWorldBossZoneCode = 9001;
 		public uint MemRankBattleZoneCode = 9501;
-		public uint MemTowerZoneCode = 0;
+		public uint MemTowerZoneCode = 8000;
 
 		// Checked against the client code of a login when set.
 		public string MemClientCode = null;

@@ -31,7 +31,8 @@ namespace GameServer
 		public byte MemRandBuff;
 		public byte MemRandBuff2;
 		public byte MemNpcRentCheck = 1;
-		public ushort MemBestFloor;
+		// The tower's floor to climb next (the client's MemBestFloorTowerOfGhosts, 1 at the start).
+		public ushort MemBestFloor = 1;
 		public byte MemInventorySize = 30;
 		public byte MemCardInventorySize = 30;
 		public int MemBattleOption;

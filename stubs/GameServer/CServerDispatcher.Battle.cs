@@ -34,24 +34,22 @@ namespace GameServer
 			EnterZone(s_, req.zonecode, true);
 		}
 
-		// A floor up to one above the best reached, in the tower's zone (MemTowerZoneCode, unknown
-		// until set).
+		// A floor up to the one to climb next, in its zone (MemTowerZoneCode + floor).
 		private void OnCreateTower(CServerSession s_, CNewMassage m_)
 		{
 			X2G_WD_INFINITY_CREATEDUNGEON_REQ req = Body<X2G_WD_INFINITY_CREATEDUNGEON_REQ>(s_, m_);
 			if (false == Playing(s_, PACKET.X2G_WD_INFINITY_CREATEDUNGEON_REQ))
 				return;
-			if (0 == MemServer.MemTowerZoneCode || 0 == req.dungeonfloor || s_.MemCharacter.MemBestFloor + 1 < req.dungeonfloor)
+			if (0 == req.dungeonfloor || s_.MemCharacter.MemBestFloor < req.dungeonfloor)
 			{
-				Fail(s_, PACKET.X2G_WD_INFINITY_CREATEDUNGEON_REQ, RESULT_T.ERR_WRONG_INITFLOOR,
-					0 == MemServer.MemTowerZoneCode ? "the tower's zone is not set" : "floor " + req.dungeonfloor + " is not open");
+				Fail(s_, PACKET.X2G_WD_INFINITY_CREATEDUNGEON_REQ, RESULT_T.ERR_WRONG_INITFLOOR, "floor " + req.dungeonfloor + " is not open");
 				return;
 			}
 
 			X2G_WD_INFINITY_CREATEDUNGEON_ACK ack = New<X2G_WD_INFINITY_CREATEDUNGEON_ACK>();
 			ack.result = RESULT_T.SUCCESS;
 			s_.Send(PACKET.X2G_WD_INFINITY_CREATEDUNGEON_ACK, ack);
-			EnterZone(s_, MemServer.MemTowerZoneCode, true);
+			EnterZone(s_, MemServer.MemTowerZoneCode + req.dungeonfloor, true);
 		}
 
 		private CServerZoneReward ZoneReward(uint zone_)
@@ -86,7 +84,7 @@ namespace GameServer
 			byte clears;
 			c.MemClearedZones.TryGetValue(reward_.MemZoneCode, out clears);
 			c.MemClearedZones[reward_.MemZoneCode] = (byte)Math.Min(byte.MaxValue, clears + 1);
-			if (reward_.MemZoneCode == MemServer.MemTowerZoneCode)
+			if (reward_.MemZoneCode == MemServer.MemTowerZoneCode + c.MemBestFloor)
 				c.MemBestFloor++;
 
 			List<_stRewardTarget> targets = new List<_stRewardTarget>();
