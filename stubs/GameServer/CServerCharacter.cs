@@ -35,7 +35,6 @@ namespace GameServer
 		public ushort MemBestFloor = 1;
 		public byte MemInventorySize = 30;
 		public byte MemCardInventorySize = 30;
-		public int MemBattleOption;
 		public DateTime MemCreated = DateTime.Now;
 
 		// Where it stands: the zone and the place in it.

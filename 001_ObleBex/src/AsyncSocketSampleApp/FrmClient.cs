@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
+using LitJson;
 using ObleBex;
+using ProtoBuf;
 using ServerModule;
 using ServerNet;
 using ServerNet.Event;
@@ -13,7 +15,7 @@ namespace AsyncSocketSampleApp
 {
 	/// <summary>
 	/// The client's one connection to the game server. Each request method fills its request and
-	/// sends it as one CNewMassage frame (CNewMassage.Pack). Received bytes are cut into frames on the
+	/// sends it as one CNewMassage frame (Pack). Received bytes are cut into frames on the
 	/// socket's thread and queued; NetRecivePacket hands them to the current frame on the main
 	/// thread. Sending may come from any thread (the heartbeat comes from Main's own).
 	/// </summary>
@@ -151,11 +153,29 @@ namespace AsyncSocketSampleApp
 				MemReceived.AddRange(new ArraySegment<byte>(e_.ReceiveByte, 0, e_.ReceiveByteSize));
 
 				CNewMassage message;
-				while (null != (message = CNewMassage.CutFrame(MemReceived)))
+				while (null != (message = CutFrame(MemReceived)))
 				{
 					MemMessageQueue.Push(message);
 				}
 			}
+		}
+
+		// Cuts the first whole frame (its length is in the header) off the front of stream_ and decrypts it;
+		// null while the frame is not all there.
+		public static CNewMassage CutFrame(List<byte> stream_)
+		{
+			if (stream_.Count < 2)
+				return null;
+
+			int size = stream_[0] + (stream_[1] << 8) + 8;
+			if (stream_.Count < size)
+				return null;
+
+			CNewMassage message = new CNewMassage();
+			message.SetData(stream_.GetRange(0, size).ToArray());
+			stream_.RemoveRange(0, size);
+			message.Decript();
+			return message;
 		}
 
 		// A message the client tells itself: the code alone, no body.
@@ -191,7 +211,7 @@ namespace AsyncSocketSampleApp
 				}
 
 				// The messenger server's replies go to the messenger; no frame handles them.
-				bool handled = CMessengerManager.GetInstance.NetRecivePacket(message) || frame.NetRecivePacket(message);
+				bool handled = CMessengerManager.GetInstance.NetRecivePacket(message) || MarketRecivePacket(message) || frame.NetRecivePacket(message);
 
 				// A screen that stops the messages without taking this one leaves it to the next screen.
 				if (false == handled && false == MemBreakMessage)
@@ -304,7 +324,29 @@ namespace AsyncSocketSampleApp
 		// that check if it wants one.
 		public void SendGamePacket<T>(PACKET packet_, T data_)
 		{
-			Send(CNewMassage.Pack(packet_, data_, (NetMessageProtocol)MemPacketType));
+			Send(Pack(packet_, data_, (NetMessageProtocol)MemPacketType));
+		}
+
+		// A whole frame for packet_: data_ written as protocol_ says, behind its length, then encrypted.
+		public static CNewMassage Pack<T>(PACKET packet_, T data_, NetMessageProtocol protocol_)
+		{
+			byte[] payload;
+			if (NetMessageProtocol.tcp_over_json == protocol_)
+			{
+				payload = Encoding.UTF8.GetBytes(JsonMapper.ToJson(data_));
+			}
+			else
+			{
+				System.IO.MemoryStream stream = new System.IO.MemoryStream();
+				Serializer.Serialize(stream, data_);
+				payload = stream.ToArray();
+			}
+
+			CNewMassage message = new CNewMassage();
+			message += packet_;
+			message += payload;
+			message.Encript();
+			return message;
 		}
 
 		private void SendRequest<T>(PACKET packet_, T data_)
@@ -699,6 +741,7 @@ namespace AsyncSocketSampleApp
 
 		public void MarketRegister(uint itemindex_, uint saleprice_, uint charge_)
 		{
+			MemMarketItemIndex = itemindex_;
 			SendRaw(Raw(PACKET.X2G_IT_EXCHANGE_SALE_REGISTRATION_REQ) + itemindex_ + saleprice_ + charge_);
 		}
 
@@ -721,6 +764,70 @@ namespace AsyncSocketSampleApp
 		public void MarketTimeEndCheck()
 		{
 			SendRaw(Raw(PACKET.X2G_IT_EXCHANGE_KNOW_CHECK_REQ));
+		}
+
+		// The item of the registration on its way: it leaves the bag when the server takes it.
+		private uint MemMarketItemIndex;
+
+		// The exchange's replies, each with the sale list's body, go to its window while it is shown.
+		// A price reply lists the low and the high price; a search reply holds every hit.
+		private bool MarketRecivePacket(CNewMassage message_)
+		{
+			switch (message_.MemPacket)
+			{
+				case PACKET.X2G_IT_EXCHANGE_MY_SALE_LIST_ACK:
+				case PACKET.X2G_IT_EXCHANGE_ITEM_SEARCH_ACK:
+				case PACKET.X2G_IT_EXCHANGE_HIGH_LOW_PRICE_ACK:
+				case PACKET.X2G_IT_EXCHANGE_SALE_REGISTRATION_ACK:
+				case PACKET.X2G_IT_EXCHANGE_BUY_ITEM_ACK:
+				case PACKET.X2G_IT_EXCHANGE_SALE_CANCEL_ACK:
+				case PACKET.X2G_IT_EXCHANGE_RECEIPT_ITEM_ACK:
+				case PACKET.X2G_IT_EXCHANGE_KNOW_CHECK_ACK:
+					break;
+				default:
+					return false;
+			}
+
+			CGUIExChange exchange = CNGUIMngr.GetInstance.GetClassAtOpen<CGUIExChange>("ExChangeWin");
+			CGUIExChange_Popup popup = CNGUIMngr.GetInstance.GetClassAtOpen<CGUIExChange_Popup>("ExChange_PopupWin");
+			if (null == exchange || null == popup)
+				return false;
+
+			X2G_IT_EXCHANGE_MY_SALE_LIST_ACK ack = message_.GetData<X2G_IT_EXCHANGE_MY_SALE_LIST_ACK>();
+			if (RESULT_T.SUCCESS != ack.result)
+			{
+				CNGUIMngr.GetInstance.CloseSmallLoad();
+				CPopupManager.GetInstance.PopUpOpen(ePopupType.ONLYOK, COtherGameTextXml.GetInstance.GetGameTextData(1662),
+					COtherXMLParser.GetInstance.GetErrCodeExplain(ack.result), COtherGameTextXml.GetInstance.GetGameTextData(1533));
+				return true;
+			}
+
+			switch (message_.MemPacket)
+			{
+				case PACKET.X2G_IT_EXCHANGE_MY_SALE_LIST_ACK:
+					exchange.ReceiveData(ack.iteminfo);
+					break;
+				case PACKET.X2G_IT_EXCHANGE_ITEM_SEARCH_ACK:
+					// The window takes the hits in batches of 20, each with the count of all.
+					for (int i = 0; 0 == i || i < ack.iteminfo.Count; i += 20)
+						exchange.ReceiveSearchData(ack.iteminfo.GetRange(i, Math.Min(20, ack.iteminfo.Count - i)), (ushort)ack.iteminfo.Count);
+					break;
+				case PACKET.X2G_IT_EXCHANGE_HIGH_LOW_PRICE_ACK:
+					exchange.SendItemData(ack.iteminfo[0].saleprice_, ack.iteminfo[ack.iteminfo.Count - 1].saleprice_);
+					break;
+				case PACKET.X2G_IT_EXCHANGE_SALE_REGISTRATION_ACK:
+					CInventoryManager.GetInstance.MemInven.DeleteItem(MemMarketItemIndex);
+					popup.ReceiveRegister();
+					break;
+				case PACKET.X2G_IT_EXCHANGE_BUY_ITEM_ACK:
+					popup.ReceiveItemBuy();
+					break;
+				case PACKET.X2G_IT_EXCHANGE_SALE_CANCEL_ACK:
+				case PACKET.X2G_IT_EXCHANGE_RECEIPT_ITEM_ACK:
+					exchange.REQSaleDataList();
+					break;
+			}
+			return true;
 		}
 		#endregion
 
