@@ -48,6 +48,8 @@ namespace GameServer
 		public CServerShop MemShop = new CServerShop();
 		public List<CServerBossRoom> MemBossRooms = new List<CServerBossRoom>();
 		public List<CServerExchangeItem> MemExchange = new List<CServerExchangeItem>();
+		// The coupons by their code, each with the mail it gives.
+		public Dictionary<string, CServerMail> MemCoupons = new Dictionary<string, CServerMail>();
 		// The attendance boxes, what each mail carries: day n gets the ((n - 1) % Count)-th. The data's
 		// Attendance rows show the same four.
 		public List<CServerMail> MemAttendanceRewards = new List<CServerMail> {
@@ -95,7 +97,8 @@ namespace GameServer
 		public int MemCardEnchantCost = 100;
 		public int MemCardCombineCost = 100;
 		public int MemCardOverLimitCost = 100;
-		public int MemRevivalCost = 100;
+		public int MemRevivalCost = 5;
+		public int MemTowerRevivalCost = 10;
 		// The exchange's price band of an item while none of its kind is on sale.
 		public uint MemExchangeLowPrice = 100;
 		public uint MemExchangeHighPrice = 100000;

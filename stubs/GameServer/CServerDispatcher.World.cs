@@ -89,6 +89,51 @@ namespace GameServer
 			s_.Send(PACKET.X2G_AC_INTERLOCK_ACK, ack);
 		}
 
+		private void OnLanguageChange(CServerSession s_, CNewMassage m_)
+		{
+			X2G_AC_LANGUAGE_CHANGE_REQ req = Body<X2G_AC_LANGUAGE_CHANGE_REQ>(s_, m_);
+			if (false == s_.IsLoggedIn)
+			{
+				Fail(s_, PACKET.X2G_AC_LANGUAGE_CHANGE_REQ, FAIL_PROTOCOL, "not logged in");
+				return;
+			}
+
+			s_.MemAccount.MemLanguage = null == req.language ? string.Empty : req.language;
+
+			X2G_AC_LANGUAGE_CHANGE_ACK ack = New<X2G_AC_LANGUAGE_CHANGE_ACK>();
+			ack.result = RESULT_T.SUCCESS;
+			s_.Send(PACKET.X2G_AC_LANGUAGE_CHANGE_ACK, ack);
+		}
+
+		// A coupon of MemServer.MemCoupons is used once an account; what it gives comes as a mail.
+		private void OnUseCoupon(CServerSession s_, CNewMassage m_)
+		{
+			X2G_WD_USE_COUPON_REQ req = Body<X2G_WD_USE_COUPON_REQ>(s_, m_);
+			if (false == Playing(s_, PACKET.X2G_WD_USE_COUPON_REQ))
+				return;
+
+			string code = null == req.cupcertify ? string.Empty : req.cupcertify;
+			CServerMail reward;
+			if (false == MemServer.MemCoupons.TryGetValue(code, out reward))
+			{
+				Fail(s_, PACKET.X2G_WD_USE_COUPON_REQ, RESULT_T.ERR_DB_NOTFIND_COUPON, "no coupon '" + code + "'");
+				return;
+			}
+			if (s_.MemAccount.MemUsedCoupons.Contains(code))
+			{
+				Fail(s_, PACKET.X2G_WD_USE_COUPON_REQ, RESULT_T.ERR_DB_ALEADYUSED_COUPON, "coupon '" + code + "' used already");
+				return;
+			}
+
+			s_.MemAccount.MemUsedCoupons.Add(code);
+			CServerMail mail = s_.MemCharacter.AddMail(reward.MemIncludeType, reward.MemValue, reward.MemCount, reward.MemComment);
+
+			X2G_WD_USE_COUPON_ACK ack = New<X2G_WD_USE_COUPON_ACK>();
+			ack.result = RESULT_T.SUCCESS;
+			s_.Send(PACKET.X2G_WD_USE_COUPON_ACK, ack);
+			SendMailInserted(s_, mail);
+		}
+
 		// Raw: uint account pk. The list, then each character's inventory, then the attendance of the
 		// character in slot 0, which the client chooses.
 		private void OnLoadAllChar(CServerSession s_, CNewMassage m_)
@@ -612,13 +657,17 @@ namespace GameServer
 			if (false == Playing(s_, PACKET.X2G_CT_MONEY_REQ))
 				return;
 
+			// check is the cheat window's row (CGUICheatkey.ServerDataGroup1): 1 cash, 2 gold, 3 honor,
+			// 4 satiation, 5 battle keys.
 			CServerCharacter c = s_.MemCharacter;
 			int value = (int)Math.Min(req.values, (ulong)int.MaxValue);
-			switch ((USER_MONEY_TYPE)req.check)
+			switch (req.check)
 			{
-				case USER_MONEY_TYPE.USER_GOLD: c.MemMoney = value; break;
-				case USER_MONEY_TYPE.USER_HONORPOINT: c.MemHonor = value; break;
-				case USER_MONEY_TYPE.USER_CASH: c.MemCash = value; break;
+				case 1: c.MemCash = value; break;
+				case 2: c.MemMoney = value; break;
+				case 3: c.MemHonor = value; break;
+				case 4: c.MemSatiation = (ushort)Math.Min(value, ushort.MaxValue); break;
+				case 5: c.MemBattlePower = (ushort)Math.Min(value, ushort.MaxValue); break;
 				default:
 					Fail(s_, PACKET.X2G_CT_MONEY_REQ, RESULT_T.ERR_CT_NOT_CODE, "money kind " + req.check);
 					return;
