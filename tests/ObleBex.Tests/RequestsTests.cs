@@ -25,8 +25,8 @@ public class RequestsTests
 		return c;
 	}
 
-	// Logs in, opens the request window from the main menu and runs commands_; the screens from the
-	// window on.
+	// Logs in, opens the request window from the main menu, gives its replies 20 frames and runs
+	// commands_; the screens from the window on.
 	static List<string> InRequests(CHostRun run_, params string[] commands_)
 	{
 		List<string> all = new List<string> {
@@ -34,7 +34,7 @@ public class RequestsTests
 			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester",
 			"click GUI_LoginWin/GUI_Login/Login/OK",
 			"wait 400",
-			"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Request" };
+			"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Request", "wait 20" };
 		all.AddRange(commands_);
 		List<string> screens = run_.Run(all.ToArray());
 		return screens.GetRange(screens.Count - 1 - commands_.Length, commands_.Length + 1);
