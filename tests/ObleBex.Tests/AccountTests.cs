@@ -15,9 +15,8 @@ public class AccountTests
 		using (CHostRun run = new CHostRun())
 		{
 			run.MemServer.AddCharacter(run.MemServer.AddAccount("tester"), "Veteran", 1).MemLastAttendance = System.DateTime.Now;
-			List<string> screens = run.Run("click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-				"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300",
-				Option, "click " + Bars + "setGame_BGM_Bar/bgmOff", "click GUI_SettingWin/GUI_Setting/GUI_Setting_Close", Option);
+			List<string> screens = run.Run(CHostRun.LogIn(300, Option, "click " + Bars + "setGame_BGM_Bar/bgmOff",
+				"click GUI_SettingWin/GUI_Setting/GUI_Setting_Close", Option).ToArray());
 			int options = screens.Count - 4;
 			Assert.True(screens[options].Contains("GUI_Setting/Title/text: Options"), run.MemLog);
 			Assert.Contains("Grid/setGame_BGM_Bar/Label1: Music", screens[options]);

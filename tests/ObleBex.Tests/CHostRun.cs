@@ -34,6 +34,18 @@ public sealed class CHostRun : IDisposable
 	public string SaveDir { get { return Path.Combine(MemDir, "Save"); } }
 
 	/// <summary>
+	/// The commands that log account tester in from the login window and give the town wait_ frames,
+	/// followed by commands_.
+	/// </summary>
+	public static List<string> LogIn(int wait_, params string[] commands_)
+	{
+		List<string> all = new List<string> { "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
+			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait " + wait_ };
+		all.AddRange(commands_);
+		return all;
+	}
+
+	/// <summary>
 	/// The screens the host printed: the first after start-up, then one a command.
 	/// </summary>
 	public List<string> Run(params string[] commands_)

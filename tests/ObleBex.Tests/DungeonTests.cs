@@ -19,10 +19,9 @@ public class DungeonTests
 	// alone, then runs commands_.
 	static List<string> Enter(CHostRun run_, int cell_, params string[] commands_)
 	{
-		List<string> commands = new List<string> { "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300",
-			"click MainTopRightWin/Dungeon", "wait 10", "click FieldFrontWin/FieldFront/DG_Gruop/DG0_" + cell_ + "/DG_Btn", "wait 10",
-			"click DungeonEnterWin/DungeonEnter/Dungeon", "click DungeonSoldierRentalPopUpWin/DungeonSoldierRentalPopUp/Botton_In" };
+		List<string> commands = CHostRun.LogIn(300, "click MainTopRightWin/Dungeon", "wait 10",
+			"click FieldFrontWin/FieldFront/DG_Gruop/DG0_" + cell_ + "/DG_Btn", "wait 10",
+			"click DungeonEnterWin/DungeonEnter/Dungeon", "click DungeonSoldierRentalPopUpWin/DungeonSoldierRentalPopUp/Botton_In");
 		commands.AddRange(commands_);
 		return run_.Run(commands.ToArray());
 	}
@@ -120,10 +119,9 @@ public class DungeonTests
 			run.MemServer.MemSweepTicketCode = SWEEP_TICKET;
 			run.MemServer.MemDefaultZoneExp = 30;
 			run.MemServer.MemDefaultZoneMoney = 50;
-			List<string> screens = run.Run("click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-				"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300",
-				"click MainTopRightWin/Dungeon", "wait 10", "click FieldFrontWin/FieldFront/DG_Gruop/DG0_0/DG_Btn", "wait 10",
-				"click DungeonEnterWin/DungeonEnter/Item_Info/SweepGroup/BtnOne", "click PopupWin/PopUp/Type_1/btn_ok", "wait 200");
+			List<string> screens = run.Run(CHostRun.LogIn(300, "click MainTopRightWin/Dungeon", "wait 10",
+				"click FieldFrontWin/FieldFront/DG_Gruop/DG0_0/DG_Btn", "wait 10",
+				"click DungeonEnterWin/DungeonEnter/Item_Info/SweepGroup/BtnOne", "click PopupWin/PopUp/Type_1/btn_ok", "wait 200").ToArray());
 			string entry = screens[8], confirm = screens[9], reward = screens[11];
 			Assert.True(entry.Contains("SweepGroup/TicketCnt:  x2"), run.MemLog);
 			Assert.Contains("SweepGroup/Count: Sweeps left: 2 / 3", entry);

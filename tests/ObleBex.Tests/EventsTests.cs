@@ -21,11 +21,7 @@ public class EventsTests
 	// Logs in and runs commands_ in the town; the screens from the town on.
 	static List<string> InTown(CHostRun run_, params string[] commands_)
 	{
-		List<string> all = new List<string> {
-			"click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester",
-			"click GUI_LoginWin/GUI_Login/Login/OK",
-			"wait 400" };
+		List<string> all = CHostRun.LogIn(400);
 		all.AddRange(commands_);
 		List<string> screens = run_.Run(all.ToArray());
 		return screens.GetRange(screens.Count - 1 - commands_.Length, commands_.Length + 1);

@@ -44,12 +44,7 @@ public class ExchangeTests
 	// server's replies; the screens from the exchange on, one a command.
 	static List<string> InExchange(CHostRun run_, params string[] commands_)
 	{
-		List<string> all = new List<string> {
-			"click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester",
-			"click GUI_LoginWin/GUI_Login/Login/OK",
-			"wait 300",
-			"click MainBottomRightWin/MainMenu_Clipping/MainMenu/ExChange", "wait 15" };
+		List<string> all = CHostRun.LogIn(300, "click MainBottomRightWin/MainMenu_Clipping/MainMenu/ExChange", "wait 15");
 		foreach (string command in commands_)
 			all.AddRange(new string[] { command, "wait 15" });
 		List<string> screens = run_.Run(all.ToArray());

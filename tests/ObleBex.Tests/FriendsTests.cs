@@ -13,15 +13,7 @@ public class FriendsTests
 	const string PopupOk = "click PopupWin/PopUp/Type_1/btn_ok";
 	// Frames for a server's answer to arrive.
 	const string Reply = "wait 10";
-	static readonly string[] ToFriendBox =
-	{
-		"click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-		"type GUI_LoginWin/GUI_Login/Login/Login_ID tester",
-		"click GUI_LoginWin/GUI_Login/Login/OK",
-		"wait 200",
-		"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Friend",
-		Reply,
-	};
+	static readonly string[] ToFriendBox = CHostRun.LogIn(200, "click MainBottomRightWin/MainMenu_Clipping/MainMenu/Friend", Reply).ToArray();
 
 	// Hero (account tester, already counted for today's attendance) and three others.
 	static CServerCharacter Seed(CGameServer server_, out CServerCharacter carol_, out CServerCharacter buddy_, out CServerCharacter dave_)

@@ -28,13 +28,8 @@ public class GachaTests
 	// Logs in, opens the shop's tickets tab and runs commands_; the screens of commands_.
 	static List<string> InTickets(CHostRun run_, params string[] commands_)
 	{
-		List<string> all = new List<string> {
-			"click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester",
-			"click GUI_LoginWin/GUI_Login/Login/OK",
-			"wait 400",
-			"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Shop",
-			"click Shop_NormalWin/Shop_Normal/ScrollGroup/Tab2" };
+		List<string> all = CHostRun.LogIn(400, "click MainBottomRightWin/MainMenu_Clipping/MainMenu/Shop",
+			"click Shop_NormalWin/Shop_Normal/ScrollGroup/Tab2");
 		all.AddRange(commands_);
 		List<string> screens = run_.Run(all.ToArray());
 		return screens.GetRange(screens.Count - commands_.Length, commands_.Length);

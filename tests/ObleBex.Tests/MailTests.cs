@@ -19,9 +19,7 @@ public class MailTests
 	// Logs in, waits for the town to take touches and opens the mailbox, then runs commands_.
 	static List<string> OpenMailBox(CHostRun run_, params string[] commands_)
 	{
-		List<string> commands = new List<string> { "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300",
-			"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Mail", "wait 10" };
+		List<string> commands = CHostRun.LogIn(300, "click MainBottomRightWin/MainMenu_Clipping/MainMenu/Mail", "wait 10");
 		commands.AddRange(commands_);
 		return run_.Run(commands.ToArray());
 	}

@@ -17,10 +17,8 @@ public class RankBattleTests
 	// runs commands_.
 	static List<string> FindRival(CHostRun run_, params string[] commands_)
 	{
-		List<string> commands = new List<string> { "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300",
-			"click MainTopRightWin/PvP", "wait 10", "click RankBattleWin/Ready_Btn",
-			"click DungeonEnterWin/DungeonEnter/RankBattle_Info/ReadtBtn", "wait 10" };
+		List<string> commands = CHostRun.LogIn(300, "click MainTopRightWin/PvP", "wait 10", "click RankBattleWin/Ready_Btn",
+			"click DungeonEnterWin/DungeonEnter/RankBattle_Info/ReadtBtn", "wait 10");
 		commands.AddRange(commands_);
 		return run_.Run(commands.ToArray());
 	}

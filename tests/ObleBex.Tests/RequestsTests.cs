@@ -29,12 +29,7 @@ public class RequestsTests
 	// commands_; the screens from the window on.
 	static List<string> InRequests(CHostRun run_, params string[] commands_)
 	{
-		List<string> all = new List<string> {
-			"click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester",
-			"click GUI_LoginWin/GUI_Login/Login/OK",
-			"wait 400",
-			"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Request", "wait 20" };
+		List<string> all = CHostRun.LogIn(400, "click MainBottomRightWin/MainMenu_Clipping/MainMenu/Request", "wait 20");
 		all.AddRange(commands_);
 		List<string> screens = run_.Run(all.ToArray());
 		return screens.GetRange(screens.Count - 1 - commands_.Length, commands_.Length + 1);

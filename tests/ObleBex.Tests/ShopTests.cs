@@ -24,12 +24,7 @@ public class ShopTests
 	// Logs in, opens the shop from the main menu and runs commands_; the screens from the shop on.
 	static List<string> InShop(CHostRun run_, params string[] commands_)
 	{
-		List<string> all = new List<string> {
-			"click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester",
-			"click GUI_LoginWin/GUI_Login/Login/OK",
-			"wait 400",
-			"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Shop" };
+		List<string> all = CHostRun.LogIn(400, "click MainBottomRightWin/MainMenu_Clipping/MainMenu/Shop");
 		all.AddRange(commands_);
 		List<string> screens = run_.Run(all.ToArray());
 		return screens.GetRange(screens.Count - 1 - commands_.Length, commands_.Length + 1);

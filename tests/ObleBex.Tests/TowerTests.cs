@@ -16,10 +16,8 @@ public class TowerTests
 	// commands_.
 	static List<string> Enter(CHostRun run_, params string[] commands_)
 	{
-		List<string> commands = new List<string> { "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300",
-			"click MainTopRightWin/Tower", "click InfinityTower_BackWin/Tower/EnterBtn",
-			"click DungeonEnterWin/DungeonEnter/Dungeon" };
+		List<string> commands = CHostRun.LogIn(300, "click MainTopRightWin/Tower", "click InfinityTower_BackWin/Tower/EnterBtn",
+			"click DungeonEnterWin/DungeonEnter/Dungeon");
 		commands.AddRange(commands_);
 		return run_.Run(commands.ToArray());
 	}
