@@ -81,6 +81,8 @@ namespace GameServer
 		public uint MemWorldBossZoneCode = 9001;
 		public uint MemRankBattleZoneCode = 9501;
 		public uint MemTowerZoneCode = 8000;
+		// The fields: zones shared like the town, where the characters see each other.
+		public List<uint> MemFieldZoneCodes = new List<uint>();
 
 		// The equipment of the client's collection book (its EquipCollection rows): a first one
 		// held is announced as collected.

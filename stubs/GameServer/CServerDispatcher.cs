@@ -301,7 +301,7 @@ namespace GameServer
 		private List<CServerSession> ZonePeers(uint zone_, CServerSession except_)
 		{
 			List<CServerSession> list = new List<CServerSession>();
-			if (zone_ != MemServer.MemTownZoneCode)
+			if (zone_ != MemServer.MemTownZoneCode && false == MemServer.MemFieldZoneCodes.Contains(zone_))
 				return list;
 
 			foreach (CServerSession session in MemServer.Sessions())

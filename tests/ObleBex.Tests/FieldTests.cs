@@ -4,6 +4,8 @@ using Xunit;
 
 public class FieldTests
 {
+	const uint FIELD = 2000;
+
 	// An account whose character goes straight to the town, without the attendance window.
 	static CServerCharacter Seed(CHostRun run_)
 	{
@@ -44,6 +46,25 @@ public class FieldTests
 			Assert.DoesNotContain("FieldBackWin", town);
 			Assert.DoesNotContain("FieldFrontWin", town);
 			Assert.Contains("MainTopRightWin", town);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
+
+	[Fact]
+	public void The_field_on_the_map_leads_into_the_field_frame_where_the_server_keeps_the_hero()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter c = Seed(run);
+			List<string> screens = OpenMap(run, "click FieldBackWin/Field_1/MoveRight", "click FieldFrontWin/FieldFront/DG_Gruop/DG0_0/DG_Btn", "wait 10",
+				"click DungeonEnterWin/DungeonEnter/Dungeon", "click DungeonSoldierRentalPopUpWin/DungeonSoldierRentalPopUp/Botton_In", "wait 300");
+			string map = screens[7], entry = screens[9], field = screens[screens.Count - 1];
+			Assert.True(map.Contains("FieldFront/DG_Gruop/DG0_0/DG_Btn/Text_Group/Normal_text: Green meadow"), run.MemLog);
+			Assert.Contains("DungeonEnter/Dungeon_Info/Dungeon_Title: Green meadow", entry);
+			Assert.Equal(FIELD, c.MemZoneCode);
+			Assert.Contains("MyInfo/Name: Hero", field);
+			Assert.DoesNotContain("FieldBackWin", field);
+			Assert.DoesNotContain("DungeonEnterWin", field);
 			Assert.DoesNotContain("Exception", run.MemLog);
 		}
 	}
