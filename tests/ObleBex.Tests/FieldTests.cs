@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
 using GameServer;
 using Xunit;
 
@@ -14,15 +17,19 @@ public class FieldTests
 		return c;
 	}
 
-	// Logs in, opens the dungeon map from the town, then runs commands_.
-	static List<string> OpenMap(CHostRun run_, params string[] commands_)
+	// Logs in as id_, opens the dungeon map from the town, then runs commands_.
+	static string[] Map(string id_, params string[] commands_)
 	{
 		List<string> commands = new List<string> { "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300",
+			"type GUI_LoginWin/GUI_Login/Login/Login_ID " + id_, "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300",
 			"click MainTopRightWin/Dungeon", "wait 10" };
 		commands.AddRange(commands_);
-		return run_.Run(commands.ToArray());
+		return commands.ToArray();
 	}
+
+	// From the map into the field, the first cell of the second page, entered alone.
+	static readonly string[] IntoField = { "click FieldBackWin/Field_1/MoveRight", "click FieldFrontWin/FieldFront/DG_Gruop/DG0_0/DG_Btn", "wait 10",
+		"click DungeonEnterWin/DungeonEnter/Dungeon", "click DungeonSoldierRentalPopUpWin/DungeonSoldierRentalPopUp/Botton_In", "wait 300" };
 
 	[Fact]
 	public void The_map_turns_its_pages_picks_a_difficulty_and_goes_back_to_the_town()
@@ -30,8 +37,8 @@ public class FieldTests
 		using (CHostRun run = new CHostRun())
 		{
 			Seed(run);
-			List<string> screens = OpenMap(run, "click FieldBackWin/Field_1/MoveRight", "click FieldBackWin/Field_1/MoveRight",
-				"click FieldFrontWin/FieldFront/SortClass", "click FieldSortWin/MultiDrop/Select2", "click MainStatusWin/Panel/BackBtn", "wait 5");
+			List<string> screens = run.Run(Map("tester", "click FieldBackWin/Field_1/MoveRight", "click FieldBackWin/Field_1/MoveRight",
+				"click FieldFrontWin/FieldFront/SortClass", "click FieldSortWin/MultiDrop/Select2", "click MainStatusWin/Panel/BackBtn", "wait 5"));
 			string map = screens[6], second = screens[7], first = screens[8], sort = screens[9], picked = screens[10], town = screens[12];
 			Assert.True(map.Contains("Field_1/Title/text: 1. Green hills"), run.MemLog);
 			Assert.Contains("Field_1/BottomMenu/Shop/Label: Shop", map);
@@ -51,21 +58,40 @@ public class FieldTests
 	}
 
 	[Fact]
-	public void The_field_on_the_map_leads_into_the_field_frame_where_the_server_keeps_the_hero()
+	public void The_field_on_the_map_leads_into_the_field_where_two_players_are_placed_around_each_other()
 	{
 		using (CHostRun run = new CHostRun())
+		using (CHostRun buddy = new CHostRun())
 		{
 			CServerCharacter c = Seed(run);
-			List<string> screens = OpenMap(run, "click FieldBackWin/Field_1/MoveRight", "click FieldFrontWin/FieldFront/DG_Gruop/DG0_0/DG_Btn", "wait 10",
-				"click DungeonEnterWin/DungeonEnter/Dungeon", "click DungeonSoldierRentalPopUpWin/DungeonSoldierRentalPopUp/Botton_In", "wait 300");
-			string map = screens[7], entry = screens[9], field = screens[screens.Count - 1];
+			CServerCharacter b = run.MemServer.AddCharacter(run.MemServer.AddAccount("other"), "Buddy", 2);
+			b.MemLastAttendance = System.DateTime.Now;
+			run.MemServer.MemFieldZoneCodes.Add(FIELD);
+			// Buddy's client goes to run's server.
+			string verDir = Path.Combine(buddy.PatchDir, "VerDir.dat");
+			Encoding utf16 = new UnicodeEncoding(false, false);
+			File.WriteAllText(verDir, File.ReadAllText(verDir, utf16).Replace(",127.0.0.1," + buddy.MemServer.MemPort + ",", ",127.0.0.1," + run.MemServer.MemPort + ","), utf16);
+			List<string> heard = null;
+			List<string> commands = new List<string>(IntoField);
+			commands.Add("wait 600");
+			Thread other = new Thread(() => heard = buddy.Run(Map("other", commands.ToArray())));
+			other.Start();
+			commands = new List<string>(IntoField);
+			commands.AddRange(new string[] { "wait 200", "click MainTopLeftWin/Chatting", "type ChattingWin/Chat_InputText_WisperText Hello field",
+				"submit ChattingWin/Chat_InputText_WisperText" });
+			List<string> screens = run.Run(Map("tester", commands.ToArray()));
+			other.Join();
+			string map = screens[7], entry = screens[9], field = screens[12];
 			Assert.True(map.Contains("FieldFront/DG_Gruop/DG0_0/DG_Btn/Text_Group/Normal_text: Green meadow"), run.MemLog);
 			Assert.Contains("DungeonEnter/Dungeon_Info/Dungeon_Title: Green meadow", entry);
-			Assert.Equal(FIELD, c.MemZoneCode);
 			Assert.Contains("MyInfo/Name: Hero", field);
 			Assert.DoesNotContain("FieldBackWin", field);
 			Assert.DoesNotContain("DungeonEnterWin", field);
+			Assert.Equal(FIELD, c.MemZoneCode);
+			Assert.Equal(FIELD, b.MemZoneCode);
+			Assert.True(heard[heard.Count - 1].Contains("Chat_OneLine/Chat_InputText/UI_ChatInput_Text: Hero : Hello field"), buddy.MemLog);
 			Assert.DoesNotContain("Exception", run.MemLog);
+			Assert.DoesNotContain("Exception", buddy.MemLog);
 		}
 	}
 }
