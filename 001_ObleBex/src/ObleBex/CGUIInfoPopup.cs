@@ -15,6 +15,7 @@ namespace ObleBex
 		private GameObject MemSubWindow;
 
 		private string MemNick = string.Empty;
+		private int MemLevelValue;
 
 		public CGUIInfoPopup()
 		{
@@ -36,6 +37,8 @@ namespace ObleBex
 		public void SetUserInfo(int level_, string nickname_)
 		{
 			MemNick = null == nickname_ ? string.Empty : nickname_;
+			// Kept for Open: the first call comes before the window is loaded.
+			MemLevelValue = level_;
 			if (null != MemLevel)
 			{
 				MemLevel.text = level_.ToString();
@@ -57,6 +60,7 @@ namespace ObleBex
 		public override void Open()
 		{
 			base.Open();
+			SetUserInfo(MemLevelValue, MemNick);
 			SubWindowActive(true);
 			global::CNGUIMngr.GetInstance.ADDCloseDelegate(MemWin.name, Close);
 		}

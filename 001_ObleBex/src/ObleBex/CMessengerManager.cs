@@ -369,6 +369,10 @@ namespace ObleBex
 						{
 							CNGUIMngr.GetInstance.OpenGUI("FreindListWin");
 						}
+						else if (AsyncSocketSampleApp.FrmClient.eUIConnectionFrinedState.UI_CHAT_WISPER == asked)
+						{
+							CNGUIMngr.GetInstance.OpenGUI("UserInfoGroupWin");
+						}
 					}
 					return true;
 
