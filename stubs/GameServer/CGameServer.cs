@@ -52,6 +52,8 @@ namespace GameServer
 		public Dictionary<string, CServerMail> MemCoupons = new Dictionary<string, CServerMail>();
 		// The billing events running (X2G_EVENT_STATE_NOTIFY after the loads); a purchase stays the store's.
 		public List<eEVENT_TYPE> MemBillingEvents = new List<eEVENT_TYPE>();
+		// The game events the event info popup pages through.
+		public List<_stGameEvent> MemGameEvents = new List<_stGameEvent>();
 		// The lucky box: its shop code, the gold key one box costs, and what a box may hold (one drawn
 		// a box).
 		public ushort MemLuckyBoxShopCode = 60;
@@ -119,6 +121,8 @@ namespace GameServer
 		public ushort MemSweepTicketCode = 0;
 		public int MemDefaultZoneExp = 100;
 		public int MemDefaultZoneMoney = 100;
+		// The exp each level takes (the patch's Exp rows: level 2 starts at 200).
+		public int MemLevelExp = 200;
 		public int MemFriendHonorGift = 10;
 		public int MemMaxFriends = 30;
 		// The result window shows a loss as -10.

@@ -97,6 +97,19 @@ namespace GameServer
 			return targets;
 		}
 
+		// The level the character's exp has reached (one a MemLevelExp), told when it rose.
+		private void LevelUp(CServerSession s_)
+		{
+			CServerCharacter c = s_.MemCharacter;
+			int level = Math.Min(byte.MaxValue, 1 + c.MemExp / Math.Max(1, MemServer.MemLevelExp));
+			if (level <= c.MemLevel)
+				return;
+			c.MemLevel = (byte)level;
+			X2G_CH_LEVEL_UP_ACK ack = New<X2G_CH_LEVEL_UP_ACK>();
+			ack.levelupobject.Add(new _stLevelupObject { id_ = c.MemCharPk, level_ = c.MemLevel, exp_ = c.MemExp, satiation = c.MemSatiation, maxsatiation = c.MemSatiation });
+			s_.Send(PACKET.X2G_CH_LEVEL_UP_ACK, ack);
+		}
+
 		// The clear of the dungeon the character is in; the client waits for X2G_BT_ZONEREWARD_ACK.
 		private void OnBattleReward(CServerSession s_, CNewMassage m_)
 		{
@@ -120,6 +133,7 @@ namespace GameServer
 			ack.zoneexp = reward.MemExp;
 			ack.zonemoney = reward.MemMoney;
 			s_.Send(PACKET.X2G_BT_ZONEREWARD_ACK, ack);
+			LevelUp(s_);
 		}
 
 		// Raw: byte box (1 when the second chest was bought). Back to the town, with the money after.
@@ -197,6 +211,7 @@ namespace GameServer
 			}
 			ack.sweepcount = c.MemClearedZones[req.zonecode];
 			s_.Send(PACKET.X2G_BT_SWEEP_ACK, ack);
+			LevelUp(s_);
 
 			if (null != ticket)
 			{

@@ -213,6 +213,7 @@ namespace GameServer
 			Body<X2G_ET_EVENT_LIST_REQ>(s_, m_);
 			X2G_ET_EVENT_LIST_ACK ack = New<X2G_ET_EVENT_LIST_ACK>();
 			ack.result = RESULT_T.SUCCESS;
+			ack.lstGameEvent.AddRange(MemServer.MemGameEvents);
 			s_.Send(PACKET.X2G_ET_EVENT_LIST_ACK, ack);
 		}
 
