@@ -83,11 +83,21 @@ public class UIScrollView2 : UIScrollView
 
 		Transform parent = RowParent();
 
+		// A row that the view holds (a child "Item" of the grid: the children a row walks by name)
+		// is copied for each row; else the rows are blank.
+		GameObject row = null;
+		for (int i = 0; i < parent.childCount; ++i)
+		{
+			if ("Item" == parent.GetChild(i).name)
+				row = parent.GetChild(i).gameObject;
+		}
+
 		while (MemList.Count < count_)
 		{
 			UIListItem item = new UIListItem();
 			item.Index = MemList.Count;
-			item.Target = new GameObject("Item" + item.Index);
+			item.Target = null == row ? new GameObject() : (GameObject)Object.Instantiate(row);
+			item.Target.name = "Item" + item.Index;
 			item.Target.transform.parent = parent;
 			MemList.Add(item);
 		}
