@@ -8,6 +8,8 @@ namespace GameServer
 		// eACHIEVEMENT_STATUS_TYPE: 1 in progress, 2 reached, 3 rewarded.
 		public byte MemStatus = (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_PROGRESS;
 		public uint MemValue;
+		// The dungeon clears that reach it, counted in MemValue (0: clears don't count).
+		public uint MemClearGoal;
 		// ObleBex.ACHIEVEMENT_REWARD_TYPE: 1 money, 2 honor points, 3 cash, 4 title.
 		public byte MemRewardType = (byte)ObleBex.ACHIEVEMENT_REWARD_TYPE.MONEY;
 		public uint MemRewardValue;

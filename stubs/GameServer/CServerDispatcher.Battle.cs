@@ -110,6 +110,23 @@ namespace GameServer
 			s_.Send(PACKET.X2G_CH_LEVEL_UP_ACK, ack);
 		}
 
+		// count_ clears for the achievements that count them; those they change are told.
+		private void CountClears(CServerSession s_, int count_)
+		{
+			X2G_AC_CHAR_ACHIEVEMENT_UPDATE_ACK ack = New<X2G_AC_CHAR_ACHIEVEMENT_UPDATE_ACK>();
+			foreach (CServerAchievement achievement in s_.MemCharacter.MemAchievements)
+			{
+				if (0 == achievement.MemClearGoal || (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_PROGRESS != achievement.MemStatus)
+					continue;
+				achievement.MemValue = Math.Min(achievement.MemClearGoal, achievement.MemValue + (uint)count_);
+				if (achievement.MemClearGoal == achievement.MemValue)
+					achievement.MemStatus = (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_SUCCESS;
+				ack.vecAchievement.Add(achievement.ToData());
+			}
+			if (0 < ack.vecAchievement.Count)
+				s_.Send(PACKET.X2G_AC_CHAR_ACHIEVEMENT_UPDATE_ACK, ack);
+		}
+
 		// The clear of the dungeon the character is in; the client waits for X2G_BT_ZONEREWARD_ACK.
 		private void OnBattleReward(CServerSession s_, CNewMassage m_)
 		{
@@ -134,6 +151,7 @@ namespace GameServer
 			ack.zonemoney = reward.MemMoney;
 			s_.Send(PACKET.X2G_BT_ZONEREWARD_ACK, ack);
 			LevelUp(s_);
+			CountClears(s_, 1);
 		}
 
 		// Raw: byte box (1 when the second chest was bought). Back to the town, with the money after.
@@ -212,6 +230,7 @@ namespace GameServer
 			ack.sweepcount = c.MemClearedZones[req.zonecode];
 			s_.Send(PACKET.X2G_BT_SWEEP_ACK, ack);
 			LevelUp(s_);
+			CountClears(s_, count);
 
 			if (null != ticket)
 			{

@@ -27,14 +27,17 @@ public class NoticesTests
 	}
 
 	[Fact]
-	public void A_won_dungeon_that_levels_the_hero_shows_the_level_up_and_back_in_the_town_the_boss_it_found()
+	public void A_won_dungeon_shows_the_level_up_and_the_achievement_it_reached_and_back_in_the_town_the_boss_it_found()
 	{
 		using (CHostRun run = new CHostRun())
 		{
 			CServerCharacter c = Seed(run);
 			run.MemServer.MemDefaultZoneExp = run.MemServer.MemLevelExp;
-			// The hero fells the slimes on its own (Auto); the level-up notice shows for 3 s, so the
-			// battle is watched a second at a time.
+			CServerAchievement hunt = c.AddAchievement(101, (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_PROGRESS, 1, 100);
+			hunt.MemValue = 2;
+			hunt.MemClearGoal = 3;
+			// The hero fells the slimes on its own (Auto); the level-up notice and the achievement
+			// banner show for a few seconds, so the battle is watched a second at a time.
 			List<string> commands = new List<string> { "click MainTopRightWin/Dungeon", "wait 10",
 				"click FieldFrontWin/FieldFront/DG_Gruop/DG0_0/DG_Btn", "wait 10", "click DungeonEnterWin/DungeonEnter/Dungeon",
 				"click DungeonSoldierRentalPopUpWin/DungeonSoldierRentalPopUp/Botton_In", "wait 150", "click BattleTopRightWin/Panel/Auto" };
@@ -45,6 +48,7 @@ public class NoticesTests
 			List<string> screens = Town(run, commands.ToArray());
 			string town = screens[screens.Count - 3], later = screens[screens.Count - 1];
 			Assert.True(First(screens, "LevelUpTextWin").Contains("LevelUpTextWin]\n  Text: Level up!"), run.MemLog);
+			Assert.True(First(screens, "AchievementNoticeWin").Contains("AchievementNoticeWin]\n  Achievement/Text: Daily hunt\n  Achievement/TitleText: Achievement reached!"), run.MemLog);
 			Assert.True(town.Contains("MyInfo/Level: 2"), run.MemLog);
 			Assert.Contains("FindWorldBoss/name: Stone giant", town);
 			Assert.Contains("FindWorldBoss/level: Lv.2", town);
@@ -52,6 +56,7 @@ public class NoticesTests
 			Assert.DoesNotContain("FindWorldBossWin", later);
 			Assert.Equal(2, c.MemLevel);
 			Assert.Equal(c, run.MemServer.MemBossRooms[0].MemOwner);
+			Assert.Equal((byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_SUCCESS, hunt.MemStatus);
 			Assert.DoesNotContain("Exception", run.MemLog);
 		}
 	}
