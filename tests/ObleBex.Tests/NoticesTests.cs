@@ -15,10 +15,7 @@ public class NoticesTests
 	// Logs in, waits for the town to take touches, then runs commands_.
 	static List<string> Town(CHostRun run_, params string[] commands_)
 	{
-		List<string> commands = new List<string> { "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester", "click GUI_LoginWin/GUI_Login/Login/OK", "wait 300" };
-		commands.AddRange(commands_);
-		return run_.Run(commands.ToArray());
+		return run_.Run(CHostRun.LogIn(300, commands_).ToArray());
 	}
 
 	static string First(List<string> screens_, string text_)
