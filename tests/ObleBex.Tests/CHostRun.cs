@@ -25,9 +25,24 @@ public sealed class CHostRun : IDisposable
 		int port = MemServer.Start("127.0.0.1", 0);
 		CopyFolder(Path.Combine(RepoRoot(), "data"), Path.Combine(MemDir, "data"));
 		// The shipped list names the server stand-in's default port.
+		PointServerList(7000, port);
+	}
+
+	/// <summary>
+	/// A second client on run_'s server: its own folders, its server list naming run_'s port.
+	/// </summary>
+	public static CHostRun Beside(CHostRun run_)
+	{
+		CHostRun other = new CHostRun();
+		other.PointServerList(other.MemServer.MemPort, run_.MemServer.MemPort);
+		return other;
+	}
+
+	private void PointServerList(int from_, int to_)
+	{
 		string verDir = Path.Combine(PatchDir, "VerDir.dat");
 		Encoding utf16 = new UnicodeEncoding(false, false);
-		File.WriteAllText(verDir, File.ReadAllText(verDir, utf16).Replace(",127.0.0.1,7000,", ",127.0.0.1," + port + ","), utf16);
+		File.WriteAllText(verDir, File.ReadAllText(verDir, utf16).Replace(",127.0.0.1," + from_ + ",", ",127.0.0.1," + to_ + ","), utf16);
 	}
 
 	public string PatchDir { get { return Path.Combine(MemDir, "data/Patch"); } }

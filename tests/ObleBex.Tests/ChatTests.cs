@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text;
 using System.Threading;
 using GameServer;
 using Xunit;
@@ -26,16 +24,6 @@ public class ChatTests
 		buddy.MemLastAttendance = DateTime.Now;
 	}
 
-	// A second client on run_'s server: its own folders, its server list naming run_'s port.
-	static CHostRun Beside(CHostRun run_)
-	{
-		CHostRun other = new CHostRun();
-		string verDir = Path.Combine(other.PatchDir, "VerDir.dat");
-		Encoding utf16 = new UnicodeEncoding(false, false);
-		File.WriteAllText(verDir, File.ReadAllText(verDir, utf16).Replace(",127.0.0.1," + other.MemServer.MemPort + ",", ",127.0.0.1," + run_.MemServer.MemPort + ","), utf16);
-		return other;
-	}
-
 	// Buddy logs in beside Hero's commands and stays in the town until Hero is done.
 	static List<string> RunWithBuddy(CHostRun run_, CHostRun buddy_, params string[] heroCommands_)
 	{
@@ -51,7 +39,7 @@ public class ChatTests
 	public void A_line_sent_in_the_town_shows_in_the_All_tab_and_on_the_others_one_line_chat()
 	{
 		using (CHostRun run = new CHostRun())
-		using (CHostRun buddy = Beside(run))
+		using (CHostRun buddy = CHostRun.Beside(run))
 		{
 			Seed(run.MemServer);
 			List<string> last = RunWithBuddy(run, buddy, Channel, "type GUI_LoginWin/GUI_Login/Login/Login_ID tester", Ok, ToTown,
@@ -69,7 +57,7 @@ public class ChatTests
 	public void A_whisper_from_the_friend_list_shows_once_in_the_whisper_tab_and_reaches_the_friend()
 	{
 		using (CHostRun run = new CHostRun())
-		using (CHostRun buddy = Beside(run))
+		using (CHostRun buddy = CHostRun.Beside(run))
 		{
 			Seed(run.MemServer);
 			List<string> last = RunWithBuddy(run, buddy, Channel, "type GUI_LoginWin/GUI_Login/Login/Login_ID tester", Ok, ToTown,

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Text;
 using System.Threading;
 using GameServer;
 using Xunit;
@@ -61,20 +59,17 @@ public class FieldTests
 	public void The_field_on_the_map_leads_into_the_field_where_two_players_are_placed_around_each_other()
 	{
 		using (CHostRun run = new CHostRun())
-		using (CHostRun buddy = new CHostRun())
+		using (CHostRun buddy = CHostRun.Beside(run))
 		{
 			CServerCharacter c = Seed(run);
 			CServerCharacter b = run.MemServer.AddCharacter(run.MemServer.AddAccount("other"), "Buddy", 2);
 			b.MemLastAttendance = System.DateTime.Now;
 			run.MemServer.MemFieldZoneCodes.Add(FIELD);
-			// Buddy's client goes to run's server.
-			string verDir = Path.Combine(buddy.PatchDir, "VerDir.dat");
-			Encoding utf16 = new UnicodeEncoding(false, false);
-			File.WriteAllText(verDir, File.ReadAllText(verDir, utf16).Replace(",127.0.0.1," + buddy.MemServer.MemPort + ",", ",127.0.0.1," + run.MemServer.MemPort + ","), utf16);
 			List<string> heard = null;
 			List<string> commands = new List<string>(IntoField);
 			commands.Add("wait 600");
-			Thread other = new Thread(() => heard = buddy.Run(Map("other", commands.ToArray())));
+			string[] others = Map("other", commands.ToArray());
+			Thread other = new Thread(() => heard = buddy.Run(others));
 			other.Start();
 			commands = new List<string>(IntoField);
 			commands.AddRange(new string[] { "wait 200", "click MainTopLeftWin/Chatting", "type ChattingWin/Chat_InputText_WisperText Hello field",

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text;
 using System.Threading;
 using GameServer;
 using Xunit;
@@ -16,21 +14,11 @@ public class UserInfoTests
 	// Frames for a server's answer to arrive.
 	const string Reply = "wait 10";
 
-	// A second client on run_'s server: its own folders, its server list naming run_'s port.
-	static CHostRun Beside(CHostRun run_)
-	{
-		CHostRun other = new CHostRun();
-		string verDir = Path.Combine(other.PatchDir, "VerDir.dat");
-		Encoding utf16 = new UnicodeEncoding(false, false);
-		File.WriteAllText(verDir, File.ReadAllText(verDir, utf16).Replace(",127.0.0.1," + other.MemServer.MemPort + ",", ",127.0.0.1," + run_.MemServer.MemPort + ","), utf16);
-		return other;
-	}
-
 	[Fact]
 	public void Another_players_name_in_the_chat_shows_their_level_lobby_and_gear()
 	{
 		using (CHostRun run = new CHostRun())
-		using (CHostRun carolRun = Beside(run))
+		using (CHostRun carolRun = CHostRun.Beside(run))
 		{
 			// Hero and Carol (a level 3 Warrior with her sword on and a Squire in her team), friends,
 			// both attended today.
