@@ -564,6 +564,35 @@ namespace GameServer
 				peer.Send(PACKET.X2G_WD_CHANGEMYCHAR_NTF, ntf);
 		}
 
+		// The job's chosen skills: slots 1 and 2 the main skills, 3 and 4 the support skills, each
+		// a 1-based place in the job's list of four.
+		private void OnChangeJobSlot(CServerSession s_, CNewMassage m_)
+		{
+			X2G_WD_CHANGEMYCHARSLOT_REQ req = Body<X2G_WD_CHANGEMYCHARSLOT_REQ>(s_, m_);
+			if (false == Playing(s_, PACKET.X2G_WD_CHANGEMYCHARSLOT_REQ))
+				return;
+
+			CServerCharacter c = s_.MemCharacter;
+			int index = c.MemJobs.FindIndex(p => p.code == req.charcode);
+			byte[] slots = { req.charskillslot1, req.charskillslot2, req.charskillslot3, req.charskillslot4 };
+			if (0 > index || Array.Exists(slots, p => p < 1 || p > 4) || slots[0] == slots[1] || slots[2] == slots[3])
+			{
+				Fail(s_, PACKET.X2G_WD_CHANGEMYCHARSLOT_REQ, FAIL_NOT_FOUND, "job " + req.charcode + " or its slots are not valid");
+				return;
+			}
+
+			_stCharCode job = c.MemJobs[index];
+			job.skillslot1 = slots[0];
+			job.skillslot2 = slots[1];
+			job.skillslot3 = slots[2];
+			job.skillslot4 = slots[3];
+			c.MemJobs[index] = job;
+
+			X2G_WD_CHANGEMYCHARSLOT_ACK ack = New<X2G_WD_CHANGEMYCHARSLOT_ACK>();
+			ack.result = RESULT_T.SUCCESS;
+			s_.Send(PACKET.X2G_WD_CHANGEMYCHARSLOT_ACK, ack);
+		}
+
 		private void OnTutorialEnd(CServerSession s_, CNewMassage m_)
 		{
 			X2G_TUTORIALEND_REQ req = Body<X2G_TUTORIALEND_REQ>(s_, m_);

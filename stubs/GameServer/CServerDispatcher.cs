@@ -60,6 +60,7 @@ namespace GameServer
 				case PACKET.X2G_WD_WORLD_LEAVE_REQ: OnWorldLeave(s_, m_); return true;
 				case PACKET.X2G_WD_ADD_MYCHAR_REQ: OnAddJob(s_, m_); return true;
 				case PACKET.X2G_WD_CHANGEMYCHAR_REQ: OnChangeJob(s_, m_); return true;
+				case PACKET.X2G_WD_CHANGEMYCHARSLOT_REQ: OnChangeJobSlot(s_, m_); return true;
 				case PACKET.X2G_TUTORIALEND_REQ: OnTutorialEnd(s_, m_); return true;
 				case PACKET.X2G_REVIEW_UPDATE_REQ: OnReview(s_, m_); return true;
 				case PACKET.X2G_UR_USER_LEVEL_REQ: OnUserLevel(s_, m_); return true;

@@ -313,9 +313,16 @@ namespace ObleBex
 			}
 
 			bool[] used = new bool[members_.Count];
+			bool any = false;
 
 			foreach (uint value in buff_.MemValueList)
 			{
+				// 0 is an empty value of the row's eight.
+				if (0 == value)
+				{
+					continue;
+				}
+				any = true;
 				bool found = false;
 				for (int i = 0; i < members_.Count; ++i)
 				{
@@ -338,7 +345,7 @@ namespace ObleBex
 				}
 			}
 
-			return true;
+			return any;
 		}
 
 		private uint GetValue(CTeamBuff.eTeamBuffType type_, CTeamMember member_)
