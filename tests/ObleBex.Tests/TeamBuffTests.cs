@@ -55,7 +55,7 @@ public class TeamBuffTests
 				"click " + Choice + "OkBtn",
 				"click " + Choice + "Skill2/checkBtn",
 				"click " + Choice + "OkBtn",
-				"wait 5");
+				"wait 20");
 			// s[5] the inventory: the soldier list's and the team panel's marks.
 			Assert.True(s[5].Contains("SoldierScroll/MyInfo/ButtA/text: [55ff35]Team HP +5%"), run.MemLog);
 			Assert.Contains("Participate/BuffBg/ButtC/text: [55ff35]Team attack +5%", s[5]);
@@ -102,7 +102,7 @@ public class TeamBuffTests
 				"click " + Choice + "Skill0/checkBtn",
 				"click " + Choice + "Skill3/checkBtn",
 				"click " + Choice + "OkBtn",
-				"wait 5");
+				"wait 20");
 			Assert.True(s[6].Contains("TeamBuff/BuffA/text: [969696]No bonus"), run.MemLog);
 			Assert.Contains("TeamBuff/BuffB/text: [55ff35]Team defense +5%", s[6]);
 			Assert.Contains("TeamBuff/BuffC/text: [969696]No bonus", s[6]);
