@@ -21,12 +21,7 @@ public class TeamBuffTests
 
 	static List<string> Run(CHostRun run_, params string[] commands_)
 	{
-		List<string> all = new List<string> {
-			"click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0",
-			"type GUI_LoginWin/GUI_Login/Login/Login_ID tester",
-			"click GUI_LoginWin/GUI_Login/Login/OK",
-			"wait 300",
-			"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Inventory" };
+		List<string> all = CHostRun.LogIn(300, "click MainBottomRightWin/MainMenu_Clipping/MainMenu/Inventory");
 		all.AddRange(commands_);
 		return run_.Run(all.ToArray());
 	}
