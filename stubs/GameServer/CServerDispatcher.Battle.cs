@@ -97,6 +97,36 @@ namespace GameServer
 			return targets;
 		}
 
+		// The level the character's exp has reached (one a MemLevelExp), told when it rose.
+		private void LevelUp(CServerSession s_)
+		{
+			CServerCharacter c = s_.MemCharacter;
+			int level = Math.Min(byte.MaxValue, 1 + c.MemExp / Math.Max(1, MemServer.MemLevelExp));
+			if (level <= c.MemLevel)
+				return;
+			c.MemLevel = (byte)level;
+			X2G_CH_LEVEL_UP_ACK ack = New<X2G_CH_LEVEL_UP_ACK>();
+			ack.levelupobject.Add(new _stLevelupObject { id_ = c.MemCharPk, level_ = c.MemLevel, exp_ = c.MemExp, satiation = c.MemSatiation, maxsatiation = c.MemSatiation });
+			s_.Send(PACKET.X2G_CH_LEVEL_UP_ACK, ack);
+		}
+
+		// count_ clears for the achievements that count them; those they change are told.
+		private void CountClears(CServerSession s_, int count_)
+		{
+			X2G_AC_CHAR_ACHIEVEMENT_UPDATE_ACK ack = New<X2G_AC_CHAR_ACHIEVEMENT_UPDATE_ACK>();
+			foreach (CServerAchievement achievement in s_.MemCharacter.MemAchievements)
+			{
+				if (0 == achievement.MemClearGoal || (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_PROGRESS != achievement.MemStatus)
+					continue;
+				achievement.MemValue = Math.Min(achievement.MemClearGoal, achievement.MemValue + (uint)count_);
+				if (achievement.MemClearGoal == achievement.MemValue)
+					achievement.MemStatus = (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_SUCCESS;
+				ack.vecAchievement.Add(achievement.ToData());
+			}
+			if (0 < ack.vecAchievement.Count)
+				s_.Send(PACKET.X2G_AC_CHAR_ACHIEVEMENT_UPDATE_ACK, ack);
+		}
+
 		// The clear of the dungeon the character is in; the client waits for X2G_BT_ZONEREWARD_ACK.
 		private void OnBattleReward(CServerSession s_, CNewMassage m_)
 		{
@@ -120,6 +150,8 @@ namespace GameServer
 			ack.zoneexp = reward.MemExp;
 			ack.zonemoney = reward.MemMoney;
 			s_.Send(PACKET.X2G_BT_ZONEREWARD_ACK, ack);
+			LevelUp(s_);
+			CountClears(s_, 1);
 		}
 
 		// Raw: byte box (1 when the second chest was bought). Back to the town, with the money after.
@@ -197,6 +229,8 @@ namespace GameServer
 			}
 			ack.sweepcount = c.MemClearedZones[req.zonecode];
 			s_.Send(PACKET.X2G_BT_SWEEP_ACK, ack);
+			LevelUp(s_);
+			CountClears(s_, count);
 
 			if (null != ticket)
 			{
