@@ -1018,12 +1018,13 @@ public class CNGUIMngr
 	}
 
 	/// <summary>
-	/// Closes the windows of the close list that are still shown and forgets the rest.
+	/// Closes the windows of the close list that are still shown and forgets the rest. The popup
+	/// stays: the lost-connection check calls this each frame and keeps its prompt there.
 	/// </summary>
 	public void ActiveTrueClose()
 	{
-		INGUICloseType[] entries = MemCloseUIList.ToArray();
-		MemCloseUIList.Clear();
+		INGUICloseType[] entries = MemCloseUIList.FindAll(p => CPopupManager.POPUP_WIN != p.MemName).ToArray();
+		MemCloseUIList.RemoveAll(p => CPopupManager.POPUP_WIN != p.MemName);
 		for (int i = entries.Length - 1; i >= 0; --i)
 		{
 			INGUIWin win;

@@ -69,9 +69,11 @@ namespace ObleBex
 			ReconnectBalance();
 		}
 
-		// The town waits behind the loading mark until its data has come again.
+		// The town waits behind its reconnect window and the loading mark until its data has come
+		// again.
 		public void GameDateRenewal()
 		{
+			CNGUIMngr.GetInstance.OpenGUI("ReConnectWin");
 			CNGUIMngr.GetInstance.OpenSmallLoad();
 		}
 
@@ -114,6 +116,7 @@ namespace ObleBex
 				UnityEngine.Time.timeScale = MemIsx2 ? 1.6f : 1.2f;
 			}
 
+			CNGUIMngr.GetInstance.CloseGUI("ReConnectWin");
 			MemIsx2 = false;
 			MemisReconnet = false;
 			MemTown = false;
