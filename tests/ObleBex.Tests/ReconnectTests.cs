@@ -5,7 +5,6 @@ using Xunit;
 
 public class ReconnectTests
 {
-	const string Login = "click GUI_LoginWin/GUI_Login/Login/OK";
 	const string Reconnect = "click PopupWin/PopUp/Type_1/btn_ok";
 
 	// Logs the seeded character in; drop_ cuts the connection from the server's side as soon as the
@@ -28,9 +27,7 @@ public class ReconnectTests
 		});
 		watch.IsBackground = true;
 		watch.Start();
-		List<string> commands = new List<string> { "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0", "type GUI_LoginWin/GUI_Login/Login/Login_ID tester", Login, "wait 300" };
-		commands.AddRange(commands_);
-		return run_.Run(commands.ToArray());
+		return run_.Run(CHostRun.LogIn(300, commands_).ToArray());
 	}
 
 	static CServerCharacter Seed(CHostRun run_)
