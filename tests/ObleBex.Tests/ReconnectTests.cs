@@ -12,8 +12,9 @@ public class ReconnectTests
 	// entered the world on, the dropped one first.
 	static List<string> Run(CHostRun run_, CServerCharacter c_, System.Action<CServerSession> drop_, List<CServerSession> entered_, params string[] commands_)
 	{
+		bool done = false;
 		Thread watch = new Thread(() => {
-			while (entered_.Count < 2)
+			while (false == done && entered_.Count < 2)
 			{
 				CServerSession s = run_.MemServer.FindSession(c_);
 				if (null != s && s.MemInWorld && false == entered_.Contains(s))
@@ -27,7 +28,9 @@ public class ReconnectTests
 		});
 		watch.IsBackground = true;
 		watch.Start();
-		return run_.Run(CHostRun.LogIn(300, commands_).ToArray());
+		List<string> screens = run_.Run(CHostRun.LogIn(300, commands_).ToArray());
+		done = true;
+		return screens;
 	}
 
 	static CServerCharacter Seed(CHostRun run_)
