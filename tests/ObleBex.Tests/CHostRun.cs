@@ -49,6 +49,17 @@ public sealed class CHostRun : IDisposable
 	public string SaveDir { get { return Path.Combine(MemDir, "Save"); } }
 
 	/// <summary>
+	/// Account tester's warrior name_, already checked in today (the attendance window would hold the
+	/// town's menu).
+	/// </summary>
+	public CServerCharacter AddHero(string name_)
+	{
+		CServerCharacter hero = MemServer.AddCharacter(MemServer.AddAccount("tester"), name_, 1);
+		hero.MemLastAttendance = DateTime.Now;
+		return hero;
+	}
+
+	/// <summary>
 	/// The commands that log account tester in from the login window and give the town wait_ frames,
 	/// followed by commands_.
 	/// </summary>

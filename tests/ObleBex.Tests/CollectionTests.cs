@@ -10,14 +10,6 @@ public class CollectionTests
 	const string Titles = "click MainBottomRightWin/MainMenu_Clipping/MainMenu/Title";
 	const string Back = "click MainStatusWin/Panel/BackBtn";
 
-	// An account whose hero goes straight to the town, already checked in today.
-	static CServerCharacter Seed(CHostRun run_)
-	{
-		CServerCharacter hero = run_.MemServer.AddCharacter(run_.MemServer.AddAccount("tester"), "Hero", 1);
-		hero.MemLastAttendance = DateTime.Now;
-		return hero;
-	}
-
 	static List<string> Run(CHostRun run_, params string[] commands_)
 	{
 		List<string> all = CHostRun.LogIn(300);
@@ -33,7 +25,7 @@ public class CollectionTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter hero = Seed(run);
+			CServerCharacter hero = run.AddHero("Hero");
 			hero.AddItem(1200);
 			hero.MemItemCollection.Add(1210);
 			hero.AddCard(3001);
@@ -98,7 +90,7 @@ public class CollectionTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter hero = Seed(run);
+			CServerCharacter hero = run.AddHero("Hero");
 			hero.MemTitleCode = 9001;
 			hero.AddTitle(9001, 2, 50);
 			hero.AddTitle(9002, 0, 20);
@@ -118,7 +110,7 @@ public class CollectionTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter hero = Seed(run);
+			CServerCharacter hero = run.AddHero("Hero");
 			hero.AddCard(3001);
 			hero.AddMail(eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_MERCENARY, 3002, 1, "A hunter");
 			hero.AddMail(eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_ITEM, 1290, 1, "A helm");

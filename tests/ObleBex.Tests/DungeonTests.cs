@@ -7,14 +7,6 @@ public class DungeonTests
 	const uint CAVE = 1001, DEN = 1002;
 	const ushort SWEEP_TICKET = 10710;
 
-	// An account whose character goes straight to the town, without the attendance window.
-	static CServerCharacter Seed(CHostRun run_)
-	{
-		CServerCharacter c = run_.MemServer.AddCharacter(run_.MemServer.AddAccount("tester"), "Hero", 1);
-		c.MemLastAttendance = System.DateTime.Now;
-		return c;
-	}
-
 	// Logs in, opens the dungeon map from the town, picks the dungeon of the page's cell_, enters it
 	// alone, then runs commands_.
 	static List<string> Enter(CHostRun run_, int cell_, params string[] commands_)
@@ -36,7 +28,7 @@ public class DungeonTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			int money = c.MemMoney;
 			run.MemServer.MemDefaultZoneExp = 30;
 			run.MemServer.MemDefaultZoneMoney = 50;
@@ -65,7 +57,7 @@ public class DungeonTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			c.MemClearedZones[CAVE] = 1;
 			int money = c.MemMoney;
 			// The trolls strike first and fell the hero; the revival window counts down 5 s.
@@ -91,7 +83,7 @@ public class DungeonTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			c.MemClearedZones[CAVE] = 1;
 			c.MemCash = 12;
 			// Revive whenever the window shows: the trolls fell the hero again, and then the battle is lost.
@@ -112,7 +104,7 @@ public class DungeonTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			c.MemClearedZones[CAVE] = 1;
 			c.AddItem(SWEEP_TICKET, 2);
 			int money = c.MemMoney;

@@ -9,15 +9,6 @@ public class EventsTests
 	const string LuckyBoxRow = "click Shop_NormalWin/Shop_Normal/ScrollGroup/scroll/Item0/Botton";
 	const ushort GoldKey = 10904;
 
-	// Account tester with a warrior in the town, its attendance taken today (the attendance window
-	// would hold the town's menu).
-	static CServerCharacter Seed(CHostRun run_)
-	{
-		CServerCharacter c = run_.MemServer.AddCharacter(run_.MemServer.AddAccount("tester"), "Hero", 1);
-		c.MemLastAttendance = DateTime.Now;
-		return c;
-	}
-
 	// Logs in and runs commands_ in the town; the screens from the town on.
 	static List<string> InTown(CHostRun run_, params string[] commands_)
 	{
@@ -32,7 +23,7 @@ public class EventsTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			c.AddItem(GoldKey, 1);
 			List<string> screens = InTown(run, "click MainBottomRightWin/MainMenu_Clipping/MainMenu/Shop",
 				"click Shop_NormalWin/Shop_Normal/ScrollGroup/Tab1", LuckyBoxRow, "click GlitteringBoxWin/BtnOk", PopupOk,
@@ -58,7 +49,7 @@ public class EventsTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			c.AddItem(GoldKey, 3);
 			List<string> screens = InTown(run, "click MainBottomRightWin/MainMenu_Clipping/MainMenu/Shop",
 				"click Shop_NormalWin/Shop_Normal/ScrollGroup/Tab1", LuckyBoxRow, "click GlitteringBoxWin/BtnPlus5",
@@ -78,7 +69,7 @@ public class EventsTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			List<string> screens = InTown(run, "click MainTopRightWin/30BonusCard", "click 30BonusCardWin/OKBtn", PopupOk, "wait 10");
 
 			// No billing event runs: the event button stays hidden.
@@ -102,7 +93,7 @@ public class EventsTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			c.MemCash = 300;
 			List<string> screens = InTown(run, "click MainTopRightWin/30BonusCard", "click 30BonusCardWin/OKBtn", PopupOk, "wait 10");
 
@@ -122,7 +113,7 @@ public class EventsTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			c.MemBonusCardExpire = DateTime.Now.AddDays(10).AddHours(1);
 			c.MemBonusCardCount = 3;
 			c.MemBonusCardDay = DateTime.Today.AddDays(-1);
@@ -140,7 +131,7 @@ public class EventsTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			Seed(run);
+			run.AddHero("Hero");
 			run.MemServer.MemBillingEvents.Add(eEVENT_TYPE.EVENT_FIRST_PAY);
 			List<string> screens = InTown(run, "click MainTopRightWin/AccrueCashEvent", "click CashEventWin/CashEvent/btn_cancle", "key 7", "wait 2",
 				"click CashEventWin/CashEvent/btn_cancle",
@@ -169,7 +160,7 @@ public class EventsTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			c.AddItem(1200, 1);
 			run.MemServer.MemDecompositionMaterialCode = 7001;
 			const string Slot0 = "click InventoryWin/Inventory/ItemScroll/Item_Scroll_View/Item_Grid/Item0/Slot0";

@@ -7,14 +7,6 @@ public class FieldTests
 {
 	const uint FIELD = 2000;
 
-	// An account whose character goes straight to the town, without the attendance window.
-	static CServerCharacter Seed(CHostRun run_)
-	{
-		CServerCharacter c = run_.MemServer.AddCharacter(run_.MemServer.AddAccount("tester"), "Hero", 1);
-		c.MemLastAttendance = System.DateTime.Now;
-		return c;
-	}
-
 	// Logs in as id_, opens the dungeon map from the town, then runs commands_.
 	static string[] Map(string id_, params string[] commands_)
 	{
@@ -34,7 +26,7 @@ public class FieldTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			Seed(run);
+			run.AddHero("Hero");
 			List<string> screens = run.Run(Map("tester", "click FieldBackWin/Field_1/MoveRight", "click FieldBackWin/Field_1/MoveRight",
 				"click FieldFrontWin/FieldFront/SortClass", "click FieldSortWin/MultiDrop/Select2", "click MainStatusWin/Panel/BackBtn", "wait 5"));
 			string map = screens[6], second = screens[7], first = screens[8], sort = screens[9], picked = screens[10], town = screens[12];
@@ -61,7 +53,7 @@ public class FieldTests
 		using (CHostRun run = new CHostRun())
 		using (CHostRun buddy = CHostRun.Beside(run))
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			CServerCharacter b = run.MemServer.AddCharacter(run.MemServer.AddAccount("other"), "Buddy", 2);
 			b.MemLastAttendance = System.DateTime.Now;
 			run.MemServer.MemFieldZoneCodes.Add(FIELD);

@@ -8,14 +8,6 @@ public class MailTests
 	const string Bar = "click Mail_Scroll/Item0/Botton";
 	const string ReceiveAll = "click MailBoxWin/MailBox/AllReciveBtn";
 
-	// An account whose character goes straight to the town, without the attendance window.
-	static CServerCharacter Seed(CHostRun run_)
-	{
-		CServerCharacter c = run_.MemServer.AddCharacter(run_.MemServer.AddAccount("tester"), "Veteran", 1);
-		c.MemLastAttendance = System.DateTime.Now;
-		return c;
-	}
-
 	// Logs in, waits for the town to take touches and opens the mailbox, then runs commands_.
 	static List<string> OpenMailBox(CHostRun run_, params string[] commands_)
 	{
@@ -29,7 +21,7 @@ public class MailTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Veteran");
 			CServerMail kept = c.AddMail(eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_MONEY, 100, 1, "Kept");
 			c.AddMail(eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_ITEM, 1200, 1, "A sword");
 			c.AddMail(eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_MONEY, 500, 1, "Gold");
@@ -56,7 +48,7 @@ public class MailTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Veteran");
 			CServerMail letter = c.AddMail(eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_MONEY, 200, 1, "Letter");
 			letter.MemDetailText = "Thanks for playing.";
 			c.AddMail(eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_MONEY, 300, 1, "Gold");
@@ -76,7 +68,7 @@ public class MailTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Veteran");
 			for (int i = 0; i < c.MemInventorySize; i++)
 				c.AddItem(1200, 1);
 			c.AddMail(eMAILBOX_INCLUDE_TYPE.MAILBOX_INCLUDE_ITEM, 1200, 1, "A sword");

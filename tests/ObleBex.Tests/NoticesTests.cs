@@ -4,14 +4,6 @@ using Xunit;
 
 public class NoticesTests
 {
-	// An account whose character goes straight to the town, without the attendance window.
-	static CServerCharacter Seed(CHostRun run_)
-	{
-		CServerCharacter c = run_.MemServer.AddCharacter(run_.MemServer.AddAccount("tester"), "Hero", 1);
-		c.MemLastAttendance = System.DateTime.Now;
-		return c;
-	}
-
 	// Logs in, waits for the town to take touches, then runs commands_.
 	static List<string> Town(CHostRun run_, params string[] commands_)
 	{
@@ -28,7 +20,7 @@ public class NoticesTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			run.MemServer.MemDefaultZoneExp = run.MemServer.MemLevelExp;
 			CServerAchievement hunt = c.AddAchievement(101, (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_PROGRESS, 1, 100);
 			hunt.MemValue = 2;
@@ -63,7 +55,7 @@ public class NoticesTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Hero");
 			run.MemServer.MemGameEvents.Add(new _stGameEvent { Title = "Double gold", TermText = "All week", Content = "Slimes drop twice the gold." });
 			run.MemServer.MemGameEvents.Add(new _stGameEvent { Title = "Boss rush", TermText = "Weekend", Content = "Bosses come out more often." });
 			c.MemSpecialRewards.Add(new _stSpesialReward { pk = 91, code = 1, state = 1 });

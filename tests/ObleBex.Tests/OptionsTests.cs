@@ -11,14 +11,6 @@ public class OptionsTests
 	const string Coupon = "CouPonPopupWin/";
 	const string Cheat = "CCheatKeyWin/CheatKey/";
 
-	// The account's hero goes straight to the town, already checked in today.
-	static CServerCharacter Seed(CHostRun run_)
-	{
-		CServerCharacter hero = run_.MemServer.AddCharacter(run_.MemServer.AddAccount("tester"), "Veteran", 1);
-		hero.MemLastAttendance = DateTime.Now;
-		return hero;
-	}
-
 	static List<string> Run(CHostRun run_, params string[] commands_)
 	{
 		List<string> all = CHostRun.LogIn(300);
@@ -31,7 +23,7 @@ public class OptionsTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter hero = Seed(run);
+			CServerCharacter hero = run.AddHero("Veteran");
 			run.MemServer.MemCoupons["WELCOME"] = new CServerMail { MemValue = 500, MemComment = "Welcome" };
 			List<string> s = Run(run, "click MainStatusWin/TopMenu/Option", "click " + Setting + "GUI_Setting_Group/CouponBtn",
 				"type " + Coupon + "Input NOPE", "click " + Coupon + "OkBtn", "wait 15",
@@ -54,7 +46,7 @@ public class OptionsTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			Seed(run);
+			run.AddHero("Veteran");
 			AddLanguage(run.PatchDir, "FR", "French", "Options", "OPTIONS");
 			List<string> s = Run(run, "click MainStatusWin/TopMenu/Option", "click " + Setting + "GUI_Setting_Group/LanguageBtn",
 				"click LanguagePopupWin/List/FR", "wait 15", "click MainStatusWin/TopMenu/Option");
@@ -73,7 +65,7 @@ public class OptionsTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter hero = Seed(run);
+			CServerCharacter hero = run.AddHero("Veteran");
 			List<string> s = Run(run, "click MainStatusWin/TopMenu/Option", "click " + Setting + "CheatkeyBtn",
 				"click " + Cheat + "Group1/Sub2/OkBtn",
 				"type " + Cheat + "Group1/Sub2/Input 5000", "click " + Cheat + "Group1/Sub2/OkBtn", "wait 15",
@@ -97,7 +89,7 @@ public class OptionsTests
 		const string Inven = "InventoryWin/Inventory/";
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter hero = Seed(run);
+			CServerCharacter hero = run.AddHero("Veteran");
 			hero.AddCard(3001);
 			hero.AddCard(3002);
 			List<string> s = Run(run, "click MainBottomRightWin/MainMenu_Clipping/MainMenu/Inventory", "click Grid/Item0/Slot1",

@@ -33,19 +33,12 @@ public class ReconnectTests
 		return screens;
 	}
 
-	static CServerCharacter Seed(CHostRun run_)
-	{
-		CServerCharacter c = run_.MemServer.AddCharacter(run_.MemServer.AddAccount("tester"), "Veteran", 1);
-		c.MemLastAttendance = System.DateTime.Now;
-		return c;
-	}
-
 	[Fact]
 	public void A_dropped_connection_prompts_and_OK_logs_in_again_into_the_town()
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Veteran");
 			List<CServerSession> entered = new List<CServerSession>();
 			List<string> screens = Run(run, c, s => s.Close(), entered, Reconnect, "wait 100");
 			string prompt = screens[4], last = screens[6];
@@ -68,7 +61,7 @@ public class ReconnectTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Veteran");
 			List<CServerSession> entered = new List<CServerSession>();
 			List<string> screens = Run(run, c, s => run.MemServer.Stop(), entered, Reconnect, "wait 30");
 			string last = screens[screens.Count - 1];

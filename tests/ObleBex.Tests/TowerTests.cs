@@ -4,14 +4,6 @@ using Xunit;
 
 public class TowerTests
 {
-	// An account whose character goes straight to the town, without the attendance window.
-	static CServerCharacter Seed(CHostRun run_)
-	{
-		CServerCharacter c = run_.MemServer.AddCharacter(run_.MemServer.AddAccount("tester"), "Climber", 1);
-		c.MemLastAttendance = System.DateTime.Now;
-		return c;
-	}
-
 	// Logs in, opens the tower from the town and its entry window, starts the floor, then runs
 	// commands_.
 	static List<string> Enter(CHostRun run_, params string[] commands_)
@@ -27,7 +19,7 @@ public class TowerTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Climber");
 			c.MemBestFloor = 2;
 			int money = c.MemMoney;
 			run.MemServer.MemDefaultZoneMoney = 50;
@@ -57,7 +49,7 @@ public class TowerTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			CServerCharacter c = Seed(run);
+			CServerCharacter c = run.AddHero("Climber");
 			c.MemSatiation = 0;
 			List<string> screens = Enter(run, "wait 10");
 			string last = screens[screens.Count - 1];
