@@ -80,6 +80,50 @@ public class TutorialTests
 	}
 
 	[Fact]
+	public void The_guide_puts_a_soldier_in_the_team_enchants_it_and_leaves_the_inventory()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter c = run.AddHero("Veteran");
+			c.MemTutorial = (byte)eTutorialState.FIRST_QUEST_REWARD;
+			c.AddItem(1210);
+			c.AddItem(1200);
+			CServerCard squire = c.AddCard(3001);
+			CServerCard hunter = c.AddCard(3002);
+			const string Text = "click TutorialWin/MainText/BackGround";
+			List<string> screens = run.Run(CHostRun.LogIn(250, Text,
+				// The equip steps, as above.
+				"click TutorialWin/Tutorial/Inventory", "wait 20",
+				"click TutorialWin/Tutorial/Slot1", "click InventoryWin/Inventory/ItemPopUp/EquipBtn", "wait 20",
+				"click TutorialWin/Tutorial/Slot0", "click InventoryWin/Inventory/ItemPopUp/EquipBtn", "wait 20", Text,
+				// The soldier (the Hunter, listed first), its team slot, the team buffs' help.
+				"click TutorialWin/Tutorial/Slot0",
+				"click InventoryWin/Inventory/Center/ParticipateBtn",
+				"click InventoryWin/Inventory/Participate/SoldierInfo/Slot0", Text,
+				"click InventoryWin/Inventory/Participate/BuffBg/HelpBtn",
+				"click TeamBuffWin/TeamBuff/OkBtn", Text,
+				// The enchant, the Squire (the first soldier out of the team) as its material.
+				"click InventoryWin/Inventory/Center/Btn_4", Text,
+				"click TutorialWin/Tutorial/Slot1",
+				"click InventoryWin/Inventory/Soldier_PopUps/SoulBuildup_PopUp/StartBtn", "wait 140",
+				"click SoldierEftPopUpWin/SoldierEftPopUp/Images/ModelRotation",
+				"click SoldierEftPopUpWin/SoldierEftPopUp/resultPopUp/OkBtn", "wait 10", Text,
+				"click MainStatusWin/Panel/BackBtn").ToArray());
+
+			string done = screens[screens.Count - 3];
+			Assert.True(done.Contains("MainText/Info_Text: The enchant is done."), run.MemLog);
+			string last = screens[screens.Count - 1];
+			Assert.Contains("MainText/Info_Text: Now let us go to battle.", last);
+			Assert.DoesNotContain("InventoryWin", last);
+			Assert.Equal(1, hunter.MemSlot);
+			Assert.Equal(1, hunter.MemEnchant);
+			Assert.Null(c.FindCard(squire.MemPk));
+			// The save point after the team steps.
+			Assert.Equal((byte)eTutorialState.INVENTORY_END, c.MemTutorial);
+		}
+	}
+
+	[Fact]
 	public void The_guide_ends_the_tutorial_on_the_server()
 	{
 		using (CHostRun run = new CHostRun())

@@ -308,13 +308,17 @@ namespace ObleBex
 		}
 
 		/// <summary>
-		/// The target the tutorial points at: 1 and 2 a soldier of the soldier list (its soldier
-		/// steps), 3 the first armour and 4 the first weapon of the item list (its equip steps, each
-		/// followed by the item popup's equip button). Null when there is none.
+		/// The target the tutorial points at: 1 a soldier of the soldier list (its soldier steps), 2
+		/// the team's first slot, 3 the first armour and 4 the first weapon of the item list (its
+		/// equip steps, each followed by the item popup's equip button). Null when there is none.
 		/// </summary>
 		public GameObject GetTutorialBtn(int type_)
 		{
-			if (1 == type_ || 2 == type_)
+			if (2 == type_)
+			{
+				return null == MemSoldierSlot[0] ? null : MemSoldierSlot[0].gameObject;
+			}
+			if (1 == type_)
 			{
 				if (null == MemSoldierScroll || null == MemSoldierScroll.List)
 				{

@@ -92,8 +92,8 @@ namespace ObleBex
 			MemPanelDepth = MemPanel.GetComponent<UIPanel>().depth;
 			MemPanel.SetActive(false);
 
-			// The tutorial points at the gold button of the top menu.
-			MemTutorialBtn = win.FindChild("TopMenu/Gold").gameObject;
+			// The tutorial points at the back button that leaves a full-screen window.
+			MemTutorialBtn = MemPanelBack;
 
 			// The options window (GUI_SettingWin) that the town registers.
 			UIEventListener.Get(win.FindChild("TopMenu/Option").gameObject).onClick = OptionDelegate;

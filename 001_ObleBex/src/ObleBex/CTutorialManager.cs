@@ -109,7 +109,7 @@ namespace ObleBex
 			}
 
 			CTutorialData data = MemDataBase.GetNextData();
-			if (null == data)
+			if (null == data || eTutorialDataType.None == data.MemDataType)
 			{
 				// A step that shows nothing (it only waited) ends at once.
 				StepClear();
