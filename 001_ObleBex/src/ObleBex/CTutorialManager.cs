@@ -73,13 +73,14 @@ namespace ObleBex
 				return;
 			}
 
-			if (false == CNGUIMngr.GetInstance.MemGUIList.ContainsKey(WINDOW_NAME))
+			// The loading screen takes the UI root, and the window's object, with it.
+			if (false == CNGUIMngr.GetInstance.MemGUIList.ContainsKey(WINDOW_NAME) || null == MemWindow || null == MemWindow.MemWin)
 			{
 				WindowOpen();
 				return;
 			}
 
-			if (null == MemWindow || null == MemWindow.MemWin || false == MemWindow.MemInit)
+			if (false == MemWindow.MemInit)
 			{
 				return;
 			}
