@@ -104,6 +104,9 @@ public class CNGUIMngr
 	private List<string> MemLoadGUI = new List<string>();
 	private List<string> MemMainGUI = new List<string>();
 	private List<string> MemBattleGUI = new List<string>();
+	// Windows registered while a battle frame is current; the loading screen after the battle
+	// destroys them while they live (its UI root goes when the load ends).
+	private List<string> MemBattleFrameGUI = new List<string>();
 	private GameObject[] MemBattlePanel = new GameObject[BATTLE_PANEL_NAME.Length];
 	private GameObject MemFrontBox = null;
 
@@ -277,6 +280,10 @@ public class CNGUIMngr
 		if (null == win_)
 		{
 			return false;
+		}
+		if (CFrameManager.GetInstance.CurrentFrame is CFrameDungeon && false == MemBattleFrameGUI.Contains(name_))
+		{
+			MemBattleFrameGUI.Add(name_);
 		}
 
 		bool open = open_;
@@ -586,6 +593,7 @@ public class CNGUIMngr
 		MemLoadGUI.Clear();
 		MemMainGUI.Clear();
 		MemBattleGUI.Clear();
+		MemBattleFrameGUI.Clear();
 
 		for (int i = 0; i < wins.Count; ++i)
 		{
@@ -651,7 +659,7 @@ public class CNGUIMngr
 	}
 
 	/// <summary>
-	/// Loading screen: GUI_LoadWin shown.
+	/// Loading screen: GUI_LoadWin shown; the windows of a battle left are destroyed first.
 	/// </summary>
 	public void InitGUILoading()
 	{
@@ -659,6 +667,7 @@ public class CNGUIMngr
 		DestroyScreen(MemLoginGUI);
 		DestroyScreen(MemCharMakeGUI);
 		DestroyScreen(MemLoadGUI);
+		DestroyScreen(MemBattleFrameGUI);
 
 		AddScreenWin(MemLoadGUI, "GUI_LoadWin", new CNGUIPrefab(), 5, true);
 	}

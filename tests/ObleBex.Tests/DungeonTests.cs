@@ -23,6 +23,11 @@ public class DungeonTests
 		return screens_.Find(s => s.Contains(text_)) ?? string.Empty;
 	}
 
+	// The hero acts on its own (Auto) and fells the four slimes, one blow each; a chest, then the town.
+	static readonly string[] WonToTown = { "wait 150", "click BattleTopRightWin/Panel/Auto", "wait 600",
+		"click ClearWin/Clear/BoxGroup/Box/Box_Left", "wait 60", "click ClearWin/Clear/BoxGroup/Button/OK_Btn", "wait 300",
+		"click ClearWin/Clear/CharGroup/Button/HomeBtn", "wait 300" };
+
 	[Fact]
 	public void A_won_battle_shows_the_rewards_the_server_gave()
 	{
@@ -32,10 +37,7 @@ public class DungeonTests
 			int money = c.MemMoney;
 			run.MemServer.MemDefaultZoneExp = 30;
 			run.MemServer.MemDefaultZoneMoney = 50;
-			// The hero acts on its own (Auto) and fells the four slimes, one blow each.
-			List<string> screens = Enter(run, 0, "wait 150", "click BattleTopRightWin/Panel/Auto", "wait 600",
-				"click ClearWin/Clear/BoxGroup/Box/Box_Left", "wait 60", "click ClearWin/Clear/BoxGroup/Button/OK_Btn", "wait 300",
-				"click ClearWin/Clear/CharGroup/Button/HomeBtn", "wait 300");
+			List<string> screens = Enter(run, 0, WonToTown);
 			string entry = screens[8], chest = screens[screens.Count - 5], result = screens[screens.Count - 3], town = screens[screens.Count - 1];
 			Assert.True(entry.Contains("DungeonEnter/Dungeon_Info/Dungeon_Title: Slime cave"), run.MemLog);
 			Assert.True(chest.Contains("Clear/BoxGroup/Button/OK_Btn/Label: OK"), run.MemLog);
@@ -49,6 +51,27 @@ public class DungeonTests
 			Assert.Equal(money + 50, c.MemMoney);
 			Assert.DoesNotContain("ClearWin", town);
 			Assert.Equal(run.MemServer.MemTownZoneCode, c.MemZoneCode);
+		}
+	}
+
+	[Fact]
+	public void The_boss_that_a_won_battle_found_is_fought_in_the_same_run()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			run.AddHero("Hero");
+			// The second battle's windows take the names of the first's; its pause window gives the fight up.
+			List<string> commands = new List<string>(WonToTown);
+			commands.AddRange(new string[] { "click FindWorldBossWin/FindWorldBoss/CharGroup/Button/EnterBtn",
+				"click DungeonEnterWin/DungeonEnter/Dungeon", "click WorldBossSoldierRentalWin/WorldBossSoldierRental/Botton_In", "wait 200",
+				"click BattleTopRightWin/Panel/Stop", "click Battle_Stop/Btn_X", "wait 100" });
+			List<string> screens = Enter(run, 0, commands.ToArray());
+			string pause = screens[screens.Count - 3], result = screens[screens.Count - 1];
+			Assert.True(First(screens, "Clear/Result2/name: Dungeon cleared").Contains("Title/dungeonname: Slime cave"), run.MemLog);
+			Assert.True(pause.Contains("Anchor-Center/Battle_Stop]"), run.MemLog);
+			Assert.Contains("Clear/CharGroup/LoseTitle/dungeonname: World boss", result);
+			Assert.Contains("WorldBoss_Info/BossInfo/bossname: Stone giant", result);
+			Assert.DoesNotContain("Exception", run.MemLog);
 		}
 	}
 
