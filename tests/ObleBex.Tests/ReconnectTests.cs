@@ -44,7 +44,7 @@ public class ReconnectTests
 			string prompt = screens[4], last = screens[6];
 			Assert.True(prompt.Contains("PopUp/Type_1/name: Connection lost"), run.MemLog);
 			Assert.Contains("PopUp/Type_1/detail: The connection to the server was lost. Reconnect?", prompt);
-			Assert.Contains("PopUp/Type_1/btn_cancle/text: Quit", prompt);
+			Assert.Contains("PopUp/Type_1/btn_cancle/text: Cancel", prompt);
 			Assert.True(last.Contains("MyInfo/Name: Veteran"), run.MemLog);
 			Assert.DoesNotContain("PopupWin", last);
 			Assert.DoesNotContain("ReConnectWin", last);

@@ -95,7 +95,7 @@ public class SoldiersTests
 				"click " + Enchant + "StartBtn",
 				"wait 5");
 			Assert.True(s[10].Contains("PopUp/Type_1/detail: Not enough gold."), run.MemLog);
-			Assert.Contains("PopUp/Type_1/btn_ok/text: Gold shop", s[10]);
+			Assert.Contains("PopUp/Type_1/btn_ok/text: Go\n", s[10]);
 			Assert.Contains("SoldierScroll/SoldierCount/text: 3 / 30", s[10]);
 			Assert.Equal(0, hunter.MemEnchant);
 			Assert.Equal(3, hero.MemCards.Count);
