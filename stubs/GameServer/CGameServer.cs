@@ -4,6 +4,7 @@
 // from the command line (Program).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Threading;
 using AsyncSocketSampleApp;
@@ -181,6 +182,58 @@ namespace GameServer
 			lock (MemLock)
 			{
 				MemSessions.Clear();
+			}
+		}
+
+		// Reads the world of World.txt (what the client's tables offer): one entry a line, a keyword and
+		// its values, '#' starting a comment. See the file for each keyword.
+		public void LoadWorld(string path_)
+		{
+			foreach (string text in File.ReadAllLines(path_))
+			{
+				string line = text.Split('#')[0].Trim();
+				string[] v = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (0 == v.Length)
+					continue;
+				switch (v[0])
+				{
+					case "shop":
+						MemShop.AddItem(ushort.Parse(v[1]), ushort.Parse(v[2]), int.Parse(v[3]), 1, 4 < v.Length && "stack" == v[4]);
+						break;
+					case "gacha":
+						CServerGacha gacha = MemShop.AddGacha(ushort.Parse(v[1]), int.Parse(v[2]));
+						for (int i = 4; i < v.Length; i++)
+							("card" == v[3] ? gacha.MemCardCodes : gacha.MemItemCodes).Add(ushort.Parse(v[i]));
+						break;
+					case "field":
+						MemFieldZoneCodes.Add(uint.Parse(v[1]));
+						break;
+					case "event":
+						string[] t = line.Substring(v[0].Length).Split('|');
+						MemGameEvents.Add(new _stGameEvent { Title = t[0].Trim(), TermText = t[1].Trim(), Content = t[2].Trim() });
+						break;
+					case "coupon":
+						MemCoupons[v[1]] = new CServerMail { MemValue = uint.Parse(v[2]), MemComment = string.Join(" ", v, 3, v.Length - 3) };
+						break;
+					case "collection":
+						for (int i = 1; i < v.Length; i++)
+							MemCollectionItemCodes.Add(ushort.Parse(v[i]));
+						break;
+					case "levelexp":
+						MemLevelExp = int.Parse(v[1]);
+						break;
+					case "bosshp":
+						MemBossHp = int.Parse(v[1]);
+						break;
+					case "sweepticket":
+						MemSweepTicketCode = ushort.Parse(v[1]);
+						break;
+					case "material":
+						MemDecompositionMaterialCode = ushort.Parse(v[1]);
+						break;
+					default:
+						throw new FormatException(path_ + ": no keyword '" + v[0] + "'");
+				}
 			}
 		}
 

@@ -256,8 +256,8 @@ namespace GameServer
 			s_.Send(PACKET.X2G_CHECK_RECOMMENDER_NICK_ACK, ack);
 		}
 
-		// The create answer, then the account's characters again (X2G_CH_LOAD_CHAR_ACK) and their
-		// inventories; the new character is the one chosen.
+		// The create answer, then the account's characters again (X2G_CH_LOAD_CHAR_ACK), their
+		// inventories and the attendance; the new character is the one chosen.
 		private void OnCreateChar(CServerSession s_, CNewMassage m_)
 		{
 			X2G_CH_CREATE_CHAR_REQ req = Body<X2G_CH_CREATE_CHAR_REQ>(s_, m_);
@@ -301,6 +301,7 @@ namespace GameServer
 			s_.Send(PACKET.X2G_CH_LOAD_CHAR_ACK, list);
 
 			SendInventories(s_);
+			SendAttendance(s_);
 		}
 
 		// Raw: uint charpk, or nothing for the character chosen on the session.

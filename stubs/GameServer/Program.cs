@@ -1,7 +1,8 @@
 // Stand-in for the game server: the console program. `mono GameServer.exe <bind address> <port>`,
 // for instance `mono GameServer.exe 127.0.0.1 7000`; port 0 takes a free one. It runs until Ctrl+C
-// or until its standard input ends with a line "quit".
+// or until its standard input ends with a line "quit". Its world is World.txt beside it.
 using System;
+using System.IO;
 using System.Threading;
 
 namespace GameServer
@@ -18,6 +19,7 @@ namespace GameServer
 			}
 
 			CGameServer server = new CGameServer();
+			server.LoadWorld(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "World.txt"));
 			try
 			{
 				port = server.Start(args_[0], port);
