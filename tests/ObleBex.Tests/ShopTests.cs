@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using GameServer;
 using Xunit;
 
@@ -59,6 +60,34 @@ public class ShopTests
 			Assert.Equal(850, c.MemMoney);
 			Assert.Empty(c.MemItems);
 			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
+
+	// The stand-in as README starts it, with its shipped world: a new account's warrior buys the
+	// sword of the client's shop rows.
+	[Fact]
+	public void A_new_account_buys_from_the_shop_of_the_shipped_world()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			run.MemServer.LoadWorld(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "World.txt"));
+			const string Name = "GUI_InputNamePopupWin/GUI_InputNamePopup/UI_InputName_Panel/UI_InputName_bg/";
+			List<string> screens = run.Run(CHostRun.LogIn(60, "click GUI_CharMakeWin/GUI_CharMake/Char_Sellect/Char0",
+				"click GUI_CharMakeWin/GUI_CharMake/Char_Info/Button_Group/Char_Enter", "type " + Name + "UI_InputName Hero",
+				"click " + Name + "UI_InputName_Ok", "click " + Name + "UI_InputName_Ok", "wait 20", "click " + Name + "UI_InputName_Cancle",
+				"click PopupWin/PopUp/Type_1/btn_ok", "wait 300", "click AttendanceWin/Attendance/Btn", "wait 20",
+				"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Shop", BuyRow0, PopupOk, "wait 10").ToArray());
+
+			// screens[13] the town's first entry, [16] the shop.
+			Assert.True(screens[13].Contains("Attendance/Account/TopText: Days attended: 1"), run.MemLog);
+			Assert.Contains(Row0 + "NameTex_text: Iron sword", screens[16]);
+			Assert.Contains("TopMenu/Gold/Value: 1,000", screens[16]);
+			string last = screens[screens.Count - 1];
+			Assert.True(last.Contains("TopMenu/Gold/Value: 700"), run.MemLog);
+			Assert.Contains("Notice/Label: Iron sword bought.", last);
+			CServerCharacter c = run.MemServer.MemAccounts[0].MemCharacters[0];
+			Assert.Equal(700, c.MemMoney);
+			Assert.Equal(1220, Assert.Single(c.MemItems).MemItemCode);
 		}
 	}
 

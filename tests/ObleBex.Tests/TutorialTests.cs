@@ -31,6 +31,9 @@ public class TutorialTests
 				"click TutorialScenario/BG00",
 				"click TutorialScenario/Btn",
 				"wait 250",
+				// The first day's attendance, then the guide.
+				"click AttendanceWin/Attendance/Btn",
+				"wait 20",
 				"key Escape",
 				"key Escape");
 
