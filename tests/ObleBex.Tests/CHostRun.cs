@@ -72,6 +72,21 @@ public sealed class CHostRun : IDisposable
 	}
 
 	/// <summary>
+	/// The commands that make account tester's first character, the warrior name_, from the login
+	/// window (no referrer) and give the town wait_ frames, followed by commands_.
+	/// </summary>
+	public static List<string> NewHero(string name_, int wait_, params string[] commands_)
+	{
+		const string Name = "GUI_InputNamePopupWin/GUI_InputNamePopup/UI_InputName_Panel/UI_InputName_bg/";
+		List<string> all = LogIn(60, "click GUI_CharMakeWin/GUI_CharMake/Char_Sellect/Char0",
+			"click GUI_CharMakeWin/GUI_CharMake/Char_Info/Button_Group/Char_Enter", "type " + Name + "UI_InputName " + name_,
+			"click " + Name + "UI_InputName_Ok", "click " + Name + "UI_InputName_Ok", "wait 20", "click " + Name + "UI_InputName_Cancle",
+			"click PopupWin/PopUp/Type_1/btn_ok", "wait " + wait_);
+		all.AddRange(commands_);
+		return all;
+	}
+
+	/// <summary>
 	/// The screens the host printed: the first after start-up, then one a command.
 	/// </summary>
 	public List<string> Run(params string[] commands_)

@@ -6,7 +6,6 @@ public class LoginTests
 	const string Channel = "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0";
 	const string TypeId = "type GUI_LoginWin/GUI_Login/Login/Login_ID tester";
 	const string Ok = "click GUI_LoginWin/GUI_Login/Login/OK";
-	const string NamePopup = "GUI_InputNamePopupWin/GUI_InputNamePopup/UI_InputName_Panel/UI_InputName_bg/";
 
 	[Fact]
 	public void The_start_reaches_the_login_window_with_the_server_list()
@@ -26,16 +25,7 @@ public class LoginTests
 	{
 		using (CHostRun run = new CHostRun())
 		{
-			List<string> screens = run.Run(Channel, TypeId, Ok, "wait 60",
-				"click GUI_CharMakeWin/GUI_CharMake/Char_Sellect/Char0",
-				"click GUI_CharMakeWin/GUI_CharMake/Char_Info/Button_Group/Char_Enter",
-				"type " + NamePopup + "UI_InputName Hero",
-				"click " + NamePopup + "UI_InputName_Ok",
-				"click " + NamePopup + "UI_InputName_Ok",
-				"wait 20",
-				"click " + NamePopup + "UI_InputName_Cancle",
-				"click PopupWin/PopUp/Type_1/btn_ok",
-				"wait 200");
+			List<string> screens = run.Run(CHostRun.NewHero("Hero", 200).ToArray());
 			string town = screens[screens.Count - 1];
 			Assert.True(town.Contains("MyInfo/Name: Hero"), run.MemLog);
 			Assert.Contains("TopMenu/Gold/Value: 1,000", town);

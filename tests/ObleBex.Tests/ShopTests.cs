@@ -71,11 +71,7 @@ public class ShopTests
 		using (CHostRun run = new CHostRun())
 		{
 			run.MemServer.LoadWorld(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "World.txt"));
-			const string Name = "GUI_InputNamePopupWin/GUI_InputNamePopup/UI_InputName_Panel/UI_InputName_bg/";
-			List<string> screens = run.Run(CHostRun.LogIn(60, "click GUI_CharMakeWin/GUI_CharMake/Char_Sellect/Char0",
-				"click GUI_CharMakeWin/GUI_CharMake/Char_Info/Button_Group/Char_Enter", "type " + Name + "UI_InputName Hero",
-				"click " + Name + "UI_InputName_Ok", "click " + Name + "UI_InputName_Ok", "wait 20", "click " + Name + "UI_InputName_Cancle",
-				"click PopupWin/PopUp/Type_1/btn_ok", "wait 300", "click AttendanceWin/Attendance/Btn", "wait 20",
+			List<string> screens = run.Run(CHostRun.NewHero("Hero", 300, "click AttendanceWin/Attendance/Btn", "wait 20",
 				"click MainBottomRightWin/MainMenu_Clipping/MainMenu/Shop", BuyRow0, PopupOk, "wait 10").ToArray());
 
 			// screens[13] the town's first entry, [16] the shop.

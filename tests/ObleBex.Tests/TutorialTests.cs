@@ -8,7 +8,6 @@ public class TutorialTests
 	const string Channel = "click GUI_LoginWin/ChanelChoice/Scroll/Grid/Item0";
 	const string TypeId = "type GUI_LoginWin/GUI_Login/Login/Login_ID tester";
 	const string Ok = "click GUI_LoginWin/GUI_Login/Login/OK";
-	const string NamePopup = "GUI_InputNamePopupWin/GUI_InputNamePopup/UI_InputName_Panel/UI_InputName_bg/";
 	const string Guide = "[UI Root/Camera_5/Anchor-Center/TutorialWin]";
 
 	[Fact]
@@ -17,16 +16,7 @@ public class TutorialTests
 		using (CHostRun run = new CHostRun())
 		{
 			run.MemServer.MemNewCharTutorial = (byte)TUTORIAL_STATUS.TUTORIAL_NONE;
-			List<string> screens = run.Run(Channel, TypeId, Ok, "wait 60",
-				"click GUI_CharMakeWin/GUI_CharMake/Char_Sellect/Char0",
-				"click GUI_CharMakeWin/GUI_CharMake/Char_Info/Button_Group/Char_Enter",
-				"type " + NamePopup + "UI_InputName Hero",
-				"click " + NamePopup + "UI_InputName_Ok",
-				"click " + NamePopup + "UI_InputName_Ok",
-				"wait 20",
-				"click " + NamePopup + "UI_InputName_Cancle",
-				"click PopupWin/PopUp/Type_1/btn_ok",
-				"wait 300",
+			List<string> screens = run.Run(CHostRun.NewHero("Hero", 300,
 				// The opening's text, then its skip button.
 				"click TutorialScenario/BG00",
 				"click TutorialScenario/Btn",
@@ -35,7 +25,7 @@ public class TutorialTests
 				"click AttendanceWin/Attendance/Btn",
 				"wait 20",
 				"key Escape",
-				"key Escape");
+				"key Escape").ToArray());
 
 			string town = screens[screens.Count - 3];
 			Assert.True(town.Contains("MyInfo/Name: Hero"), run.MemLog);
