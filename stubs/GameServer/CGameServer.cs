@@ -97,6 +97,8 @@ namespace GameServer
 		public int MemNewCharMoney = 1000;
 		public int MemNewCharCash = 0;
 		public byte MemNewCharTutorial = (byte)TUTORIAL_STATUS.TUTORIAL_COMPLETE;
+		// The achievements a new character runs, each a copy of one of these.
+		public List<CServerAchievement> MemNewCharAchievements = new List<CServerAchievement>();
 
 		// Prices and rules of the actions that cost something.
 		public int MemAddJobCash = 0;
@@ -219,6 +221,9 @@ namespace GameServer
 						for (int i = 1; i < v.Length; i++)
 							MemCollectionItemCodes.Add(ushort.Parse(v[i]));
 						break;
+					case "achievement":
+						MemNewCharAchievements.Add(new CServerAchievement { MemCode = ushort.Parse(v[1]), MemClearGoal = uint.Parse(v[2]), MemRewardType = byte.Parse(v[3]), MemRewardValue = uint.Parse(v[4]) });
+						break;
 					case "levelexp":
 						MemLevelExp = int.Parse(v[1]);
 						break;
@@ -293,6 +298,8 @@ namespace GameServer
 				character.MemCash = MemNewCharCash;
 				character.MemTutorial = MemNewCharTutorial;
 				character.MemZoneCode = MemTownZoneCode;
+				foreach (CServerAchievement start in MemNewCharAchievements)
+					character.AddAchievement(start.MemCode, start.MemStatus, start.MemRewardType, start.MemRewardValue).MemClearGoal = start.MemClearGoal;
 				account_.MemCharacters.Add(character);
 				return character;
 			}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using GameServer;
 using Xunit;
 
@@ -42,6 +43,23 @@ public class QuestsTests
 			Assert.Contains("Popup/Popup1/Text: You got 500 gold.", last);
 			Assert.Equal(1500, c.MemMoney);
 			Assert.Equal((byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_REWARD, reached.MemStatus);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
+
+	[Fact]
+	public void A_new_character_sees_the_achievements_of_the_shipped_world_and_closes_them()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			run.MemServer.LoadWorld(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "World.txt"));
+			List<string> screens = run.Run(CHostRun.NewHero("Hero", 300, "click AttendanceWin/Attendance/Btn", "wait 20",
+				"click MainTopLeftWin/Achievement", "click " + Achievement + "Tab_Group/Ing_Tab", "click MainStatusWin/Panel/BackBtn").ToArray());
+
+			string daily = screens[screens.Count - 3], main = screens[screens.Count - 2];
+			Assert.True(daily.Contains("Item0/Name: Daily hunt\n  Achievement/ScrollGroup/OneDay/OneDay_Scroll/Grid/Item0/Goal: 0 / 3"), run.MemLog);
+			Assert.Contains("Item0/Name: Slime slayer\n  Achievement/ScrollGroup/Ing_Scroll_Group/Ing_Scroll/Grid/Item0/Goal: 0 / 10", main);
+			Assert.DoesNotContain("AchievementWin", screens[screens.Count - 1]);
 			Assert.DoesNotContain("Exception", run.MemLog);
 		}
 	}

@@ -65,6 +65,11 @@ namespace ObleBex
 
         public eACHIEVEMENT_STATUS_TYPE MemStatus;
 
+        /// <summary>
+        /// 현재 값: how far the server counts it toward MemSuccessValue
+        /// </summary>
+        public uint MemValue;
+
         #endregion
     }
 }

@@ -85,6 +85,7 @@ namespace ObleBex
 
 			achievement.MemPk = data_.achievementpk;
 			achievement.MemStatus = ToStatus(data_.status);
+			achievement.MemValue = data_.currentvalue;
 			Place(achievement);
 
 			ShowNextEft();
@@ -228,6 +229,7 @@ namespace ObleBex
 			achievement.MemIcon = table_.MemIcon;
 			achievement.MemPk = table_.MemPk;
 			achievement.MemStatus = table_.MemStatus;
+			achievement.MemValue = table_.MemValue;
 			return achievement;
 		}
 

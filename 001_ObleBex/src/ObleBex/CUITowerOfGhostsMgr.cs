@@ -1,8 +1,9 @@
 namespace ObleBex
 {
 	/// <summary>
-	/// The ghost tower screens: Initialize registers the tower's back window
-	/// ("InfinityTower_BackWin"), Open shows it.
+	/// The ghost tower screens: Initialize registers and loads the tower's back window
+	/// ("InfinityTower_BackWin") hidden, as the windows that look for it by name take a registered
+	/// one as loaded; Open shows it.
 	/// </summary>
 	public class CUITowerOfGhostsMgr
 	{
@@ -34,6 +35,7 @@ namespace ObleBex
 			}
 
 			CNGUIMngr.GetInstance.SetUIClass(BACK_WIN_NAME, new CUITowerOfGhostsWinBack(), 3, UIAnchor.Side.Center);
+			CNGUIMngr.GetInstance.InitSubGUI(BACK_WIN_NAME);
 		}
 
 		public void Open()

@@ -5,8 +5,8 @@ using ObleBex;
 namespace ScrollList
 {
 	/// <summary>
-	/// Row of the achievement list: icon, name, goal and reward. The claim button shows while the
-	/// achievement is reached and not yet rewarded; a completed list shows no button.
+	/// Row of the achievement list: icon, name, count toward the goal and reward. The claim button
+	/// shows while the achievement is reached and not yet rewarded; a completed list shows no button.
 	/// </summary>
 	public class CAchievementPrefab_Bar : cUIScrollListBase
 	{
@@ -66,7 +66,7 @@ namespace ScrollList
 			SaveData = data_;
 			MemIcon.sellectTextureNum = data_.MemIcon;
 			MemName.text = data_.MemName;
-			MemGoal.text = data_.MemSuccessValue.ToString();
+			MemGoal.text = data_.MemValue + " / " + data_.MemSuccessValue;
 			MemReward.text = data_.MemIndemnification.ToString();
 
 			bool claimable = false == complete_ && ObleBex.eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_SUCCESS == data_.MemStatus;
