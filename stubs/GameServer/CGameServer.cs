@@ -97,8 +97,8 @@ namespace GameServer
 		public int MemNewCharMoney = 1000;
 		public int MemNewCharCash = 0;
 		public byte MemNewCharTutorial = (byte)TUTORIAL_STATUS.TUTORIAL_COMPLETE;
-		// The achievements a new character runs, each a copy of one of these.
-		public List<CServerAchievement> MemNewCharAchievements = new List<CServerAchievement>();
+		// World.txt's achievements; a new character runs a copy of each that no other names as its next.
+		public List<CServerAchievement> MemWorldAchievements = new List<CServerAchievement>();
 
 		// Prices and rules of the actions that cost something.
 		public int MemAddJobCash = 0;
@@ -222,7 +222,7 @@ namespace GameServer
 							MemCollectionItemCodes.Add(ushort.Parse(v[i]));
 						break;
 					case "achievement":
-						MemNewCharAchievements.Add(new CServerAchievement { MemCode = ushort.Parse(v[1]), MemClearGoal = uint.Parse(v[2]), MemRewardType = byte.Parse(v[3]), MemRewardValue = uint.Parse(v[4]) });
+						MemWorldAchievements.Add(new CServerAchievement { MemCode = ushort.Parse(v[1]), MemClearGoal = uint.Parse(v[2]), MemRewardType = byte.Parse(v[3]), MemRewardValue = uint.Parse(v[4]), MemDayType = byte.Parse(v[5]), MemNextCode = ushort.Parse(v[6]) });
 						break;
 					case "levelexp":
 						MemLevelExp = int.Parse(v[1]);
@@ -298,8 +298,9 @@ namespace GameServer
 				character.MemCash = MemNewCharCash;
 				character.MemTutorial = MemNewCharTutorial;
 				character.MemZoneCode = MemTownZoneCode;
-				foreach (CServerAchievement start in MemNewCharAchievements)
-					character.AddAchievement(start.MemCode, start.MemStatus, start.MemRewardType, start.MemRewardValue).MemClearGoal = start.MemClearGoal;
+				foreach (CServerAchievement start in MemWorldAchievements)
+					if (false == MemWorldAchievements.Exists(p => p.MemNextCode == start.MemCode))
+						character.AddAchievement(start);
 				account_.MemCharacters.Add(character);
 				return character;
 			}

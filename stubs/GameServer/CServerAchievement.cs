@@ -13,6 +13,9 @@ namespace GameServer
 		// ObleBex.ACHIEVEMENT_REWARD_TYPE: 1 money, 2 honor points, 3 cash, 4 title.
 		public byte MemRewardType = (byte)ObleBex.ACHIEVEMENT_REWARD_TYPE.MONEY;
 		public uint MemRewardValue;
+		// World.txt's rows only: the table's day type (0 main, 1 daily, 2 daily-complete) and next code.
+		public byte MemDayType;
+		public ushort MemNextCode;
 
 		public _stAchievement ToData()
 		{

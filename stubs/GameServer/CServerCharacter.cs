@@ -224,6 +224,14 @@ namespace GameServer
 			return achievement;
 		}
 
+		// A running copy of one of World.txt's achievements.
+		public CServerAchievement AddAchievement(CServerAchievement row_)
+		{
+			CServerAchievement achievement = AddAchievement(row_.MemCode, (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_PROGRESS, row_.MemRewardType, row_.MemRewardValue);
+			achievement.MemClearGoal = row_.MemClearGoal;
+			return achievement;
+		}
+
 		public CServerTitle AddTitle(uint code_, byte state_, uint honor_)
 		{
 			CServerTitle title = new CServerTitle();

@@ -151,6 +151,38 @@ namespace GameServer
 			ack.type = achievement.MemRewardType;
 			ack.value = value;
 			s_.Send(PACKET.X2G_AC_CHAR_ACHIEVEMENT_REWARD_ACK, ack);
+
+			// What the reward starts, by World.txt's rows: a main one's next, and the daily-complete
+			// once every daily is rewarded.
+			X2G_AC_CHAR_ACHIEVEMENT_UPDATE_ACK update = New<X2G_AC_CHAR_ACHIEVEMENT_UPDATE_ACK>();
+			CServerAchievement row = AchievementRow(achievement.MemCode);
+			CServerAchievement next = null == row ? null : AchievementRow(row.MemNextCode);
+			if (null != next && false == c.MemAchievements.Exists(p => p.MemCode == next.MemCode))
+				update.vecAchievement.Add(c.AddAchievement(next).ToData());
+			if (DAY_TYPE_DAILY == DayType(achievement.MemCode) && c.MemAchievements.TrueForAll(p => DAY_TYPE_DAILY != DayType(p.MemCode) || (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_REWARD == p.MemStatus))
+				foreach (CServerAchievement complete in c.MemAchievements.FindAll(p => DAY_TYPE_DAILY_COMPLETE == DayType(p.MemCode) && (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_PROGRESS == p.MemStatus))
+				{
+					complete.MemStatus = (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_SUCCESS;
+					update.vecAchievement.Add(complete.ToData());
+				}
+			if (0 < update.vecAchievement.Count)
+				s_.Send(PACKET.X2G_AC_CHAR_ACHIEVEMENT_UPDATE_ACK, update);
+		}
+
+		private const byte DAY_TYPE_DAILY = 1;
+		private const byte DAY_TYPE_DAILY_COMPLETE = 2;
+
+		// World.txt's row of an achievement, null where it has none.
+		private CServerAchievement AchievementRow(ushort code_)
+		{
+			return MemServer.MemWorldAchievements.Find(p => p.MemCode == code_);
+		}
+
+		// A code World.txt lacks reads as a main achievement.
+		private byte DayType(ushort code_)
+		{
+			CServerAchievement row = AchievementRow(code_);
+			return null == row ? (byte)0 : row.MemDayType;
 		}
 
 		// A reached title (state 1) gives its honor once (state 2).

@@ -63,4 +63,59 @@ public class QuestsTests
 			Assert.DoesNotContain("Exception", run.MemLog);
 		}
 	}
+
+	// account tester's warrior of the shipped world, the attendance done, with its achievement code_ reached.
+	static CServerCharacter Reached(CHostRun run_, ushort code_, uint value_)
+	{
+		run_.MemServer.LoadWorld(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "World.txt"));
+		CServerCharacter c = run_.MemServer.AddCharacter(run_.MemServer.AddAccount("tester"), "Veteran", 1);
+		c.MemLastAttendance = DateTime.Now;
+		CServerAchievement reached = c.MemAchievements.Find(p => p.MemCode == code_);
+		reached.MemStatus = (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_SUCCESS;
+		reached.MemValue = value_;
+		return c;
+	}
+
+	[Fact]
+	public void The_daily_bonus_is_claimed_once_the_last_daily_achievement_is_rewarded()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter c = Reached(run, 101, 3);
+			List<string> screens = run.Run(CHostRun.LogIn(300, "click MainTopLeftWin/Achievement",
+				"click " + Achievement + "ScrollGroup/OneDay/OneDay_Info/OK_Btn", "wait 10",
+				"click " + Achievement + "ScrollGroup/OneDay/OneDay_Scroll/Grid/Item0/RewardBtn", "wait 10",
+				"click AchievementPopupWin/Popup/Popup1/OK_Btn",
+				"click " + Achievement + "ScrollGroup/OneDay/OneDay_Info/OK_Btn", "wait 10").ToArray());
+
+			Assert.True(screens[7].Contains("TopMenu/Gold/Value: 1,000"), run.MemLog);
+			string last = screens[screens.Count - 1];
+			Assert.True(last.Contains("TopMenu/Gold/Value: 1,400"), run.MemLog);
+			Assert.Contains("Popup/Popup1/Text: You got 300 gold.", last);
+			Assert.Contains("OneDay_Info/Complete/Text: Claimed", last);
+			Assert.Equal((byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_REWARD, c.MemAchievements.Find(p => p.MemCode == 201).MemStatus);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
+
+	[Fact]
+	public void A_rewarded_main_achievement_starts_its_next_and_a_clear_counts_toward_it()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			Reached(run, 1, 10);
+			List<string> screens = run.Run(CHostRun.LogIn(300, "click MainTopLeftWin/Achievement", "click " + Achievement + "Tab_Group/Ing_Tab",
+				"click " + Achievement + "ScrollGroup/Ing_Scroll_Group/Ing_Scroll/Grid/Item0/RewardBtn", "wait 10",
+				"click AchievementPopupWin/Popup/Popup1/OK_Btn", "click MainStatusWin/Panel/BackBtn",
+				"click MainTopRightWin/Dungeon", "wait 10", "click FieldFrontWin/FieldFront/DG_Gruop/DG0_0/DG_Btn", "wait 10",
+				"click DungeonEnterWin/DungeonEnter/Dungeon", "click DungeonSoldierRentalPopUpWin/DungeonSoldierRentalPopUp/Botton_In",
+				"wait 150", "click BattleTopRightWin/Panel/Auto", "wait 1500", "click ClearWin/Clear/BoxGroup/Box/Box_Left", "wait 60",
+				"click ClearWin/Clear/BoxGroup/Button/OK_Btn", "wait 300", "click ClearWin/Clear/CharGroup/Button/HomeBtn", "wait 300",
+				"click MainTopLeftWin/Achievement", "click " + Achievement + "Tab_Group/Ing_Tab").ToArray());
+
+			Assert.True(screens[8].Contains("Ing_Scroll/Grid/Item0/Name: Slime bane\n  Achievement/ScrollGroup/Ing_Scroll_Group/Ing_Scroll/Grid/Item0/Goal: 0 / 50"), run.MemLog);
+			Assert.True(screens[screens.Count - 1].Contains("Item0/Name: Slime bane\n  Achievement/ScrollGroup/Ing_Scroll_Group/Ing_Scroll/Grid/Item0/Goal: 1 / 50"), run.MemLog);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
 }
