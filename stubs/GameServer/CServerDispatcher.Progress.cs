@@ -159,7 +159,7 @@ namespace GameServer
 			CServerAchievement next = null == row ? null : AchievementRow(row.MemNextCode);
 			if (null != next && false == c.MemAchievements.Exists(p => p.MemCode == next.MemCode))
 				update.vecAchievement.Add(c.AddAchievement(next).ToData());
-			if (DAY_TYPE_DAILY == DayType(achievement.MemCode) && c.MemAchievements.TrueForAll(p => DAY_TYPE_DAILY != DayType(p.MemCode) || (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_REWARD == p.MemStatus))
+			if (null != row && DAY_TYPE_DAILY == row.MemDayType && c.MemAchievements.TrueForAll(p => DAY_TYPE_DAILY != DayType(p.MemCode) || (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_REWARD == p.MemStatus))
 				foreach (CServerAchievement complete in c.MemAchievements.FindAll(p => DAY_TYPE_DAILY_COMPLETE == DayType(p.MemCode) && (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_PROGRESS == p.MemStatus))
 				{
 					complete.MemStatus = (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_SUCCESS;
