@@ -3054,11 +3054,11 @@ public partial class CFrameGame : CFrameBase
                             }
                         }
 
-                        // Passive skills are added as a pair from slots 3 and 4 whenever slot 3 is
-                        // set.
+                        // Passive skills are added as a pair, and only when both slot 3 and slot 4
+                        // are set.
                         if (0 != rev.vecUserInfo[0].skillinfo_[i].skillslot3)
                         {
-                            if (0 != rev.vecUserInfo[0].skillinfo_[i].skillslot3)
+                            if (0 != rev.vecUserInfo[0].skillinfo_[i].skillslot4)
                             {
                                 CPassiveSkill pasiveSkill = COtherXMLParser.GetInstance.GetPassiveSkill(BaseInfo.MemPassiveList[rev.vecUserInfo[0].skillinfo_[i].skillslot3 - 1]);
                                 SoldierBaseData.GetInstance.PassiveSkillAdd(pasiveSkill);
