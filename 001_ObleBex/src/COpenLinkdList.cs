@@ -47,6 +47,7 @@ public class COpenLinkdList
         {
             _Temp.Next   = _Now;
             _Temp.Prev   = null;
+            _Now.Prev    = _Temp;
             m_Root       = _Temp; 
             return;
         }
