@@ -182,7 +182,10 @@ public class CServerNotice  {
 						return false;
 		
 		if (!string.IsNullOrEmpty(MemWwwFile.error))
+		{
+						MemOutputTime = 0.0f;
 						return false;
+		}
 		
 		string str_ = Encoding.UTF8.GetString(MemWwwFile.bytes);
 		CNoticeData LastDate = new CNoticeData(ref str_);
