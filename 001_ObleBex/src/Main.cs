@@ -420,7 +420,10 @@ public class Main : MonoBehaviour
             if (CLoadCharacterManager.GetInstace.MemEquipChangeList.Count > 0)
             {
                 if (MemPlayerLoadFlag == true)
+                {
+                    yield return null;
                     continue;
+                }
 
                 if (!AllObjectManager.GetInstance.MemObjectList.ContainsKey(CLoadCharacterManager.GetInstace.MemEquipChangeList[0]))
                 {
