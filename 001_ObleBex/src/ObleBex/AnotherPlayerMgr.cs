@@ -38,12 +38,12 @@ namespace ObleBex
 				
 			}
 			/// <summary>
-			/// The Vector2 is widened implicitly, so MemPositon gets z = 0.
+			/// The Vector2's second coordinate becomes z, and MemPositon gets y = 0.
 			/// </summary>
 			public CMovePosData(float speed_, Vector2 positon_)
 			{
 				MemSpeed = speed_;
-                MemPositon = positon_;
+                MemPositon = new Vector3(positon_.x, 0, positon_.y);
 			}
 		}
 		
