@@ -86,7 +86,7 @@ namespace ObleBex
 				// Scale and position are reset before replaying, so a restart does not begin from
 				// the previous play's state.
 				MemTextEffectObj.transform.localScale = Vector3.one;
-				MemTextEffect.transform.position = Vector3.zero;
+				MemTextEffect.transform.localPosition = Vector3.zero;
 				MemTextEffect.transform.localScale = Vector3.one;
 				MemTextEffect.animation.Play();
 				
