@@ -155,8 +155,8 @@ public class CActionTrigger : IActionTrigger
     }
 
     /// <summary>
-    /// The first UniqueID 0 object found is raised one step per frame. The return stops the loop,
-    /// so only that object is handled each frame.
+    /// Every UniqueID 0 object is raised one step per frame, and the trigger ends once all of them
+    /// are back at full volume.
     /// </summary>
     public override void ActionUpdate()
     {
@@ -170,6 +170,7 @@ public class CActionTrigger : IActionTrigger
                     if (!MemAudio.isPlaying)
                     {
                         List<IMapObject> soundData = CMapDataManager.GetInstance.FindSound();
+                        bool allRaised = true;
 
                         foreach (SoundData data in soundData)
                         {
@@ -179,21 +180,27 @@ public class CActionTrigger : IActionTrigger
                                 if (null != TempObject)
                                 {
                                     AudioSource AudioTemp = TempObject.GetComponent<AudioSource>();
+                                    if (null == AudioTemp)
+                                    {
+                                        continue;
+                                    }
                                     if (1f > AudioTemp.volume)
                                     {
                                         AudioTemp.volume += 0.01f;
+                                        allRaised = false;
                                     }
                                     else
                                     {
                                         AudioTemp.volume = 1f;
-
-                                        MemAudio = null;
-                                        MemAction = TRIGGER_STATE.End;
                                     }
-
-                                    return;
                                 }
                             }
+                        }
+
+                        if (allRaised)
+                        {
+                            MemAudio = null;
+                            MemAction = TRIGGER_STATE.End;
                         }
                     }
                 }
