@@ -125,8 +125,8 @@ public class CAnimationActTrigger : IActionTrigger
     }
 
     /// <summary>
-    /// Ends only after MemAnimation has stopped and an event object with this ObjectID still has a
-    /// GameObject. Stopping the animation is left to EndUpdate.
+    /// Ends only after MemAnimation has stopped and, for ObjectType 0, an event object with this
+    /// ObjectID still has a GameObject. Stopping the animation is left to EndUpdate.
     /// </summary>
     public override void ActionUpdate()
     {
@@ -136,6 +136,11 @@ public class CAnimationActTrigger : IActionTrigger
             {
                 //에니매이션 정지는 아래의 코드에서 할시 Action 이나 몬스터 에니매이션을 중단하여 
                 //에니매이션의 위치가 0,0,0 으로 변하는 버그 발생
+                if (0 != MemData.ObjectType)
+                {
+                    MemAction = TRIGGER_STATE.End;
+                    return;
+                }
                 List<IMapObject> eventObjData = CMapDataManager.GetInstance.FindEventObj();
                 foreach (EventObjData data in eventObjData)
                 {
