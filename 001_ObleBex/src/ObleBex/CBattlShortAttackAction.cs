@@ -214,6 +214,12 @@ namespace ObleBex
 				if(targetInfo == null)
 					continue;
 
+				if(targetInfo.MemBattleObject == null)
+					continue;
+
+				if(targetInfo.MemBattleObject.GetTotalHP() <= 0.0f)	// 죽은 사람 대상으로 공격하지 않도록 처리
+					continue;
+
 				float tempDistance = Vector3.Distance(targetInfo.MemBattleObject.MemGameObject.transform.position, actionObject.MemGameObject.transform.position);
 
 				if(0.0f < distance && distance < tempDistance)
