@@ -628,6 +628,8 @@ namespace ObleBex
 			if(MemBombEffect != null){
 				// The effect timer is reset only when the prefab loaded.
 				MemNowTime = 0.0f;
+				MemNumber = 0;
+				MemEffectObj = new GameObject[2];
 				return true;
 			}	
 			return false;
