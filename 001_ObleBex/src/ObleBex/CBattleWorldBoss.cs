@@ -60,6 +60,9 @@ namespace ObleBex
 
             if (CBuffManager.GetInstance.ExpBombBuff == true)
             {
+                MemNowTime = 0;
+                MemNumber = 0;
+                MemEffectObj = new GameObject[4];
                 MemFucActionList.AddNewFunList(BombEffectLoad);
                 MemFucActionList.AddNewFunList(BombEffectDirect);
             }
