@@ -44,6 +44,7 @@ namespace ObleBex
                                 {
                                     //열자.
                                     CMapDataManager.GetInstance.MemEventCamera++;
+                                    if (1 == CMapDataManager.GetInstance.MemEventCamera)
                                     foreach (UnityEngine.Camera _active_cam in UnityEngine.Camera.allCameras)
                                     {
                                         if ("Camera" == _active_cam.name)
