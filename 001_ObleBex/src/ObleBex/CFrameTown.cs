@@ -2948,8 +2948,8 @@ namespace ObleBex
                 {
                     if (CMapDataManager.GetInstance.MemMiniMapInfo.ContainsKey(ClearZone))
                     {
-                        // MemClearLockID first holds the next stage ID and is then rewritten to
-                        // the page index where that stage sits.
+                        // MemClearLockID holds the next stage ID. It is kept only when that
+                        // stage sits on the page now shown, where Setting looks for it.
                         front.MemClearLockID = CMapDataManager.GetInstance.MemMiniMapInfo[ClearZone].NextID[0];
                         if (CMapDataManager.GetInstance.MemOpenMapList.ContainsKey((uint)front.MemClearLockID))
                         {
@@ -2969,7 +2969,7 @@ namespace ObleBex
 
                                 if (front.MemClearLockID == MDcode)
                                 {
-                                    front.MemClearLockID = i;
+                                    TempPage = i;
                                 }
 
                                 if ((long)CMapDataManager.GetInstance.MemSelectDunID == MDcode)
