@@ -53,6 +53,7 @@ namespace ObleBex
             // Each call makes a fresh CNGUIMyFriendBar and forwards the data to it, replacing the
             // previous one.
             MemClassNew = new CNGUIMyFriendBar();
+            MemClassNew.Init(MemWin);
             MemClassNew.SetData(data);
         }
 
