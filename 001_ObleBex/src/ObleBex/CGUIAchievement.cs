@@ -219,7 +219,7 @@ namespace ObleBex
 				break;
 				//완료
 				case eTabState.SUCCESS:
-				MemScroll[1].ReSelectDataSavePos(MemAchievementMgr.MemProgressAchievement.Count);
+				MemScroll[1].ReSelectDataSavePos(MemAchievementMgr.MemCompletionAchievement.Count);
 				break;
 			}
 			ChackAchievementCount();
@@ -463,7 +463,7 @@ namespace ObleBex
 		}
 		
 		/// <summary>
-		/// OneDayComplateAchievement is read here without a null check, unlike in Open. In-progress
+		/// When OneDayComplateAchievement is null nothing changes, as in Open. In-progress
 		/// shows the button with its block overlay. Claimable removes the block. Rewarded keeps the
 		/// block and shows the completion mark. Any other status leaves the widgets as they were.
 		/// </summary>
@@ -471,6 +471,10 @@ namespace ObleBex
 		{
 			CDebug.GetInstance.BraroDex("OneDayComplateState MemAchievementMgr = " + MemAchievementMgr);
 			CDebug.GetInstance.BraroDex("OneDayComplateState MemAchievementMgr.OneDayComplateAchievement = " + MemAchievementMgr.OneDayComplateAchievement);
+			if(null == MemAchievementMgr.OneDayComplateAchievement)
+			{
+				return;
+			}
 			if(MemAchievementMgr.OneDayComplateAchievement.MemStatus == eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_PROGRESS) // 업적 진행 중 상태
 			{
 				MemButtonBlock.transform.gameObject.SetActive(true);
