@@ -1269,7 +1269,7 @@ namespace ObleBex
                 this.MemRegister_Right.Cover.SetActive(false);
                 this.MemRegister_Other.SaleGold.gameObject.SetActive(true);
                 this.MemRegister_Other.SaleGold.text = this.ChangeGoldText(this.ChangeGoldInteger(this.MemRegister_Other.MinGold.text));
-                this.MemRegister_Other.SaleGoldChange.value = this.MemRegister_Other.MinGold.text;
+                this.MemRegister_Other.SaleGoldChange.value = this.ChangeGoldInteger(this.MemRegister_Other.MinGold.text).ToString();
             }
         }
         /// <summary>
