@@ -534,10 +534,10 @@ namespace ObleBex
                 {
                     if (MemData.MemBaseItem.MemItemCode >= 10601 && MemData.MemBaseItem.MemItemCode <= 10603)
                     {
-                        (CNGUIMngr.GetInstance.MemGUIList["Shop_NormalWin"] as CGUIShop).MemData = eShopTabState.MERCENARY_EQUIPMENT;
-
                         if (CNGUIMngr.GetInstance.MemGUIList.ContainsKey("Shop_NormalWin"))
                         {
+                            (CNGUIMngr.GetInstance.MemGUIList["Shop_NormalWin"] as CGUIShop).MemData = eShopTabState.MERCENARY_EQUIPMENT;
+
                             // If the shop window is already showing, the popup stays open and
                             // nothing else happens.
                             if (null != CNGUIMngr.GetInstance.MemGUIList["Shop_NormalWin"].MemWin && CNGUIMngr.GetInstance.MemGUIList["Shop_NormalWin"].MemWin.activeSelf)
