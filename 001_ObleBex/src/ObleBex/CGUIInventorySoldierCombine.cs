@@ -282,6 +282,7 @@ namespace ObleBex {
                 MemSlotlevel[1].text = string.Empty;
                 MemSlotTexture[1].sellectTextureNum = 0;
                 MemSlotPK[1] = 0;
+                MemSlotRight = new CSoldierDataBase();
                 MemMoney.text = "0";
                 MemMoney.color = new Color(0.98f, 0.83f, 0.51f);
                 MemStartBtn.defaultColor = new Color(0.58f, 0.58f, 0.58f);
