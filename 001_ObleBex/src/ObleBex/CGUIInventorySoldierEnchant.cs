@@ -420,7 +420,7 @@ namespace ObleBex
 
             if (MemEftTpye)
             {
-                MemfailEft.SetActive(true);
+                MemEft.SetActive(true);
             }
             else if (!MemEftTpye)
             {
