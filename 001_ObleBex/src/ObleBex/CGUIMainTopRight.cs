@@ -158,6 +158,9 @@ namespace ObleBex
         {
             base.Open();
 
+            MemLockPvP = MemWin.transform.FindChild("PvPLock").gameObject;
+            MemLockTower = MemWin.transform.FindChild("TowerLock").gameObject;
+
             SetEvent();
 
             // The badges show only for a count above zero.
@@ -295,13 +298,14 @@ namespace ObleBex
 
                 for (int i = 0; i < checkMin.Length; i++)
                 {
-                    // For example, realMin 7 makes 10 the next step, so min is 3. If ref2.Seconds
-                    // is 15, sec is 45 and the label shows "03:45". sec is never 0 here, because
-                    // Seconds is 0 to 59.
+                    // For example, realMin 7 makes 10 the next step, 3 minutes away. If ref2.Seconds
+                    // is 15, 2:45 remains and the label shows "02:45". The remainder is never 0
+                    // here, because Seconds is 0 to 59.
                     if (realMin < checkMin[i])
                     {
-                        min = checkMin[i] - realMin;
-                        sec = 60 - ref2.Seconds;
+                        int remain = (checkMin[i] - realMin) * 60 - ref2.Seconds;
+                        min = remain / 60;
+                        sec = remain % 60;
 
                         break;
                     }
