@@ -147,7 +147,7 @@ namespace ObleBex
             this.Open(_getPU.MemType, _getPU.MemName, _getPU.MemBody, _getPU.MemOktext, _getPU.MemCanceltext ,_getPU.MemWhere ,_getPU.MemData, _getPU.MemOkdelegate, _getPU.MemCancledelegate);
 
             // Registered by window name on every open. Close removes it by the same name.
-            CNGUIMngr.GetInstance.ADDCloseDelegate(this.MemWin.name, base.Close);
+            CNGUIMngr.GetInstance.ADDCloseDelegate(this.MemWin.name, this.Close);
         }
 
         //������ ���Ͼ� ��Ʈ�� ������ ���
@@ -789,6 +789,7 @@ namespace ObleBex
                                                 bool _temp = PointTimer(CPlayerManager.GetInstance.MyPlayerData.GetLuckyTime());
                                                 if (_temp == false)
                                                 {
+                                                    CPlayerManager.GetInstance.MyPlayerData.SetHonor(CPlayerManager.GetInstance.MyPlayerData.GetHonor() + _item.MemBuyProceeds);
                                                     CPopupManager.GetInstance.PopUpOpen(ePopupType.ONLYOK, COtherGameTextXml.GetInstance.GetGameTextData(1583), COtherGameTextXml.GetInstance.GetGameTextData(948), COtherGameTextXml.GetInstance.GetGameTextData(1533), string.Empty, ePopUpWhere.BUYCOMPLETE, null);
                                                 }
                                                 else
