@@ -82,6 +82,11 @@ namespace ObleBex{
 
 		public override void Open() {
 			MemSoundFlag = true;
+			MemNextFlag = false;
+			MemDirectFlag = false;
+			MemNextTime = 0.0f;
+			MemCheckTime = 0.0f;
+			MemEffect.SetActive(false);
 			Int32 temp_buffIndex = CBuffManager.GetInstance.GetClickRandom();
 			// A return value of 0 skips the battle option call.
 			if( temp_buffIndex != 0 )
