@@ -434,6 +434,8 @@ namespace ObleBex
             MemRANK2.gameObject.SetActive(false);
             MemWin.transform.parent = CNGUIMngr.GetInstance.GetUICamera(0).transform;
             MemWin.transform.localPosition = new Vector3(0, 0, 0);
+            MemSlot2_Img.sellectTextureNum = item_.MemUINumber;
+            MemSlot2_Count.text = string.Empty;
             MemWin.SetActive(true);
             UIEventListener.Get(MemBtnOK.gameObject).onClick = ChangeOkDelegate;
         }
