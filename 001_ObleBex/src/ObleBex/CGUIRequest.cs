@@ -262,11 +262,11 @@ namespace ObleBex
             MemTextEffect.transform.localPosition = new Vector3(0f, 0f, 0f);
             MemTextEffect.SetActive(false);
 
-            if (string.IsNullOrEmpty(COtherGameTextXml.GetInstance.GetGameTextData(2142)) == false)
+            if (string.IsNullOrEmpty(COtherGameTextXml.GetInstance.GetGameTextData(2140)) == false)
             {
                 // The text effect's children are named "1", "2", and so on, and each gets one
                 // character. A missing child or label is skipped.
-                for (int i = 0; i < COtherGameTextXml.GetInstance.GetGameTextData(2142).Length; i++)
+                for (int i = 0; i < COtherGameTextXml.GetInstance.GetGameTextData(2140).Length; i++)
                 {
                     Transform tempObj_ = MemTextEffect.transform.FindChild((i + 1).ToString());
                     if (tempObj_ == null)
@@ -1237,7 +1237,7 @@ namespace ObleBex
 
             // Each row holds two entries, so the count is rounded up. 5 entries give 2.5, then
             // 3.5, cast to 3 rows; 4 entries give 2 rows; 0 entries give no rows.
-            float count = CRequestManager.GetInstance.MemRequestList.Count / 2f;
+            float count = listdata.Count / 2f;
             if (count > (int)count)
             {
                 count = count + 1;
