@@ -466,10 +466,11 @@ namespace ObleBex
                             // must contain a ']', otherwise index 1 throws.
                             string[] strSplit = temp.MemBonusCount.Split(']');
                             strSplit = strSplit[1].Split('[');
-                            // The digits must not be empty here, since Convert.ToInt32 throws on
-                            // an empty string.
+                            // Empty digits are skipped and leave no bonus text, since Convert.ToInt32
+                            // throws on an empty string.
                             string only_num = System.Text.RegularExpressions.Regex.Replace(strSplit[0], @"\D", string.Empty);
-                            psSub = COtherGameTextXml.GetInstance.GetGameTextData(1380) + ComputeMoney.GetInstance.Getmoney(Convert.ToInt32(only_num)) + ")";
+                            if (!string.IsNullOrEmpty(only_num))
+                                psSub = COtherGameTextXml.GetInstance.GetGameTextData(1380) + ComputeMoney.GetInstance.Getmoney(Convert.ToInt32(only_num)) + ")";
                         }
 
                         // With no bonus the second format argument is an empty string, so the
