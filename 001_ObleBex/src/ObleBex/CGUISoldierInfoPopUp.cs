@@ -282,6 +282,14 @@ namespace ObleBex
                     // Frees the model and assets. Reopening needs InsertSoldierData again to
                     // request a new load.
                     ModelRelese();
+                    if (ModelLoadRequest)
+                    {
+                        ModelLoadRequest = false;
+                        if (!Onesign)
+                        {
+                            CNGUIMngr.GetInstance.CloseSmallLoad();
+                        }
+                    }
                     break; 
             }
         }
