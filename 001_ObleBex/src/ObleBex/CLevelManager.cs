@@ -71,7 +71,7 @@ namespace ObleBex
             Damage = zoneobject.MemGameObject.transform;
          }
 
-         if (CMapDataManager.GetInstance.MemZone.Type == 3 && CMapDataManager.GetInstance.MemZone.Type == 4)
+         if (CMapDataManager.GetInstance.MemZone.Type == 3 || CMapDataManager.GetInstance.MemZone.Type == 4)
          {
             CBattleUIEffectManager.GetInstance.Play(eDamageState.Exp, Damage, result.ToString());
          }
