@@ -1157,15 +1157,24 @@ namespace ObleBex
                     //잘못된 데이터일때 (코드 바뀌었거나 파일 업데이트 문제)
                     if (!name.SetInfo(monster))
                     {
+                        this.MemLoadFlag = false;
+                        this.MemProgress = 0f;
+                        return this.MemProgress;
                     }
                     else
                     {
                         this.MemAnotherAssetName = name;
                     }
                 }
+                else
+                {
+                    this.MemLoadFlag = false;
+                    this.MemProgress = 0f;
+                    return this.MemProgress;
+                }
             }
-            // Names are adopted only when SetInfo returns true; otherwise the previous list stays
-            // in use.
+            // Names are adopted only when SetInfo returns true; otherwise the poll returns 0f and
+            // the request is made again on the next poll.
             if (this.MemAnotherLoadIndex < this.MemAnotherAssetName.Names.Length)
             {
                 progress = CLoadAssetBundle.GetInstance.Progress(MemAnotherAssetName.Names[this.MemAnotherLoadIndex]);
