@@ -557,8 +557,9 @@ namespace ObleBex
                 CMapDataManager.GetInstance.MemObjDB["BattleMapData" + i].Clear();
             }
 
-            // Battle map records are read only when the zone ID has an entry in the battle map
-            // monster table. The zone's uint ID is cast to int for the lookup.
+            // Battle map records are kept only when the zone ID has an entry in the battle map
+            // monster table; otherwise they are read past. The zone's uint ID is cast to int for the
+            // lookup.
             if (CBattleMapDataManager.GetInstance.BattleMapMonsterData.ContainsKey((int)CMapDataManager.GetInstance.MemZone.ID)) {
                 List<CBattleMapMonsterData> listBattleMapMonsterData = CBattleMapDataManager.GetInstance.BattleMapMonsterData[(int)CMapDataManager.GetInstance.MemZone.ID];
                 // nCount walks the monster table four entries per battle map, so the table needs
@@ -613,6 +614,13 @@ namespace ObleBex
 
                     string StrKeyName = "BattleMapData" + n;
                     CMapDataManager.GetInstance.MemObjDB[StrKeyName].Add(data);
+                }
+            } else {
+                for (int n = 0; n < nBattleMapCount; ++n) {
+                    br_.ReadInt32();
+                    for (int i = 0; i < 48; ++i) {
+                        br_.ReadSingle();
+                    }
                 }
             }
         }
@@ -717,8 +725,8 @@ namespace ObleBex
                 CMapDataManager.GetInstance.MemObjDB["StartPoint"].Clear();
             }
 
-            StartPoint data = new StartPoint();
             for(int n=0; n<nStartPoint; ++n) {
+                StartPoint data = new StartPoint();
                 // Each start point has four slots. Position and forward are interleaved per slot,
                 // unlike the grouped blocks in the battle map data.
                 for (int i = 0; i < 4; ++i) {
