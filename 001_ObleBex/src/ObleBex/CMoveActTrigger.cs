@@ -121,9 +121,11 @@ namespace ObleBex
                         this.MemAniSupt.SetRunPlay();
                     }
                 }
-                // Reset so a value from an earlier run does not carry over; CheckMoving sets it
+                // Reset so values from an earlier run do not carry over; CheckMoving sets them
                 // again when needed.
                 this.MemSafeDis = 0f;
+                this.MemDestPos = Vector3.zero;
+                this.MemDestRot = Quaternion.identity;
                 this.MemAction = IActionTrigger.TRIGGER_STATE.Action;
             }
         }
