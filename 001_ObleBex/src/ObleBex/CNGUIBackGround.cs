@@ -40,6 +40,7 @@ namespace ObleBex
 
         public void SetTextrue(Texture2D tex_)
         {
+            this.MemBackGruond.mainTexture = tex_;
             this.MemBackGruond.gameObject.SetActive(true);
         }
 
