@@ -270,8 +270,8 @@ namespace ObleBex
                 }
             }
 
-            // PageDown on page 1 gives 0, which is reset here. Both clamps return without
-            // reloading, so pressing past either end does nothing.
+            // PageDown on page 1 gives 0, which is reset here. Pressing past either end does
+            // nothing, while a check with no button past the maximum reloads the last page.
             if (this.MemNowPage < 1)
             {
                 this.MemNowPage = 1;
@@ -280,7 +280,11 @@ namespace ObleBex
 
             if (this.MemNowPage > this.MemMaxpage)
             {
-                this.MemNowPage = this.MemMaxpage;
+                this.MemNowPage = (byte)Math.Max((int)this.MemMaxpage, 1);
+                if (obj_ == null)
+                {
+                    this.PageSetting();
+                }
                 return;
             }
 
