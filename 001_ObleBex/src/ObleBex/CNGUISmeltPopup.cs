@@ -119,28 +119,28 @@ namespace ObleBex {
 		private _stEnchantRingData[] _stRingMoveList = new[]                                      //수치 입력 
 		{
 			new _stEnchantRingData(0.4f, 0, 0.817f),	//이동 0.4초
-			new _stEnchantRingData(0.06f),				//정지 0.06초
+			new _stEnchantRingData(0.06f, 0, 0, 0, 1),				//정지 0.06초
 			
 			new _stEnchantRingData(0.12f, 0.817f, -0.015f),//이동 0.12초
-			new _stEnchantRingData(0.08f),				//정지 0.08초
+			new _stEnchantRingData(0.08f, 0, 0, 0, 1),				//정지 0.08초
 			
 			new _stEnchantRingData(0.08f, 0.802f, 0.02f),	//이동 0.08초
-			new _stEnchantRingData(0.06f),					//정지 0.06초
+			new _stEnchantRingData(0.06f, 0, 0, 0, 1),					//정지 0.06초
 			
 			new _stEnchantRingData(0.06f, 0.827f, -0.015f),//이동 0.06초
-			new _stEnchantRingData(0.08f),					//정지 0.08초
+			new _stEnchantRingData(0.08f, 0, 0, 0, 1),					//정지 0.08초
 			
 			new _stEnchantRingData(0.04f, 0.812f, 0.022f),	//이동 0.04초
-			new _stEnchantRingData(0.06f),					//정지 0.06초
+			new _stEnchantRingData(0.06f, 0, 0, 0, 1),					//정지 0.06초
 			
 			new _stEnchantRingData(0.06f, 0.834f, -0.010f),//이동 0.06초
-			new _stEnchantRingData(0.08f),					//정지 0.08초
+			new _stEnchantRingData(0.08f, 0, 0, 0, 1),					//정지 0.08초
 			
 			new _stEnchantRingData(0.06f, 0.824f, 0.020f),	//이동 0.06초
-			new _stEnchantRingData(0.06f),					//정지 0.06초
+			new _stEnchantRingData(0.06f, 0, 0, 0, 1),					//정지 0.06초
 			
 			new _stEnchantRingData(0.6f, 0.844f, 0.026f),	//이동 0.6초
-			new _stEnchantRingData(0.14f, 0.870f,0.130f, -0.87f),//반전원 0.14초	
+			new _stEnchantRingData(0.14f, 0.870f,0.130f, -0.87f, 2),//반전원 0.14초	
 		};
 
 		/// <summary>
