@@ -361,7 +361,7 @@ namespace ObleBex
 								System.Random ra = new System.Random();
 								int pro = ra.Next(0, 100);
 								pro = 50 > pro ? 1 : 0;
-								MemTitle.text = info.Name;
+								MemTitle.text = "[" + info.Name + "] " + CQuestDataManager.GetInstance.MemBaseData[stateData.Key].Name;
 								MemTalkExplan.text = info.Talk [pro];
 								GameObject go = GameObject.Find("SoundManager");
 								if( go != null )
@@ -394,7 +394,7 @@ namespace ObleBex
 								System.Random ra = new System.Random();
 								int pro = ra.Next(0, 100);
 								pro = 50 > pro ? 1 : 0;
-								MemTitle.text = info.Name;
+								MemTitle.text = "[" + info.Name + "] " + CQuestDataManager.GetInstance.MemBaseData[stateData.Key].Name;
 								MemTalkExplan.text = info.Talk [pro];
 								GameObject go = GameObject.Find("SoundManager");
 								if( go != null )
@@ -466,6 +466,7 @@ namespace ObleBex
 
 			foreach (QuestRewardData rewardData in CQuestDataManager.GetInstance.MemRewardData) {
 				if (questId_ == rewardData.code) {
+					MemQuestIcon [nSlotcnt].Slot.SetActive (true);
 					MemQuestIcon [nSlotcnt].CharIcon.sellectTextureNum = 0;
 
 					switch (rewardData.RewardType) {
@@ -549,6 +550,10 @@ namespace ObleBex
 					}
 					nSlotcnt++;
 				}
+			}
+
+			for (int i = nSlotcnt; i < MemQuestIcon.Length; i++) {
+				MemQuestIcon [i].Slot.SetActive (false);
 			}
 		}
 
