@@ -509,6 +509,11 @@ namespace ObleBex
          // The lists are built only once; later calls keep the existing ones.
          if(MemVirtualFriend.Count != 0)
          {
+            if(MemVirtualFriendSoldier == null)
+            {
+               MemVirtualFriendSoldier = new CMyFriendData();
+               MemVirtualFriendSoldier.VirtualFriendDataSetting();
+            }
             return;
          }
 
