@@ -81,7 +81,10 @@ namespace ObleBex
                 if (monster.MemIsBoss == 1)
                 {
                     MemMonsterList.Add(0, monster);
-                    MemBattleUI.MemBoss = monster_data.MemName;
+                    if (monster_data != null)
+                    {
+                        MemBattleUI.MemBoss = monster_data.MemName;
+                    }
                     is_boss = true;
                 }
 
@@ -90,13 +93,16 @@ namespace ObleBex
                     MemMonsterList.Add(mon_num++, monster);
                 }
 
-                monster.MemGeneralAttack = monster_data.MemGeneralSkill;
-                monster.MemAttribute = monster_data.MemAttribute;
+                if (monster_data != null)
+                {
+                    monster.MemGeneralAttack = monster_data.MemGeneralSkill;
+                    monster.MemAttribute = monster_data.MemAttribute;
+                }
                 monster.MemAttributeValue = battlesettingdata_.MemMonsterPosList[i].MemAttributeValue;
 
                 // Skill codes with no skill data are skipped, so this list can be shorter than
                 // MemSkillList.
-                for (ushort j = 0; j < monster_data.MemSkillList.Count; ++j)
+                for (ushort j = 0; monster_data != null && j < monster_data.MemSkillList.Count; ++j)
                 {
                     CSkillData skill_data = COtherXMLParser.GetInstance.GetSkillData(monster_data.MemSkillList[j]);
 
@@ -109,7 +115,7 @@ namespace ObleBex
                     monster.MemSkillList.Add(new CZoneBattle.CBattleObjentSkillData((ushort)skill_data.MemSkillCode, (ushort)skill_data.MemProbSucesee, skill_data.MemIncreaseactTime));
                 }
 
-                for (ushort j = 0; j < monster_data.MemPassiveList.Count; ++j)
+                for (ushort j = 0; monster_data != null && j < monster_data.MemPassiveList.Count; ++j)
                 {
                     CPassiveSkill passive_skill = COtherXMLParser.GetInstance.GetPassiveSkill(monster_data.MemPassiveList[j]);
 
