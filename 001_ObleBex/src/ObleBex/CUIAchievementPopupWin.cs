@@ -112,7 +112,7 @@ namespace ObleBex
         }
 
         /// <summary>
-        /// Two-slot layout. Count, rank and enchant are turned off in both slots before the icons
+        /// Two-slot layout. Count labels are turned on and rank and enchant off in both slots before the icons
         /// and texts are set.
         /// </summary>
         public void SetPopupData(string Title_, string CountTxt1_, string CountTxt2_ , int IconNumber1_, int IconNumber2_)
@@ -122,12 +122,12 @@ namespace ObleBex
             MemPopupGrop[0].SetActive(false);
             MemPopupGrop[1].SetActive(true);
 
-            MemCountTxt[1].transform.gameObject.SetActive(false);
+            MemCountTxt[1].transform.gameObject.SetActive(true);
             MemRankStar[1].transform.gameObject.SetActive(false);
             MemRankNumber[1].transform.gameObject.SetActive(false);
             MemEnchant[1].transform.gameObject.SetActive(false);
 
-            MemCountTxt[2].transform.gameObject.SetActive(false);
+            MemCountTxt[2].transform.gameObject.SetActive(true);
             MemRankStar[2].transform.gameObject.SetActive(false);
             MemRankNumber[2].transform.gameObject.SetActive(false);
             MemEnchant[2].transform.gameObject.SetActive(false);
