@@ -126,6 +126,7 @@ namespace ObleBex
             if (null == MemBuffEnemyTeam) MemBuffEnemyTeam = new CUIBattleBuffEnemyTeam();
             
             if (null == MemTeamBuff) MemTeamBuff = new List<UITexture>();
+            if (null == MemUIWorldBoss) MemUIWorldBoss = new CUIWorldBossInfo();
             
             GameObject[] Go = new GameObject[]
             {
@@ -1246,6 +1247,9 @@ namespace ObleBex
             // DefBuff, slot 1 shows RanBuff, and slots 2 and 3 are hidden.
             int texNum = 483;
 
+            for (int k = 0; k < MemTeamBuff.Count; k++)
+                MemTeamBuff[k].gameObject.SetActive(true);
+
             if (true == CBuffManager.GetInstance.AtkBuff)
             {
                 texNum = CBuffManager.GetInstance.GetAtkTex();
@@ -2254,7 +2258,7 @@ namespace ObleBex
 
             /// <summary>
             /// The panel starts hidden and is shown only when a rental friend mercenary exists.
-            /// Only then is the ready effect created under EftPosition, at 9 × the resolution ratio
+            /// Only then, or later in SetData, is the ready effect created under EftPosition, at 9 × the resolution ratio
             /// and zero offset.
             /// </summary>
             public void Init(Transform root_)
@@ -2373,10 +2377,28 @@ namespace ObleBex
 
                 MemSoldierChangeState = MERCENARY_CHANGE_STATE.MERCENARY_CHANGE_READY;
 
+                CreateEftobj();
+
                 // The state was just set to READY, so this Check moves it straight on to RESERVE.
                 // A freshly set mercenary therefore starts reserved, with its prompt and effect
                 // showing.
                 Check();
+            }
+
+            private void CreateEftobj()
+            {
+                if (null != MemEftobj)
+                    return;
+
+                Object Effect = Resources.Load("Effect/00.Prefabs_all/05. UI_New/hfx-ui-skill-ready01") as Object;
+
+                if (null != Effect)
+                {
+                    MemEftobj = GameObject.Instantiate(Effect) as GameObject;
+                    MemEftobj.transform.parent = MemEftPosition.transform;
+                    MemEftobj.transform.localScale = new Vector3(9f * cResolution.GetInstance.GetComputRadio(), 9f * cResolution.GetInstance.GetComputRadio(), MemEftobj.transform.localScale.z);
+                    MemEftobj.transform.localPosition = Vector3.zero;
+                }
             }
 
             public MERCENARY_CHANGE_STATE GetMercenaryChangeState()
