@@ -431,8 +431,8 @@ namespace ObleBex
         /// <summary>
         /// Closes the gap left by the buff at position slotcount_. Every entry at or after that
         /// position moves back by one in the new map, and each icon from that position onward takes
-        /// the state of the one behind it. countslot counts entries in enumeration order and is
-        /// used as a position, so this relies on MemSlotData enumerating in position order.
+        /// the state of the one behind it. countslot counts entries in position order and is
+        /// used as a position, so the entries of MemSlotData are visited sorted by position.
         /// Example: A at 0, B at 1, C at 2, end B. A stays at 0, icon 1 takes icon 2's state and C
         /// moves to 1, icon 2 is reset, and EndTexture then removes B, leaving {A:0, C:1}.
         /// </summary>
@@ -441,7 +441,9 @@ namespace ObleBex
             Dictionary<int, int> value = new Dictionary<int, int>();
             int countslot = 0;
 
-            foreach (KeyValuePair<int, int> pair in MemSlotData)
+            List<KeyValuePair<int, int>> ordered = new List<KeyValuePair<int, int>>(MemSlotData);
+            ordered.Sort((a, b) => a.Value.CompareTo(b.Value));
+            foreach (KeyValuePair<int, int> pair in ordered)
             {
                 if (slotcount_ <= pair.Value)
                 {
@@ -720,15 +722,17 @@ namespace ObleBex
             MemRoot = null;
         }
         /// <summary>
-        /// Same shifting as the allied Sort. It relies on MemSlotData enumerating in position
-        /// order.
+        /// Same shifting as the allied Sort. It visits the MemSlotData entries sorted by
+        /// position.
         /// </summary>
         void Sort(int slotcount_)
         {
             Dictionary<int, int> value = new Dictionary<int, int>();
             int countslot = 0;
 
-            foreach (KeyValuePair<int, int> pair in MemSlotData)
+            List<KeyValuePair<int, int>> ordered = new List<KeyValuePair<int, int>>(MemSlotData);
+            ordered.Sort((a, b) => a.Value.CompareTo(b.Value));
+            foreach (KeyValuePair<int, int> pair in ordered)
             {
                 if (slotcount_ <= pair.Value)
                 {
