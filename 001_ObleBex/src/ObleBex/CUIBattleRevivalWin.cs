@@ -17,6 +17,8 @@ namespace ObleBex
 		// ----------------------------------------	
 		private bool MemIsCheckRevival = false;		// 체크 여부.
 
+		private UIEventListener.VoidDelegate MemOkFunc = null;	// 부활 버튼 원래 이벤트.
+
 		// ----------------------------------------
 		// Resource 변수.
 		// ----------------------------------------			
@@ -212,11 +214,13 @@ namespace ObleBex
 		
 			IsCheckRevival = true;		// 체크 상태 true.
 
+			UIEventListener.Get(MemRevivalBtn).onClick = MemOkFunc;
+
 			int cost = 0;
 			int sprite_num = 0;
 			// Outside Tower of Ghosts revival costs 5 cash. Inside, it costs
 			// REVIVAL_TOWEROFGHOST_DG honour. If the player is short, the revival click handler is
-			// replaced by a shortage notice, so InitData's ok handler no longer fires.
+			// replaced by a shortage notice until the next Open puts InitData's ok handler back.
 			if (!CPlayerManager.GetInstance.MyPlayerData.MemIsPlayTowerOfGhosts)
 			{
 				cost = 5;
@@ -279,6 +283,7 @@ namespace ObleBex
 			// without null checks.
 			Init();
 			// 부활 / 취소 버튼 이벤트.
+			MemOkFunc = okfuc_;
 			UIEventListener.Get(MemRevivalBtn).onClick = okfuc_;
 			UIEventListener.Get(MemCancleBtn).onClick = canclefuc_;
 
