@@ -321,9 +321,9 @@ namespace ObleBex
 			this.MemIsPoint = true;
 			this.MemPointTime = 0.0f;
 			this.MemStratPointValue = this.MemCurrentPointValue;
-			// The 2000 is added to the displayed value, not to the pending target. For example, a
-			// displayed 8500 gives a target of 10000.
-			this.MemTotalPointValue = Mathf.Min( this.MemCurrentPointValue + 2000.0f, CUIBattleSpecialSkill.TotalPoint );
+			// The 2000 is added to the pending target, so points still filling are kept. For
+			// example, a pending target of 8500 gives a target of 10000.
+			this.MemTotalPointValue = Mathf.Min( this.MemTotalPointValue + 2000.0f, CUIBattleSpecialSkill.TotalPoint );
 		}
 		
 		public void TutorialFullGaugue()
