@@ -103,7 +103,7 @@ namespace ObleBex
 
         public void Update()
         {
-            if( MemFlash.gameObject.activeSelf == false )
+            if( MemFlash.gameObject.activeSelf )
             {
                 // Flash alpha rises as t / 0.5. From 0.3 s it falls as 1 - (t - 0.3) / 0.2, so 0.4
                 // s gives 0.5. It resets once t reaches 0.5 s.
