@@ -513,7 +513,7 @@ namespace ObleBex
 			}
 			
 			// 캐릭터 정보 창 전면에 배치시킴
-			MemCharInfoDummy.transform.localRotation = new Quaternion(0f,0f,0f,0f);
+			MemCharInfoDummy.transform.localRotation = Quaternion.identity;
 		}
 		
 		/**
@@ -535,7 +535,7 @@ namespace ObleBex
 			}
 			
 			// 캐릭터 정보 창 전면에 배치시킴
-			MemCharInfoDummy.transform.localRotation = new Quaternion(0f,0f,0f,0f);
+			MemCharInfoDummy.transform.localRotation = Quaternion.identity;
 		}
 		
 		/**
