@@ -320,6 +320,8 @@ namespace ObleBex
 
             MemEffect.SetActive( false );
 
+            MemEfcMapID                                     = 0;
+
             // Cleared so that StartLockAni plays only if this pass finds the pending unlock slot.
             MemLockAni                                      = null;
             
@@ -473,8 +475,8 @@ namespace ObleBex
 
                                             // The shared effect moves only to an id higher than
                                             // any seen this pass, so it ends on the highest
-                                            // next-playable dungeon. FrontActive resets
-                                            // MemEfcMapID to 0 before calling Setting.
+                                            // next-playable dungeon. Setting resets
+                                            // MemEfcMapID to 0 at its start.
                                             if( MemEfcMapID < iRealDunID )
                                             {
                                                 MemEfcMapID                                     = iRealDunID;
@@ -660,6 +662,12 @@ namespace ObleBex
 
             // Rewinding before disabling lets the next StartLockAni play both tweens from their
             // start.
+            if( null == MemLockAni )
+            {
+                MemLockAni = MemIcons[ MemClearLockID ].Lock.GetComponent< TweenAlpha >();
+                MemLockScale = MemIcons[ MemClearLockID ].Lock.GetComponent< TweenScale >();
+            }
+
             MemLockAni.ResetToBeginning();
             MemLockScale.ResetToBeginning();
 
