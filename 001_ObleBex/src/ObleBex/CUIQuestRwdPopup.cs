@@ -129,10 +129,13 @@ namespace ObleBex
 
 			int pMercenaryCnt=0;
 			int pSlotCnt=0;
+			for (int i = 0; i < MemSlotGroup.Length; ++i)
+				MemSlotGroup[i].SlotObj.SetActive(false);
 			foreach (QuestRewardData pData in CQuestDataManager.GetInstance.MemRewardData)
 			{
 				if((int)MemData==pData.code)			//	보상
 				{
+					MemSlotGroup[pSlotCnt].SlotObj.SetActive(true);
 					// Cleared first so a slot reused from an earlier quest shows no leftover
 					// portrait. Only the mercenary case sets it again.
 					MemSlotGroup[pSlotCnt].CharIcon.sellectTextureNum=0;
