@@ -592,6 +592,7 @@ namespace ObleBex
                     MemResultPopup.gameObject.SetActive(false);
 
                     MemState = eDungeonClearState.BattleFailEffect;
+                    MemState_EffectPlay = eDungeonClearEffectPlay.Wait;
                     MemResultObj.gameObject.SetActive(true);
                     MemResultObj.FindChild("name").gameObject.SetActive(false);
                 }
@@ -1677,6 +1678,7 @@ namespace ObleBex
             MemCharGroup_OkBtn.gameObject.SetActive(false);
             MemCharGroup_RetryBtn.gameObject.SetActive(false);
 
+            MemIsQuestSuccess = false;
             int questtemp = 0;
             foreach (KeyValuePair<int, QuestState> kvp in CQuestDataManager.GetInstance.MemMyQuest)
             {
@@ -2304,7 +2306,7 @@ namespace ObleBex
                 // retry price is taken off and that chest's game money is added.
                 if (MemAnotherClickBoxNum == 0 || MemAnotherClickBoxNum == 1)
                 {
-                    tempmoney = (tempmoney - CClearItemData.GetInstance.MemUpAnotherClick.MemClearData.buymoney) + CClearItemData.GetInstance.MemUpAnotherClick.MemClearData.gamemoney_ + CClearItemData.GetInstance.MemClearMoney;
+                    tempmoney = (tempmoney - CClearItemData.GetInstance.MemUpAnotherClick.MemClearData.buymoney) + CClearItemData.GetInstance.MemUpAnotherClick.MemClearData.gamemoney_;
                 }
                 
                 CPlayerManager.GetInstance.MyPlayerData.SetMoney(tempmoney);
