@@ -2243,10 +2243,11 @@ namespace ObleBex
                 {
                     return;
                 }
-                // The BtnAll label starts from 3 and, for a limited dungeon, subtracts its
-                // MemOpenMapList value, then caps the result by MemTicketCount. SetTicketCountData
-                // must run first so the cap uses the current ticket count.
-                int memSweepMaxCount = 3;
+                // The BtnAll label starts from MemMaxSweep for a limited dungeon (3 when unlimited)
+                // and, for a limited dungeon, subtracts its MemOpenMapList value, then caps the
+                // result by MemTicketCount. SetTicketCountData must run first so the cap uses the
+                // current ticket count.
+                int memSweepMaxCount = (battleMapInfoData.MemMaxSweep < 100) ? (int)battleMapInfoData.MemMaxSweep : 3;
                 if (battleMapInfoData.MemMaxSweep < 100 && CMapDataManager.GetInstance.MemOpenMapList.ContainsKey(CMapDataManager.GetInstance.MemSelectDunID))
                 {
                     memSweepMaxCount -= (int)CMapDataManager.GetInstance.MemOpenMapList[CMapDataManager.GetInstance.MemSelectDunID];
