@@ -209,7 +209,7 @@ namespace ObleBex
                 MemArmor = string.Empty;
 
             byte mylevel = CMyFriendDataBase.GetInstance.GetMyFriendsData()[CMessengerManager.GetInstance.MemViewFriendInfoName].job_;
-            GameObject obj = CLoadCharacterManager.GetInstace.GetUserCharacter(mylevel, string.Empty, string.Empty, eWorldType.LIST);
+            GameObject obj = CLoadCharacterManager.GetInstace.GetUserCharacter(mylevel, MemArmor, MemWeapon, eWorldType.LIST);
             CharacterLoadOn(obj);
         }
 
