@@ -674,12 +674,11 @@ namespace ObleBex {
 			MemTeamHp.text = ( ( MyCharHp + SoldierCharHp[0] + SoldierCharHp[1] + SoldierCharHp[2] ) * ( 1.0f + (CTeamBuffManager.GetInstance.MemBuffHp + CTeamBuffManager.GetInstance.MemAllUp) ) ).ToString( "N0" );
 			MemTeamAttack.text = ( ( MyCharAttack + SoldierCharAttack[0] + SoldierCharAttack[1] + SoldierCharAttack[2] ) * ( 1.0f + (CTeamBuffManager.GetInstance.MemBuffAt + CTeamBuffManager.GetInstance.MemAllUp) ) ).ToString( "N0" );
 			MemTeamDefend.text = ( ( MyCharDef + SoldierCharDf[0] + SoldierCharDf[1] + SoldierCharDf[2] ) * ( 1.0f + (CTeamBuffManager.GetInstance.MemBuffDf + CTeamBuffManager.GetInstance.MemAllUp) ) ).ToString( "N0" );
-			// Speed shows the mean of the hero and the filled slots, minus the sum over the hero
-			// and all three slots divided by four times MemBuffSp. The divisor is four because
-			// SolSpeed always has three entries. Example: hero 1.0, one mercenary 1.0, buff 0.2
-			// gives 2.0 / 2 - 2.0 / 4 * 0.2 = 0.9. It is printed with one decimal, followed by a
+			// Speed shows the mean of the hero and the filled slots, minus that same mean times
+			// MemBuffSp. Example: hero 1.0, one mercenary 1.0, buff 0.2
+			// gives 2.0 / 2 - 2.0 / 2 * 0.2 = 0.8. It is printed with one decimal, followed by a
 			// unit text.
-			MemTeamSpeed.text = ( ( MyCharSpeed + SolSpeed[0] + SolSpeed[1]+ SolSpeed[2] ) / ( (float)HaveSoldier + 1 ) - (  MyCharSpeed + SolSpeed[0] + SolSpeed[1]+ SolSpeed[2] ) / (float)( SolSpeed.Count() + 1 ) * ( CTeamBuffManager.GetInstance.MemBuffSp )).ToString( "N1") + COtherGameTextXml.GetInstance.GetGameTextData( (int)COtherGameTextXml.eOtherStringType.SolLevelGrade +9 );
+			MemTeamSpeed.text = ( ( MyCharSpeed + SolSpeed[0] + SolSpeed[1]+ SolSpeed[2] ) / ( (float)HaveSoldier + 1 ) - (  MyCharSpeed + SolSpeed[0] + SolSpeed[1]+ SolSpeed[2] ) / ( (float)HaveSoldier + 1 ) * ( CTeamBuffManager.GetInstance.MemBuffSp )).ToString( "N1") + COtherGameTextXml.GetInstance.GetGameTextData( (int)COtherGameTextXml.eOtherStringType.SolLevelGrade +9 );
 		}
 	}
 }
