@@ -929,7 +929,7 @@ namespace ObleBex
 					
 					
 					// The repeat draw is clickable only for buy type 1.
-					if(CGachaData.GetInstance.GetData_Buy() == 1)
+					if(CGachaData.GetInstance.GetData_Buy() == 1 && CMessengerManager.GetInstance.GachaReceive == false)
 					{
 						MemBtnAgain.GetComponent<BoxCollider>().enabled = true;
 					}
