@@ -502,9 +502,8 @@ namespace ObleBex
 			MemModel.transform.eulerAngles = new Vector3(0f, 180f, 0f);
 						
 
-			// Type 0 falls back to id 0 when there is no mercenary base. Every other type reads
-			// BeforeLoadData.MemId, so BeforeLoadData must be set, and only the scroll and equip
-			// states set it.
+			// Every type falls back to id 0 when there is no mercenary base, which only the scroll
+			// and equip states set.
 			switch( MemCurrentType )
 				{
 				case 0:
@@ -517,9 +516,15 @@ namespace ObleBex
 				case 3:
 				case 4:
 				case 5:
+                    if (BeforeLoadData == null)
+                        CLoaderCameraManager.GetInstance.CameraLoad(CLoaderCameraManager.CAMERA_LOAD_TYPE.CharacterEnchant, MemModel, 0);
+                    else
 					CLoaderCameraManager.GetInstance.CameraLoad(CLoaderCameraManager.CAMERA_LOAD_TYPE.CharacterEnchant, MemModel,BeforeLoadData.MemId);
 				   break;
 				default:
+                    if (BeforeLoadData == null)
+                        CLoaderCameraManager.GetInstance.CameraLoad(CLoaderCameraManager.CAMERA_LOAD_TYPE.CharacterPopup, MemModel, 0);
+                    else
 					CLoaderCameraManager.GetInstance.CameraLoad(CLoaderCameraManager.CAMERA_LOAD_TYPE.CharacterPopup, MemModel,BeforeLoadData.MemId);
 					break;
 				}
@@ -1480,9 +1485,9 @@ namespace ObleBex
                 if (data_.mercenaryBase_.MemPassiveSkill[i] != 0)
                 {
 					MemSkill_B_tex[i].gameObject.SetActive(true);
-                    MemSkill_B_tex[i].sellectTextureNum = COtherXMLParser.GetInstance.GetSkillData(data_.mercenaryBase_.MemSkillList[i]).MemImageNum;
+                    MemSkill_B_tex[i].sellectTextureNum = COtherXMLParser.GetInstance.GetSkillData(data_.mercenaryBase_.MemPassiveSkill[i]).MemImageNum;
                     
-                    MemSkill_B[i].gameObject.SetActive(false);  MemSkill_B_cover[i].gameObject.SetActive(false);  MemSkill_B_lock[i].gameObject.SetActive(false);
+                    MemSkill_B[i].gameObject.SetActive(true);  MemSkill_B_cover[i].gameObject.SetActive(false);  MemSkill_B_lock[i].gameObject.SetActive(false);
 
                     UIEventListener.Get(MemSkill_B[i].gameObject).parameter = data_;
                     UIEventListener.Get(MemSkill_B[i].gameObject).onClick = SkillToolTipBtn;      
@@ -1622,9 +1627,9 @@ namespace ObleBex
 				
 				for( int i = 0 ; i < data_.mercenaryBase_.MemPassiveSkill.Count; i++ )
 				{ 
-                    if (data_.mercenaryBase_.MemSkillList[i] != 0)
+                    if (data_.mercenaryBase_.MemPassiveSkill[i] != 0)
                     {
-					    MemSkill_B_tex[i].gameObject.SetActive(true);	MemSkill_B_tex[i].sellectTextureNum =COtherXMLParser.GetInstance.GetSkillData(data_.mercenaryBase_.MemSkillList[i]).MemImageNum;
+					    MemSkill_B_tex[i].gameObject.SetActive(true);	MemSkill_B_tex[i].sellectTextureNum =COtherXMLParser.GetInstance.GetSkillData(data_.mercenaryBase_.MemPassiveSkill[i]).MemImageNum;
 					    MemSkill_B_cover[i].gameObject.SetActive(false);	MemSkill_B_lock[i].gameObject.SetActive(false);
 					    if( MemSkill_B_check[i] != null )
 					        MemSkill_B_check[i].gameObject.SetActive(false);
@@ -1867,7 +1872,7 @@ namespace ObleBex
 				if( Data == null )
 					return;
 				
-				CToolTipManager.GetInstance.Open( passiveTooltipPos, COtherXMLParser.GetInstance.GetSkillData(Data.mercenaryBase_.MemSkillList[0]).MemSkillName.ToString(), COtherXMLParser.GetInstance.GetSkillData(Data.mercenaryBase_.MemSkillList[0]).GetSkillAccount(Data.level));
+				CToolTipManager.GetInstance.Open( passiveTooltipPos, COtherXMLParser.GetInstance.GetSkillData(Data.mercenaryBase_.MemPassiveSkill[0]).MemSkillName.ToString(), COtherXMLParser.GetInstance.GetSkillData(Data.mercenaryBase_.MemPassiveSkill[0]).GetSkillAccount(Data.level));
 				
 				MemSkill_A[0].value = false;
 				MemSkill_A[1].value = false;
