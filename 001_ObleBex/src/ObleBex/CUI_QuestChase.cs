@@ -222,6 +222,11 @@ namespace ObleBex
             }
 
             CDebug.GetInstance.LeftQuest("6.MemQuestID = " + MemQuestID);
+            if (-1 == MemQuestID)
+            {
+                Close();
+                return;
+            }
             CDebug.GetInstance.LeftQuest("7.[MemQuestID] = " + CQuestDataManager.GetInstance.MemMyQuest[MemQuestID]);
 
             // Some quests show no window. A type 1 condition while questing, and Success or
