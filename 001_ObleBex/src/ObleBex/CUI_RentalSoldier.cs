@@ -476,6 +476,7 @@ namespace ObleBex
 			{
 				MemSoldierBarData.Add(LData2);
 			}
+			MemChoiseCount = MemSoldierBarData.Count;
 
 			MemScrollView.ReSelectData(MemSoldierBarData.Count);
 		}
