@@ -1104,7 +1104,7 @@ namespace ObleBex
 		
 
 			
-		case PACKET.X2G_WD_LOADING_COMPLETE_REQ:
+		case PACKET.X2G_IT_ITEM_COMBINE_ACK:
 		{
 			X2G_IT_ITEM_COMBINE_ACK receive = message_.GetData<X2G_IT_ITEM_COMBINE_ACK>();
 			
