@@ -133,7 +133,7 @@ namespace ObleBex
 			CMyCharacter	MyData				=CPlayerManager.GetInstance.MyPlayerData;
 			CCharacterData	StCharacterData		=COtherXMLParser.GetInstance.GetCharacterData(MyData.MemObjectCode);
                //보유 스킬 리스트 셋팅
-           for (int i = 0; i < StCharacterData.MemSkillList.Count; i++)
+           for (int i = 0; i < StCharacterData.MemPassiveList.Count; i++)
 				{
 					MemPassiveSkillData[i]					      =COtherXMLParser.GetInstance.GetPassiveSkill(StCharacterData.MemPassiveList[i]);
 					MemSkillTex[i].sellectTextureNum		=MemPassiveSkillData[i].MemImageNum;//스킬 타입 이미지 설정
