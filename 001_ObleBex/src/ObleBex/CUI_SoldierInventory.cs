@@ -125,6 +125,7 @@ public class CUI_SoldierInventory : INGUIWin
 	private bool MemSoldierMixUpdate = false;
 	private float MemEffectTimer = 0f;
 	private CSoldierDataBase MemNewSoldier = null;
+	private bool MemBreakthroughPopUpOpened = false;
 
 	#endregion
 	
@@ -645,15 +646,17 @@ public class CUI_SoldierInventory : INGUIWin
 		// once per frame.
 		if(MemSoldierBreakthrough.MemEffectUpdate == true)
 		{
-			if(3f * Time.timeScale <= MemEffectTimer)
+			if(3f * Time.timeScale <= MemEffectTimer && MemBreakthroughPopUpOpened == false)
 			{
 				CGUISoldierUpGradePopUpMngr.GetInstance.OpenPopUp(eUpGradePopUpState.SoulUpGrade, CGUIInventoryMngr.GetInstance.GetInvenSoldierLoad());
+				MemBreakthroughPopUpOpened = true;
 			}
 			if(4f * Time.timeScale <= MemEffectTimer)
 			{
 				CSoundPlayerManager.GetInstance.OneShotPlay("Ef_0002");
 				MemSoldierBreakthrough.ResetEffect();
 				MemEffectTimer = 0f;
+				MemBreakthroughPopUpOpened = false;
 				
 				CGUIInventoryMngr.GetInstance.EndBreakthrough();
 
