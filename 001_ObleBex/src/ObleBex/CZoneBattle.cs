@@ -1842,10 +1842,10 @@ namespace ObleBex
 			MemDefence.ItemBase					+= CInventoryManager.GetInstance.ItemDefault(itemdata_);								//전투 물리방어력
 			// Attack speed lowers the action time percent. An item speed of 0.1 gives -10.
 			MemAction.PercentData				-= CInventoryManager.GetInstance.ItmeAtSpeed(itemdata_) * 100;						//전투 공격속도
-			MemMissProb.ItemBase				+= (int)CInventoryManager.GetInstance.ItemEvasion(itemdata_) * 100;                //전투 회피율
-			MemAccracyProb.ItemBase				+= (int)CInventoryManager.GetInstance.ItemHit(itemdata_) * 100;						//전투 명중율
-			MemCriticalMultiple.ItemBase		+= (int)CInventoryManager.GetInstance.ItemCriticalAt(itemdata_) * 100;				//전투 치명타 공격력
-			MemCriticalProb.ItemBase			+= (int)CInventoryManager.GetInstance.ItemCriticalProbability(itemdata_) * 100;	//전투 치명타 확률
+			MemMissProb.ItemBase				+= (int)(CInventoryManager.GetInstance.ItemEvasion(itemdata_) * 100);                //전투 회피율
+			MemAccracyProb.ItemBase				+= (int)(CInventoryManager.GetInstance.ItemHit(itemdata_) * 100);						//전투 명중율
+			MemCriticalMultiple.ItemBase		+= (int)(CInventoryManager.GetInstance.ItemCriticalAt(itemdata_) * 100);				//전투 치명타 공격력
+			MemCriticalProb.ItemBase			+= (int)(CInventoryManager.GetInstance.ItemCriticalProbability(itemdata_) * 100);	//전투 치명타 확률
 		}
 	}
 }
