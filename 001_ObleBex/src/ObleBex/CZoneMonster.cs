@@ -74,11 +74,10 @@ namespace ObleBex
 
          List<IMapObject> monstermapinfo_ = CMapDataManager.GetInstance.FindMonsterInfoData();
 
-         // When there is no map info, this reports success before any root is built or the state
-         // changes.
+         // When there is no map info, the Monster layer and an empty display name are used.
          if ( null == monstermapinfo_ )
          {
-            return true;
+            monstermapinfo_ = new List<IMapObject>();
          }
 
          string monstername = string.Empty;
