@@ -204,6 +204,7 @@ namespace ObleBex
 
               if (LeftRightMax >= 5)
               {
+                  hit.point = MemCurrentPosition - Vector3.up;
                   break;
               }
           }
