@@ -144,7 +144,10 @@ namespace ObleBex
          // then replaces the renderer-based culling set earlier.
          inner.AddComponent< AnimationSupport >();
          MemAnimationSupport = inner.GetComponentInChildren< AnimationSupport >();
-         inner.animation.cullingType = AnimationCullingType.AlwaysAnimate;
+         if (null != inner.GetComponent<Animation>())
+         {
+             inner.animation.cullingType = AnimationCullingType.AlwaysAnimate;
+         }
 
          if ( null != MemAnimationSupport )
          {
