@@ -148,7 +148,7 @@ namespace ObleBex
                
         
 
-          GameObject ret = CLoadCharacterManager.GetInstace.GetUserCharacter(pdata.MemObjectCode, strweapon, strarmor, eWorldType.TOWN);
+          GameObject ret = CLoadCharacterManager.GetInstace.GetUserCharacter(pdata.MemObjectCode, strarmor, strweapon, eWorldType.TOWN);
 
           if (ret == null)
           {
