@@ -720,7 +720,7 @@ namespace ObleBex
 
             MemLoadEfxName.Clear();
 
-            for(int i=0; i < count_; i++)
+            for(int i=0; i < count_ && MemListEffect.Count > 0; i++)
             {
                 MemListEffect.RemoveAt(0);
             }
