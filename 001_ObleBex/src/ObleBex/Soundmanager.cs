@@ -93,7 +93,7 @@ public class Soundmanager : MonoBehaviour
     {
         foreach (KeyValuePair<string, AudioSource> pair in MemEfcSnd)
         {
-            if (pair.Key.Contains("BGM"))
+            if (null == pair.Value || pair.Key.Contains("BGM"))
             {
                 continue;
             }
@@ -107,7 +107,7 @@ public class Soundmanager : MonoBehaviour
     {
         foreach (KeyValuePair<string, AudioSource> pair in MemEfcSnd)
         {
-            if (pair.Key.Contains("BGM"))
+            if (null == pair.Value || pair.Key.Contains("BGM"))
             {
                 continue;
             }
@@ -256,6 +256,13 @@ public class Soundmanager : MonoBehaviour
         {
             MemDelayDownTime_ += Time.deltaTime;
             MemVolumeData = MemBGMVolume - (0f + (MemBGMVolume * MemDelayDownTime_ / MemVolumeDownTime_));
+            if (null != MemSoundData)
+            {
+                foreach (GameObject data in MemSoundData)
+                {
+                    data.gameObject.audio.volume = MemVolumeData;
+                }
+            }
         }
         else
         {
