@@ -48,6 +48,7 @@ namespace ObleBex
 			MemSpeechTail.transform.localPosition = MemTail;
 			
 			MemSpeechBubble = (GameObject)Object.Instantiate(BubbleObj);
+			MemBubbleText = MemSpeechBubble.transform.FindChild("SpeechBubble/Text").GetComponent<UILabel>();
 			BubbleObj = null;
 			MemTextLabel = null;
 			MemBubbleSprite = null;
