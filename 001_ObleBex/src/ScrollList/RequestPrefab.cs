@@ -371,9 +371,9 @@ namespace ScrollList
 			}
 
 			CHiddenRequest _Hidden = COtherXMLParser.GetInstance.GetHiddenRequest(HiddenDataSave[num_].code_);
-			CBaseItem _Item = COtherXMLParser.GetInstance.GetItemData((int)HiddenDataSave[num_].code_);
+			CBaseItem _Item = null != _Hidden ? COtherXMLParser.GetInstance.GetItemData(_Hidden.MemItemCode) : null;
 
-			if (null != _Hidden)
+			if (null != _Hidden && null != _Item)
 			{
 				MemInfo[num_].Text_Id.text = HiddenDataSave[num_].friendnick_;
 				MemInfo[num_].Text_Title.text = _Item.MemItemName;
