@@ -15,7 +15,7 @@ namespace ServerModule
         {
             ushort length_ = BitConverter.ToUInt16(byte_, offset);
             offset += 2;
-            string return_ = BitConverter.ToString(byte_, offset, length_);
+            string return_ = Encoding.Unicode.GetString(byte_, offset, length_);
 
             offset += length_;
             return return_;
