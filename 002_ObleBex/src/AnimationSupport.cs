@@ -147,10 +147,10 @@ public class AnimationSupport : MonoBehaviour
                 break;
             case "Died":
                 MemState = eAnimationState.Died;
-                MemAnimationState = animation[name];
+                MemAnimationState = animation["Die"];
                 MemAnimationState.wrapMode = WrapMode.Once;
-                // Sets the time of the state named "Died" to the length of "Die", then plays "Die"
-                // from its own current time.
+                // Sets the time of the "Die" state to its length, then plays "Die" so only its
+                // final pose shows.
                 MemAnimationState.time = animation["Die"].length;
                 animation.Play("Die", PlayMode.StopAll);
                 break;
