@@ -47,8 +47,12 @@ public class CTextureLoading
             {
                 UnityEngine.Object Obj = null;
                 float LoadResult = CLoadAssetBundle.GetInstance.LoadAsset( StringLoad, StringLoad, typeof( Texture2D ), out Obj );
-                // Asset loading adds 40%: 0.6 + 0.4 = 1.0 on success, and 0.6 - 0.4 = 0.2 when
-                // LoadAsset fails.
+                if( LoadResult < 0.0f )
+                {
+                    return -1.0f;
+                }
+                // Asset loading adds 40%: 0.6 + 0.4 = 1.0 on success; a LoadAsset failure
+                // returns -1.
                 LoadingPer += LoadResult * 0.4f;
                 if( 1.0f == LoadResult && null != Obj )
                 {
