@@ -139,7 +139,7 @@ public class MonsterGenerator : CharacterGenerator {
 			return null;
 		if(!characterBaseRequests.ContainsKey(createmonname_))
 			return null;
-		GameObject generatedGo = (GameObject)GameObject.Instantiate(characterBaseRequests[currentCharacter]);
+		GameObject generatedGo = (GameObject)GameObject.Instantiate(characterBaseRequests[createmonname_]);
 		
 		if(createmonname_.Length > 0){
 			generatedGo.name = createmonname_;
