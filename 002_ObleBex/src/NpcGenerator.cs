@@ -124,7 +124,7 @@ public class NpcGenerator : CharacterGenerator {
 			return null;
 		if(!characterBaseRequests.ContainsKey(createnpcname_))
 			return null;
-		GameObject generatedGo = (GameObject)GameObject.Instantiate(characterBaseRequests[currentCharacter]);
+		GameObject generatedGo = (GameObject)GameObject.Instantiate(characterBaseRequests[createnpcname_]);
 		if(createnpcname_.Length > 0){
 			generatedGo.name = createnpcname_;
 		}else{
