@@ -60,6 +60,24 @@ public class RankBattleTests
 		}
 	}
 
+	// A rival with only one support skill set still gets matched; the empty slot is not read.
+	[Fact]
+	public void A_rival_with_one_support_skill_is_matched()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			Seed(run, "tester", "Veteran", 100);
+			CServerCharacter rival = Seed(run, "rival", "Rival", 120);
+			_stCharCode job = rival.MemJobs[0];
+			job.skillslot4 = 0;
+			rival.MemJobs[0] = job;
+			List<string> screens = FindRival(run);
+			string ready = screens[screens.Count - 1];
+			Assert.True(ready.Contains("RightGroup/NameText: Lv.1 Rival"), run.MemLog);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
+
 	[Fact]
 	public void With_nobody_to_fight_the_match_fails_with_its_own_popup()
 	{
