@@ -64,6 +64,24 @@ public class QuestsTests
 		}
 	}
 
+	[Fact]
+	public void The_achievements_open_without_a_daily_bonus_achievement()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter c = run.MemServer.AddCharacter(run.MemServer.AddAccount("tester"), "Veteran", 1);
+			c.MemLastAttendance = DateTime.Now;
+			c.AddAchievement(1, (byte)eACHIEVEMENT_STATUS_TYPE.ACHIEVEMENT_PROGRESS, 1, 500);
+
+			List<string> screens = run.Run(CHostRun.LogIn(250, "click MainTopLeftWin/Achievement",
+				"click " + Achievement + "Tab_Group/Ing_Tab", "key Escape").ToArray());
+
+			Assert.True(screens[screens.Count - 2].Contains("Ing_Scroll/Grid/Item0/Name: Slime slayer"), run.MemLog);
+			Assert.DoesNotContain("AchievementWin", screens[screens.Count - 1]);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
+
 	// account tester's warrior of the shipped world, the attendance done, with its achievement code_ reached.
 	static CServerCharacter Reached(CHostRun run_, ushort code_, uint value_)
 	{
