@@ -79,6 +79,23 @@ public class RankBattleTests
 	}
 
 	[Fact]
+	public void A_second_rank_battle_starts_like_the_first()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			Seed(run, "tester", "Veteran", 100);
+			Seed(run, "rival", "Rival", 120);
+			List<string> screens = FindRival(run, "wait 300", "click BattleTopRightWin/Panel/Stop",
+				"click Battle_Stop/Btn_X", "wait 100", "click ClearWin/Clear/RankBattleGroup/Button/OkBtn", "wait 300",
+				"click RankBattleWin/Ready_Btn", "click DungeonEnterWin/DungeonEnter/RankBattle_Info/ReadtBtn", "wait 10",
+				"wait 300");
+			Assert.True(screens[10].Contains("BattleCenterWin"), run.MemLog);
+			Assert.Contains("RightGroup/NameText: Lv.1 Rival", screens[18]);
+			Assert.Contains("BattleCenterWin", screens[19]);
+		}
+	}
+
+	[Fact]
 	public void With_nobody_to_fight_the_match_fails_with_its_own_popup()
 	{
 		using (CHostRun run = new CHostRun())
