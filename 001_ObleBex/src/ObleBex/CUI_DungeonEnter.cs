@@ -1115,12 +1115,11 @@ namespace ObleBex
 			// MemAllUp 0.05 gives 1000 × 1.15 = 1150. The HP total gets no buff.
 			MemAblility_values[1].text									=	((heroAttack + solderAttack[0] + solderAttack[1] + solderAttack[2]) * (1f + (CTeamBuffManager.GetInstance.MemBuffAt + CTeamBuffManager.GetInstance.MemAllUp))).ToString("N0");
 			MemAblility_values[2].text									=	((heroDefense + solderDefense[0] + solderDefense[1] + solderDefense[2]) * (1f + (CTeamBuffManager.GetInstance.MemBuffDf + CTeamBuffManager.GetInstance.MemAllUp))).ToString("N0");
-			// Average speed is the team sum divided by the hero plus the soldiers present. The
-			// buff term divides by solderSpeed.Count() + 1, which is always 4 because the array
-			// length is fixed at 3. Example: hero 2.0, soldiers 1.8 and 1.6, MemBuffSp 0.2 give
-			// 5.4 / 3 - 5.4 / 4 × 0.2 = 1.8 - 0.27 = 1.53. That shows as "1.5" followed by text
-			// 1769.
-			MemAblility_values[3].text									=	((atSpeed + solderSpeed[0] + solderSpeed[1] + solderSpeed[2]) / (teamCount + 1) - (atSpeed + solderSpeed[0] + solderSpeed[1] + solderSpeed[2]) / (solderSpeed.Count() + 1) * CTeamBuffManager.GetInstance.MemBuffSp).ToString("N1") + COtherGameTextXml.GetInstance.GetGameTextData(1769);
+			// Average speed is the team sum divided by the hero plus the soldiers present, minus
+			// that same average times MemBuffSp. Example: hero 2.0, soldiers 1.8 and 1.6, MemBuffSp
+			// 0.2 give 5.4 / 3 - 5.4 / 3 × 0.2 = 1.8 - 0.36 = 1.44. That shows as "1.4" followed by
+			// text 1769.
+			MemAblility_values[3].text									=	((atSpeed + solderSpeed[0] + solderSpeed[1] + solderSpeed[2]) / (teamCount + 1) - (atSpeed + solderSpeed[0] + solderSpeed[1] + solderSpeed[2]) / (teamCount + 1) * CTeamBuffManager.GetInstance.MemBuffSp).ToString("N1") + COtherGameTextXml.GetInstance.GetGameTextData(1769);
 		}
 		
 		/// <summary>
