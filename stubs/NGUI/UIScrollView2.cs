@@ -96,7 +96,7 @@ public class UIScrollView2 : UIScrollView
 		{
 			UIListItem item = new UIListItem();
 			item.Index = MemList.Count;
-			item.Target = null == row ? new GameObject() : (GameObject)Object.Instantiate(row);
+			item.Target = null == row ? new GameObject() : Object.Instantiate(row);
 			item.Target.name = "Item" + item.Index;
 			item.Target.transform.parent = parent;
 			MemList.Add(item);

@@ -554,7 +554,7 @@ namespace UnityEngine
 					if (mb != null && !mb.m_Awoken && !mb.m_Destroyed && IsLive(g)) Awake(mb);
 				}
 			}
-			return go != null ? (Object)copy : map[comp];
+			return go != null ? copy : map[comp];
 		}
 
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
