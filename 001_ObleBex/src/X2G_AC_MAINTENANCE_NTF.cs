@@ -22,7 +22,7 @@ public struct X2G_AC_MAINTENANCE_NTF : IProtocol
 
 	public void Initialize()
 	{
-		this.check = (byte)1;
+		this.check = 1;
 	}
 }
 #endregion

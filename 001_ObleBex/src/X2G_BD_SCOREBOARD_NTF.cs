@@ -34,7 +34,7 @@ public struct X2G_BD_SCOREBOARD_NTF : IProtocol
 		if (this.nick == null)
 			this.nick = string.Empty;
 
-		this.check = (byte)1;
+		this.check = 1;
 	}
 }
 #endregion

@@ -38,7 +38,7 @@ public struct X2G_CH_LOAD_ALL_CHAR_ACK : IProtocol
 		if (this.charcode == null)
 			this.charcode = new List<_stCharCode>();
 
-		this.check = (byte)1;
+		this.check = 1;
 	}
 }
 #endregion

@@ -30,7 +30,7 @@ public struct X2G_IT_BUY_ITEMORCARD_ACK : IProtocol
 		if (this.itemdata == null)
 			this.itemdata = new List<_stItemData>();
 
-		this.check = (byte)1;
+		this.check = 1;
 	}
 }
 #endregion

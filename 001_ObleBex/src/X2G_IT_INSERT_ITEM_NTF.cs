@@ -21,7 +21,7 @@ public struct X2G_IT_INSERT_ITEM_NTF : IProtocol
 		if (this.insertList == null)
 			this.insertList = new List<_stItemData>();
 
-		this.check = (byte)1;
+		this.check = 1;
 	}
 }
 #endregion

@@ -21,7 +21,7 @@ public struct X2G_IT_UPDATE_ITEM_NTF : IProtocol
 		if (this.updateitem == null)
 			this.updateitem = new List<_stUpdateItemcard>();
 
-		this.check = (byte)1;
+		this.check = 1;
 	}
 }
 #endregion

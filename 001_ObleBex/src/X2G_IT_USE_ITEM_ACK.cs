@@ -21,7 +21,7 @@ public struct X2G_IT_USE_ITEM_ACK : IProtocol
 		if (this.useitem == null)
 			this.useitem = new List<_stUseItemChar>();
 
-		this.check = (byte)1;
+		this.check = 1;
 	}
 }
 #endregion

@@ -19,7 +19,7 @@ public struct X2G_REQUEST_COMPLETE_COUNT_ACK : IProtocol
 
 	public void Initialize()
 	{
-		this.check = (byte)1;
+		this.check = 1;
 	}
 }
 #endregion

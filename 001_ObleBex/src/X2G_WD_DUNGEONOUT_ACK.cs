@@ -17,7 +17,7 @@ public struct X2G_WD_DUNGEONOUT_ACK : IProtocol
 
 	public void Initialize()
 	{
-		this.check = (byte)1;
+		this.check = 1;
 	}
 }
 #endregion

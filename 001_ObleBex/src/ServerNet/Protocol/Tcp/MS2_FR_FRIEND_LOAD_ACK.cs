@@ -23,7 +23,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.frienddata_ == null)
 				this.frienddata_ = new List<_stFriendInfo>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -27,7 +27,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.vecAchievement == null)
 				this.vecAchievement = new List<_stAchievement>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -27,7 +27,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.account == null)
 				this.account = string.Empty;
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

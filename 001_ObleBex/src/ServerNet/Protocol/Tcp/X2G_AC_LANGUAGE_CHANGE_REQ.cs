@@ -20,7 +20,7 @@ namespace ServerNet.Protocol.Tcp
 		public void Initialize()
 		{
 			this.language = string.Empty;
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -29,7 +29,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.uniquecode == null)
 				this.uniquecode = string.Empty;
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -24,7 +24,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.billingEventList == null)
 				this.billingEventList = new List<uint>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

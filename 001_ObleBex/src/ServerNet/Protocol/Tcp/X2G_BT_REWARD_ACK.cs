@@ -39,7 +39,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.rewardtarget == null)
 				this.rewardtarget = new List<_stRewardTarget>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -24,7 +24,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.dropcode == null)
 				this.dropcode = new List<ushort>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

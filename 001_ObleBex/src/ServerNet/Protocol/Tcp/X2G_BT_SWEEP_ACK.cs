@@ -29,7 +29,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.lstResult == null)
 				this.lstResult = new List<_stSweepDungeonResult>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

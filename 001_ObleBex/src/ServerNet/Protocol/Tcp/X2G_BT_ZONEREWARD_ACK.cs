@@ -38,7 +38,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.zonereward == null)
 				this.zonereward = new List<_stRewardTarget>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

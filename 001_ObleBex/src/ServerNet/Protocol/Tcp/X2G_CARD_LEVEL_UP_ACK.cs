@@ -26,7 +26,7 @@ namespace ServerNet.Protocol.Tcp
 
 		public void Initialize()
 		{
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

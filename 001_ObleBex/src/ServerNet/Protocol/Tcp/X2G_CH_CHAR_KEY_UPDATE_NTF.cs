@@ -27,7 +27,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.vecKeyData == null)
 				this.vecKeyData = new List<_stKeyData>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -40,7 +40,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.recommendernick == null)
 				this.recommendernick = String.Empty;
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -27,7 +27,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.levelupobject == null)
 				this.levelupobject = new List<_stLevelupObject>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -25,7 +25,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.levelupobject == null)
 				this.levelupobject = new List<_stLevelupObjectNtf>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

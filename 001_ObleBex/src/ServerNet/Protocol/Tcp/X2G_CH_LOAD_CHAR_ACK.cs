@@ -30,7 +30,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.chardata == null)
 				this.chardata = new List<_stCharData>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -21,7 +21,7 @@ namespace ServerNet.Protocol.Tcp
 
 		public void Initialize()
 		{
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -29,7 +29,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.iteminfo == null)
 				this.iteminfo = new List<_stExchangeItem_Info>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -27,7 +27,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.zonecodelist == null)
 				this.zonecodelist = new Dictionary<uint, byte>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -29,7 +29,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.shillInven == null)
 				this.shillInven = new List<_stMercenaryData>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -29,7 +29,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.cardcollection == null)
 				this.cardcollection = new List<_stCardCollection>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -30,7 +30,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.itemdata == null)
 				this.itemdata = new List<_stItemData>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -27,7 +27,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.itemcollection == null)
 				this.itemcollection = new List<_stItemCollection>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

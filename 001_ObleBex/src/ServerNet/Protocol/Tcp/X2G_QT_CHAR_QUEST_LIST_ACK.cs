@@ -32,7 +32,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.progressdata == null)
 				this.progressdata = new List<_stQuestProgressUpdate>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -38,7 +38,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.rewardcard == null)
 				this.rewardcard = new List<_stMercenaryData>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -27,7 +27,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.info == null)
 				this.info = new List<_stRecommenderInfo>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

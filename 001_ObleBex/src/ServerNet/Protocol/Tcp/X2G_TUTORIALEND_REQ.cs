@@ -22,7 +22,7 @@ namespace ServerNet.Protocol.Tcp
 
 		public void Initialize()
 		{
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

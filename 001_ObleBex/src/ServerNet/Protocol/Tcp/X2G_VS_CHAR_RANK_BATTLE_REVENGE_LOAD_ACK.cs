@@ -29,7 +29,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.vecCharRankBattleRevenge == null)
 				this.vecCharRankBattleRevenge = new List<_stCharRankBattleRevenge>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -29,7 +29,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.vecCharRankBattleReward == null)
 				this.vecCharRankBattleReward = new List<_stCharRankBattleReward>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

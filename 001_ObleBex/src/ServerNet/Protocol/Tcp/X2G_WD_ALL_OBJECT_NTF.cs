@@ -27,7 +27,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.zonechardata == null)
 				this.zonechardata = new List<_stZoneCharData>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -27,7 +27,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.vecuserlist == null)
 				this.vecuserlist = new List<_stInDugeonRequireItem>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

@@ -26,7 +26,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.leaveobject == null)
 				this.leaveobject = new List<uint>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion

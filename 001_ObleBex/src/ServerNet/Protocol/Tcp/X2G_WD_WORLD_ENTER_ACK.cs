@@ -29,7 +29,7 @@ namespace ServerNet.Protocol.Tcp
 			if (this.enterdata == null)
 				this.enterdata = new List<_stEnterObjectData>();
 
-			this.check = (byte)1;
+			this.check = 1;
 		}
 	}
 #endregion
