@@ -117,7 +117,7 @@ namespace ObleBex
 			MemTitle = temptranform.FindChild ("CheatKey/Back/Titlie/ItemName").GetComponent<UILabel>();
 
 			// 닫기버튼
-			MemBtnClost = (UIButton)temptranform.FindChild ("CheatKey/CloseBtn").GetComponent<UIButton>();
+			MemBtnClost = temptranform.FindChild ("CheatKey/CloseBtn").GetComponent<UIButton>();
 			UIEventListener.Get (MemBtnClost.gameObject).onClick = ClickClose;
 			
 			// 카테고리
@@ -150,7 +150,7 @@ namespace ObleBex
                 // ClickGroup1 reads.
                 MemGroup1.Sub[i].Text = temptranform.FindChild("CheatKey/Group1/Sub"+(i+1)+"/Input").GetComponent<UILabel>();
                 MemGroup1.Sub[i].Input = temptranform.FindChild("CheatKey/Group1/Sub" + (i + 1) + "/Input").GetComponent<UIInput>();
-                MemGroup1.Sub[i].Btn = (UIButton)temptranform.FindChild("CheatKey/Group1/Sub" + (i + 1) + "/OkBtn").GetComponent<UIButton>();
+                MemGroup1.Sub[i].Btn = temptranform.FindChild("CheatKey/Group1/Sub" + (i + 1) + "/OkBtn").GetComponent<UIButton>();
                 UIEventListener.Get(MemGroup1.Sub[i].Btn.gameObject).onClick = ClickGroup1;
 				UIEventListener.Get(MemGroup1.Sub[i].Btn.gameObject).parameter = i;
 				MemGroup1.Sub[i].Input.validation = UIInput.Validation.Integer;
@@ -171,7 +171,7 @@ namespace ObleBex
                 {
                     MemGroup2.Sub[i].Input = temptranform.FindChild("CheatKey/Group2/Sub" + (i + 1) + "/Input").GetComponent<UIInput>();
                 }
-                MemGroup2.Sub[i].Btn = (UIButton)temptranform.FindChild("CheatKey/Group2/Sub" + (i + 1) + "/OkBtn").GetComponent<UIButton>();
+                MemGroup2.Sub[i].Btn = temptranform.FindChild("CheatKey/Group2/Sub" + (i + 1) + "/OkBtn").GetComponent<UIButton>();
                 UIEventListener.Get(MemGroup2.Sub[i].Btn.gameObject).onClick = ClickGroup2;
                 UIEventListener.Get(MemGroup2.Sub[i].Btn.gameObject).parameter = i;
                 if (i == 1)
@@ -195,7 +195,7 @@ namespace ObleBex
             for (int i = 0; i < 2; i++)
             {
                 MemGroup3.Sub[i] = new Group3_Sub();
-                MemGroup3.Sub[i].Btn = (UIButton)temptranform.FindChild("CheatKey/Group3/Sub" + (i + 1) + "/OkBtn").GetComponent<UIButton>();
+                MemGroup3.Sub[i].Btn = temptranform.FindChild("CheatKey/Group3/Sub" + (i + 1) + "/OkBtn").GetComponent<UIButton>();
                 UIEventListener.Get(MemGroup3.Sub[i].Btn.gameObject).onClick = ClickGroup3;
                 UIEventListener.Get(MemGroup3.Sub[i].Btn.gameObject).parameter = i;
                 MemGroup3.Sub[i].Text = temptranform.FindChild("CheatKey/Group3/Sub" + (i + 1) + "/Input").GetComponent<UILabel>();
@@ -235,7 +235,7 @@ namespace ObleBex
             for (int i = 0; i < 2; i++)
             {
                 MemGroup4.Sub[i] = new Group4_Sub();
-                MemGroup4.Sub[i].Btn = (UIButton)temptranform.FindChild("CheatKey/Group4/Sub" + (i + 1) + "/OkBtn").GetComponent<UIButton>();
+                MemGroup4.Sub[i].Btn = temptranform.FindChild("CheatKey/Group4/Sub" + (i + 1) + "/OkBtn").GetComponent<UIButton>();
                 UIEventListener.Get(MemGroup4.Sub[i].Btn.gameObject).onClick = ClickGroup4;
                 UIEventListener.Get(MemGroup4.Sub[i].Btn.gameObject).parameter = i;
                 MemGroup4.Sub[i].Text = temptranform.FindChild("CheatKey/Group4/Sub" + (i + 1) + "/Input").GetComponent<UILabel>();

@@ -72,7 +72,7 @@ namespace ObleBex
 
             // Each FindChild path must match the prefab hierarchy exactly, because a missing child
             // gives a null and the following GetComponent call throws.
-            MemCloseBtn                                 = obj_.FindChild("CloseBtn").GetComponent<UIButton>() as UIButton;
+            MemCloseBtn                                 = obj_.FindChild("CloseBtn").GetComponent<UIButton>();
             // Assigning onClick replaces any earlier handler, so calling Init again does not stack
             // listeners.
             UIEventListener.Get(MemCloseBtn.gameObject).onClick     = Close;
@@ -80,54 +80,54 @@ namespace ObleBex
             // Popup
             if (obj_.name == "ItemPopUp")
             {
-                MemDissolveBtn                          = obj_.FindChild("DissolveBtn").GetComponent<UIButton>() as UIButton;
+                MemDissolveBtn                          = obj_.FindChild("DissolveBtn").GetComponent<UIButton>();
                 MemDissolveBtn.transform.FindChild("text").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1914);
                 UIEventListener.Get(MemDissolveBtn.gameObject).onClick  = Decomposition;
 
-                MemSaleBtn                              = obj_.FindChild("SaleBtn").GetComponent<UIButton>() as UIButton;
+                MemSaleBtn                              = obj_.FindChild("SaleBtn").GetComponent<UIButton>();
                 MemSaleBtn.transform.FindChild("text").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1915);
                 UIEventListener.Get(MemSaleBtn.gameObject).onClick      = Sell;
             }
 
             obj_.FindChild("Durability/Title").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1912);
-            MemExp                                      = obj_.FindChild("Durability/exp").GetComponent<UISprite>() as UISprite;
-            MemExpText                                  = obj_.FindChild("Durability/exp/exp_text").GetComponent<UILabel>() as UILabel;
-            MemUpGradeBtn                               = obj_.FindChild("Durability/UpGradeBtn").GetComponent<UIButton>() as UIButton;
+            MemExp                                      = obj_.FindChild("Durability/exp").GetComponent<UISprite>();
+            MemExpText                                  = obj_.FindChild("Durability/exp/exp_text").GetComponent<UILabel>();
+            MemUpGradeBtn                               = obj_.FindChild("Durability/UpGradeBtn").GetComponent<UIButton>();
             MemUpGradeBtn.transform.FindChild("text").GetComponent<UILabel>().text            = COtherGameTextXml.GetInstance.GetGameTextData(1913);
             UIEventListener.Get(MemUpGradeBtn.gameObject).onClick   = Enchant;
 
-            MemEquipBtn                                 = obj_.FindChild("EquipBtn").GetComponent<UIButton>() as UIButton;
-            MemEquipBtnText                             = MemEquipBtn.transform.FindChild("text").GetComponent<UILabel>() as UILabel;
+            MemEquipBtn                                 = obj_.FindChild("EquipBtn").GetComponent<UIButton>();
+            MemEquipBtnText                             = MemEquipBtn.transform.FindChild("text").GetComponent<UILabel>();
             MemEquipBtnText.text                        = COtherGameTextXml.GetInstance.GetGameTextData(1954);       
             UIEventListener.Get(MemEquipBtn.gameObject).onClick     = Equip;
 
-            MemEnchant                                  = obj_.FindChild("Info1/enchant").GetComponent<UILabel>() as UILabel;
-            MemGradeImg                                 = obj_.FindChild("Info1/Grade").GetComponent<UIImagesIcon>() as UIImagesIcon;
-            MemTexture                                  = obj_.FindChild("Info1/tex_Item").GetComponent<UITexture>() as UITexture;
-            MemGradeText                                = obj_.FindChild("Info1/Grade/Label").GetComponent<UILabel>() as UILabel;
+            MemEnchant                                  = obj_.FindChild("Info1/enchant").GetComponent<UILabel>();
+            MemGradeImg                                 = obj_.FindChild("Info1/Grade").GetComponent<UIImagesIcon>();
+            MemTexture                                  = obj_.FindChild("Info1/tex_Item").GetComponent<UITexture>();
+            MemGradeText                                = obj_.FindChild("Info1/Grade/Label").GetComponent<UILabel>();
 
             obj_.FindChild("Info2/Name").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1909);
-            MemDefaultName                              = obj_.FindChild("Info2/Default").GetComponent<UILabel>() as UILabel;
-            MemDefaultValue                             = obj_.FindChild("Info2/Default/Value").GetComponent<UILabel>() as UILabel;
-            MemLastName                                 = obj_.FindChild("Info2/Last").GetComponent<UILabel>() as UILabel;
-            MemLastValue                                = obj_.FindChild("Info2/Last/Value").GetComponent<UILabel>() as UILabel;
-            MemStatArrow                                = obj_.FindChild("Info2/Last/arrow").GetComponent<UISprite>() as UISprite;
-            MemItemInfoJob                              = obj_.FindChild("Info2/Job").GetComponent<UILabel>() as UILabel;
+            MemDefaultName                              = obj_.FindChild("Info2/Default").GetComponent<UILabel>();
+            MemDefaultValue                             = obj_.FindChild("Info2/Default/Value").GetComponent<UILabel>();
+            MemLastName                                 = obj_.FindChild("Info2/Last").GetComponent<UILabel>();
+            MemLastValue                                = obj_.FindChild("Info2/Last/Value").GetComponent<UILabel>();
+            MemStatArrow                                = obj_.FindChild("Info2/Last/arrow").GetComponent<UISprite>();
+            MemItemInfoJob                              = obj_.FindChild("Info2/Job").GetComponent<UILabel>();
 
-            MemMoney                                    = obj_.FindChild("Money/text").GetComponent<UILabel>() as UILabel;
+            MemMoney                                    = obj_.FindChild("Money/text").GetComponent<UILabel>();
             obj_.FindChild("Option/Title").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1910);
-            MemOptionMagicText                          = (obj_.FindChild("Option/Magic")).GetComponent<UILabel>() as UILabel;
-            MemOptionRareText                           = (obj_.FindChild("Option/Rare")).GetComponent<UILabel>() as UILabel;
-            MemOptionLegendText                         = (obj_.FindChild("Option/legend")).GetComponent<UILabel>() as UILabel;
-            MemOptionMagicValue                         = obj_.FindChild("Option/MagicValue").GetComponent<UILabel>() as UILabel;
-            MemOptionRareValue                          = obj_.FindChild("Option/RareValue").GetComponent<UILabel>() as UILabel;
-            MemOptionLegendValue                        = obj_.FindChild("Option/legendValue").GetComponent<UILabel>() as UILabel;
+            MemOptionMagicText                          = (obj_.FindChild("Option/Magic")).GetComponent<UILabel>();
+            MemOptionRareText                           = (obj_.FindChild("Option/Rare")).GetComponent<UILabel>();
+            MemOptionLegendText                         = (obj_.FindChild("Option/legend")).GetComponent<UILabel>();
+            MemOptionMagicValue                         = obj_.FindChild("Option/MagicValue").GetComponent<UILabel>();
+            MemOptionRareValue                          = obj_.FindChild("Option/RareValue").GetComponent<UILabel>();
+            MemOptionLegendValue                        = obj_.FindChild("Option/legendValue").GetComponent<UILabel>();
 
-            MemOptionInfoBtn                            = obj_.FindChild("Option/InfoBtn").GetComponent<UIButton>() as UIButton;
+            MemOptionInfoBtn                            = obj_.FindChild("Option/InfoBtn").GetComponent<UIButton>();
             MemOptionInfoBtn.transform.FindChild("text").GetComponent<UILabel>().text         = COtherGameTextXml.GetInstance.GetGameTextData(1911);
             UIEventListener.Get(MemOptionInfoBtn.gameObject).onClick    = Info;
             
-            MemItemName                                 = obj_.FindChild("Titile/text").GetComponent<UILabel>() as UILabel;
+            MemItemName                                 = obj_.FindChild("Titile/text").GetComponent<UILabel>();
         }
 
         /// <summary>

@@ -242,7 +242,7 @@ namespace ObleBex
 			// 저장해놓으셈
 			CRankBattleManager.GetInstance.MemBattleBeforeScore = data_.MemScore;
 			// 내 점수 
-			MemMyScoreText.text = data_.MemScore + (string)COtherGameTextXml.GetInstance.GetGameTextData(1770);// "점";
+			MemMyScoreText.text = data_.MemScore + COtherGameTextXml.GetInstance.GetGameTextData(1770);// "점";
 
 			// 연승
 			MemMyWinngText.text = data_.MemWinningCount.ToString();
@@ -260,7 +260,7 @@ namespace ObleBex
 			}
 
 			// 승패
-			MemMyTotalText.text = "( " + data_.MemWinCount.ToString() + (string)COtherGameTextXml.GetInstance.GetGameTextData(1585) + data_.MemLoseCount.ToString() + (string)COtherGameTextXml.GetInstance.GetGameTextData(1626);	//"승  " + "패 )";
+			MemMyTotalText.text = "( " + data_.MemWinCount.ToString() + COtherGameTextXml.GetInstance.GetGameTextData(1585) + data_.MemLoseCount.ToString() + COtherGameTextXml.GetInstance.GetGameTextData(1626);	//"승  " + "패 )";
 
 			// 랭킹과 그에 따른 계급 이미지 텍스처
 			SetRanking(MemRanKingTexture, MemMyRankWordText, data_.MemScore, data_.MemRank);
@@ -611,8 +611,8 @@ namespace ObleBex
 
 			// Hours left counts only to hour 23 of today and ignores minutes, e.g. Sunday 20:40
 			// gives nowday 4 and 23 - 20 = 3 hours.
-			MemProgressText.text = nowday + (string)COtherGameTextXml.GetInstance.GetGameTextData(1727)//daysleft
-				+ (23 - now.Hour) + (string)COtherGameTextXml.GetInstance.GetGameTextData(1501);//hoursleft
+			MemProgressText.text = nowday + COtherGameTextXml.GetInstance.GetGameTextData(1727)//daysleft
+				+ (23 - now.Hour) + COtherGameTextXml.GetInstance.GetGameTextData(1501);//hoursleft
 			
 			// 리셋날은 barValue 를 수동으로 세팅해준다.(시간 단위로 세팅해줌)
 			if (nowday == 0 && 23 - now.Hour < 10)

@@ -39,47 +39,47 @@ namespace ObleBex
         {
             MemWin = obj_;
 
-            MemLevel        = (obj_.transform.FindChild("Info1/level") as Transform).GetComponent<UILabel>();
-            MemTexture      = (obj_.transform.FindChild("Info1/tex_Char") as Transform).GetComponent<UITexture>();
-            MemHpValue      = (obj_.transform.FindChild("Info2/Hp/Value") as Transform).GetComponent<UILabel>();
-            MemAtkValue     = (obj_.transform.FindChild("Info2/Attack/Value") as Transform).GetComponent<UILabel>();
-            MemDefValue     = (obj_.transform.FindChild("Info2/Defend/Value") as Transform).GetComponent<UILabel>();
-            MemAtkSpeedValue = (obj_.transform.FindChild("Info2/AtkSpeed/Value") as Transform).GetComponent<UILabel>();
-            MemAttributeValue = (obj_.transform.FindChild("Info2/Attribute/Value") as Transform).GetComponent<UILabel>();
+            MemLevel        = obj_.transform.FindChild("Info1/level").GetComponent<UILabel>();
+            MemTexture      = obj_.transform.FindChild("Info1/tex_Char").GetComponent<UITexture>();
+            MemHpValue      = obj_.transform.FindChild("Info2/Hp/Value").GetComponent<UILabel>();
+            MemAtkValue     = obj_.transform.FindChild("Info2/Attack/Value").GetComponent<UILabel>();
+            MemDefValue     = obj_.transform.FindChild("Info2/Defend/Value").GetComponent<UILabel>();
+            MemAtkSpeedValue = obj_.transform.FindChild("Info2/AtkSpeed/Value").GetComponent<UILabel>();
+            MemAttributeValue = obj_.transform.FindChild("Info2/Attribute/Value").GetComponent<UILabel>();
 
-            MemJobValue     = (obj_.transform.FindChild("Info2/Job/Value") as Transform).GetComponent<UILabel>();
+            MemJobValue     = obj_.transform.FindChild("Info2/Job/Value").GetComponent<UILabel>();
             
-            (obj_.transform.FindChild("Info2/Hp") as Transform).GetComponent<UILabel>().text        = COtherGameTextXml.GetInstance.GetGameTextData(1810);
-            (obj_.transform.FindChild("Info2/Attack") as Transform).GetComponent<UILabel>().text    = COtherGameTextXml.GetInstance.GetGameTextData(1807);
-            (obj_.transform.FindChild("Info2/Defend") as Transform).GetComponent<UILabel>().text    = COtherGameTextXml.GetInstance.GetGameTextData(1808);
-            (obj_.transform.FindChild("Info2/AtkSpeed") as Transform).GetComponent<UILabel>().text  = COtherGameTextXml.GetInstance.GetGameTextData(1806);
+            obj_.transform.FindChild("Info2/Hp").GetComponent<UILabel>().text        = COtherGameTextXml.GetInstance.GetGameTextData(1810);
+            obj_.transform.FindChild("Info2/Attack").GetComponent<UILabel>().text    = COtherGameTextXml.GetInstance.GetGameTextData(1807);
+            obj_.transform.FindChild("Info2/Defend").GetComponent<UILabel>().text    = COtherGameTextXml.GetInstance.GetGameTextData(1808);
+            obj_.transform.FindChild("Info2/AtkSpeed").GetComponent<UILabel>().text  = COtherGameTextXml.GetInstance.GetGameTextData(1806);
             // Kept as a field because its text changes per character in SetData. The other
             // captions are fixed here.
-            MemAttribut = (obj_.transform.FindChild("Info2/Attribute") as Transform).GetComponent<UILabel>();
-            (obj_.transform.FindChild("Info2/Job") as Transform).GetComponent<UILabel>().text       = COtherGameTextXml.GetInstance.GetGameTextData(1811);
+            MemAttribut = obj_.transform.FindChild("Info2/Attribute").GetComponent<UILabel>();
+            obj_.transform.FindChild("Info2/Job").GetComponent<UILabel>().text       = COtherGameTextXml.GetInstance.GetGameTextData(1811);
             
-            MemTipbox       = (obj_.transform.FindChild("box") as Transform).GetComponent<UISprite>();
+            MemTipbox       = obj_.transform.FindChild("box").GetComponent<UISprite>();
             // Tapping the backdrop closes the skill tooltip.
             UIEventListener.Get(MemTipbox.gameObject).onClick = ToolTipCloseBtn;
 
-            (obj_.transform.FindChild("SkillOne/Title") as Transform).GetComponent<UILabel>().text  = COtherGameTextXml.GetInstance.GetGameTextData(1812);
-            (obj_.transform.FindChild("SkillTwo/Title") as Transform).GetComponent<UILabel>().text  = COtherGameTextXml.GetInstance.GetGameTextData(1813);
+            obj_.transform.FindChild("SkillOne/Title").GetComponent<UILabel>().text  = COtherGameTextXml.GetInstance.GetGameTextData(1812);
+            obj_.transform.FindChild("SkillTwo/Title").GetComponent<UILabel>().text  = COtherGameTextXml.GetInstance.GetGameTextData(1813);
 
             // Slot objects are named Skill_0 to Skill_3, and the click handlers match these names
             // to place the tooltip.
             for (int i = 0; i < 4; ++i)
             {
-                MemActiveSkillTexture[i] = (obj_.transform.FindChild("SkillOne/Skill_" + i) as Transform).GetComponent<UITexture>();
+                MemActiveSkillTexture[i] = obj_.transform.FindChild("SkillOne/Skill_" + i).GetComponent<UITexture>();
 
-                MemActiveSkillChecktext[i] = (MemActiveSkillTexture[i].transform.FindChild("checktext") as Transform).GetComponent<UILabel>();
-                MemActiveSkillCheckbox[i] = (MemActiveSkillTexture[i].transform.FindChild("checkbox") as Transform).GetComponent<UISprite>();
+                MemActiveSkillChecktext[i] = MemActiveSkillTexture[i].transform.FindChild("checktext").GetComponent<UILabel>();
+                MemActiveSkillCheckbox[i] = MemActiveSkillTexture[i].transform.FindChild("checkbox").GetComponent<UISprite>();
 
                 UIEventListener.Get(MemActiveSkillTexture[i].gameObject).onClick = ActiveSkillManualBtn;
                 
-                MemPassiveSkillTexture[i] = (obj_.transform.FindChild("SkillTwo/Skill_" + i) as Transform).GetComponent<UITexture>();
+                MemPassiveSkillTexture[i] = obj_.transform.FindChild("SkillTwo/Skill_" + i).GetComponent<UITexture>();
 
-                MemPassiveSkillChecktext[i] = (MemPassiveSkillTexture[i].transform.FindChild("checktext") as Transform).GetComponent<UILabel>();
-                MemPassiveSkillCheckbox[i] = (MemPassiveSkillTexture[i].transform.FindChild("checkbox") as Transform).GetComponent<UISprite>();
+                MemPassiveSkillChecktext[i] = MemPassiveSkillTexture[i].transform.FindChild("checktext").GetComponent<UILabel>();
+                MemPassiveSkillCheckbox[i] = MemPassiveSkillTexture[i].transform.FindChild("checkbox").GetComponent<UISprite>();
 
                 UIEventListener.Get(MemPassiveSkillTexture[i].gameObject).onClick = PassiveSkillManualBtn;
             }

@@ -48,46 +48,46 @@ namespace ObleBex
 		{
 			MemWin = obj_;
 			
-			((UILabel)obj_.transform.FindChild("Durability/Title").GetComponent<UILabel>()).text = COtherGameTextXml.GetInstance.GetGameTextData(1912);
+			obj_.transform.FindChild("Durability/Title").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1912);
 
-			MemExp = (UISprite)obj_.transform.FindChild("Durability/exp").GetComponent<UISprite>();
-			MemExpText = (UILabel)obj_.transform.FindChild("Durability/exp/exp_text").GetComponent<UILabel>();
+			MemExp = obj_.transform.FindChild("Durability/exp").GetComponent<UISprite>();
+			MemExpText = obj_.transform.FindChild("Durability/exp/exp_text").GetComponent<UILabel>();
 
-			MemEnchant = (UILabel)obj_.transform.FindChild("Info1/enchant").GetComponent<UILabel>();
+			MemEnchant = obj_.transform.FindChild("Info1/enchant").GetComponent<UILabel>();
 
-			MemGradeImg = (UIImagesIcon)obj_.transform.FindChild("Info1/Grade").GetComponent<UIImagesIcon>();
-			MemTexture = (UITexture)obj_.transform.FindChild("Info1/tex_Item").GetComponent<UITexture>();
+			MemGradeImg = obj_.transform.FindChild("Info1/Grade").GetComponent<UIImagesIcon>();
+			MemTexture = obj_.transform.FindChild("Info1/tex_Item").GetComponent<UITexture>();
 			
-			MemGradeText = (UILabel)obj_.transform.FindChild("Info1/Grade/Label").GetComponent<UILabel>();
+			MemGradeText = obj_.transform.FindChild("Info1/Grade/Label").GetComponent<UILabel>();
 			
-			((UILabel)obj_.transform.FindChild("Info2/Name").GetComponent<UILabel>()).text = COtherGameTextXml.GetInstance.GetGameTextData(1909);
+			obj_.transform.FindChild("Info2/Name").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1909);
 			
-			MemDefaultName = (UILabel)obj_.transform.FindChild("Info2/Default").GetComponent<UILabel>();
+			MemDefaultName = obj_.transform.FindChild("Info2/Default").GetComponent<UILabel>();
 			
-			MemDefaultValue = (UILabel)obj_.transform.FindChild("Info2/Default/Value").GetComponent<UILabel>();
+			MemDefaultValue = obj_.transform.FindChild("Info2/Default/Value").GetComponent<UILabel>();
 			
-			MemLastName = (UILabel)obj_.transform.FindChild("Info2/Last").GetComponent<UILabel>();
+			MemLastName = obj_.transform.FindChild("Info2/Last").GetComponent<UILabel>();
 			
-			MemLastValue = (UILabel)obj_.transform.FindChild("Info2/Last/Value").GetComponent<UILabel>();
+			MemLastValue = obj_.transform.FindChild("Info2/Last/Value").GetComponent<UILabel>();
 			
-			MemItemInfoJob = (UILabel)obj_.transform.FindChild("Info2/Job").GetComponent<UILabel>();
+			MemItemInfoJob = obj_.transform.FindChild("Info2/Job").GetComponent<UILabel>();
 			
-			MemMoney = (UILabel)obj_.transform.FindChild("Money/text").GetComponent<UILabel>();
+			MemMoney = obj_.transform.FindChild("Money/text").GetComponent<UILabel>();
 			
-			((UILabel)obj_.transform.FindChild("Option/Title").GetComponent<UILabel>()).text = COtherGameTextXml.GetInstance.GetGameTextData(1910);
+			obj_.transform.FindChild("Option/Title").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1910);
 			
 			
-			MemOptionMagicValue = (UILabel)obj_.transform.FindChild("Option/Magic").GetComponent<UILabel>();
-			
-
-			MemOptionRareValue = (UILabel)obj_.transform.FindChild("Option/Rare").GetComponent<UILabel>();
+			MemOptionMagicValue = obj_.transform.FindChild("Option/Magic").GetComponent<UILabel>();
 			
 
-			MemOptionLegendValue = (UILabel)obj_.transform.FindChild("Option/legend").GetComponent<UILabel>();
+			MemOptionRareValue = obj_.transform.FindChild("Option/Rare").GetComponent<UILabel>();
 			
-			MemItemName = (UILabel)obj_.transform.FindChild("Titile/text").GetComponent<UILabel>();
+
+			MemOptionLegendValue = obj_.transform.FindChild("Option/legend").GetComponent<UILabel>();
 			
-			MemCloseBtn = (UIButton)obj_.transform.FindChild("CloseBtn").GetComponent<UIButton>();
+			MemItemName = obj_.transform.FindChild("Titile/text").GetComponent<UILabel>();
+			
+			MemCloseBtn = obj_.transform.FindChild("CloseBtn").GetComponent<UIButton>();
 			UIEventListener.Get(MemCloseBtn.gameObject).onClick = CloseBtn;
 		}
 		

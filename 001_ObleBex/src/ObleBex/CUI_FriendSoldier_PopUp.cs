@@ -39,46 +39,46 @@ namespace ObleBex
 		{
 			MemWin = obj_;
 
-			MemHp = (UILabel)obj_.transform.FindChild("Info2/Hp/Value").GetComponent<UILabel>();
-			MemAttack = (UILabel)obj_.transform.FindChild("Info2/Attack/Value").GetComponent<UILabel>();
-			MemDefend = (UILabel)obj_.transform.FindChild("Info2/defend/Value").GetComponent<UILabel>();
-			MemSpeed = (UILabel)obj_.transform.FindChild("Info2/AtkSpeed/Value").GetComponent<UILabel>();
-			MemJob = (UILabel)obj_.transform.FindChild("Info2/Job/Value").GetComponent<UILabel>();
-			MemAttributeValue = (UILabel)obj_.transform.FindChild("Info2/Attribute/Value").GetComponent<UILabel>();
+			MemHp = obj_.transform.FindChild("Info2/Hp/Value").GetComponent<UILabel>();
+			MemAttack = obj_.transform.FindChild("Info2/Attack/Value").GetComponent<UILabel>();
+			MemDefend = obj_.transform.FindChild("Info2/defend/Value").GetComponent<UILabel>();
+			MemSpeed = obj_.transform.FindChild("Info2/AtkSpeed/Value").GetComponent<UILabel>();
+			MemJob = obj_.transform.FindChild("Info2/Job/Value").GetComponent<UILabel>();
+			MemAttributeValue = obj_.transform.FindChild("Info2/Attribute/Value").GetComponent<UILabel>();
 
-			((UILabel)obj_.transform.FindChild("Info2/Hp").GetComponent<UILabel>()).text = COtherGameTextXml.GetInstance.GetGameTextData(1810);
-			((UILabel)obj_.transform.FindChild("Info2/Attack").GetComponent<UILabel>()).text = COtherGameTextXml.GetInstance.GetGameTextData(1807);
-			((UILabel)obj_.transform.FindChild("Info2/defend").GetComponent<UILabel>()).text = COtherGameTextXml.GetInstance.GetGameTextData(1808);
-			((UILabel)obj_.transform.FindChild("Info2/AtkSpeed").GetComponent<UILabel>()).text = COtherGameTextXml.GetInstance.GetGameTextData(1806);
-			((UILabel)obj_.transform.FindChild("Info2/Job").GetComponent<UILabel>()).text = COtherGameTextXml.GetInstance.GetGameTextData(1811);
+			obj_.transform.FindChild("Info2/Hp").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1810);
+			obj_.transform.FindChild("Info2/Attack").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1807);
+			obj_.transform.FindChild("Info2/defend").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1808);
+			obj_.transform.FindChild("Info2/AtkSpeed").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1806);
+			obj_.transform.FindChild("Info2/Job").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1811);
 			
-			MemAttribute = (UILabel)obj_.transform.FindChild("Info2/Attribute").GetComponent<UILabel>();
-
-			
-			((UILabel)obj_.transform.FindChild("SkillOne/Title").GetComponent<UILabel>()).text = COtherGameTextXml.GetInstance.GetGameTextData(1812);
-			MemMoney = (UILabel)obj_.transform.FindChild("Money/text").GetComponent<UILabel>();
-			
-
-			((UILabel)obj_.transform.FindChild("SkillTwo/Title").GetComponent<UILabel>()).text = COtherGameTextXml.GetInstance.GetGameTextData(1813);
+			MemAttribute = obj_.transform.FindChild("Info2/Attribute").GetComponent<UILabel>();
 
 			
-			MemPhoto = (UITexture)obj_.transform.FindChild("Info1/tex_Char").GetComponent<UITexture>();
-			MemPhotoEnchant = (UILabel)obj_.transform.FindChild("Info1/enchant").GetComponent<UILabel>();
-			MemPhotoLevel = (UILabel)obj_.transform.FindChild("Info1/level").GetComponent<UILabel>();
+			obj_.transform.FindChild("SkillOne/Title").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1812);
+			MemMoney = obj_.transform.FindChild("Money/text").GetComponent<UILabel>();
+			
 
-			MemSkill_A[0] = (UITexture)obj_.transform.FindChild("SkillOne/Skill_0").GetComponent<UITexture>();
+			obj_.transform.FindChild("SkillTwo/Title").GetComponent<UILabel>().text = COtherGameTextXml.GetInstance.GetGameTextData(1813);
+
+			
+			MemPhoto = obj_.transform.FindChild("Info1/tex_Char").GetComponent<UITexture>();
+			MemPhotoEnchant = obj_.transform.FindChild("Info1/enchant").GetComponent<UILabel>();
+			MemPhotoLevel = obj_.transform.FindChild("Info1/level").GetComponent<UILabel>();
+
+			MemSkill_A[0] = obj_.transform.FindChild("SkillOne/Skill_0").GetComponent<UITexture>();
 			UIEventListener.Get(MemSkill_A[0].gameObject).onClick = SkillToolTipBtn;
 
-			MemSkill_A[1] = (UITexture)obj_.transform.FindChild("SkillOne/Skill_1").GetComponent<UITexture>();
+			MemSkill_A[1] = obj_.transform.FindChild("SkillOne/Skill_1").GetComponent<UITexture>();
 			UIEventListener.Get(MemSkill_A[1].gameObject).onClick = SkillToolTipBtn;
 
-			MemSkill_B[0] = (UITexture)obj_.transform.FindChild("SkillTwo/Skill_0").GetComponent<UITexture>();
+			MemSkill_B[0] = obj_.transform.FindChild("SkillTwo/Skill_0").GetComponent<UITexture>();
 			UIEventListener.Get(MemSkill_B[0].gameObject).onClick = PassiveSkillToolTipBtn;
 			
-			MemSkill_B[1] = (UITexture)obj_.transform.FindChild("SkillTwo/Skill_1").GetComponent<UITexture>();
+			MemSkill_B[1] = obj_.transform.FindChild("SkillTwo/Skill_1").GetComponent<UITexture>();
 			UIEventListener.Get(MemSkill_B[1].gameObject).onClick = PassiveSkillToolTipBtn;
 
-			MemTipbox = (UISprite)obj_.transform.FindChild("box").GetComponent<UISprite>();
+			MemTipbox = obj_.transform.FindChild("box").GetComponent<UISprite>();
 			UIEventListener.Get(MemTipbox.gameObject).onClick = ToolTipCloseBtn;
 		}
 		
