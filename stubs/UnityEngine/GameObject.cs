@@ -89,8 +89,7 @@ namespace UnityEngine
 		{
 			if (m_Destroyed || componentType == null) return null;
 			if (componentType == typeof(Transform)) return m_Transform;
-			Component c = EngineLoop.AttachComponent(this, componentType, true);
-			return c;
+			return EngineLoop.AttachComponent(this, componentType, true);
 		}
 
 		// The component of that type on this object; a blank one is added when the object has none

@@ -302,8 +302,7 @@ namespace ObleBex
         private bool ProgressWorldBossSkillData()
         {
             CBaseSingleTon<EffectManager>.GetInstance.MemAssetbundle.MemAssetDB.Clear();
-            bool result = CBaseSingleTon<EffectManager>.GetInstance.EfxWorldBossDataLoad();
-            return result;
+            return CBaseSingleTon<EffectManager>.GetInstance.EfxWorldBossDataLoad();
         }
 
         // 배틀랭킹 스킬 데이터 로드

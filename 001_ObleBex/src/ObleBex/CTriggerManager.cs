@@ -162,8 +162,7 @@ namespace ObleBex
         {
             byte[] byte4 = new byte[4];
             this.MemID.CopyTo(byte4, 0);
-            uint result = BitConverter.ToUInt32(byte4, 0);
-            return result;
+            return BitConverter.ToUInt32(byte4, 0);
         }
 
         /// <summary>
@@ -177,8 +176,7 @@ namespace ObleBex
             check.Set(0, false);
             byte[] byte4 = new byte[4];
             check.CopyTo(byte4, 0);
-            uint result = BitConverter.ToUInt32(byte4, 0);
-            return result;
+            return BitConverter.ToUInt32(byte4, 0);
         }
 
         /// <summary>
