@@ -312,7 +312,7 @@ namespace ObleBex
 							return true;
 						}
 
-						uint declined = (uint)(msg - (uint)0);
+						uint declined = msg - (uint)0;
 						MemFriendRequsetInfoList.RemoveAll(p => p.MemRequestCharPK == declined);
 						MemFriendChanged = true;
 					}
@@ -327,7 +327,7 @@ namespace ObleBex
 							return true;
 						}
 
-						byte type = (byte)(msg - (byte)0);
+						byte type = msg - (byte)0;
 						if (1 == type)
 						{
 							foreach (CMyFriendData friend in MemFriendList)
@@ -358,7 +358,7 @@ namespace ObleBex
 						}
 
 						List<uint> connected = new List<uint>();
-						ReadList(msg, connected, p => (uint)(p - (uint)0));
+						ReadList(msg, connected, p => p - (uint)0);
 						foreach (CMyFriendData friend in MemFriendList)
 						{
 							friend.MemConnect = (byte)(connected.Contains(friend.MemFriendCharpk) ? 1 : 0);
@@ -379,8 +379,8 @@ namespace ObleBex
 				case PACKET.MS2_FR_FRIEND_WHISPER_NTF:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						string from = (string)(msg - string.Empty);
-						string text = (string)(msg - string.Empty);
+						string from = msg - string.Empty;
+						string text = msg - string.Empty;
 						CChatManager.GetInstance.AddChatting("[" + from + "]", text, CHAT_TYPE.eChat_Type_Whisper);
 						CChatManager.GetInstance.RenderChatting();
 					}
@@ -394,8 +394,8 @@ namespace ObleBex
 							return true;
 						}
 
-						string to = (string)(msg - string.Empty);
-						string text = (string)(msg - string.Empty);
+						string to = msg - string.Empty;
+						string text = msg - string.Empty;
 						CChatManager.GetInstance.AddChatting("[" + to + "]", text, CHAT_TYPE.eChat_Type_MyWhisper);
 						CChatManager.GetInstance.RenderChatting();
 					}
@@ -543,14 +543,14 @@ namespace ObleBex
 		// The result that opens a reply read in CNewMassage order.
 		public static RESULT_T ReadResult(CNewMassage msg_)
 		{
-			return (RESULT_T)(ushort)(msg_ - (ushort)0);
+			return (RESULT_T)(msg_ - (ushort)0);
 		}
 
 		// list_ gets the entries of a list read in CNewMassage order: a ushort count, then each entry.
 		public static void ReadList<T>(CNewMassage msg_, List<T> list_, System.Func<CNewMassage, T> read_)
 		{
 			list_.Clear();
-			ushort count = (ushort)(msg_ - (ushort)0);
+			ushort count = msg_ - (ushort)0;
 			for (int i = 0; i < count; ++i)
 			{
 				list_.Add(read_(msg_));
@@ -560,28 +560,28 @@ namespace ObleBex
 		private static _stFriendRequestInfo ReadRequestInfo(CNewMassage msg_)
 		{
 			_stFriendRequestInfo info = new _stFriendRequestInfo();
-			info.FriendRequestPK_ = (uint)(msg_ - (uint)0);
-			info.RequestCharPK_ = (uint)(msg_ - (uint)0);
-			info.ToCharPK_ = (uint)(msg_ - (uint)0);
-			info.RequestCharNick_ = (string)(msg_ - string.Empty);
-			info.ToCharNick_ = (string)(msg_ - string.Empty);
-			info.RequestCharJob_ = (byte)(msg_ - (byte)0);
-			info.ToCharJob_ = (byte)(msg_ - (byte)0);
-			info.RequestCharLevel_ = (byte)(msg_ - (byte)0);
-			info.ToCharLevel_ = (byte)(msg_ - (byte)0);
-			info.RequestTime_ = (long)(msg_ - (long)0);
-			info.viewcheck_ = (byte)(msg_ - (byte)0);
+			info.FriendRequestPK_ = msg_ - (uint)0;
+			info.RequestCharPK_ = msg_ - (uint)0;
+			info.ToCharPK_ = msg_ - (uint)0;
+			info.RequestCharNick_ = msg_ - string.Empty;
+			info.ToCharNick_ = msg_ - string.Empty;
+			info.RequestCharJob_ = msg_ - (byte)0;
+			info.ToCharJob_ = msg_ - (byte)0;
+			info.RequestCharLevel_ = msg_ - (byte)0;
+			info.ToCharLevel_ = msg_ - (byte)0;
+			info.RequestTime_ = msg_ - (long)0;
+			info.viewcheck_ = msg_ - (byte)0;
 			return info;
 		}
 
 		private static _stFriendRecommend ReadRecommend(CNewMassage msg_)
 		{
 			_stFriendRecommend info = new _stFriendRecommend();
-			info.nickname_ = (string)(msg_ - string.Empty);
-			info.job_ = (byte)(msg_ - (byte)0);
-			info.level_ = (byte)(msg_ - (byte)0);
-			info.intime_ = (long)(msg_ - (long)0);
-			info.charpk_ = (uint)(msg_ - (uint)0);
+			info.nickname_ = msg_ - string.Empty;
+			info.job_ = msg_ - (byte)0;
+			info.level_ = msg_ - (byte)0;
+			info.intime_ = msg_ - (long)0;
+			info.charpk_ = msg_ - (uint)0;
 			return info;
 		}
 

@@ -182,15 +182,15 @@ namespace ObleBex
 		private static _stClientUserRequest ReadUserRequest(CNewMassage msg_)
 		{
 			_stClientUserRequest info = new _stClientUserRequest();
-			info.pk_ = (long)(msg_ - (long)0);
-			info.level_ = (byte)(msg_ - (byte)0);
-			info.hiddencode_ = (ushort)(msg_ - (ushort)0);
-			info.nowcount_ = (byte)(msg_ - (byte)0);
-			info.reqcount_ = (byte)(msg_ - (byte)0);
-			info.hiddenreqcount_ = (byte)(msg_ - (byte)0);
-			info.hiddenreq_endtime = (long)(msg_ - (long)0);
-			info.hiddenreq_nowcount = (byte)(msg_ - (byte)0);
-			info.hiddenreq_maxcount = (byte)(msg_ - (byte)0);
+			info.pk_ = msg_ - (long)0;
+			info.level_ = msg_ - (byte)0;
+			info.hiddencode_ = msg_ - (ushort)0;
+			info.nowcount_ = msg_ - (byte)0;
+			info.reqcount_ = msg_ - (byte)0;
+			info.hiddenreqcount_ = msg_ - (byte)0;
+			info.hiddenreq_endtime = msg_ - (long)0;
+			info.hiddenreq_nowcount = msg_ - (byte)0;
+			info.hiddenreq_maxcount = msg_ - (byte)0;
 
 			CMessengerManager.ReadList(msg_, info.hidden_request_accept_user, ReadAcceptUser);
 			CMessengerManager.ReadList(msg_, info.user_request_reward, ReadReward);
@@ -200,54 +200,54 @@ namespace ObleBex
 		private static _stHiddenRequestAcceptUser ReadAcceptUser(CNewMassage msg_)
 		{
 			_stHiddenRequestAcceptUser user = new _stHiddenRequestAcceptUser();
-			user.level_ = (byte)(msg_ - (byte)0);
-			user.nickname_ = (string)(msg_ - string.Empty);
+			user.level_ = msg_ - (byte)0;
+			user.nickname_ = msg_ - string.Empty;
 			return user;
 		}
 
 		private static _stClientUserRequestReward ReadReward(CNewMassage msg_)
 		{
 			_stClientUserRequestReward reward = new _stClientUserRequestReward();
-			reward.pk_ = (long)(msg_ - (long)0);
-			reward.friendnick_ = (string)(msg_ - string.Empty);
+			reward.pk_ = msg_ - (long)0;
+			reward.friendnick_ = msg_ - string.Empty;
 			return reward;
 		}
 
 		private static _stClientFriendRequest ReadFriendRequest(CNewMassage msg_)
 		{
 			_stClientFriendRequest data = new _stClientFriendRequest();
-			data.friendrequestpk_ = (long)(msg_ - (long)0);
-			data.level_ = (byte)(msg_ - (byte)0);
-			data.friendnick_ = (string)(msg_ - string.Empty);
-			data.accept_ = (byte)(msg_ - (byte)0);
-			data.time_ = (long)(msg_ - (long)0);
+			data.friendrequestpk_ = msg_ - (long)0;
+			data.level_ = msg_ - (byte)0;
+			data.friendnick_ = msg_ - string.Empty;
+			data.accept_ = msg_ - (byte)0;
+			data.time_ = msg_ - (long)0;
 			return data;
 		}
 
 		private static _stClientFriendHiddenRequest ReadHiddenRequest(CNewMassage msg_)
 		{
 			_stClientFriendHiddenRequest data = new _stClientFriendHiddenRequest();
-			data.friendrequestpk_ = (long)(msg_ - (long)0);
-			data.code_ = (ushort)(msg_ - (ushort)0);
-			data.friendnick_ = (string)(msg_ - string.Empty);
-			data.accept_ = (byte)(msg_ - (byte)0);
-			data.time_ = (long)(msg_ - (long)0);
-			data.hiddenreq_nowcount = (byte)(msg_ - (byte)0);
-			data.hiddenreq_maxcount = (byte)(msg_ - (byte)0);
+			data.friendrequestpk_ = msg_ - (long)0;
+			data.code_ = msg_ - (ushort)0;
+			data.friendnick_ = msg_ - string.Empty;
+			data.accept_ = msg_ - (byte)0;
+			data.time_ = msg_ - (long)0;
+			data.hiddenreq_nowcount = msg_ - (byte)0;
+			data.hiddenreq_maxcount = msg_ - (byte)0;
 			return data;
 		}
 
 		private static _stClientFriendMixRequest ReadMixRequest(CNewMassage msg_)
 		{
 			_stClientFriendMixRequest data = new _stClientFriendMixRequest();
-			data.friendrequestpk = (long)(msg_ - (long)0);
-			data.type = (byte)(msg_ - (byte)0);
-			data.value = (ushort)(msg_ - (ushort)0);
-			data.friendnick = (string)(msg_ - string.Empty);
-			data.accept = (byte)(msg_ - (byte)0);
-			data.time = (long)(msg_ - (long)0);
-			data.hiddenreq_nowcount = (byte)(msg_ - (byte)0);
-			data.hiddenreq_maxcount = (byte)(msg_ - (byte)0);
+			data.friendrequestpk = msg_ - (long)0;
+			data.type = msg_ - (byte)0;
+			data.value = msg_ - (ushort)0;
+			data.friendnick = msg_ - string.Empty;
+			data.accept = msg_ - (byte)0;
+			data.time = msg_ - (long)0;
+			data.hiddenreq_nowcount = msg_ - (byte)0;
+			data.hiddenreq_maxcount = msg_ - (byte)0;
 			return data;
 		}
 	}

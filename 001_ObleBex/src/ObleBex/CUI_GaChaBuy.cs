@@ -84,7 +84,7 @@ namespace ObleBex
 				// money follow in their notices; the item draw window (Gacha_ItemWin) shows the item.
 				case PACKET.X2G_IT_GACHA_TRY_ACK:
 					{
-						RESULT_T result = (RESULT_T)(ushort)(message_ - (ushort)0);
+						RESULT_T result = (RESULT_T)(message_ - (ushort)0);
 
 						if (FrmClient.GetInstance.PacketCheckOverItmeEnd("X2G_IT_GACHA_TRY_ACK")) { FrmClient.GetInstance.OverTimePopUpOpen(); return true; }
 						CNGUIMngr.GetInstance.CloseSmallLoad();
@@ -96,7 +96,7 @@ namespace ObleBex
 							return true;
 						}
 
-						CBaseItem item = COtherXMLParser.GetInstance.GetItemData((ushort)(message_ - (ushort)0));
+						CBaseItem item = COtherXMLParser.GetInstance.GetItemData(message_ - (ushort)0);
 						INGUIWin win;
 						if (null != item && CNGUIMngr.GetInstance.MemGUIList.TryGetValue(GACHA_ITEM_WIN, out win) && win is CUI_ItemGaCha)
 						{

@@ -200,7 +200,7 @@ namespace ObleBex
 
 						MemMyPk = CPlayerManager.GetInstance.MyPlayerData.MemID;
 						MemBossRoomLists.Clear();
-						ushort count = (ushort)(msg - (ushort)0);
+						ushort count = msg - (ushort)0;
 						for (int i = 0; i < count; ++i)
 						{
 							stRoomData room = new stRoomData();
@@ -225,11 +225,11 @@ namespace ObleBex
 						CNewMassage msg = new CNewMassage(message_);
 						if (RESULT_T.SUCCESS == ReadResult(msg))
 						{
-							long serial = (long)(msg - (long)0);
-							MemCreateBossBossTyep = (byte)(msg - (byte)0);
-							MemCreateBossLevel = (byte)(msg - (byte)0);
-							int hp = (int)(msg - (int)0);
-							MemCurrentServerTime = (long)(msg - (long)0);
+							long serial = msg - (long)0;
+							MemCreateBossBossTyep = msg - (byte)0;
+							MemCreateBossLevel = msg - (byte)0;
+							int hp = msg - (int)0;
+							MemCurrentServerTime = msg - (long)0;
 							MemCreateTime = System.DateTime.Now.Ticks;
 							// The town shows the found boss (CFrameTown.FindWorldBoss) with its warning.
 							bosscreate = true;
@@ -268,10 +268,10 @@ namespace ObleBex
 							frame.EscapeWorlBossInLoading();
 							return true;
 						}
-						uint owner = (uint)(msg - (uint)0);
-						int hp = (int)(msg - (int)0);
-						int maxhp = (int)(msg - (int)0);
-						MemWorldBossBattleId = (long)(msg - (long)0);
+						uint owner = msg - (uint)0;
+						int hp = msg - (int)0;
+						int maxhp = msg - (int)0;
+						MemWorldBossBattleId = msg - (long)0;
 						if (hp <= 0)
 						{
 							frame.DiedWorlBossInLoading();
@@ -288,7 +288,7 @@ namespace ObleBex
 						CNewMassage msg = new CNewMassage(message_);
 						if (RESULT_T.SUCCESS == ReadResult(msg) && null != frame)
 						{
-							frame.UpdateWorldBossHP((int)(msg - (int)0), 0, null);
+							frame.UpdateWorldBossHP(msg - (int)0, 0, null);
 						}
 					}
 					return true;
@@ -296,10 +296,10 @@ namespace ObleBex
 				case PACKET.MS2_ATTACK_BOSS_ROOM_NTF:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						uint owner = (uint)(msg - (uint)0);
+						uint owner = msg - (uint)0;
 						if (null != frame && owner == MemNowRoom.charpk)
 						{
-							frame.UpdateWorldBossHP((int)(msg - (int)0), 0, null);
+							frame.UpdateWorldBossHP(msg - (int)0, 0, null);
 						}
 					}
 					return true;
@@ -312,9 +312,9 @@ namespace ObleBex
 							return true;
 						}
 
-						int hp = (int)(msg - (int)0);
-						string killnick = (string)(msg - string.Empty);
-						byte count = (byte)(msg - (byte)0);
+						int hp = msg - (int)0;
+						string killnick = msg - string.Empty;
+						byte count = msg - (byte)0;
 						List<stDamageInfo> list = new List<stDamageInfo>();
 						for (int i = 0; i < count; ++i)
 						{
@@ -339,7 +339,7 @@ namespace ObleBex
 							return true;
 						}
 
-						MemWorldBossBattleId = (long)(msg - (long)0);
+						MemWorldBossBattleId = msg - (long)0;
 						AsyncSocketSampleApp.FrmClient.GetInstance.OnWorldBossReward(MemWorldBossBattleId);
 						// The boss falls; the battle asks for the damage list and ends won.
 						if (null != frame)
@@ -365,9 +365,9 @@ namespace ObleBex
 						List<_stBossDropBase> drops = new List<_stBossDropBase>();
 						if (RESULT_T.SUCCESS == ReadResult(msg))
 						{
-							long serial = (long)(msg - (long)0);
-							int money = (int)(msg - (int)0);
-							ushort count = (ushort)(msg - (ushort)0);
+							long serial = msg - (long)0;
+							int money = msg - (int)0;
+							ushort count = msg - (ushort)0;
 							for (int i = 0; i < count; ++i)
 							{
 								stBossDropBase info = new stBossDropBase();
@@ -405,7 +405,7 @@ namespace ObleBex
 
 		private static RESULT_T ReadResult(CNewMassage msg_)
 		{
-			return (RESULT_T)(ushort)(msg_ - (ushort)0);
+			return (RESULT_T)(msg_ - (ushort)0);
 		}
 
 		private static global::stRoomInfo ReadRoom(CNewMassage msg_)
