@@ -84,49 +84,49 @@ namespace ServerModule
 
         public void Pack(CNewMassage Data)
         {
-            charcode_ = (byte)(Data - charcode_);
-            id_ = (UInt64)(Data - id_);
-            slot_ = (byte)(Data - slot_);
-            nickname_ = (string)(Data - nickname_);
-            level_ = (byte)(Data - level_);
-            norival_ = (byte)(Data - norival_);
-            exp_ = (Int32)(Data - exp_);
-            money_ = (Int32)(Data - money_);
-            inventory_ = (byte)(Data - inventory_);
-            cardinventory_ = (byte)(Data - cardinventory_);
-            satiation = (UInt16)(Data - satiation);
-            maxsatiation = (UInt16)(Data - maxsatiation);
-            battlepower = (UInt16)(Data - battlepower);
-            maxbattlepower = (UInt16)(Data - maxbattlepower);
-            action_ = (byte)(Data - action_);
-            currentpos_x_ = (float)(Data - currentpos_x_);
-            currentpos_z_ = (float)(Data - currentpos_z_);
-            destpos_x_ = (float)(Data - destpos_x_);
-            destpos_z_ = (float)(Data - destpos_z_);
-            forward_x_ = (float)(Data - forward_x_);
-            forward_z_ = (float)(Data - forward_z_);
-            movetime_ = (UInt64)(Data - movetime_);
-            tutorial_ = (byte)(Data - tutorial_);
-            movie_ = (byte)(Data - movie_);
-            getsouljem_ = (Int32)(Data - getsouljem_);
-            honorpoint_ = (Int32)(Data - honorpoint_);
-            cash_ = (int)(Data - cash_);
-            satiationupdatetime = (UInt64)(Data - satiationupdatetime);
-            battlepowerupdatetime = (UInt64)(Data - battlepowerupdatetime);
-            luckygachatime = (UInt64)(Data - luckygachatime);
-            npcmerrentcheck = (byte)(Data - npcmerrentcheck);
-            bufftype = (byte)(Data - bufftype);
-            bufftype2 = (byte)(Data - bufftype2);
+            charcode_ = Data - charcode_;
+            id_ = Data - id_;
+            slot_ = Data - slot_;
+            nickname_ = Data - nickname_;
+            level_ = Data - level_;
+            norival_ = Data - norival_;
+            exp_ = Data - exp_;
+            money_ = Data - money_;
+            inventory_ = Data - inventory_;
+            cardinventory_ = Data - cardinventory_;
+            satiation = Data - satiation;
+            maxsatiation = Data - maxsatiation;
+            battlepower = Data - battlepower;
+            maxbattlepower = Data - maxbattlepower;
+            action_ = Data - action_;
+            currentpos_x_ = Data - currentpos_x_;
+            currentpos_z_ = Data - currentpos_z_;
+            destpos_x_ = Data - destpos_x_;
+            destpos_z_ = Data - destpos_z_;
+            forward_x_ = Data - forward_x_;
+            forward_z_ = Data - forward_z_;
+            movetime_ = Data - movetime_;
+            tutorial_ = Data - tutorial_;
+            movie_ = Data - movie_;
+            getsouljem_ = Data - getsouljem_;
+            honorpoint_ = Data - honorpoint_;
+            cash_ = Data - cash_;
+            satiationupdatetime = Data - satiationupdatetime;
+            battlepowerupdatetime = Data - battlepowerupdatetime;
+            luckygachatime = Data - luckygachatime;
+            npcmerrentcheck = Data - npcmerrentcheck;
+            bufftype = Data - bufftype;
+            bufftype2 = Data - bufftype2;
 
-            currentfloor = (Int16)(Data - currentfloor);
-            bestfloor = (Int16)(Data - bestfloor);
-            isinitfloor = (byte)(Data - isinitfloor);
+            currentfloor = Data - currentfloor;
+            bestfloor = Data - bestfloor;
+            isinitfloor = Data - isinitfloor;
 
-            charpk = (UInt32)(Data - charpk);
+            charpk = Data - charpk;
 
-            shopeventcheck = (uint)(Data - shopeventcheck);
+            shopeventcheck = Data - shopeventcheck;
 
-            review = (byte)(Data - review);
+            review = Data - review;
         }
     }
 
@@ -201,11 +201,11 @@ namespace ServerModule
 
         public CNewMassage UnPackInfo(CNewMassage Ms)
         {
-            serverno = (int)(Ms - serverno);
-            ip = (UInt32)(Ms - ip);
-            port1 = (UInt16)(Ms - port1);
-            serverstate = (byte)(Ms - serverstate);
-            currentuser = (Int16)(Ms - currentuser);
+            serverno = Ms - serverno;
+            ip = Ms - ip;
+            port1 = Ms - port1;
+            serverstate = Ms - serverstate;
+            currentuser = Ms - currentuser;
 
             return Ms;
         }
@@ -237,18 +237,18 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage Ms)
         {
-            npccode_ = (UInt16)(Ms - npccode_);
-            id_ = (UInt64)(Ms - id_);
-            action_ = (byte)(Ms - action_);
-            currentpos_x = (float)(Ms - currentpos_x);
-            currentpos_z = (float)(Ms - currentpos_z);
-            destpos_x = (float)(Ms - destpos_x);
-            destpos_z = (float)(Ms - destpos_z);
-            forward_x = (float)(Ms - forward_x);
-            forward_z = (float)(Ms - forward_z);
-            movetime_ = (UInt64)(Ms - movetime_);
-            norival_ = (byte)(Ms - norival_);
-            speed_ = (float)(Ms - speed_);
+            npccode_ = Ms - npccode_;
+            id_ = Ms - id_;
+            action_ = Ms - action_;
+            currentpos_x = Ms - currentpos_x;
+            currentpos_z = Ms - currentpos_z;
+            destpos_x = Ms - destpos_x;
+            destpos_z = Ms - destpos_z;
+            forward_x = Ms - forward_x;
+            forward_z = Ms - forward_z;
+            movetime_ = Ms - movetime_;
+            norival_ = Ms - norival_;
+            speed_ = Ms - speed_;
         }
     }
 
@@ -262,11 +262,11 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage Ms)
         {
-            npccode_ = (UInt16)(Ms - npccode_);
-            id_ = (UInt64)(Ms - id_);
-            currentpos_x = (float)(Ms - currentpos_x);
-            currentpos_y = (float)(Ms - currentpos_y);
-            currentpos_z = (float)(Ms - currentpos_z);
+            npccode_ = Ms - npccode_;
+            id_ = Ms - id_;
+            currentpos_x = Ms - currentpos_x;
+            currentpos_y = Ms - currentpos_y;
+            currentpos_z = Ms - currentpos_z;
         }
     }
 
@@ -280,11 +280,11 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage Ms)
         {
-            pk_ = (uint)(Ms - pk_);
-            code_ = (Int16)(Ms - code_);
-            slot_ = (UInt16)(Ms - slot_);
-            option1_ = (UInt16)(Ms - option1_);
-            option2_ = (UInt16)(Ms - option2_);
+            pk_ = Ms - pk_;
+            code_ = Ms - code_;
+            slot_ = Ms - slot_;
+            option1_ = Ms - option1_;
+            option2_ = Ms - option2_;
         }
     }
 
@@ -304,9 +304,9 @@ namespace ServerModule
 
         public CNewMassage UnpackInfo(CNewMassage msg)
         {
-            type = (byte)(msg - type);
-            value = (uint)(msg - value);
-            remaintime = (UInt64)(msg - remaintime);
+            type = msg - type;
+            value = msg - value;
+            remaintime = msg - remaintime;
             return msg;
         }
     }
@@ -342,15 +342,15 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage Ms)
         {
-            pk_ = (uint)(Ms - pk_);
-            code_ = (UInt16)(Ms - code_);
-            slot_ = (UInt16)(Ms - slot_);
-            enchant_ = (byte)(Ms - enchant_);
-            revivaltime = (UInt64)(Ms - revivaltime);
-            inserttype_ = (byte)(Ms - inserttype_);
-            cubbyholetime_ = (UInt64)(Ms - cubbyholetime_);
-            level = (byte)(Ms - level);
-            overbreak = (byte)(Ms - overbreak);
+            pk_ = Ms - pk_;
+            code_ = Ms - code_;
+            slot_ = Ms - slot_;
+            enchant_ = Ms - enchant_;
+            revivaltime = Ms - revivaltime;
+            inserttype_ = Ms - inserttype_;
+            cubbyholetime_ = Ms - cubbyholetime_;
+            level = Ms - level;
+            overbreak = Ms - overbreak;
         }
     }
     #endregion
@@ -366,12 +366,12 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage Ms)
         {
-            typecheck_ = (byte)(Ms - typecheck_);
-            objectindex_ = (UInt64)(Ms - objectindex_);
-            typeindex_ = (uint)(Ms - typeindex_);
-            itemcount_ = (byte)(Ms - itemcount_);
-            applytime_ = (UInt64)(Ms - applytime_);
-            money_ = (int)(Ms - money_);
+            typecheck_ = Ms - typecheck_;
+            objectindex_ = Ms - objectindex_;
+            typeindex_ = Ms - typeindex_;
+            itemcount_ = Ms - itemcount_;
+            applytime_ = Ms - applytime_;
+            money_ = Ms - money_;
         }
     }
 
@@ -397,22 +397,22 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage Ms)
         {
-            exchangepk_ = (UInt32)(Ms - exchangepk_);
-            itemcode_ = (UInt16)(Ms - itemcode_);
-            order_ = (byte)(Ms - order_);
-            count_ = (byte)(Ms - count_);
-            enchant_ = (byte)(Ms - enchant_);
-            option1_ = (UInt16)(Ms - option1_);
-            option1value_ = (UInt16)(Ms - option1value_);
-            option2_ = (UInt16)(Ms - option2_);
-            option2value_ = (UInt16)(Ms - option2value_);
-            option3_ = (UInt16)(Ms - option3_);
-            option3value_ = (UInt16)(Ms - option3value_);
-            option4_ = (UInt16)(Ms - option4_);
-            option4value_ = (UInt16)(Ms - option4value_);
-            exchangetime_ = (UInt64)(Ms - exchangetime_);
-            sellprice_ = (UInt32)(Ms - sellprice_);
-            exchangestate_ = (byte)(Ms - exchangestate_);
+            exchangepk_ = Ms - exchangepk_;
+            itemcode_ = Ms - itemcode_;
+            order_ = Ms - order_;
+            count_ = Ms - count_;
+            enchant_ = Ms - enchant_;
+            option1_ = Ms - option1_;
+            option1value_ = Ms - option1value_;
+            option2_ = Ms - option2_;
+            option2value_ = Ms - option2value_;
+            option3_ = Ms - option3_;
+            option3value_ = Ms - option3value_;
+            option4_ = Ms - option4_;
+            option4value_ = Ms - option4value_;
+            exchangetime_ = Ms - exchangetime_;
+            sellprice_ = Ms - sellprice_;
+            exchangestate_ = Ms - exchangestate_;
         }
     }
 
@@ -434,18 +434,18 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage Ms)
         {
-            exchangepk_ = (UInt32)(Ms - exchangepk_);
-            cardcode_ = (Int16)(Ms - cardcode_);
-            order_ = (byte)(Ms - order_);
-            count_ = (byte)(Ms - count_);
-            enchant_ = (byte)(Ms - enchant_);
-            option1_ = (UInt16)(Ms - option1_);
-            option1value_ = (UInt16)(Ms - option1value_);
-            option2_ = (UInt16)(Ms - option2_);
-            option2value_ = (UInt16)(Ms - option2value_);
-            exchangetime_ = (UInt64)(Ms - exchangetime_);
-            sellprice_ = (UInt32)(Ms - sellprice_);
-            exchangestate_ = (byte)(Ms - exchangestate_);
+            exchangepk_ = Ms - exchangepk_;
+            cardcode_ = Ms - cardcode_;
+            order_ = Ms - order_;
+            count_ = Ms - count_;
+            enchant_ = Ms - enchant_;
+            option1_ = Ms - option1_;
+            option1value_ = Ms - option1value_;
+            option2_ = Ms - option2_;
+            option2value_ = Ms - option2value_;
+            exchangetime_ = Ms - exchangetime_;
+            sellprice_ = Ms - sellprice_;
+            exchangestate_ = Ms - exchangestate_;
         }
     }
 
@@ -457,8 +457,8 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage msg_)
         {
-            value = (int)(msg_ - value);
-            maxlevel = (int)(msg_ - value);
+            value = msg_ - value;
+            maxlevel = msg_ - value;
         }
 
         public CNewMassage PackInfo(CNewMassage msg_)
@@ -475,7 +475,7 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage msg_)
         {
-            code = (UInt16)(msg_ - code);
+            code = msg_ - code;
         }
     }
 
@@ -485,7 +485,7 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage msg_)
         {
-            value = (int)(msg_ - value);
+            value = msg_ - value;
         }
     }
 
@@ -497,8 +497,8 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage msg_)
         {
-            code_ = (Int16)(msg_ - code_);
-            maxlevel = (byte)(msg_ - maxlevel);
+            code_ = msg_ - code_;
+            maxlevel = msg_ - maxlevel;
         }
     }
 
@@ -514,12 +514,12 @@ namespace ServerModule
 
         public void UnPack(CNewMassage msg_)
         {
-            nickname = (string)(msg_ - nickname);
-            spendmoney = (uint)(msg_ - spendmoney);
+            nickname = msg_ - nickname;
+            spendmoney = msg_ - spendmoney;
 
             listallmercenary = new List<_stMercenaryRantalData>();
             ushort cnt = 0;
-            cnt = (ushort)(msg_ - cnt);
+            cnt = msg_ - cnt;
 
             for (; cnt > 0; cnt--)
             {
@@ -552,26 +552,26 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage msg_)
         {
-            pk_ = (uint)(msg_ - pk_);
-            code_ = (UInt16)(msg_ - code_);
-            slot_ = (UInt16)(msg_ - slot_);                  //로드시 결정
-            enchant_ = (byte)(msg_ - enchant_);
-            revivaltime = (UInt64)(msg_ - revivaltime);
-            inserttype_ = (byte)(msg_ - inserttype_);             //장착타입 = 무기칸, 갑옷칸, 추가칸
-            cubbyholetime_ = (UInt64)(msg_ - cubbyholetime_);
-            exp = (int)(msg_ - exp);
-            level = (sbyte)(msg_ - level);
-            overbreak = (sbyte)(msg_ - overbreak);
-            charpk_ = (uint)(msg_ - charpk_);                      //유저 pk
-            rantaltime = (UInt64)(msg_ - rantaltime);                 //대여시간              
-            nickname = (string)(msg_ - nickname);                   //나에게 대여 요청하는 유저 닉네임        
-            spendmoney = (uint)(msg_ - spendmoney);                   //요청된 대여 비용
-            selectid = (sbyte)(msg_ - selectid);                    //선택되었는지 구분하는 아이디 (대여자에게 체크용)        
-            merlevel = (sbyte)(msg_ - merlevel);                    //새로운 용병인지 체크
+            pk_ = msg_ - pk_;
+            code_ = msg_ - code_;
+            slot_ = msg_ - slot_;                  //로드시 결정
+            enchant_ = msg_ - enchant_;
+            revivaltime = msg_ - revivaltime;
+            inserttype_ = msg_ - inserttype_;             //장착타입 = 무기칸, 갑옷칸, 추가칸
+            cubbyholetime_ = msg_ - cubbyholetime_;
+            exp = msg_ - exp;
+            level = msg_ - level;
+            overbreak = msg_ - overbreak;
+            charpk_ = msg_ - charpk_;                      //유저 pk
+            rantaltime = msg_ - rantaltime;                 //대여시간              
+            nickname = msg_ - nickname;                   //나에게 대여 요청하는 유저 닉네임        
+            spendmoney = msg_ - spendmoney;                   //요청된 대여 비용
+            selectid = msg_ - selectid;                    //선택되었는지 구분하는 아이디 (대여자에게 체크용)        
+            merlevel = msg_ - merlevel;                    //새로운 용병인지 체크
 
             itemlist = new List<_stItemData>();
             ushort cnt = 0;
-            cnt = (ushort)(msg_ - cnt);
+            cnt = msg_ - cnt;
 
             while (cnt > 0)
             {
@@ -597,10 +597,10 @@ namespace ServerModule
          
         public void Unpackinfo(CNewMassage msg_)
         {
-            type = (sbyte)(msg_ - type);
-            rantcount = (Int16)(msg_ - rantcount);
-            gamemoney = (int)(msg_ - gamemoney);
-            honorary = (int)(msg_ - honorary);
+            type = msg_ - type;
+            rantcount = msg_ - rantcount;
+            gamemoney = msg_ - gamemoney;
+            honorary = msg_ - honorary;
         }
     }
     public struct _stMercenaryTradePk
@@ -609,7 +609,7 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage msg_)
         {
-            mercenarypk_ = (uint)(msg_ - mercenarypk_);
+            mercenarypk_ = msg_ - mercenarypk_;
         }
     }
 
@@ -647,19 +647,19 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage msg_)
         {
-            charpk = (uint)(msg_ - charpk);
-            level = (byte)(msg_ - level);
-            isbattle = (byte)(msg_ - isbattle);
-            endtime = (ulong)(msg_ - endtime);
-            ownernick = (string)(msg_ - ownernick);
-            isdead = (byte)(msg_ - isdead);
-            ihp = (Int32)(msg_ - ihp);
-            killnick = (string)(msg_ - killnick);
-            bosstype = (byte)(msg_ - bosstype);
+            charpk = msg_ - charpk;
+            level = msg_ - level;
+            isbattle = msg_ - isbattle;
+            endtime = msg_ - endtime;
+            ownernick = msg_ - ownernick;
+            isdead = msg_ - isdead;
+            ihp = msg_ - ihp;
+            killnick = msg_ - killnick;
+            bosstype = msg_ - bosstype;
 
             battlelist = new List<stDamageInfo>();
             ushort cnt = 0;
-            cnt = (ushort)(msg_ - cnt);
+            cnt = msg_ - cnt;
 
             for (int i = 0; i < cnt; i++)
             {
@@ -692,11 +692,11 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage msg_)
         {
-            bosslevel = (byte)(msg_ - bosslevel);
-            mvpnick = (string)(msg_ - mvpnick);
-            killnick = (string)(msg_ - killnick);
-            count = (byte)(msg_ - count);
-            taketime = (int)(msg_ - taketime);
+            bosslevel = msg_ - bosslevel;
+            mvpnick = msg_ - mvpnick;
+            killnick = msg_ - killnick;
+            count = msg_ - count;
+            taketime = msg_ - taketime;
         }
     }
 
@@ -708,9 +708,9 @@ namespace ServerModule
 
         public void UnpackInfo(CNewMassage msg_)
         {
-            droptarget = (byte)(msg_ - droptarget);
-            droptype = (byte)(msg_ - droptype);
-            code = (int)(msg_ - code);
+            droptarget = msg_ - droptarget;
+            droptype = msg_ - droptype;
+            code = msg_ - code;
         }
     }
 
@@ -735,10 +735,10 @@ namespace ServerModule
 
         public void UnPack(CNewMassage msg_)
         {
-            achievementpk = (UInt64)(msg_ - achievementpk);
-            achievementcode = (UInt16)(msg_ - achievementcode);
-            status = (byte)(msg_ - status);
-            currentvalue = (uint)(msg_ - currentvalue);
+            achievementpk = msg_ - achievementpk;
+            achievementcode = msg_ - achievementcode;
+            status = msg_ - status;
+            currentvalue = msg_ - currentvalue;
         }
     }
 
@@ -758,8 +758,8 @@ namespace ServerModule
 
         public void UnPack(CNewMassage msg_)
         {
-            level = (byte)(msg_ - level);
-            nickname = (string)(msg_ - nickname);
+            level = msg_ - level;
+            nickname = msg_ - nickname;
         }
     }
 
@@ -778,8 +778,8 @@ namespace ServerModule
 
         public void UnPack(CNewMassage msg_)
         {
-            pk = (long)(msg_ - pk);
-            friendnick = (string)(msg_ - friendnick);
+            pk = msg_ - pk;
+            friendnick = msg_ - friendnick;
         }
     }
 }
