@@ -193,7 +193,7 @@ namespace ObleBex
 					{
 						CNewMassage msg = new CNewMassage(message_);
 						CNGUIMngr.GetInstance.CloseSmallLoad();
-						if (RESULT_T.SUCCESS != ReadResult(msg))
+						if (RESULT_T.SUCCESS != CMessengerManager.ReadResult(msg))
 						{
 							return true;
 						}
@@ -223,7 +223,7 @@ namespace ObleBex
 				case PACKET.MS2_CREATE_BOSS_ROOM_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						if (RESULT_T.SUCCESS == ReadResult(msg))
+						if (RESULT_T.SUCCESS == CMessengerManager.ReadResult(msg))
 						{
 							long serial = msg - (long)0;
 							MemCreateBossBossTyep = msg - (byte)0;
@@ -244,7 +244,7 @@ namespace ObleBex
 					{
 						CNewMassage msg = new CNewMassage(message_);
 						CNGUIMngr.GetInstance.CloseSmallLoad();
-						RESULT_T result = ReadResult(msg);
+						RESULT_T result = CMessengerManager.ReadResult(msg);
 						if (RESULT_T.SUCCESS != result)
 						{
 							MemWorldBossOn = false;
@@ -263,7 +263,7 @@ namespace ObleBex
 						{
 							return true;
 						}
-						if (RESULT_T.SUCCESS != ReadResult(msg))
+						if (RESULT_T.SUCCESS != CMessengerManager.ReadResult(msg))
 						{
 							frame.EscapeWorlBossInLoading();
 							return true;
@@ -286,7 +286,7 @@ namespace ObleBex
 				case PACKET.MS2_ATTACK_BOSS_ROOM_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						if (RESULT_T.SUCCESS == ReadResult(msg) && null != frame)
+						if (RESULT_T.SUCCESS == CMessengerManager.ReadResult(msg) && null != frame)
 						{
 							frame.UpdateWorldBossHP(msg - (int)0, 0, null);
 						}
@@ -307,7 +307,7 @@ namespace ObleBex
 				case PACKET.MS2_BOSSROOM_DAMAGEINFO_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						if (RESULT_T.SUCCESS != ReadResult(msg))
+						if (RESULT_T.SUCCESS != CMessengerManager.ReadResult(msg))
 						{
 							return true;
 						}
@@ -334,7 +334,7 @@ namespace ObleBex
 				case PACKET.MS2_SUCCESS_BOSSROOM_ACK:
 					{
 						CNewMassage msg = new CNewMassage(message_);
-						if (RESULT_T.SUCCESS != ReadResult(msg))
+						if (RESULT_T.SUCCESS != CMessengerManager.ReadResult(msg))
 						{
 							return true;
 						}
@@ -363,7 +363,7 @@ namespace ObleBex
 						CNewMassage msg = new CNewMassage(message_);
 						// A refused reward leaves the list empty, so the result window still opens.
 						List<_stBossDropBase> drops = new List<_stBossDropBase>();
-						if (RESULT_T.SUCCESS == ReadResult(msg))
+						if (RESULT_T.SUCCESS == CMessengerManager.ReadResult(msg))
 						{
 							long serial = msg - (long)0;
 							int money = msg - (int)0;
@@ -401,11 +401,6 @@ namespace ObleBex
 			{
 				clear.OpenReal();
 			}
-		}
-
-		private static RESULT_T ReadResult(CNewMassage msg_)
-		{
-			return (RESULT_T)(msg_ - (ushort)0);
 		}
 
 		private static global::stRoomInfo ReadRoom(CNewMassage msg_)
