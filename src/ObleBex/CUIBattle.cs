@@ -2306,18 +2306,7 @@ namespace ObleBex
                 {
                     MemRoot.SetActive(true);
 
-                    Object Effect = Resources.Load("Effect/00.Prefabs_all/05. UI_New/hfx-ui-skill-ready01") as Object;
-
-                    if (null != Effect)
-                    {
-                        if (null == MemEftobj)
-                        {
-                            MemEftobj = GameObject.Instantiate(Effect) as GameObject;
-                            MemEftobj.transform.parent = MemEftPosition.transform;
-                            MemEftobj.transform.localScale = new Vector3(9f * cResolution.GetInstance.GetComputRadio(), 9f * cResolution.GetInstance.GetComputRadio(), MemEftobj.transform.localScale.z);
-                            MemEftobj.transform.localPosition = Vector3.zero;
-                        }
-                    }
+                    CreateEftobj();
                 }
             }
 
