@@ -236,10 +236,6 @@ namespace ObleBex
                     break;
             }
 
-            // Reset before Setting so the effect lands on the highest next-playable id of this
-            // pass.
-            MemEfcMapID = 0;
-
             Setting();
             
             MemFieldFront.SetActive( true );
