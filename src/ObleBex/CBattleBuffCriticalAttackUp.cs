@@ -23,15 +23,15 @@ namespace ObleBex
                 return;
             MemObjectB.StartBuff(buffdata_.BASEBUFFCODE, NewBaseData_.MemBuffBaseName);
             // MemCompare 0 changes PlusData, and any other value changes PercentData. MemValue is
-            // subtracted here and Release adds it back to the same field, so the signs must stay
+            // added here and Release subtracts it from the same field, so the signs must stay
             // opposite.
             if (MemCompare == 0)
             {
-                MemObjectB.MemCriticalMultiple.PlusData -= MemValue;
+                MemObjectB.MemCriticalMultiple.PlusData += MemValue;
             }
             else
             {
-                MemObjectB.MemCriticalMultiple.PercentData -= MemValue;
+                MemObjectB.MemCriticalMultiple.PercentData += MemValue;
             }
         }
 
@@ -44,11 +44,11 @@ namespace ObleBex
         {
             if (MemCompare == 0)
             {
-                MemObjectB.MemCriticalMultiple.PlusData += MemValue;
+                MemObjectB.MemCriticalMultiple.PlusData -= MemValue;
             }
             else
             {
-                MemObjectB.MemCriticalMultiple.PercentData += MemValue;
+                MemObjectB.MemCriticalMultiple.PercentData -= MemValue;
             }
             MemObjectB.EndBuff(MemBuffBaseCode);
             base.Release();
