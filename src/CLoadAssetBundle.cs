@@ -588,7 +588,11 @@ public class CLoadAssetBundle
     /// </summary>
     private void Dispose( WWW www_ )
     {
-        www_.Dispose();        
+        // An entry emptied by UnLoadAll has no www left to dispose.
+        if( null != www_ )
+        {
+            www_.Dispose();
+        }
         // Only the parameter is cleared. Callers drop the MemDB entry themselves.
         www_ = null;
     }
