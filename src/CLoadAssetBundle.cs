@@ -611,12 +611,15 @@ public class CLoadAssetBundle
     }
     
     /// <summary>
-    /// Requires both www and its assetBundle to be non-null.
+    /// An entry emptied by UnLoadAll or whose download failed has no bundle to unload.
     /// </summary>
     private void UnLoad( assetDB data_ )
     {
         data_.Objs.Clear();
-        data_.www.assetBundle.Unload( true );
+        if( null != data_.www && null != data_.www.assetBundle )
+        {
+            data_.www.assetBundle.Unload( true );
+        }
         data_ = null;
     }
 
