@@ -529,7 +529,7 @@ public class CLoadAssetBundle
             }
 
             //외부에서 관리되고 있는 오브젝트를 날려줌.
-            foreach( UnityEngine.GameObject obj in data.Objs )
+            foreach( UnityEngine.Object obj in data.Objs )
             {
                 if( null != obj )
                 {
