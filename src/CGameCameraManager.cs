@@ -238,7 +238,6 @@ internal class CGameCameraManager
             return;
         }
 
-        UpdateShake();
         UpdateMoveCamera();
         UpdateFovCamera();
 
@@ -253,6 +252,7 @@ internal class CGameCameraManager
                 MemBeforeShakeAngle = (MemCurrentCamera).transform.position;
             }
         }
+        UpdateShake();
     }
 
     public void UpdateShake()
