@@ -563,10 +563,11 @@ namespace ObleBex
                 MemMainCamera.transform.position = MemCamera.transform.position;
                 MemMainCamera.transform.eulerAngles = MemCamera.transform.eulerAngles;
 
-                AllRelease();
-
                 MemDeltaTime = 0f;
                 MemDirectCount++;
+
+                // Zeroes the step and the step count, which DieDirectionStart then reads as the end.
+                AllRelease();
             }
         }
 
