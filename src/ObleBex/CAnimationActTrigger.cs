@@ -219,8 +219,9 @@ public class CAnimationActTrigger : IActionTrigger
     }
 
     /// <summary>
-    /// Returns true after the first descendant plays action_. With a null or empty action_, nothing
-    /// plays, MemAnimation ends up as the last descendant Animation, and the result is false.
+    /// Returns true after the first descendant plays action_, which becomes MemAnimation. With a null
+    /// or empty action_, nothing plays, MemAnimation ends up as the last descendant Animation, and the
+    /// result is false.
     /// </summary>
     public bool PlayAnimation(GameObject obj_, string action_)
     {
@@ -235,6 +236,7 @@ public class CAnimationActTrigger : IActionTrigger
                 if (null != action_ && 0 < action_.Length)
                 {
                     TransformTemp.animation.Play(action_);
+                    MemAnimation = TransformTemp.animation;
                     return true;
                 }
                 else
