@@ -176,8 +176,6 @@ namespace ScrollList
 
         void SlotClick(GameObject obj_, object para_)
         {
-            CNGUIMngr.GetInstance.OpenSmallLoad();
-
             int Para = (int)para_;
 
             // Ignores listeners left on slots past the current data.
@@ -186,6 +184,7 @@ namespace ScrollList
                 return;
             }
 
+            CNGUIMngr.GetInstance.OpenSmallLoad();
             MemManager.SendPopupSoldierData(MemSoldierData[Para]);
             // Clears the New mark on screen only.
             MemSlotData[Para].New.SetActive(false);
