@@ -911,9 +911,9 @@ namespace ObleBex
 		}
 	
 		/// <summary>
-		/// With null data, builds the hero from the equipped items and records their codes in
-		/// MemWeaponEquip and MemArmorEquip, or 0 for an empty slot. Otherwise builds the mercenary
-		/// from its create name and material, scaled by MemScale.
+		/// With null data, builds the hero of class objcode_ from the equipped items and records
+		/// their codes in MemWeaponEquip and MemArmorEquip, or 0 for an empty slot. Otherwise builds
+		/// the mercenary from its create name and material, scaled by MemScale.
 		/// </summary>
 		public GameObject CharacterModelLoad( ushort objcode_, CSoldierDataBase data_ )
 		{
@@ -925,6 +925,16 @@ namespace ObleBex
 
 			if( data_ == null )
 			{
+				// The class prefix names the model and the class digit is the first digit of the
+				// class's item codes, as in CZoneObject.
+				switch( objcode_ )
+				{
+				case 2: FilePath = "ma"; MaterialPath = "2"; break;
+				case 3: FilePath = "ar"; MaterialPath = "3"; break;
+				case 4: FilePath = "th"; MaterialPath = "4"; break;
+				default: FilePath = "wa"; MaterialPath = "1"; break;
+				}
+
 				CEquipData MemEquipData = CInventoryManager.GetInstance.MemEquip;
 				COwnItem WeaponData = MemEquipData.GetEquipItem(CBaseItem.eEquipType.WEAPON);
 				COwnItem ArmorData = MemEquipData.GetEquipItem(CBaseItem.eEquipType.ARMOR);
