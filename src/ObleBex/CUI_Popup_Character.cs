@@ -976,13 +976,14 @@ namespace ObleBex
 		}
 
 		/// <summary>
-		/// The loader caches are cleared on every call. MemModelNumber goes back to 0 only when a
-		/// model had been bound, and only then will BeforeLoading request a new load.
+		/// The loader caches are cleared on every call, which forgets every handle, so
+		/// MemModelNumber goes back to 0 and BeforeLoading requests a new load.
 		/// </summary>
 		public void DestroyMyCharacterModel()
 		{
             CLoaderCharacterManager.GetInstance.CloneCharacterClear();
             CLoaderCharacterManager.GetInstance.AnotherCharacterMemoryClear();
+            MemModelNumber = 0;
 
             if (null != MemMyCharacterModel)
 			{
@@ -990,7 +991,6 @@ namespace ObleBex
 				UnityEngine.Object.DestroyImmediate(MemMyCharacterModel, true);
 				MemMyCharacterModel = null;
                 MemModel = null;
-                MemModelNumber = 0;
 			}
 		}
         
