@@ -320,9 +320,9 @@ namespace ObleBex
 
       public void CardDataRollBack()
       {
-         // Restores the saved pk entries and then empties the backup. Field changes made to those
-         // same objects since the backup stay in place. A second call with no new backup leaves
-         // MemCardData empty.
+         // Restores the pk entries saved at the last SetCardDeleteState and then empties the backup.
+         // Field changes made to those same objects since the backup stay in place. A second call
+         // with no new backup leaves MemCardData empty.
          if(null != MemCardData)
          {
             MemCardData.Clear();
@@ -337,6 +337,7 @@ namespace ObleBex
       public void SetCardDeleteState(eCARDDELETESTATE state_)
       {
          MemCardDeleteState = state_;
+         CardDataBackUp();
       }
 
       public eCARDDELETESTATE GetCardDeleteState()
