@@ -161,17 +161,22 @@ itemslotvlue3_, itemslotvlue4_, itemslotvlue5_, durability_, grade_, pk_,new_);
 
 				Array.Sort(keys);
 
-				// Walks the sorted keys from the lowest one until it finds a gap. For example,
-				// keys {0,1,2,5} give 3, {0,1,2} give 3, and {3,4} give 5, not 0. A result above
-				// 255 makes byte.Parse throw OverflowException.
-				int key = (int)keys[0] + 1;
-				for (int i = 1; i < keys.Length; i++)
+				// Walks the sorted keys from slot 0 until it finds a gap. For example, keys
+				// {0,1,2,5} give 3, {0,1,2} give 3, and {3,4} give 0. When slots 0 to 255 are all
+				// taken there is no byte slot left, so null is returned.
+				int key = 0;
+				for (int i = 0; i < keys.Length; i++)
 				{
 					if (key < keys[i])
 					{
 						break;
 					}
 					key = (int)keys[i] + 1;
+				}
+
+				if (key > byte.MaxValue)
+				{
+					return null;
 				}
 
 				return byte.Parse(key.ToString());
