@@ -157,4 +157,61 @@ public class FriendsTests
 			Assert.Contains("Panel/Title: Friend info", last);
 		}
 	}
+
+	// Buddy's second soldier has a code the mercenary table lacks: the lobby opens with that slot
+	// blank.
+	[Fact]
+	public void A_soldier_missing_from_the_table_leaves_its_lobby_slot_blank()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter carol, buddy, dave;
+			CServerCharacter hero = Seed(run.MemServer, out carol, out buddy, out dave);
+			hero.MemFriends.Add(buddy.MemCharPk);
+			buddy.MemFriends.Add(hero.MemCharPk);
+			buddy.AddCard(3002).MemSlot = 1;
+			buddy.AddCard(3999).MemSlot = 2;
+
+			List<string> screens = run.Run(Script("click " + Item0 + "bar0/InfoBtn", Reply));
+			string last = screens[screens.Count - 1];
+			Assert.True(last.Contains("Lobby/myinfo/name: Buddy"), run.MemLog);
+			Assert.Contains("Lobby/soldierinfo0/name: Hunter", last);
+			Assert.DoesNotContain("Lobby/soldierinfo1/level", last);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
+
+	// After the soldiers button the lobby shows the next friend as a rival; the same unknown code
+	// leaves its slot blank there too.
+	[Fact]
+	public void A_soldier_missing_from_the_table_leaves_its_slot_blank_after_the_soldiers_button()
+	{
+		using (CHostRun run = new CHostRun())
+		{
+			CServerCharacter carol, buddy, dave;
+			CServerCharacter hero = Seed(run.MemServer, out carol, out buddy, out dave);
+			hero.MemFriends.Add(carol.MemCharPk);
+			carol.MemFriends.Add(hero.MemCharPk);
+			hero.MemFriends.Add(buddy.MemCharPk);
+			buddy.MemFriends.Add(hero.MemCharPk);
+			carol.AddCard(3001).MemSlot = 1;
+			buddy.AddCard(3002).MemSlot = 1;
+			buddy.AddCard(3999).MemSlot = 2;
+
+			List<string> screens = run.Run(Script(
+				"click " + Item0 + "bar0/InfoBtn",
+				Reply,
+				"click FriendLobbyWin/Lobby/FriendSolInfo_Btn",
+				Reply,
+				"key Escape",
+				"key Escape",
+				"click " + Box + "scroll/Friend_Scroll/Item1/bar0/InfoBtn",
+				Reply));
+			string last = screens[screens.Count - 1];
+			Assert.True(last.Contains("Lobby/myinfo/name: Buddy"), run.MemLog);
+			Assert.Contains("Lobby/soldierinfo0/name: Hunter", last);
+			Assert.DoesNotContain("Lobby/soldierinfo1/level", last);
+			Assert.DoesNotContain("Exception", run.MemLog);
+		}
+	}
 }
