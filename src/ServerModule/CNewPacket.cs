@@ -99,7 +99,7 @@ namespace ServerModule
         public static byte[] ByteConvert(char[] char_)
         {
             byte[] Convert = new byte[char_.Length * 2 + 2];
-            byte[] Temp_ = BitConverter.GetBytes((ushort)char_.Length);
+            byte[] Temp_ = BitConverter.GetBytes((ushort)(char_.Length * 2));
             Convert[0] = Temp_[0];
             Convert[1] = Temp_[1];
             int Count = 2;
