@@ -157,8 +157,8 @@ namespace ObleBex
             // Each OrderBy replaces the previous key but keeps it as a tie-break, because LINQ
             // sorting is stable. Deployed soldiers therefore end up ordered by slot_, then
             // attribute descending, then id descending. The query is lazy and runs again against
-            // the database on each foreach.
-            IEnumerable<CMyFriendMercenary> SoldierData = CMyFriendDataBase.GetInstance.GetMyFriendMercenary().OrderByDescending(p => p.mercenaryBase_.MemId);
+            // the database on each foreach. A code missing from the mercenary table is left out.
+            IEnumerable<CMyFriendMercenary> SoldierData = CMyFriendDataBase.GetInstance.GetMyFriendMercenary().Where(p => null != p.mercenaryBase_).OrderByDescending(p => p.mercenaryBase_.MemId);
             SoldierData = SoldierData.OrderByDescending(p => p.mercenaryBase_.MemAttribute);
             if (state_ == eInventorySort.LeftFilter_All)
             {

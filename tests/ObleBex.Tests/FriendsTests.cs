@@ -159,7 +159,7 @@ public class FriendsTests
 	}
 
 	// Buddy's second soldier has a code the mercenary table lacks: the lobby opens with that slot
-	// blank.
+	// blank, and his soldiers' list leaves it out.
 	[Fact]
 	public void A_soldier_missing_from_the_table_leaves_its_lobby_slot_blank()
 	{
@@ -172,11 +172,14 @@ public class FriendsTests
 			buddy.AddCard(3002).MemSlot = 1;
 			buddy.AddCard(3999).MemSlot = 2;
 
-			List<string> screens = run.Run(Script("click " + Item0 + "bar0/InfoBtn", Reply));
+			List<string> screens = run.Run(Script("click " + Item0 + "bar0/InfoBtn", Reply,
+				"click FriendLobbyWin/Lobby/FriendSolInfo_Btn", Reply));
 			string last = screens[screens.Count - 1];
 			Assert.True(last.Contains("Lobby/myinfo/name: Buddy"), run.MemLog);
 			Assert.Contains("Lobby/soldierinfo0/name: Hunter", last);
 			Assert.DoesNotContain("Lobby/soldierinfo1/level", last);
+			Assert.Contains("SoldierScroll/Scroll View/Grid/Item0/Slot0/ptext: In team", last);
+			Assert.DoesNotContain("Grid/Item0/Slot1/", last);
 			Assert.DoesNotContain("Exception", run.MemLog);
 		}
 	}
