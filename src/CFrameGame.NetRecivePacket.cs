@@ -3321,10 +3321,15 @@ public partial class CFrameGame : CFrameBase
                     {
                         CMyFriendDataBase.GetInstance.MercenaryAdd(rev.vecUserInformation[0].mercenary[i]);
 
-                        // Mercenaries with slot 0 are stored but not shown.
+                        // Mercenaries with slot 0 are stored but not shown, nor is one whose code the
+                        // mercenary table lacks, as it has no model or name to show.
                         if (rev.vecUserInformation[0].mercenary[i].slot_ != 0)
                         {
-                            CMessengerManager.GetInstance.MemViewMercenaryList.Add(CMyFriendDataBase.GetInstance.MercenaryDataParsing_2(rev.vecUserInformation[0].mercenary[i]));
+                            CFriendMercenary Viewed = CMyFriendDataBase.GetInstance.MercenaryDataParsing_2(rev.vecUserInformation[0].mercenary[i]);
+                            if (null != Viewed.MemMercenary)
+                            {
+                                CMessengerManager.GetInstance.MemViewMercenaryList.Add(Viewed);
+                            }
                         }
                     }
                     for (int i = 0; i < rev.vecUserInformation[0].equip.Count; i++)

@@ -164,9 +164,8 @@ namespace ObleBex
                 }
                 // Only the mercenary at MemLoadCount is tried on each call. The index moves on
                 // only when the load reports 1, so a mercenary that is still loading is retried on
-                // the next call. A code missing from the mercenary table has no model to load.
-                if (null == CMessengerManager.GetInstance.MemViewMercenaryList[MemLoadCount].MemMercenary ||
-                    1 == CLoadCharacterManager.GetInstace.AnotherCharacterLoad(CMessengerManager.GetInstance.MemViewMercenaryList[MemLoadCount].
+                // the next call.
+                if (1 == CLoadCharacterManager.GetInstace.AnotherCharacterLoad(CMessengerManager.GetInstance.MemViewMercenaryList[MemLoadCount].
                                                                                 MemMercenary.MemId, eWorldType.LIST))
                 {
                     // This returns true as soon as the last index finishes, so MemLoadCount is
@@ -330,11 +329,6 @@ namespace ObleBex
                 {
                     for (int i = 0; i < CMessengerManager.GetInstance.MemViewMercenaryList.Count; i++)
                     {
-                        // A code missing from the mercenary table gets no model.
-                        if (null == CMessengerManager.GetInstance.MemViewMercenaryList[i].MemMercenary)
-                        {
-                            continue;
-                        }
                         MemMercenary[i] = CLoadCharacterManager.GetInstace.GetAnotherCharacter(CMessengerManager.GetInstance.MemViewMercenaryList[i].
                                                                                                 MemMercenary.MemId, eWorldType.LIST);
                         int MemScale = COtherXMLParser.GetInstance.GetMercenaryData(CMessengerManager.GetInstance.MemViewMercenaryList[i].
@@ -476,12 +470,6 @@ namespace ObleBex
 
                 foreach (CFriendMercenary i in CMessengerManager.GetInstance.MemViewMercenaryList)
                 {
-                    // A code missing from the mercenary table leaves its slot blank.
-                    if (null == i.MemMercenary)
-                    {
-                        continue;
-                    }
-
                     switch (i.MemSlot)
                     {
                         case 1:
