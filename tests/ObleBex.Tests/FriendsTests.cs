@@ -158,36 +158,11 @@ public class FriendsTests
 		}
 	}
 
-	// Buddy's second soldier has a code the mercenary table lacks: the lobby opens with that slot
-	// blank, and his soldiers' list leaves it out.
+	// Buddy's second soldier has a code the mercenary table lacks. After Carol's soldiers, the
+	// lobby shows Buddy with Carol as the rival: that slot stays blank, and Buddy's soldiers' list
+	// leaves it out.
 	[Fact]
-	public void A_soldier_missing_from_the_table_leaves_its_lobby_slot_blank()
-	{
-		using (CHostRun run = new CHostRun())
-		{
-			CServerCharacter carol, buddy, dave;
-			CServerCharacter hero = Seed(run.MemServer, out carol, out buddy, out dave);
-			hero.MemFriends.Add(buddy.MemCharPk);
-			buddy.MemFriends.Add(hero.MemCharPk);
-			buddy.AddCard(3002).MemSlot = 1;
-			buddy.AddCard(3999).MemSlot = 2;
-
-			List<string> screens = run.Run(Script("click " + Item0 + "bar0/InfoBtn", Reply,
-				"click FriendLobbyWin/Lobby/FriendSolInfo_Btn", Reply));
-			string last = screens[screens.Count - 1];
-			Assert.True(last.Contains("Lobby/myinfo/name: Buddy"), run.MemLog);
-			Assert.Contains("Lobby/soldierinfo0/name: Hunter", last);
-			Assert.DoesNotContain("Lobby/soldierinfo1/level", last);
-			Assert.Contains("SoldierScroll/Scroll View/Grid/Item0/Slot0/ptext: In team", last);
-			Assert.DoesNotContain("Grid/Item0/Slot1/", last);
-			Assert.DoesNotContain("Exception", run.MemLog);
-		}
-	}
-
-	// After the soldiers button the lobby shows the next friend as a rival; the same unknown code
-	// leaves its slot blank there too.
-	[Fact]
-	public void A_soldier_missing_from_the_table_leaves_its_slot_blank_after_the_soldiers_button()
+	public void A_soldier_missing_from_the_table_leaves_its_slot_blank()
 	{
 		using (CHostRun run = new CHostRun())
 		{
@@ -209,11 +184,15 @@ public class FriendsTests
 				"key Escape",
 				"key Escape",
 				"click " + Box + "scroll/Friend_Scroll/Item1/bar0/InfoBtn",
+				Reply,
+				"click FriendLobbyWin/Lobby/FriendSolInfo_Btn",
 				Reply));
 			string last = screens[screens.Count - 1];
 			Assert.True(last.Contains("Lobby/myinfo/name: Buddy"), run.MemLog);
 			Assert.Contains("Lobby/soldierinfo0/name: Hunter", last);
 			Assert.DoesNotContain("Lobby/soldierinfo1/level", last);
+			Assert.Contains("SoldierScroll/Scroll View/Grid/Item0/Slot0/ptext: In team", last);
+			Assert.DoesNotContain("Grid/Item0/Slot1/", last);
 			Assert.DoesNotContain("Exception", run.MemLog);
 		}
 	}
